@@ -276,11 +276,11 @@ namespace Melrito
         public MemoryRecordCollect findSubKey(string kname)
         {
             MemoryRecordCollect mc = null;
-            foreach (MemoryRecordCollect rmc in records)
+            foreach (MemoryRecordItem rmc in records)
             {
                 if (rmc.bIsSubKey == true && rmc.KeyName == kname)
                 {
-                    mc = rmc;
+                    mc = (MemoryRecordCollect)rmc;
                     break;
                 }
             }

@@ -766,15 +766,14 @@ namespace urDrive.Utility
         public static readonly string strurDriveFavoritesFullPath = Path.GetFullPath(Application.StartupPath + @"\..\..\Favorites");
         public static readonly string strurDriveGamesFullPath = strResourcesFullPath + @"Games\";
         /// <summary>
-        /// Root of the start path, for example "E:\". All of the drive is shown under My Files.
+        /// Root of the drive, two levels above the start path, for example "E:\" for
+        /// "E:\urDrive\bin". All of the drive is shown under My Files.
         /// </summary>
-        public static readonly string strurDriveMyFilesFullPath = Path.GetPathRoot(Application.StartupPath);
+        public static readonly string strurDriveMyFilesFullPath = Path.GetFullPath(Application.StartupPath + @"\..\..\");
         /// <summary>
-        /// The first two characters of the root plus a backslash: for "E:\", this gives "E:" + "\"
-        /// = "E:\". Substring needs a root of at least two characters, or it throws when the class
-        /// loads.
+        /// The same root, for example "E:\"; it ends with a separator.
         /// </summary>
-        public static readonly string strurDriveDriveLetter = Path.GetPathRoot(Application.StartupPath).Substring(0, 2) + @"\";
+        public static readonly string strurDriveDriveLetter = strurDriveMyFilesFullPath;
         public static readonly string strunInstallurDrive = Path.GetFullPath(Application.StartupPath + @"\..\..\unInstaller.exe");
         public static readonly string strurDriveShortCut = Path.GetFullPath(Application.StartupPath + @"\..\..\urDrive.exe");
         public static readonly string strurDriveAutoRun = Path.GetFullPath(Application.StartupPath + @"\..\..\autorun.inf");
@@ -802,7 +801,7 @@ namespace urDrive.Utility
         /// </summary>
         public static readonly string strAppConfigBackupFullPath = Application.StartupPath + @"\..\Config\AppConfig.dat";
         public static readonly string strServerVarBackupFullPath = Application.StartupPath + @"\..\Config\ServerVarConfig.dat";
-        public static readonly string strMoreImagePath = Application.StartupPath + @" \..\Resources\Images\more.png";
+        public static readonly string strMoreImagePath = Application.StartupPath + @"\..\Resources\Images\more.png";
 
         public static readonly string strGamesImagePath = Application.StartupPath + @"\..\Resources\Images\games.png";
 

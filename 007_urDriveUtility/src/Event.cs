@@ -13,10 +13,6 @@ namespace urDrive.Utility
     public delegate void NavigationItemEventHandler(object sender, NavigationEventArgs e);
     public delegate void UpdateUIEventHandler();
 
-    public delegate void PathAvailabilityHandler(object sender, PathAvailablitiyEventArgs e);
-
-    public delegate void WatcherExEventHandler(object sender, WatcherExEventArgs e);
-
     #endregion
 
     #region music filter mode control

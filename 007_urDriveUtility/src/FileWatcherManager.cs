@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Security.Permissions;
+using FileWatcher;
 
 namespace urDrive.Utility
 {

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.Threading;
 using System.Xml;
-using ShellBasics;
 
 #endregion
 
@@ -337,11 +336,8 @@ namespace urDrive.Utility
                         // Single quotes are stripped because they would end the XPath literal. A
                         // path that contains a quote therefore never matches and is added again as
                         // a new entry.
-                        string xPath = string.Format("/MusicLibrary/PlayListItem/MusicItem[@FullPath='{0}']", musicItem.FullPath.Replace("'", ""));
+                        string xPath = string.Format("MusicItem[@FullPath='{0}']", musicItem.FullPath.Replace("'", ""));
                         XmlNode existMusicNode = node.SelectSingleNode(xPath);
-                        // The XPath starts from the document root and so can find a match in any
-                        // list. Checking the parent's index keeps the result limited to the
-                        // recently played list.
                         if ((existMusicNode != null) && (existMusicNode.ParentNode.Attributes["PlayListIndex"].Value == "-1"))
                         {
                             List<XmlNode> ContentNodeList = new List<XmlNode>();

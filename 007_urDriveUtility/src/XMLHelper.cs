@@ -116,13 +116,13 @@ namespace urDrive.Utility
         /// <summary>
         /// Loads the settings file into AppConfigData and the player, and derives the web service
         /// URLs from it. If the file cannot be parsed, the main file is deleted, replaced by the
-        /// backup copy, and loading starts again.
+        /// backup copy, and that is loaded once.
         /// </summary>
         public static void InitialUrDriveByConfig()
         {
             bool bSetNewGuid = false;
-            // The C# lock is re-entrant for the same thread, so the recursive call below and the
-            // nested save can take it again without blocking.
+            // The C# lock is re-entrant for the same thread, so the nested save can take it again
+            // without blocking.
             lock (objAppConfig)
             {
                 XmlDocument doc = new XmlDocument();                    
@@ -141,11 +141,9 @@ namespace urDrive.Utility
                         if (System.IO.File.Exists(Constants.strAppConfigBackupFullPath))
                         {
                             System.IO.File.Copy(Constants.strAppConfigBackupFullPath, Constants.strAppConfigFullPath);
+                            // One retry, from the backup: a corrupt backup ends here too.
+                            doc.Load(Constants.strAppConfigFullPath);
                         }
-                        // Returning right after the recursive call keeps the empty document from
-                        // this failed pass from being processed.
-                        InitialUrDriveByConfig();                            
-                        return;
                     }
                     catch { return; }
                 }

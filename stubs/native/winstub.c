@@ -1,0 +1,79 @@
+/*
+ * Stand-in for the Windows DLL functions that urDrive declares (kernel32, user32, wininet, winmm,
+ * urlmon, shell32). Mono has none of them; urDrive.exe.config maps each DLL name here with
+ * <dllmap>. Each function does the plain thing on Linux: dlopen for LoadLibrary, a lock file for a
+ * named mutex that a second process finds, "connected" for the network check.
+ */
+#include <dlfcn.h>
+#include <errno.h>
+#include <fcntl.h>
+#include <stdio.h>
+#include <stdlib.h>
+#include <string.h>
+#include <sys/file.h>
+#include <unistd.h>
+
+#define ERROR_ALREADY_EXISTS 183
+
+static int last_error;
+
+long GetLastError(void) { return last_error; }
+
+/* kernel32: modules */
+void *LoadLibrary(const char *name) { return dlopen(name, RTLD_NOW); }
+void *GetProcAddress(void *module, const char *name) { return module ? dlsym(module, name) : NULL; }
+long FreeLibrary(void *module) { return module && dlclose(module) == 0; }
+
+/* kernel32: named mutexes, kept as locked files so that another process sees them */
+static void mutex_path(const char *name, char *path, size_t size)
+{
+    const char *tmp = getenv("TMPDIR");
+    snprintf(path, size, "%s/winstub-mutex-%s", tmp && *tmp ? tmp : "/tmp", name ? name : "");
+}
+
+void *CreateMutex(void *attributes, int initialOwner, const char *name)
+{
+    char path[4096];
+    int fd;
+    mutex_path(name, path, sizeof path);
+    fd = open(path, O_RDWR | O_CREAT, 0666);
+    if (fd < 0)
+        return NULL;
+    /* The lock lives as long as the process keeps the file open. */
+    last_error = flock(fd, LOCK_EX | LOCK_NB) == 0 ? 0 : ERROR_ALREADY_EXISTS;
+    return (void *)(long)(fd + 1);
+}
+
+void *OpenMutex(unsigned int access, int inherit, const char *name)
+{
+    char path[4096];
+    int fd;
+    mutex_path(name, path, sizeof path);
+    fd = open(path, O_RDWR);
+    if (fd < 0)
+        return NULL;
+    if (flock(fd, LOCK_EX | LOCK_NB) == 0)
+    {
+        /* Nobody holds it: the mutex does not exist. */
+        flock(fd, LOCK_UN);
+        close(fd);
+        return NULL;
+    }
+    return (void *)(long)(fd + 1);
+}
+
+/* wininet */
+#define INTERNET_CONNECTION_LAN 2
+long InternetGetConnectedState(int *flags, int reserved)
+{
+    if (flags)
+        *flags = INTERNET_CONNECTION_LAN;
+    return 1;
+}
+
+/* user32 */
+long LockWindowUpdate(void *hwnd) { return 1; }
+long SendMessage(void *hwnd, int msg, long wParam, long lParam) { return 0; }
+
+/* winmm */
+long waveOutSetVolume(int device, int volume) { return 0; }
