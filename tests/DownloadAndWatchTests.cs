@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using Melrito;
 using urDrive.Utility;
@@ -11,49 +9,14 @@ namespace urDrive.Tests
 {
     public class DownloadManagerTests
     {
-        /// <summary>
-        /// Serves one body on a free port of 127.0.0.1 until disposed.
-        /// </summary>
-        class OneFileServer : IDisposable
-        {
-            readonly HttpListener listener = new HttpListener();
-            public readonly string Url;
-
-            public OneFileServer(byte[] body)
-            {
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                Url = "http://127.0.0.1:" + port + "/files/app.zip";
-                listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-                listener.Start();
-                new Thread(() =>
-                {
-                    try
-                    {
-                        while (true)
-                        {
-                            HttpListenerContext context = listener.GetContext();
-                            context.Response.ContentLength64 = body.Length;
-                            context.Response.OutputStream.Write(body, 0, body.Length);
-                            context.Response.Close();
-                        }
-                    }
-                    catch (Exception) { }
-                }) { IsBackground = true }.Start();
-            }
-
-            public void Dispose() { listener.Close(); }
-        }
-
         [Fact]
         public void AJobDownloadsTheFileIntoItsFolderAndReportsTheEnd()
         {
             byte[] body = new byte[100000];
             new Random(7).NextBytes(body);
-            string temp = TestDrive.NewTempFolder(), dest = TestDrive.NewTempFolder();
-            using (OneFileServer server = new OneFileServer(body))
+            string temp = TestDrive.NewTempFolder(), dest = TestDrive.NewTempFolder(), served = TestDrive.NewTempFolder();
+            File.WriteAllBytes(Path.Combine(served, "app.zip"), body);
+            using (StandInServer.Server server = TestDrive.StartServer(served))
             {
                 DownloadManager manager = new DownloadManager();
                 manager.Initialize(temp, dest);
@@ -62,7 +25,7 @@ namespace urDrive.Tests
                 long jobID = 0;
                 DownLoadItem item = new DownLoadItem { AppID = "42", AppName = "App" };
 
-                Assert.True(manager.JobAdd(server.Url, item, ref jobID, "", "", "", (s, e) => done.Set()));
+                Assert.True(manager.JobAdd(TestDrive.ServerUrl + "app.zip", item, ref jobID, "", "", "", (s, e) => done.Set()));
 
                 Assert.True(done.WaitOne(20000));
                 Assert.Equal(body, File.ReadAllBytes(Path.Combine(dest, "app.zip")));

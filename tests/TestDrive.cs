@@ -46,6 +46,21 @@ namespace urDrive.Tests
         }
 
         /// <summary>
+        /// The stand-in server's address in the settings (Config\AppConfig.xml).
+        /// </summary>
+        public const string ServerUrl = "http://127.0.0.1:8765/";
+
+        /// <summary>
+        /// Starts the stand-in server at the settings' address, serving the folder's files.
+        /// </summary>
+        public static StandInServer.Server StartServer(string folder)
+        {
+            StandInServer.Server server = new StandInServer.Server(ServerUrl, folder);
+            server.Start();
+            return server;
+        }
+
+        /// <summary>
         /// Waits up to the timeout for the condition to hold.
         /// </summary>
         public static bool WaitFor(Func<bool> condition, int timeoutMs = 10000)
