@@ -10,7 +10,8 @@ namespace Melrito
 {
     /// <summary>
     /// The numeric values are saved as "LastStatus" and read back by cast, so the order of these
-    /// members is part of the saved record format.
+    /// members is part of the saved record format. The names after extractFinished are other
+    /// names for the states above.
     /// </summary>
     public enum downloadStatus
     {
@@ -33,7 +34,17 @@ namespace Melrito
         errUserForceStop,
         errMoveFileFail,
         extracting,
-        extractFinished
+        extractFinished,
+        ACTIVE = downloading,
+        SUSPEND = suspended,
+        Paused = suspended,
+        COMPLETED = finished,
+        DManagement_T_COMPLETED = finished,
+        FAILED = errMoveFileFail,
+        jobUnpackStatus = extracting,
+        DManagement_T_DECOMPRESSING = extracting,
+        DecompressFinished = extractFinished,
+        DManagement_T_FINALIZED = extractFinished
     };
     public enum ProcessStatus
     {

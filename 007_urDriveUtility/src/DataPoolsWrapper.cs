@@ -324,6 +324,8 @@ namespace urDrive.Utility
         /// <summary>
         /// Selects a grid header caption for GetString. The order of the members sets their numeric
         /// values, so reordering changes any value that has been stored or compared as a number.
+        /// The names after Year are the callers' column names, each set to the caption of the
+        /// value its column shows.
         /// </summary>
         public enum UrDriveVariablesSelectorEnum
         {
@@ -340,7 +342,34 @@ namespace urDrive.Utility
             GridHeader_DateModified_Caption,
             GridHeader_Time_Caption,
             GridHeader_Category_Caption,
-            GridHeader_Operation_Caption
+            GridHeader_Operation_Caption,
+            Year,
+            __NONEXISTENT__ = None,
+            NAME = GridHeader_Name_Caption,
+            Name = GridHeader_Name_Caption,
+            OriginalNameKey = GridHeader_Name_Caption,
+            UrDriveName = GridHeader_Name_Caption,
+            PERCENTAGE = GridHeader_DownLoad_Caption,
+            SIZE = GridHeader_Size_Caption,
+            Size = GridHeader_Size_Caption,
+            TYPE = GridHeader_Kind_Caption,
+            CreationTime = GridHeader_Kind_Caption,
+            Location = GridHeader_Kind_Caption,
+            RATING = GridHeader_Rating_Caption,
+            Artist = GridHeader_Artist_Caption,
+            UrDriveAttribute = GridHeader_Artist_Caption,
+            Collection = GridHeader_Album_Caption,
+            UrDriveCreationTime = GridHeader_Album_Caption,
+            UrDriveFullPath = GridHeader_Genre_Caption,
+            CREATED_DATE = GridHeader_DateCreated_Caption,
+            LastWriteTime = GridHeader_DateCreated_Caption,
+            DateModified = GridHeader_DateCreated_Caption,
+            MODIFIED_DATE = GridHeader_DateModified_Caption,
+            LastAccessTime = GridHeader_DateModified_Caption,
+            DateAccessed = GridHeader_DateModified_Caption,
+            Duration = GridHeader_Time_Caption,
+            UrDriveModifyTime = GridHeader_Time_Caption,
+            CATEGORY = GridHeader_Category_Caption
 
         }
 

@@ -3,21 +3,29 @@ using System;
 namespace urDrive.Utility
 {
 	/// <summary>
-	/// NUM_OF_SELECTION is not a choice; it counts the entries before it and stays last, so new
-	/// choices go above it.
+	/// NUM_OF_SELECTION is not a choice; it counts the entries before it and stays after them, so
+	/// new choices go above it. The names after it are other names for the same values.
 	/// </summary>
 	public enum EULARadioButtonSelect
 	{
 		ACC = 0,
 		DEC_Close,
 		DEC_Uninstall,
-		NUM_OF_SELECTION
+		NUM_OF_SELECTION,
+		Acc = ACC,
+		DecC = DEC_Close,
+		DecU = DEC_Uninstall,
+		max = NUM_OF_SELECTION
 	}
 
 	public enum EULANortonButtonSelect
 	{
 		CHECKED = 0,
-		UNCHECKED
+		UNCHECKED,
+		Accept = CHECKED,
+		Decline = UNCHECKED,
+		BUTTON_SELECT_ACCEPT = CHECKED,
+		BUTTON_SELECT_DECLINE = UNCHECKED
 	}
   /// <summary>
   /// Values are explicit, so reordering members does not change stored or compared numbers.
@@ -29,14 +37,19 @@ namespace urDrive.Utility
         Copy = 2,
         Created = 3,
         Changed = 4,
-        PathAvailability = 5
+        PathAvailability = 5,
+        Unplug = PathAvailability
     }
     public enum GamesType
     {
         Unknown = 0,
         HDGames_Common = 1,
         OnlineGames_Preloaded = 2,
-        OnlineGames_Flash = 3
+        OnlineGames_Flash = 3,
+        GameList = OnlineGames_Preloaded,
+        online = OnlineGames_Preloaded,
+        OnlineGames = OnlineGames_Flash,
+        jar = OnlineGames_Flash
     }
 	public enum HistoryUserControl
 	{
@@ -86,18 +99,40 @@ namespace urDrive.Utility
         Video = 2,
         Music = 3,
         Other = 4,
+        IMAGE = Image,
+        VIDEO = Video,
+        MUSIC = Music,
     }
     public enum Mp3LoopingMode
     {
         Inactivated = 0,
         All = 1,
         One = 2,
+        LoopingNone = Inactivated,
+        LoopingAll = All,
+        LoopingOne = One,
+        LoopSingPlaylist = All,
+        LoopSong = One,
     }
+    /// <summary>
+    /// Play means a song is playing and Pause that it is paused; None (Stop) means no song is
+    /// playing, and a click on the play button then starts one from the visible playlist.
+    /// </summary>
     public enum Mp3PlayBtnStatus
     {
         Play = 0,
         Pause = 1,
         None = 2,
+        FastForwardReverse = 3,
+        Loading = 4,
+        BTN_PLAY = Play,
+        Playing = Play,
+        BTN_PAUSE = Pause,
+        Paused = Pause,
+        Play_Pause = Pause,
+        Stop = None,
+        BTN_PLAY_FROM_VISIBLE_PLAYLIST = None,
+        Play_ReadyToPlay = None,
     }
 
     public enum Mp3RandomSetting
@@ -112,28 +147,41 @@ namespace urDrive.Utility
         Middle = 2,
         Large = 3,
     }
+    /// <summary>
+    /// None, All and Normal list the songs without grouping; Preset, where the thumbnails view
+    /// starts, groups by album.
+    /// </summary>
     public enum MusicFilterMode
     {
         None = 0,
         Albums = 1,
         Artists = 2,
         Genres = 3,
+        All = None,
+        Normal = None,
+        Album = Albums,
+        Preset = Albums,
+        Artist = Artists,
+        Genre = Genres,
     }
     public enum MusicType
     {
         Music = 0,
         PurchasedMusic = 1,
+        AudioFile = Music,
+        Song = PurchasedMusic,
     }
 
     public enum TreeNodeType
     {
         Module = 0,
         Func,
+        Function = Func,
     };
 
     /// <summary>
     /// Values follow declaration order from 0, so inserting a member renumbers every app after it;
-    /// Unknown stays last.
+    /// Unknown stays the last numbered app, and the names after it are other names for apps above.
     /// </summary>
     public enum UsageTrackingApp
     {
@@ -155,18 +203,29 @@ namespace urDrive.Utility
         Babylon,
         Roboform,
         SentryBay,
-        Unknown
+        Unknown,
+        URDRIVE = MyHome,
+        PhotoGallery = MyPhotos,
+        MyVideo = MyVideos,
+        MyVideoCollection = MyVideoCollections
     };
 
     public enum ViewControlStatus
     {
         Activated = 0,
         InActivated,
+        Active = Activated,
+        Actived = Activated,
+        Checked = Activated,
+        InActive = InActivated,
+        Inactivated = InActivated,
+        Inactived = InActivated,
+        Nocheck = InActivated,
     }
 
     /// <summary>
-    /// Implicit numbering from 0; a new key belongs at the end so existing numbers keep their
-    /// meaning.
+    /// Implicit numbering from 0; a new key belongs after the last numbered key (before the other
+    /// names for existing keys) so existing numbers keep their meaning.
     /// </summary>
     public enum ViewItemColumnKey
     {
@@ -210,12 +269,24 @@ namespace urDrive.Utility
         Bool_IsFileItem ,
         Bool_DrawChromeBorderAroundThumbnailsViewItemImage, 
         Bool_FeaturedGame,
-        Bool_Deletable
+        Bool_Deletable,
+        Bool_Removal_NameExt,
+        AreExtensionsShown,
+        PhysicalFileExists,
+        FullPath = Str_FullPath,
+        AllowDeletion = Bool_Deletable,
+        IsFileInfo = Bool_IsFileItem,
+        MoreThanOnePathFullViaCollection = Bool_IsVirtualFolder,
+        CoveredFullPaths = Obj_VirtualFolderFilesList,
+        Collection = Str_Album,
+        Duration = Str_Time
     }
     public enum ViewMode
     {
         Detail = 0,
         Thumbnail,
+        ListView_Details = Detail,
+        ListView_Thumbnail = Thumbnail,
     }
 
 }
