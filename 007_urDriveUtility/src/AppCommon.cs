@@ -1,6 +1,9 @@
+using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using Melrito;
 
 namespace urDrive.Utility
 {
@@ -23,6 +26,132 @@ namespace urDrive.Utility
         /// Major.minor of the client, set by BaseSessionRequest.GetCurrentSoftwareVersion.
         /// </summary>
         public static string ClientVersionNumber = string.Empty;
+
+        /// <summary>
+        /// The panel on screen.
+        /// </summary>
+        public static AppPanel CurrentAppPanel = AppPanel.NONE;
+
+        /// <summary>
+        /// The number of lines the text wraps to in the given width.
+        /// </summary>
+        public static int GetStringLines(string sText, Graphics g, Font font, int nWidth)
+        {
+            SizeF size = g.MeasureString(sText ?? string.Empty, font, nWidth);
+            return Math.Max(1, (int)Math.Ceiling(size.Height / font.GetHeight(g)));
+        }
+
+        /// <summary>
+        /// The message bus between the parts of the program.
+        /// </summary>
+        public static Messenger mAppLevelMessenger = new Messenger();
+
+        /// <summary>
+        /// The app downloads; the main form initializes and starts it.
+        /// </summary>
+        public static DownloadManager urDriveDM = new DownloadManager();
+
+        /// <summary>
+        /// Set while any download is running, to animate the Downloads node.
+        /// </summary>
+        public static bool ExistDownloadingbObject = false;
+
+        /// <summary>
+        /// The downloads not yet over: waiting, running or paused.
+        /// </summary>
+        public static int DownloadingCounter
+        {
+            get
+            {
+                ArrayList jobs = new ArrayList();
+                urDriveDM.JobStatusGetAll(ref jobs);
+                int nCount = 0;
+                foreach (statusPair job in jobs)
+                {
+                    switch (job.status)
+                    {
+                        case downloadStatus.init:
+                        case downloadStatus.waitForResponse:
+                        case downloadStatus.connectionBroken:
+                        case downloadStatus.downloading:
+                        case downloadStatus.waitRetry:
+                        case downloadStatus.suspended:
+                            nCount++;
+                            break;
+                    }
+                }
+                return nCount;
+            }
+        }
+
+        /// <summary>
+        /// A folder the program has just created; the tree selects it when it appears, and the
+        /// list opens its name for editing.
+        /// </summary>
+        public static string NewFolderFullPath = string.Empty;
+
+        /// <summary>
+        /// Set while a media library node is selected: a list may not take back its own drag.
+        /// </summary>
+        public static bool DisableCursorDraggingStatus = false;
+
+        /// <summary>
+        /// Puts the drive back in front of a path stored without it (as "\Music\a.mp3").
+        /// </summary>
+        public static string AddDriveLetter(string sPathNoDriveLetter)
+        {
+            return Constants.strurDriveDriveLetter.TrimEnd('\\', '/') + sPathNoDriveLetter;
+        }
+
+        /// <summary>
+        /// Whether the file's extension is one of the photo, music or video kinds the panel
+        /// shows; false for other panels.
+        /// </summary>
+        public static bool IsSpecificType(string sFullName, AppPanel panel)
+        {
+            string sExtension = Path.GetExtension(sFullName).ToLower();
+            switch (panel)
+            {
+                case AppPanel.apd_Photo:
+                    return DataPool.lstPhotoFilter.Contains(sExtension);
+                case AppPanel.apd_Music:
+                    return DataPool.lstMusicFilter.Contains(sExtension);
+                case AppPanel.apd_Video:
+                    return DataPool.lstVideoFilter.Contains(sExtension);
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>
+        /// The caption for a navigation tree node, by the node's name; empty for a name without
+        /// one.
+        /// </summary>
+        public static string GetLocalizationTextByNodName(string sNodName)
+        {
+            DataPoolsWrapper.UrDriveVariables pool = DataPool.urDriveVarPool;
+            switch ((sNodName ?? string.Empty).ToUpper())
+            {
+                case "MYFILES": return pool.URDRIVE_MODULE_MYFILES;
+                case "PHOTOS": return pool.URDRIVE_MODULE_MYPHOTOS_LIBRARY;
+                case "PHOTOALBUMNS": return pool.URDRIVE_MODULE_MYALBUMS;
+                case "ALLMYPHOTOS": return pool.URDRIVE_MODULE_ALLMYPHOTOS;
+                case "ALLMYALBUMS": return pool.URDRIVE_MODULE_ALLMYALBUMS;
+                case "VIDEOS": return pool.URDRIVE_MODULE_MYVIDEOS_LIBRARY;
+                case "VIDEOCOLLECTIONS": return pool.URDRIVE_MODULE_MYVIDEOCOLLECTIONS;
+                case "ALLMYVIDEOS": return pool.URDRIVE_MODULE_ALLMYVIDEOS;
+                case "ALLMYVIDEOSCOLLECTIONS": return pool.URDRIVE_MODULE_ALLMYVIDEOSCOLLECTIONS;
+                case "MUSIC": return pool.URDRIVE_MODULE_LIBRARY;
+                case "PLAYLISTS": return pool.URDRIVE_MODULE_MYPLAYLISTS;
+                case "STORE": return pool.URDRIVE_MODULE_STORE;
+                case "APPSTORE": return pool.URDRIVE_MODULE_APPSTORE;
+                case "MUSICSTORE": return pool.URDRIVE_MODULE_MUSICSTORE;
+                case "APPS": return pool.URDRIVE_MODULE_APPS;
+                case "DOWNLOADS": return pool.URDRIVE_MODULE_DOWNLOADS;
+                case "PURCHASEDAPPS": return pool.URDRIVE_MODULE_PURCHASEDAPPS;
+                default: return string.Empty;
+            }
+        }
 
         /// <summary>
         /// A panel's downloaded icon or banner from Resources\HomePage, or null when it is not

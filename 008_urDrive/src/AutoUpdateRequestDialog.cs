@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 using System.IO;
 using urDrive.Utility;
-using urDrive.Utility.AppCommon;
+using static urDrive.Utility.AppCommon;
 using urDrive.WindowsFormsControlLibrary;
 
 namespace urDrive

@@ -74,6 +74,22 @@ long InternetGetConnectedState(int *flags, int reserved)
 /* user32 */
 long LockWindowUpdate(void *hwnd) { return 1; }
 long SendMessage(void *hwnd, int msg, long wParam, long lParam) { return 0; }
+long ReleaseCapture(void) { return 1; }
+
+/* The toolkit draws its own scroll bars: a window has no native ones, so there is no range. */
+long ShowScrollBar(void *hwnd, int bar, int show) { return 1; }
+int GetScrollPos(void *hwnd, int bar) { return 0; }
+long GetScrollRange(void *hwnd, int bar, int *minPos, int *maxPos)
+{
+    if (minPos)
+        *minPos = 0;
+    if (maxPos)
+        *maxPos = 0;
+    return 1;
+}
+
+/* No window here belongs to user32, so a posted message finds no queue. */
+long PostMessage(void *hwnd, unsigned int msg, long wParam, long lParam) { return 0; }
 
 /* winmm */
 long waveOutSetVolume(int device, int volume) { return 0; }

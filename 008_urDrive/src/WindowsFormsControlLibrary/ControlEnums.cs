@@ -74,13 +74,26 @@ namespace urDrive.WindowsFormsControlLibrary
         MyPhotos,
         MyVideos,
         Help,
-        UnKnown
+        UnKnown,
+        YahooSearch = Yahoo,
+        MusicStoreSearch = MusicStore,
+        AppStoreSearch = AppStore,
+        MyFilesSearch = MyFiles,
+        MyMusicSearch = MyMusic,
+        MyPhotosSearch = MyPhotos,
+        MyVideosSearch = MyVideos,
+        MyHelpSearch = Help,
+        File = MyFiles,
+        Music = MyMusic,
+        Image = MyPhotos,
+        Video = MyVideos
     }
 
     public enum SelectedBorderStyle
     {
         Default,
-        RounAndgle
+        RounAndgle,
+        Rectangle = Default
     }
 
     /// <summary>
@@ -99,16 +112,28 @@ namespace urDrive.WindowsFormsControlLibrary
         Normal,
         Favorites,
         Popup,
-        Games
+        Games,
+        Compact = Normal,
+        Simple = Normal,
+        IconList = Favorites
     }
 
     /// <summary>
-    /// Unknown is last, so the default value is Details.
+    /// Unknown is last, so the default value is Details. Saved settings hold Details as 0 and
+    /// Thumbnails as 1; the other names are the callers' names for these values.
     /// </summary>
     public enum UListViewDisplayMode
     {
         Details,
         Thumbnails,
-        Unknown
+        Unknown,
+        Detail = Details,
+        DetailedView = Details,
+        Columns = Details,
+        ThumbnailView = Thumbnails,
+        ThumbnailsView = Thumbnails,
+        LargeIcons = Thumbnails,
+        ListView = Thumbnails,
+        All = Unknown
     }
 }

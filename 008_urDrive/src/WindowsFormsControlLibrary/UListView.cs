@@ -452,6 +452,7 @@ namespace urDrive.WindowsFormsControlLibrary
 			}
 			set
 			{
+				_viewItemComparer = value;
 				_uListViewColumnHeader.SetViewItemComparer(value);
 			}
 		}

@@ -1,6 +1,6 @@
 using System.Text;
 using urDrive.Utility;
-using urDrive.Utility.DataPoolsWrapper;
+using static urDrive.Utility.DataPoolsWrapper;
 
 namespace urDrive.WindowsFormsControlLibrary
 {

@@ -370,7 +370,6 @@ namespace urDrive.WindowsFormsControlLibrary
         }
         catch
         {
-          return list;
         }
         finally
         {
@@ -1988,7 +1987,7 @@ namespace urDrive.WindowsFormsControlLibrary
                 }
                 if (string.IsNullOrEmpty(str))
                 {
-                  LocalizationWrapper.GetLocalizationText("COMMON_STR_100_PERCENT_COMPLETED");
+                  str = LocalizationWrapper.GetLocalizationText("COMMON_STR_100_PERCENT_COMPLETED");
                 }
               }
             }

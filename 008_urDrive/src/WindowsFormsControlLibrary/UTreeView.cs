@@ -203,8 +203,8 @@ namespace urDrive.WindowsFormsControlLibrary
                     {
 
                         urDrive.Utility.FileManagerBase fw = new urDrive.Utility.FileManager();
-                        fw.DoDragDrop(urDrive.Utility.Constants.strurDriveMyMusicFullPath, mp3Files.ToArray(), this.Handle);
                         fw.AfterCompleteDragDropEvent += new urDrive.Utility.FileManagerBase.AfterCompleteDragDropDelegate(fileManagerBase_AfterCompleteDragDropEvent);
+                        fw.DoDragDrop(urDrive.Utility.Constants.strurDriveMyMusicFullPath, mp3Files.ToArray(), this.Handle);
                     }
                     else
                     {

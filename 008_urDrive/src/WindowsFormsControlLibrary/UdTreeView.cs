@@ -1971,9 +1971,9 @@ namespace urDrive.WindowsFormsControlLibrary
 						if(xPosStart > -1 && xPosEnd > -1)
 						{
 	                        int.TryParse(strSpecialNodeNamePrifex.Substring(xPosStart + 1, xPosEnd - xPosStart -1), out number); 
-							// This assumes a space before '(', as in "Name (2)". A name starting
-							// with '(' makes xPosStart-1 negative and Substring throws.
-							prefixStringOriginal =strSpecialNodeNamePrifex.Substring(0, xPosStart-1);
+							// This assumes a space before '(', as in "Name (2)"; a name starting
+							// with '(' has an empty prefix.
+							prefixStringOriginal =strSpecialNodeNamePrifex.Substring(0, Math.Max(0, xPosStart-1));
 						}
 						else
 						{

@@ -1,6 +1,6 @@
 using System.ComponentModel;
 
-namespace prinoDor.WindowsFormsControlLibrary
+namespace urDrive.WindowsFormsControlLibrary
 {
     /// <summary>
     /// Event args whose PropertyName holds the action string, together with the affected data item

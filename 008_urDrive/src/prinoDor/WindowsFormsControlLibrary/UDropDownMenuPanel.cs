@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-namespace prinoDor.WindowsFormsControlLibrary
+namespace urDrive.WindowsFormsControlLibrary
 {
     /// <summary>
     /// Rounded drop-down panel: a column of fixed-height labels drawn over a filled rounded path

@@ -2,11 +2,11 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-using prinoDor.Utility;
+using urDrive.Utility;
 using System.Drawing.Imaging;
 using System.ComponentModel;
 
-namespace prinoDor.WindowsFormsControlLibrary
+namespace urDrive.WindowsFormsControlLibrary
 {
     /// <summary>
     /// Header panel with a single horizontal gradient, a rounded top-right corner, and a faint line
@@ -169,7 +169,7 @@ namespace prinoDor.WindowsFormsControlLibrary
 
             this.Focus();
            
-            base.OnMouseEnter(e);
+            base.OnMouseClick(e);
 
         }
 

@@ -4,11 +4,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-using prinoDor.Utility;
-using prinoDor.WindowsFormsControlLibrary.Properties;
+using urDrive.Utility;
+using urDrive.WindowsFormsControlLibrary.Properties;
 
 
-namespace prinoDor.WindowsFormsControlLibrary
+namespace urDrive.WindowsFormsControlLibrary
 {
 	/// <summary>
 	/// Dark column header strip for the extended list view. A left click on a sortable column sets

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace prinoDor.WindowsFormsControlLibrary
+namespace urDrive.WindowsFormsControlLibrary
 {
     /// <summary>
     /// Returns focus to the list panel after header or scroll-bar clicks, and shows tooltips for

@@ -3,9 +3,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Security.Permissions;
 using System.Security;
-using prinoDor.Utility;
+using urDrive.Utility;
 
-namespace prinoDor.WindowsFormsControlLibrary
+namespace urDrive.WindowsFormsControlLibrary
 {
 	/// <summary>
 	/// Web browser control that hides its native scroll bars, drives external UdScrollBarEx bars,

@@ -7,7 +7,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 
 
-namespace prinoDor.WindowsFormsControlLibrary
+namespace urDrive.WindowsFormsControlLibrary
 {
 	/// <summary>
 	/// Picture control that draws an image with an optional selection border.
@@ -397,7 +397,7 @@ namespace prinoDor.WindowsFormsControlLibrary
 					// The rounded style draws the image inset by the pen width before stroking the
 					// radius-4 path.
 					g.DrawImage(img, interval, interval, this.Width - interval, this.Height - interval);
-					GraphicsPath path = prinoDor.Utility.GDIHelper.CreateGraphicsPath(this.ClientRectangle.X, this.ClientRectangle.Y, width, height, 4);
+					GraphicsPath path = urDrive.Utility.GDIHelper.CreateGraphicsPath(this.ClientRectangle.X, this.ClientRectangle.Y, width, height, 4);
 					g.DrawPath(p, path);
 				}
 				// The image is drawn inside the border so the selection stroke frames it.

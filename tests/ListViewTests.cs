@@ -1,0 +1,282 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using urDrive.Utility;
+using urDrive.WindowsFormsControlLibrary;
+using Xunit;
+
+namespace urDrive.Tests
+{
+    /// <summary>
+    /// Shows controls on a form and hands them window messages, as the toolkit does for mouse
+    /// and keys.
+    /// </summary>
+    public static class Ui
+    {
+        public const int WM_KEYDOWN = 0x0100, WM_KEYUP = 0x0101;
+        public const int WM_MOUSEMOVE = 0x0200, WM_LBUTTONDOWN = 0x0201, WM_LBUTTONUP = 0x0202;
+        const int MK_LBUTTON = 1;
+        static readonly MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        public static Form Show(Size size, params Control[] controls)
+        {
+            Form form = new Form { ClientSize = size };
+            form.Controls.AddRange(controls);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        public static void Send(Control c, int msg, int wParam, Point p)
+        {
+            wndProc.Invoke(c, new object[] { Message.Create(c.Handle, msg, (IntPtr)wParam, (IntPtr)((p.Y << 16) | (p.X & 0xffff))) });
+            Application.DoEvents();
+        }
+
+        public static void Click(Control c, Point p)
+        {
+            Send(c, WM_LBUTTONDOWN, MK_LBUTTON, p);
+            Send(c, WM_LBUTTONUP, 0, p);
+        }
+
+        public static void Drag(Control c, Point from, Point to)
+        {
+            Send(c, WM_LBUTTONDOWN, MK_LBUTTON, from);
+            Send(c, WM_MOUSEMOVE, MK_LBUTTON, to);
+            Send(c, WM_LBUTTONUP, 0, to);
+        }
+
+        public static void Key(Control c, int msg, Keys key)
+        {
+            Send(c, msg, (int)key, Point.Empty);
+        }
+    }
+
+    public class ListViewTests
+    {
+        static DataItemBase File(string name, long size)
+        {
+            DataItemBase item = new DataItemBase();
+            item.SetProperty((int)ViewItemColumnKey.Name, name);
+            item.SetProperty((int)ViewItemColumnKey.Str_ThumbnailsViewPrimaryProperty, name);
+            item.SetProperty((int)ViewItemColumnKey.Size, size);
+            item.SetProperty((int)ViewItemColumnKey.Str_FullPath, "/photos/" + name);
+            return item;
+        }
+
+        /// <summary>
+        /// A list of five files with a Name and a Size column, sorted by name, as a library screen
+        /// builds it.
+        /// </summary>
+        static UListView NewList(out ViewSourceBase view)
+        {
+            UListView list = new UListView { Size = new Size(600, 400) };
+            list.Init(AppCommon.mAppLevelMessenger);
+            list.ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor("Name", 200, (int)ViewItemColumnKey.Name));
+            list.ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor("Size", 100, (int)ViewItemColumnKey.Size));
+            ViewItemBaseComparer comparer = new ViewItemBaseComparer(new List<int>(), (int)ViewItemColumnKey.Name);
+            view = new ViewSourceBase();
+            view.Init(comparer);
+            list.ViewSource = view;
+            list.ViewItemComparer = comparer;
+            string[] names = { "dogs.jpg", "alps.jpg", "eve.bmp", "beach.jpg", "city.png" };
+            long[] sizes = { 400, 300, 100, 500, 200 };
+            for (int i = 0; i < names.Length; i++)
+            {
+                view.Add(new ViewItemBase(File(names[i], sizes[i])));
+            }
+            return list;
+        }
+
+        static string[] Names(IEnumerable<ViewItemBase> items)
+        {
+            return items.Select(i => i.GetProperty((int)ViewItemColumnKey.Name)).ToArray();
+        }
+
+        static Point Middle(ViewItemBase item)
+        {
+            return new Point(item.Left + 40, (item.Top + item.Bottom) / 2);
+        }
+
+        [Fact]
+        public void AColumnClickSortsTheListByItAndASecondClickFlipsIt()
+        {
+            ViewSourceBase view;
+            UListView list = NewList(out view);
+            using (Form form = Ui.Show(new Size(600, 400), list))
+            {
+                UListViewPanel panel = list.GetUListViewPanel();
+                Assert.Equal(new[] { "alps.jpg", "beach.jpg", "city.png", "dogs.jpg", "eve.bmp" }, Names(view.GetAllItems()));
+
+                // The Size header starts where the 200 pixel Name column ends.
+                Ui.Click(panel, new Point(250, 8));
+                Assert.Equal(new[] { "eve.bmp", "city.png", "alps.jpg", "dogs.jpg", "beach.jpg" }, Names(view.GetAllItems()));
+
+                Ui.Click(panel, new Point(250, 8));
+                Assert.Equal(new[] { "beach.jpg", "dogs.jpg", "alps.jpg", "city.png", "eve.bmp" }, Names(view.GetAllItems()));
+                Assert.Same(list.ViewItemComparer, view.GetViewItemComparer());
+            }
+        }
+
+        [Fact]
+        public void AClickSelectsOneItemAndALassoSelectsTheItemsItCrosses()
+        {
+            ViewSourceBase view;
+            UListView list = NewList(out view);
+            using (Form form = Ui.Show(new Size(600, 400), list))
+            {
+                UListViewPanel panel = list.GetUListViewPanel();
+                List<ViewItemBase> items = view.GetAllItems();
+
+                Ui.Click(panel, Middle(items[1]));
+                Assert.Equal(new[] { "beach.jpg" }, Names(list.SelectedItems));
+                Ui.Click(panel, Middle(items[3]));
+                Assert.Equal(new[] { "dogs.jpg" }, Names(list.SelectedItems));
+
+                // From the empty space under the list up into the fourth row.
+                Ui.Drag(panel, new Point(300, items[4].Bottom + 40), Middle(items[3]));
+                Assert.Equal(new[] { "dogs.jpg", "eve.bmp" }, Names(list.SelectedItems));
+            }
+        }
+
+        [Fact]
+        public void TheThumbnailsViewLaysTheItemsOutInRows()
+        {
+            ViewSourceBase view;
+            UListView list = NewList(out view);
+            list.DisplayMode = UListViewDisplayMode.Thumbnails;
+            using (Form form = Ui.Show(new Size(600, 400), list))
+            {
+                list.GetUListViewPanel().RenderItems();
+                List<ViewItemBase> items = view.GetAllItems();
+                int width = list.ThumbnailsViewItemWidth, height = list.ThumbnailsViewItemHeight;
+                int perRow = list.GetUListViewPanel().Width / width;
+
+                Assert.True(perRow >= 2 && perRow < items.Count);
+                for (int i = 0; i < items.Count; i++)
+                {
+                    Assert.Equal(new Point((i % perRow) * width, (i / perRow) * height), new Point(items[i].Left, items[i].Top));
+                    Assert.Equal(items[i].Left + (width - list.ThumbnailsViewImageWidth) / 2, items[i].ImageLeft);
+                }
+            }
+        }
+    }
+
+    public class FolderTreeTests
+    {
+        static string Photos { get { return Path.GetFullPath(Constants.strurDriveMyPhotoFullPath); } }
+
+        /// <summary>
+        /// The photo library's tree: its album node, watched on disk.
+        /// </summary>
+        static UTreeView NewTree(out TreeNode albums)
+        {
+            UTreeView tree = new UTreeView { Size = new Size(240, 320) };
+            UdTreeView view = tree.GetTreeView();
+            view.Nodes.Clear();
+            albums = new TreeNode("Albums") { Name = "PhotoAlbumns" };
+            albums.Tag = new TreeNodeData { NodName = "PhotoAlbumns", ChildPanel = "Photos" };
+            view.Nodes.Add(albums);
+            tree.CurrentAppPanel = AppPanel.MyPhoto;
+            view.StartFileWatcher();
+            return tree;
+        }
+
+        static string[] Texts(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+        }
+
+        /// <summary>
+        /// Renames the node as the user does (F2, the new name, Enter). A message box shown
+        /// meanwhile is closed and fails the rename.
+        /// </summary>
+        static void Rename(UdTreeView view, TreeNode node, string name)
+        {
+            List<string> messages = new List<string>();
+            Timer closer = new Timer { Interval = 300 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (UdDialogBase dialog in Application.OpenForms.OfType<UdDialogBase>().ToList())
+                {
+                    messages.Add(string.Join(" ", dialog.Controls.OfType<Label>().Select(l => l.Text)));
+                    dialog.Close();
+                }
+            };
+            closer.Start();
+            view.SelectedNode = node;
+            Ui.Key(view, Ui.WM_KEYUP, Keys.F2);
+            UdTreeNodeLabel editor = view.Controls.OfType<UdTreeNodeLabel>().Single();
+            Assert.True(editor.Visible);
+            editor.Text = name;
+            Ui.Key(editor, Ui.WM_KEYDOWN, Keys.Enter);
+            closer.Stop();
+            Assert.Empty(messages);
+        }
+
+        static void Cleaning(Action action, params string[] folders)
+        {
+            try
+            {
+                action();
+            }
+            finally
+            {
+                foreach (string folder in folders)
+                {
+                    if (Directory.Exists(Path.Combine(Photos, folder))) Directory.Delete(Path.Combine(Photos, folder), true);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheTreeListsTheNewSubfoldersAndRenamesOneOnDisk()
+        {
+            Cleaning(() =>
+            {
+                TreeNode albums;
+                UTreeView tree = NewTree(out albums);
+                using (Form form = Ui.Show(new Size(240, 320), tree))
+                {
+                    Directory.CreateDirectory(Path.Combine(Photos, "Summer"));
+                    Directory.CreateDirectory(Path.Combine(Photos, "Autumn"));
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return albums.Nodes.Count == 2; }));
+                    Assert.Equal(new[] { "Autumn", "Summer" }, Texts(albums.Nodes));
+
+                    Rename(tree.GetTreeView(), albums.Nodes[1], "Winter");
+
+                    Assert.True(Directory.Exists(Path.Combine(Photos, "Winter")));
+                    Assert.False(Directory.Exists(Path.Combine(Photos, "Summer")));
+                    Assert.Equal(new[] { "Autumn", "Winter" }, Texts(albums.Nodes));
+                }
+            }, "Summer", "Autumn", "Winter");
+        }
+
+        [Fact]
+        public void RenamingKeepsTheSiblingsWhenOneNameStartsWithABracket()
+        {
+            Cleaning(() =>
+            {
+                TreeNode albums;
+                UTreeView tree = NewTree(out albums);
+                using (Form form = Ui.Show(new Size(240, 320), tree))
+                {
+                    foreach (string name in new[] { "(1) Trip", "Beach", "Zoo" })
+                    {
+                        Directory.CreateDirectory(Path.Combine(Photos, name));
+                    }
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return albums.Nodes.Count == 3; }));
+
+                    Rename(tree.GetTreeView(), albums.Nodes.Find("Zoo", false)[0], "City");
+
+                    Assert.Equal(new[] { "(1) Trip", "Beach", "City" }, Texts(albums.Nodes).OrderBy(t => t, StringComparer.Ordinal).ToArray());
+                    Assert.True(Directory.Exists(Path.Combine(Photos, "City")));
+                }
+            }, "(1) Trip", "Beach", "Zoo", "City");
+        }
+    }
+}
