@@ -25,7 +25,13 @@ namespace StandInServer
         {
             this.folder = folder;
             listener.Prefixes.Add(prefix);
+            AddRoutes();
         }
+
+        /// <summary>
+        /// Each other file of the partial class registers its routes here.
+        /// </summary>
+        partial void AddRoutes();
 
         public static void Main(string[] args)
         {
