@@ -25,13 +25,15 @@ namespace StandInServer
         {
             this.folder = folder;
             listener.Prefixes.Add(prefix);
-            AddRoutes();
+            AddAccountRoutes();
+            AddStoreRoutes();
         }
 
         /// <summary>
-        /// Each other file of the partial class registers its routes here.
+        /// The other files of the partial class register their routes in these.
         /// </summary>
-        partial void AddRoutes();
+        partial void AddAccountRoutes();
+        partial void AddStoreRoutes();
 
         public static void Main(string[] args)
         {
