@@ -246,7 +246,7 @@ namespace prinoDor.AutoUpdate
                 Directory.CreateDirectory(savePath);
             }
 
-            DownUrl = new Uri(url);
+            DownUrl = new Uri(url + fileName);
             FileName = fileName;
             FileSize = size;
             SavePath = savePath;
@@ -277,7 +277,7 @@ namespace prinoDor.AutoUpdate
             t.Start();
             // watcher  
             fwManager = new FileWatcher.FileWatcherManager();
-            string drive = Path.GetPathRoot(Application.StartupPath);
+            string drive = Library.Constants.strurDriveRoot;
 
             fwManager.FilesListener(drive);
             fwManager.OnFileChanged += new FileWatcher.FileChanged(fwManager_OnFileChanged);
@@ -290,7 +290,8 @@ namespace prinoDor.AutoUpdate
                 if (OperationType == FileWatcher.FileOperationType.PathAvailability)
                 {
                     downState = true;
-                    Dispose();
+                    // The watcher reports on a timer thread; the form goes on its own.
+                    Invoke(new MethodInvoker(Dispose));
                 }
             }
             catch { }
@@ -382,6 +383,12 @@ namespace prinoDor.AutoUpdate
 
         private void ShowWin()
         {
+            // Called from the download thread; forms are shown and hidden on their own thread.
+            if (_mainForm.InvokeRequired)
+            {
+                _mainForm.Invoke(new MethodInvoker(ShowWin));
+                return;
+            }
             _mainForm.ShowInTaskbar = true;
             _mainForm.Opacity = 100;
             _mainForm.Show();
@@ -528,8 +535,7 @@ namespace prinoDor.AutoUpdate
             //install patch
             AutoUpdateStatus state = AutoUpdateStatus.COMPLETE;
 
-            string currentDrive = System.IO.Directory.GetCurrentDirectory();
-            String drive = currentDrive.Substring(0, 2);
+            String drive = Library.Constants.strurDriveRoot;
 
             isStartedInstalling = true;
             try
@@ -592,8 +598,7 @@ namespace prinoDor.AutoUpdate
         /// </summary>
         public static void AutoUpdate_RollBack()
         {
-            string currentDrive = System.IO.Directory.GetCurrentDirectory();
-            String drive = currentDrive.Substring(0, 2);
+            String drive = Library.Constants.strurDriveRoot;
 
             try
             {
@@ -807,6 +812,8 @@ namespace prinoDor.AutoUpdate
                         return AutoUpdateStatus.NETWORK_ERR;
                     }
                 }
+                // Closing the response frees its connection for the next download (Retry).
+                stream.Close();
                 //estimate file size from the actual download size
                 double currentSizeByte_ = currentSize;
                 double currentSizeByte = (currentSizeByte_) / 1024 / 1024;
@@ -896,6 +903,7 @@ namespace prinoDor.AutoUpdate
             }
 
             directoryInfo.Create();
+            directoryInfo.Refresh(); // Mono sets attributes only on a folder it has seen
             directoryInfo.Attributes = FileAttributes.Hidden;
 
             try
@@ -1157,8 +1165,8 @@ namespace prinoDor.AutoUpdate
                 String checkBoxTxt = isShowConfirmString;
 
                 String Title = Library.SystemInfo.MyResManager.GetString("AUTOUPDATE_CHECKUPDATE_TITLE", Library.SystemInfo.MyCulture);
-                String butOkTxt = Library.SystemInfo.MyResManager.GetString("PRINODOR_SYSTEM_BUTTON_YES", Library.SystemInfo.MyCulture);
-                String butNoTxt = Library.SystemInfo.MyResManager.GetString("PRINODOR_SYSTEM_BUTTON_NO", Library.SystemInfo.MyCulture);
+                String butOkTxt = Library.SystemInfo.MyResManager.GetString("URDRIVE_SYSTEM_BUTTON_YES", Library.SystemInfo.MyCulture);
+                String butNoTxt = Library.SystemInfo.MyResManager.GetString("URDRIVE_SYSTEM_BUTTON_NO", Library.SystemInfo.MyCulture);
                 DialogResult dialogResult;
                 PrinoDor.AutoUpdate.CancelConfirm cancelConfirm = new PrinoDor.AutoUpdate.CancelConfirm();
                 cancelConfirm.Text = Title;
@@ -1215,7 +1223,7 @@ namespace prinoDor.AutoUpdate
             try
             {
                 string savepath = SavePath.TrimEnd('\\');
-                string path = savepath + "\\..\\prinoDor.exe";
+                string path = savepath + "\\urDrive.exe";
 
                 try
                 {

@@ -50,13 +50,13 @@ namespace prinoDor.AutoUpdate
             InitializeComponent();
             loadLanguage();
 
-            // The array needs at least six entries, and arg[3] and arg[4] must be integers, or
-            // Int32.Parse throws here.
+            // The array needs at least five entries, and arg[3] and arg[4] must be integers, or
+            // Int32.Parse throws here. The client sends no new version.
             serverConfig = new ServerConfig(Int32.Parse(arg[3]),
                                               arg[2],
                                               arg[1],
                                               Int32.Parse(arg[4]));
-            newVersionString = arg[5];
+            newVersionString = arg.Length > 5 ? arg[5] : "";
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace prinoDor.AutoUpdate
         {
             AutoUpdateStatus flag = AutoUpdateStatus.UNKNOWN_ERR;
             string startupPath = Directory.GetCurrentDirectory();
-            string letter = startupPath.Substring(0, 1);
+            string letter = Constants.strurDriveRoot;
             DriveInfo drive = new DriveInfo(letter);
 
             // 10485760 is 10 × 1024 × 1024, so at least 10 MB must be free even when the download
@@ -141,8 +141,8 @@ namespace prinoDor.AutoUpdate
                 }
 
                 string title = SystemInfo.MyResManager.GetString("AUTOUPDATE_CHECKUPDATE_TITLE", SystemInfo.MyCulture);
-                string ok = SystemInfo.MyResManager.GetString("PRINODOR_SYSTEM_BUTTON_OK", SystemInfo.MyCulture);
-                string no = SystemInfo.MyResManager.GetString("PRINODOR_SYSTEM_BUTTON_NO", SystemInfo.MyCulture);
+                string ok = SystemInfo.MyResManager.GetString("URDRIVE_SYSTEM_BUTTON_OK", SystemInfo.MyCulture);
+                string no = SystemInfo.MyResManager.GetString("URDRIVE_SYSTEM_BUTTON_NO", SystemInfo.MyCulture);
                 DialogResultBox dialog2 = new DialogResultBox();
                 dialog2.Text = title;
                 dialog2.butOk_text = ok;
@@ -159,14 +159,14 @@ namespace prinoDor.AutoUpdate
         private bool ProcessurDirvece()
         {
             bool flag = false;
-            Process[] localByName = Process.GetProcesses();
+            Process[] localByName = Process.GetProcessesByName("urDrive");
             int iKillProcessMaxTimes = 0;
 
             foreach (Process p_prinodor in localByName)
             {
                 // Process names are compared case-insensitively against both names.
-                if (p_prinodor.ProcessName.ToLower().Trim() == "prinoDor".ToLower().Trim()
-                    || p_prinodor.ProcessName.ToLower().Trim() == "prinoDor.vshost" .ToLower().Trim())
+                if (p_prinodor.ProcessName.ToLower().Trim() == "urDrive".ToLower().Trim()
+                    || p_prinodor.ProcessName.ToLower().Trim() == "urDrive.vshost" .ToLower().Trim())
                 {
                     // The counter starts at 0 and the check allows 0 through 3, so at most four
                     // matching processes are killed.
@@ -192,9 +192,8 @@ namespace prinoDor.AutoUpdate
                     starUpdate();
                     break;
                 case "Yes":
-                    // For a startup path C:\A\B\Updates this yields C:\A\B\..\prinoDor.exe, which
-                    // is C:\A\prinoDor.exe.
-                    string prinoDorClientPath = Path.GetDirectoryName(Application.StartupPath).TrimEnd('\\') + "\\..\\prinoDor.exe";
+                    // The client is beside this helper.
+                    string prinoDorClientPath = Application.StartupPath + "\\urDrive.exe";
 
                     if (System.IO.File.Exists(prinoDorClientPath))
                     {
@@ -276,7 +275,7 @@ namespace prinoDor.AutoUpdate
             label1.Text = SystemInfo.MyResManager.GetString("AUTOUPDATE_UPDATE_MSG", SystemInfo.MyCulture);
             butUpdate.Text = SystemInfo.MyResManager.GetString("AUTOUPDATE_CHECKUPDATE_BUTUPDATE", SystemInfo.MyCulture);
             butCancel.Text = SystemInfo.MyResManager.GetString("PHOTOS_SET_TIMER_BUTTONCANCEL", SystemInfo.MyCulture);
-            buttonOKString = SystemInfo.MyResManager.GetString("PRINODOR_SYSTEM_BUTTON_OK", SystemInfo.MyCulture);
+            buttonOKString = SystemInfo.MyResManager.GetString("URDRIVE_SYSTEM_BUTTON_OK", SystemInfo.MyCulture);
             buttonNoString = SystemInfo.MyResManager.GetString("PHOTOS_SET_TIMER_BUTTONCANCEL", SystemInfo.MyCulture);
             buttongRetryString = SystemInfo.MyResManager.GetString("AUTOUPDATE_CHECKUPDATE_RETRY", SystemInfo.MyCulture);
             buttongCancelString = SystemInfo.MyResManager.GetString("PHOTOS_SET_TIMER_BUTTONCANCEL", SystemInfo.MyCulture);

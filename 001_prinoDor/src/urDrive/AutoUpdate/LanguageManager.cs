@@ -1,7 +1,6 @@
 using System.Resources;
-using urDrive.AutoUpdate.Library;
 
-namespace urDrive.AutoUpdate
+namespace prinoDor.AutoUpdate.Library
 {
     public class LanguageManager
     {

@@ -1,9 +1,8 @@
 using System.IO;
 using System.Resources;
 using System.Globalization;
-using urDrive.AutoUpdate.Library;
 
-namespace urDrive.AutoUpdate
+namespace prinoDor.AutoUpdate.Library
 {
     public class MyResourceManager
     {

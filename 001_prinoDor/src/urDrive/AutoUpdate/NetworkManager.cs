@@ -1,6 +1,5 @@
 using System.Runtime.InteropServices;
 
-using urDrive.AutoUpdate.Library;
 
 namespace urDrive.AutoUpdate
 {

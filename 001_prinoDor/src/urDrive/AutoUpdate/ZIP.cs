@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-namespace urDrive.AutoUpdate
+namespace prinoDor.AutoUpdate
 {
     /// <summary>
     /// Extracts an update archive into a folder one entry at a time and reports progress through
@@ -72,9 +72,9 @@ namespace urDrive.AutoUpdate
                     }
                 }
             }
-            catch (System.Exception ) { }
+            finally
             {
-                // Closes the archive whether the loop finished or an exception was caught.
+                // Closes the archive whether the loop finished or threw.
                 zipStream.Close();
             }
 
@@ -86,9 +86,9 @@ namespace urDrive.AutoUpdate
             // whole folder names. With root "C:\dest\", the path "C:\dest2\a" does not match. The
             // comparison ignores case, as Windows paths do.
             string root = Path.GetFullPath(baseFolder + "\\");
-            if (!root.EndsWith("\\"))
+            if (!root.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                root += "\\";
+                root += Path.DirectorySeparatorChar;
             }
             string fullTarget = Path.GetFullPath(targetPath);
             return fullTarget.StartsWith(root, StringComparison.OrdinalIgnoreCase);

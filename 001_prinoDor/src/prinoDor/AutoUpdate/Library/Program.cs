@@ -5,8 +5,8 @@ using prinoDor.prinoDorBLL;
 using System.Diagnostics;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Serialization;
-using prinoDor.prinoDorModel;
 using ICSharpCode.SharpZipLib.Zip;
+using urDrive.AutoUpdate;
 
 namespace prinoDor.AutoUpdate.Library
 {
@@ -31,9 +31,8 @@ namespace prinoDor.AutoUpdate.Library
                 {
                     case "recover":
                         killprinoDorProcess();
-                        // The client executable is located two folders above this helper's startup
-                        // folder.
-                        string path = Path.GetDirectoryName(Application.StartupPath).TrimEnd('\\') + "\\..\\prinoDor.exe";
+                        // The client executable is beside this helper.
+                        string path = Application.StartupPath + "\\urDrive.exe";
                         // After a successful restore the client is restarted with "recover". On
                         // failure it is restarted with "recover_failed", which makes it start this
                         // helper again for a second attempt.
@@ -57,7 +56,7 @@ namespace prinoDor.AutoUpdate.Library
                     case "recover_failed":
                         killprinoDorProcess();
 
-                        string path3 = Path.GetDirectoryName(Application.StartupPath).TrimEnd('\\') + "\\..\\prinoDor.exe";
+                        string path3 = Application.StartupPath + "\\urDrive.exe";
 
                         // A second failure shows an error instead of restarting, so the two
                         // processes cannot keep restarting each other.
@@ -116,11 +115,11 @@ namespace prinoDor.AutoUpdate.Library
         /// </summary>
         private static void killprinoDorProcess()
         {
-            Process[] procList = Process.GetProcesses();
+            Process[] procList = Process.GetProcessesByName("urDrive");
             int killtime = 0;
             foreach (Process p in procList)
             {
-                if (p.ProcessName.ToLower().Trim() == "prinoDor".ToLower().Trim() || p.ProcessName.ToLower().Trim() == "prinoDor.vshost".ToLower().Trim())
+                if (p.ProcessName.ToLower().Trim() == "urDrive".ToLower().Trim() || p.ProcessName.ToLower().Trim() == "urDrive.vshost".ToLower().Trim())
                 {
                     if (killtime <= 3)
                     {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.IO;
-namespace urDrive.AutoUpdate.Library
+namespace prinoDor.AutoUpdate.Library
 {
     /// <summary>
     /// Shared paths, resource keys, update-log texts and size limits. Paths are relative to the
@@ -16,7 +16,7 @@ namespace urDrive.AutoUpdate.Library
         /// Path.GetFullPath are normalized. This path and the Resources, DMImages and AdsBanner
         /// paths end in a backslash, so a file name can be appended directly.
         /// </summary>
-        public static readonly string strConfigFullPath = System.Windows.Forms.Application.StartupPath + "\\..\\config\\";
+        public static readonly string strConfigFullPath = System.Windows.Forms.Application.StartupPath + "\\..\\Config\\";
         public static readonly string strResourcesFullPath = System.Windows.Forms.Application.StartupPath + "\\..\\Resources\\";
         public static readonly string strResources_DMImages_FullPath = System.Windows.Forms.Application.StartupPath + "\\..\\Resources\\DMImages\\";
         /// <summary>
@@ -34,8 +34,7 @@ namespace urDrive.AutoUpdate.Library
         /// </summary>
         public static readonly string strResourcesFull_LansatecRecordUser = System.Windows.Forms.Application.StartupPath + "\\..\\Resources\\";
         /// <summary>
-        /// "Config" and "config" differ only in case. Windows paths ignore case, so all of them
-        /// name one folder.
+        /// All of them name the one "Config" folder, spelt alike for case-sensitive file systems.
         /// </summary>
         public static readonly string strAppConfigPath = Application.StartupPath + "\\..\\Config\\AppConfig.xml";
         /// <summary>
@@ -48,7 +47,7 @@ namespace urDrive.AutoUpdate.Library
         /// Normalized, so it carries no ".." segments and can be compared with other full paths.
         /// </summary>
         public static readonly string strApplicationStartupPath = Path.GetFullPath(System.Windows.Forms.Application.StartupPath);
-        public static readonly string strDMConfigFullPath = System.Windows.Forms.Application.StartupPath + "\\..\\config\\DMConfig.xml";
+        public static readonly string strDMConfigFullPath = System.Windows.Forms.Application.StartupPath + "\\..\\Config\\DMConfig.xml";
         /// <summary>
         /// The module folders sit two levels above the startup folder, beside the install folder
         /// rather than inside it.
@@ -77,10 +76,10 @@ namespace urDrive.AutoUpdate.Library
         public static readonly System.Drawing.Color ListViewLinesBackColor = System.Drawing.Color.FromArgb(230, 230, 230, 230);
 
         /// <summary>
-        /// The current update log and its previous copy both live in the config folder.
+        /// The current update log and its previous copy both live in the Config folder.
         /// </summary>
-        public static readonly string strUpdateLogFilePath = System.Windows.Forms.Application.StartupPath + "\\..\\config\\update.log";
-        public static readonly string strUpdateLogFilePath_Old = System.Windows.Forms.Application.StartupPath + "\\..\\config\\update_old.log";
+        public static readonly string strUpdateLogFilePath = System.Windows.Forms.Application.StartupPath + "\\..\\Config\\update.log";
+        public static readonly string strUpdateLogFilePath_Old = System.Windows.Forms.Application.StartupPath + "\\..\\Config\\update_old.log";
 
         /// <summary>
         /// Key names used for lookups; they are not the values themselves.
