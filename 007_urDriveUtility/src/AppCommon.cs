@@ -100,6 +100,10 @@ namespace urDrive.Utility
         /// </summary>
         public static string AddDriveLetter(string sPathNoDriveLetter)
         {
+            if (HasDriveLetter(sPathNoDriveLetter))
+            {
+                return sPathNoDriveLetter;
+            }
             return Constants.strurDriveDriveLetter.TrimEnd('\\', '/') + sPathNoDriveLetter;
         }
 
@@ -165,6 +169,172 @@ namespace urDrive.Utility
                 return null;
             }
             return Image.FromStream(new MemoryStream(File.ReadAllBytes(path)));
+        }
+
+        /// <summary>
+        /// The text a media property shows until it is read.
+        /// </summary>
+        public static string unknown = "unknown";
+
+        /// <summary>
+        /// The app downloads of Config\DMConfig.xml, and the music store downloads.
+        /// </summary>
+        public static System.Data.DataTable DMDataSource;
+        public static System.Data.DataTable DMMusicStore;
+
+        /// <summary>
+        /// The root of the drive the program runs from, for example "E:\".
+        /// </summary>
+        public static string DriverLetter { get; set; }
+
+        /// <summary>
+        /// Set when the music store serves this country; its tree nodes show only then.
+        /// </summary>
+        public static bool IsMusicStoreAvaiable = false;
+
+        /// <summary>
+        /// The account signed in, or one whose sign-in failed.
+        /// </summary>
+        public static UrFoozUser currentUrFoozUser = new UrFoozUser();
+
+        private static string DriveRoot
+        {
+            get { return Constants.strurDriveDriveLetter.TrimEnd('\\', '/'); }
+        }
+
+        private static bool HasDriveLetter(string sPath)
+        {
+            return sPath != null && sPath.StartsWith(DriveRoot, StringComparison.OrdinalIgnoreCase)
+                && (sPath.Length == DriveRoot.Length || sPath[DriveRoot.Length] == '\\' || sPath[DriveRoot.Length] == '/');
+        }
+
+        /// <summary>
+        /// A path on the drive without the drive (as "\Music\a.mp3"), so that it stays the same
+        /// under another drive letter; other paths come back as they are.
+        /// </summary>
+        public static string TrimDriveLetter(string sPath)
+        {
+            return HasDriveLetter(sPath) ? sPath.Substring(DriveRoot.Length) : sPath;
+        }
+
+        public static string TrimDriveLetterVersion2(string sPath)
+        {
+            return TrimDriveLetter(sPath);
+        }
+
+        /// <summary>
+        /// Whether the path is long enough to hold the drive; the second form, to hold more than it.
+        /// </summary>
+        public static bool MightBePathDrvLtbyLength(string sPath)
+        {
+            return sPath != null && sPath.Length >= DriveRoot.Length;
+        }
+
+        public static bool MightBePathDrvLtbyLength2(string sPath)
+        {
+            return sPath != null && sPath.Length > DriveRoot.Length + 1;
+        }
+
+        /// <summary>
+        /// The folder part of a path, without the last separator.
+        /// </summary>
+        public static string getDirPathfromThis(string sPath)
+        {
+            int nIndex = sPath.LastIndexOfAny(new char[] { '\\', '/' });
+            return nIndex < 0 ? string.Empty : sPath.Substring(0, nIndex);
+        }
+
+        public static string getFileNamefromThis(string sPath)
+        {
+            return sPath.Substring(sPath.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
+        }
+
+        /// <summary>
+        /// The extension without its dot, as "mp3".
+        /// </summary>
+        public static string GetExtensionfromPath(string sPath)
+        {
+            return Path.GetExtension(sPath).TrimStart('.');
+        }
+
+        private static string ComparablePath(string sPath)
+        {
+            return sPath.Replace('\\', '/').TrimEnd('/').ToLower();
+        }
+
+        /// <summary>
+        /// Whether the folder is the parent folder or lies anywhere below it; case and the kind of
+        /// separator do not count.
+        /// </summary>
+        public static bool IsSubFolderRecursive(string sSubFolder, string sParentFolder)
+        {
+            string sSub = ComparablePath(sSubFolder);
+            string sParent = ComparablePath(sParentFolder);
+            return sSub == sParent || sSub.StartsWith(sParent + "/");
+        }
+
+        public static bool IsFileinFolderorSub(string sFolder, string sFile)
+        {
+            return IsSubFolderRecursive(getDirPathfromThis(sFile), sFolder);
+        }
+
+        public static bool IsFileJustinFoldernoSub(string sFolder, string sFile)
+        {
+            return ComparablePath(getDirPathfromThis(sFile)) == ComparablePath(sFolder);
+        }
+
+        /// <summary>
+        /// The path with the old folder at its start replaced by the new one (after a folder was
+        /// renamed or moved); a path outside the old folder comes back as it is.
+        /// </summary>
+        public static string ReplaceOldFolderwithNewFolder(string sPath, string sOldFolder, string sNewFolder)
+        {
+            if (!IsSubFolderRecursive(sPath, sOldFolder))
+            {
+                return sPath;
+            }
+            return sNewFolder.TrimEnd('\\', '/') + sPath.Substring(sOldFolder.TrimEnd('\\', '/').Length);
+        }
+
+        /// <summary>
+        /// The library a file belongs to, by its extension.
+        /// </summary>
+        public static MediaTypeEnum getMediaType(string sPath)
+        {
+            if (IsSpecificType(sPath, AppPanel.PicPanel)) return MediaTypeEnum.Image;
+            if (IsSpecificType(sPath, AppPanel.MusicPanel)) return MediaTypeEnum.Music;
+            if (IsSpecificType(sPath, AppPanel.VideoPanel)) return MediaTypeEnum.Video;
+            return MediaTypeEnum.Other;
+        }
+
+        public static string GetFileFactSize(long Size)
+        {
+            return prinoDor.prinoDorBLL.FileManager.GetFileFactSize(Size);
+        }
+
+        /// <summary>
+        /// Marks the panel's own folder on the drive as a system folder, if it is there.
+        /// </summary>
+        public static void LockurDriveSystemFolders(AppPanel panel)
+        {
+            string sFolder = null;
+            switch (panel)
+            {
+                case AppPanel.BannerManagerPanel:
+                    sFolder = Constants.strBanersFullpath;
+                    break;
+                case AppPanel.UPanelUWBAppLay:
+                    sFolder = Constants.strurDriveMyAppsFullPath;
+                    break;
+                case AppPanel.Favorites:
+                    sFolder = Constants.strurDriveFavoritesFullPath;
+                    break;
+            }
+            if (sFolder != null && Directory.Exists(sFolder))
+            {
+                DirectoryInfo dirInfo = new DirectoryInfo(sFolder);
+                dirInfo.Attributes |= FileAttributes.System;
+            }
         }
     }
 }

@@ -950,14 +950,14 @@ namespace urDrive.Utility
         /// <summary>
         /// URDrive SignUp Service URL
         /// </summary>
-        public static readonly string URFOOZ_SIGNUP_URL = "https://www.portal.example/p/fennetro-urdrive/sign-up?";
+        public static string URFOOZ_SIGNUP_URL = "https://www.portal.example/p/fennetro-urdrive/sign-up?";
         public static readonly string URFOOZ_ACCOUNTUP_URL = URFOOZ_WEBSERVICE_URL + @"user/change-settings?";
         /// <summary>
         /// URDrive SignIn Service URL
         /// </summary>
         public static string SET_SESSION_URL = URDRIVE_WEBSERVICE_URL + @"set-session?";
         public static string SET_SESSION_URL_FORUPDATEPANEL = URDRIVE_WEBSERVICE_URL + @"update-panel-detail?";
-        public static readonly string URFOOZ_SIGNIN_URL = URFOOZ_WEBSERVICE_URL + @"user/sign-in";
+        public static string URFOOZ_SIGNIN_URL = URFOOZ_WEBSERVICE_URL + @"user/sign-in";
         public static readonly string URFOOZ_GETUSERINFO_URL = URFOOZ_WEBSERVICE_URL + @"user/get-info";
         public static string URFOOZ_SESSIONSTART_URL = URDRIVE_WEBSERVICE_URL + @"set-urfooz-session?";
         public static string URFOOZ_SESSIONEND_URL = URDRIVE_WEBSERVICE_URL + @"set-urfooz-session-end?";

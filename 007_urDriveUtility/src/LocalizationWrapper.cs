@@ -13,7 +13,7 @@ namespace urDrive.Utility
     /// time. InitialUrDrive may detect the machine language, then builds the resource manager and
     /// copies the captions into the shared pool.
     /// </summary>
-    public class LocalizationWrapper
+    public static class LocalizationWrapper
     {
        
          public static void InitialUrDrive()
@@ -425,7 +425,7 @@ namespace urDrive.Utility
         /// key name, so gaps show on screen as the key. Any exception, including a call before a
         /// resource manager exists, returns an empty string.
         /// </summary>
-        public static string GetLocalizationText(string strResName)
+        public static string GetLocalizationText(this string strResName)
         {
            try
             {

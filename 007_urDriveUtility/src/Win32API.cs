@@ -12,6 +12,36 @@ namespace urDrive.Utility
     /// </summary>
     public static class Win32API
     {
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
+        private struct SHFILEINFO
+        {
+            public IntPtr hIcon;
+            public int iIcon;
+            public uint dwAttributes;
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
+            public string szDisplayName;
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 80)]
+            public string szTypeName;
+        }
+
+        private const uint SHGFI_TYPENAME = 0x400;
+
+        [DllImport("shell32.dll", CharSet = CharSet.Ansi)]
+        private static extern IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes, ref SHFILEINFO psfi, uint cbFileInfo, uint uFlags);
+
+        /// <summary>
+        /// The shell's name for the kind of the file, as "JPEG image"; empty when the shell has none.
+        /// </summary>
+        public static string GetTypeName(string fullPath)
+        {
+            SHFILEINFO info = new SHFILEINFO();
+            if (SHGetFileInfo(fullPath, 0, ref info, (uint)Marshal.SizeOf(info), SHGFI_TYPENAME) == IntPtr.Zero)
+            {
+                return string.Empty;
+            }
+            return info.szTypeName ?? string.Empty;
+        }
+
         [DllImport("user32.dll")]
         public static extern bool LockWindowUpdate(IntPtr hWndLock);
 

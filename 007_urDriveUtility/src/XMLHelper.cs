@@ -271,6 +271,10 @@ namespace urDrive.Utility
                                                 Constants.WEB_GET_CLIENT_ID = Constants.URDRIVE_WEBSERVICE_URL + "get-client-latest?";
                                                 Constants.GETLATESTDASHBANNER = Constants.URDRIVE_WEBSERVICE_URL + "get-banner-latest?";
                                                 Constants.CommitUseageTrackingUrl = Constants.URDRIVE_WEBSERVICE_URL + "set-nav-click?";
+                                                // The account service stands on the host of the web services.
+                                                string sServiceHost = new Uri(Constants.URDRIVE_WEBSERVICE_URL).GetLeftPart(UriPartial.Authority);
+                                                Constants.URFOOZ_SIGNIN_URL = sServiceHost + new Uri(Constants.URFOOZ_SIGNIN_URL).PathAndQuery;
+                                                Constants.URFOOZ_SIGNUP_URL = sServiceHost + new Uri(Constants.URFOOZ_SIGNUP_URL).PathAndQuery;
                                                 break;
                                             case "AppStoreServer":
                                                 Constants.URDRIVE_APPSTORE_HOST = childNode.Attributes["URL"].Value;

@@ -11,6 +11,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <sys/file.h>
+#include <sys/stat.h>
 #include <unistd.h>
 
 #define ERROR_ALREADY_EXISTS 183
@@ -18,6 +19,46 @@
 static int last_error;
 
 long GetLastError(void) { return last_error; }
+
+/* urlmon: feature switches of the embedded browser; there is no browser engine to switch */
+long CoInternetSetFeatureEnabled(int feature, unsigned int flags, int enable) { return 0; }
+
+/* shell32: the type name of a file, as the shell names a kind it has no entry for ("MP3 File") */
+#define SHGFI_TYPENAME 0x400
+#define SHGFI_USEFILEATTRIBUTES 0x10
+typedef struct
+{
+    void *hIcon;
+    int iIcon;
+    unsigned int dwAttributes;
+    char szDisplayName[260];
+    char szTypeName[80];
+} SHFILEINFO;
+
+unsigned long SHGetFileInfo(const char *path, unsigned int attributes, SHFILEINFO *info, unsigned int size, unsigned int flags)
+{
+    struct stat st;
+    if (!(flags & SHGFI_USEFILEATTRIBUTES) && stat(path, &st) != 0)
+        return 0;
+    if (info && (flags & SHGFI_TYPENAME))
+    {
+        const char *name = strrchr(path, '/');
+        const char *dot = strrchr(name ? name : path, '.');
+        if (!(flags & SHGFI_USEFILEATTRIBUTES) && S_ISDIR(st.st_mode))
+            snprintf(info->szTypeName, sizeof info->szTypeName, "File folder");
+        else if (dot && dot[1])
+        {
+            size_t i;
+            snprintf(info->szTypeName, sizeof info->szTypeName, "%s File", dot + 1);
+            for (i = 0; info->szTypeName[i] != ' '; i++)
+                if (info->szTypeName[i] >= 'a' && info->szTypeName[i] <= 'z')
+                    info->szTypeName[i] -= 'a' - 'A';
+        }
+        else
+            snprintf(info->szTypeName, sizeof info->szTypeName, "File");
+    }
+    return 1;
+}
 
 /* kernel32: modules */
 void *LoadLibrary(const char *name) { return dlopen(name, RTLD_NOW); }

@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.IO;
-using Newtonsoft.Json;
 using System.Threading;
 using System.Windows.Forms;
 

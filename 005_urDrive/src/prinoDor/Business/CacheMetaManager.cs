@@ -1,4 +1,4 @@
-namespace prinoDor.Business
+namespace urDrive.Business
 {
     using System;
     using System.Collections.Generic;
@@ -7,7 +7,7 @@ namespace prinoDor.Business
     using System.IO;               // DirectoryInfo / FileInfo / FileStream
     using System.Runtime.Serialization.Formatters.Binary;
     using System.Threading;
-    using prinoDor.Utility;
+    using urDrive.Utility;
 
     /// <summary>
     /// CacheMetaManager is the central manager for metadata and thumbnails
@@ -240,7 +240,7 @@ namespace prinoDor.Business
         // Current selected classification (artist)
         public static string CurrentWatchingArtist = "";
 
-        public static prinoDor.Utility.MusicType musicTypeBackend = MusicType.AudioFile;
+        public static urDrive.Utility.MusicType musicTypeBackend = MusicType.AudioFile;
 
         // Control flag indicating whether the video needs to be updated
         private static bool NeedUpdateVideo = true;
@@ -293,7 +293,7 @@ namespace prinoDor.Business
             try
             {
                 // Register myself with the app-level messenger to receive notifications
-                AppCommon.mAppLevelMessenger.Register(this as IColleague, new string[] { "PRINODOR_NOTIFY_CACHELISTENER" });
+                AppCommon.mAppLevelMessenger.Register(this as IColleague, new string[] { CrossModuleMessages.URDRIVE_NOTIFY_CACHELISTENER });
             }
             catch { }
         }
@@ -372,7 +372,7 @@ namespace prinoDor.Business
             string images_path = images_pathOrge.ToLower();
 
             string FolderPath = images_Pathdrvlt.ToLower();
-            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strprinoDorMyPhotoFullPath);
+            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strurDriveMyPhotoFullPath);
 
             string metaDataFilePath = FolderPath + "\\" + imageMetadataLogName.ToLower();
 
@@ -394,7 +394,7 @@ namespace prinoDor.Business
             string images_path = images_pathOrge.ToLower();
 
             string FolderPath = images_Pathdrvlt.ToLower();
-            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strprinoDorMyPhotoFullPath);
+            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strurDriveMyPhotoFullPath);
 
             string metaDataFilePath = FolderPath + "\\" + imageMetadataLogName.ToLower();
 
@@ -456,7 +456,7 @@ namespace prinoDor.Business
             string music_path = music_pathOrge.ToLower();
 
             string FolderPath = music_Pathdrvlt.ToLower();
-            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strprinoDorMyMusicFullPath);
+            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strurDriveMyMusicFullPath);
 
             string metaDataFilePath = FolderPath + "\\" + musicMetadataLogName.ToLower();
 
@@ -478,7 +478,7 @@ namespace prinoDor.Business
             string music_path = music_pathOrge.ToLower();
 
             string FolderPath = music_Pathdrvlt.ToLower();
-            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strprinoDorMyMusicFullPath);
+            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strurDriveMyMusicFullPath);
 
             string metaDataFilePath = FolderPath + "\\" + musicMetadataLogName.ToLower();
 
@@ -544,7 +544,7 @@ namespace prinoDor.Business
             string video_path = video_pathOrge.ToLower();
 
             string FolderPath = video_Pathdrvlt.ToLower();
-            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strprinoDorMyVideosFullPath);
+            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strurDriveMyVideosFullPath);
 
             string metaDataFilePath = FolderPath + "\\" + videoMetadataLogName.ToLower();
 
@@ -566,7 +566,7 @@ namespace prinoDor.Business
             string video_path = video_pathOrge.ToLower();
 
             string FolderPath = video_Pathdrvlt.ToLower();
-            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strprinoDorMyVideosFullPath);
+            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strurDriveMyVideosFullPath);
 
             string metaDataFilePath = FolderPath + "\\" + videoMetadataLogName.ToLower();
 
@@ -623,7 +623,7 @@ namespace prinoDor.Business
                     VideoFolderOnScreen = "Video";
 
                     if (VideoMetaDataWarehouse.Count == 0)
-                        loadBasicVideoFolders(Constants.strprinoDorMyVideosFullPath);
+                        loadBasicVideoFolders(Constants.strurDriveMyVideosFullPath);
 
                     if (louts != null)
                         louts.Clear();
@@ -654,7 +654,7 @@ namespace prinoDor.Business
                     ImageFolderOnScreen = "Photo";
 
                     if (ImageMetaDataWarehouse.Count == 0)
-                        loadBasicImageFolders(Constants.strprinoDorMyPhotoFullPath);
+                        loadBasicImageFolders(Constants.strurDriveMyPhotoFullPath);
 
                     if (louts != null)
                         louts.Clear();
@@ -685,7 +685,7 @@ namespace prinoDor.Business
                     MusicFolderOnScreen = "Music";
 
                     if (MusicMetaDataWarehouse.Count == 0)
-                        loadBasicMusicFolders(Constants.strprinoDorMyMusicFullPath);
+                        loadBasicMusicFolders(Constants.strurDriveMyMusicFullPath);
 
                     if (louts != null)
                         louts.Clear();
@@ -720,7 +720,7 @@ namespace prinoDor.Business
                 lock (ImageWarehouseAccessLocker)
                 {
                     if (ImageMetaDataWarehouse.Count == 0)
-                        loadBasicImageFolders(Constants.strprinoDorMyPhotoFullPath);
+                        loadBasicImageFolders(Constants.strurDriveMyPhotoFullPath);
 
                     if (louts != null)
                         louts.Clear();
@@ -759,7 +759,7 @@ namespace prinoDor.Business
                     VideoFolderOnScreen = folderPathnoDrvLt;
 
                     if (VideoMetaDataWarehouse.Count == 0)
-                        loadBasicVideoFolders(Constants.strprinoDorMyVideosFullPath);
+                        loadBasicVideoFolders(Constants.strurDriveMyVideosFullPath);
                     if (louts != null)
                         louts.Clear();
 
@@ -793,7 +793,7 @@ namespace prinoDor.Business
                 lock (MusicWarehouseAccessLocker)
                 {
                     if (MusicMetaDataWarehouse.Count == 0)
-                        loadBasicMusicFolders(Constants.strprinoDorMyMusicFullPath);
+                        loadBasicMusicFolders(Constants.strurDriveMyMusicFullPath);
 
                     if (louts != null)
                         louts.Clear();
@@ -887,7 +887,7 @@ namespace prinoDor.Business
         /// </summary>
         /// <param name="musicType">The type of music.</param>
         /// <returns>A list of music genre names.</returns>
-        public List<string> getGenreNames(prinoDor.Utility.MusicType musicType)
+        public List<string> getGenreNames(urDrive.Utility.MusicType musicType)
         {
             try
             {
@@ -927,7 +927,7 @@ namespace prinoDor.Business
             }
             catch (Exception e){return new List<string>();}
         }
-        public List<string> getAlbumNames(prinoDor.Utility.MusicType musicType)
+        public List<string> getAlbumNames(urDrive.Utility.MusicType musicType)
         {
             try
             {
@@ -965,7 +965,7 @@ namespace prinoDor.Business
             catch (Exception e){return new List<string>();}
         }
 
-        public List<string> getArtistNames(prinoDor.Utility.MusicType musicType)
+        public List<string> getArtistNames(urDrive.Utility.MusicType musicType)
         {
             try
             {
@@ -1531,9 +1531,9 @@ namespace prinoDor.Business
 
         private void loadImageData()
         {
-            if (System.IO.Directory.Exists(Constants.strprinoDorMyPhotoFullPath))
+            if (System.IO.Directory.Exists(Constants.strurDriveMyPhotoFullPath))
             {
-                loadBasicImageFoldersLocked(Constants.strprinoDorMyPhotoFullPath);
+                loadBasicImageFoldersLocked(Constants.strurDriveMyPhotoFullPath);
                 System.Threading.Thread.CurrentThread.Priority = System.Threading.ThreadPriority.BelowNormal;
                 loadDetailedImageFoldersinUpdater1();
             }
@@ -1790,9 +1790,9 @@ namespace prinoDor.Business
 
         private void loadMusicData()
         {
-            if (System.IO.Directory.Exists(Constants.strprinoDorMyMusicFullPath))
+            if (System.IO.Directory.Exists(Constants.strurDriveMyMusicFullPath))
             {
-                loadBasicMusicFoldersLocked(Constants.strprinoDorMyMusicFullPath);
+                loadBasicMusicFoldersLocked(Constants.strurDriveMyMusicFullPath);
                 System.Threading.Thread.CurrentThread.Priority = System.Threading.ThreadPriority.BelowNormal;
                 loadDetailedMusicFoldersinUpdater1();
             }
@@ -1942,9 +1942,9 @@ namespace prinoDor.Business
 
         private void loadVideoData()
         {
-            if (System.IO.Directory.Exists(Constants.strprinoDorMyVideosFullPath))
+            if (System.IO.Directory.Exists(Constants.strurDriveMyVideosFullPath))
             {
-                loadBasicVideoFoldersLocked(Constants.strprinoDorMyVideosFullPath);
+                loadBasicVideoFoldersLocked(Constants.strurDriveMyVideosFullPath);
                 System.Threading.Thread.CurrentThread.Priority = System.Threading.ThreadPriority.BelowNormal;
                 loadDetailedVideoFoldersinUpdater1();
             }
@@ -4614,7 +4614,7 @@ namespace prinoDor.Business
             {
                 FileSearchResult.Clear();
                 SearchFolderList.Clear();
-                loadSearchDirectory(Constants.strprinoDorDriveLetter.ToLower());
+                loadSearchDirectory(Constants.strurDriveDriveLetter.ToLower());
             }
         }
 
@@ -4622,10 +4622,10 @@ namespace prinoDor.Business
         {
             try
             {
-                var removeCondition0 = AppCommon.MightBePathDrvLtbyLength2(_folderPathDrvLtLow) && AppCommon.IsSubFolderRecursive(AppCommon.TrimDriveLetter(_folderPathDrvLtLow), AppCommon.TrimDriveLetter(Constants.strprinoDorMyPhotoFullPath).ToLower());
-                var removeCondition1 = AppCommon.MightBePathDrvLtbyLength2(_folderPathDrvLtLow) && AppCommon.IsSubFolderRecursive(AppCommon.TrimDriveLetter(_folderPathDrvLtLow), AppCommon.TrimDriveLetter(Constants.strprinoDorMyMusicFullPath).ToLower());
-                var removeCondition2 = AppCommon.MightBePathDrvLtbyLength2(_folderPathDrvLtLow) && AppCommon.IsSubFolderRecursive(AppCommon.TrimDriveLetter(_folderPathDrvLtLow), AppCommon.TrimDriveLetter(Constants.strprinoDorMyVideosFullPath).ToLower());
-                string PrinoDorStrDrvLt = AppCommon.AddDriveLetter("prinodor").ToLower();
+                var removeCondition0 = AppCommon.MightBePathDrvLtbyLength2(_folderPathDrvLtLow) && AppCommon.IsSubFolderRecursive(AppCommon.TrimDriveLetter(_folderPathDrvLtLow), AppCommon.TrimDriveLetter(Constants.strurDriveMyPhotoFullPath).ToLower());
+                var removeCondition1 = AppCommon.MightBePathDrvLtbyLength2(_folderPathDrvLtLow) && AppCommon.IsSubFolderRecursive(AppCommon.TrimDriveLetter(_folderPathDrvLtLow), AppCommon.TrimDriveLetter(Constants.strurDriveMyMusicFullPath).ToLower());
+                var removeCondition2 = AppCommon.MightBePathDrvLtbyLength2(_folderPathDrvLtLow) && AppCommon.IsSubFolderRecursive(AppCommon.TrimDriveLetter(_folderPathDrvLtLow), AppCommon.TrimDriveLetter(Constants.strurDriveMyVideosFullPath).ToLower());
+                string PrinoDorStrDrvLt = Path.GetDirectoryName(Constants.strurDriveFolder).ToLower();
                 if (!_folderPathDrvLtLow.Contains(PrinoDorStrDrvLt) && !removeCondition0 && !removeCondition1 && !removeCondition2)
                 {
                     DirectoryInfo dir = new DirectoryInfo(_folderPathDrvLtLow);

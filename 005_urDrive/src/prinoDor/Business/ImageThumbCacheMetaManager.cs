@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 
-namespace prinoDor.Business
+namespace urDrive.Business
 {
     /// <summary>
     /// custom event args to carry the full path of an image and the path of its thumbnail

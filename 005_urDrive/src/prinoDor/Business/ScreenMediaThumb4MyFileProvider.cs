@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace prinoDor.Business
+namespace urDrive.Business
 {
     /// <summary>
     /// singleton pattern implmentation for an associative array used to keep track of thumbnails path and images

@@ -3,10 +3,9 @@ using System.Linq;
 using System.Windows.Forms;
 using System.IO;
 using System.ComponentModel;
-using Utility;
-using prinoDor.Utility;
+using urDrive.Utility;
 
-namespace prinoDor.Business
+namespace urDrive.Business
 {
     /// <summary>
     /// a simple event args class to facilitate data transfer about the addition or deletion from the warehouse to the docking post

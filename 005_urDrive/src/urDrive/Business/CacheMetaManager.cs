@@ -659,7 +659,7 @@ namespace urDrive.Business
         {
             try
             {
-                if (!File.Exists(videoPathDrvLtLow))
+                if (!System.IO.File.Exists(videoPathDrvLtLow))
                     return null;
                 // Grabs the frame at 0.2 in the video's timeline rather than at zero.
                 Image firstFrame = FrameGrabber.GetFrameFromVideo(videoPathDrvLtLow, .2);

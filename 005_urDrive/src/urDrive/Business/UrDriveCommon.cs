@@ -8,11 +8,7 @@ using System.Windows.Forms;
 
 using Melrito;
 using urDrive.Utility;
-using urDrive.Utility.AppCommon;
-using urDrive.Utility.AppCommon.DataPool;
 
-using urDrive.Utility.Helper;
-using urDrive.WindowsFormsControlLibrary.Client;
 
 using urDrive.WindowsFormsControlLibrary;
 
@@ -169,14 +165,14 @@ namespace urDrive.Business
 
                 // Paused downloads show only sizes and the stopped text, with no time or percent.
                 if (_status.status == downloadStatus.Paused)
-                    return strDownloadSize + " of " + strTotalSize + " - " + urDriveVarPool.DOWNLOADING_STOPPED;
+                    return strDownloadSize + " of " + strTotalSize + " - " + AppCommon.DataPool.urDriveVarPool.DOWNLOADING_STOPPED;
 
                 sec = _status.ETA;
                 // A negative ETA is shown as "9999" seconds instead of a negative number.
                 strSec = (sec < 0) ? "9999" : sec.ToString();
                 // Below 100 percent the text is "current of total - N seconds remaining". At 100
                 // or above it shows only the total and the done text.
-                return (_status.nPercent < 100) ? (strDownloadSize + " of " + strTotalSize + " - " + strSec + " " + urDriveVarPool.DOWNLOADING_SECONDS + " " + urDriveVarPool.DOWNLOADING_REMAINING) : (strTotalSize + " - " + urDriveVarPool.DOWNLOADING_DONE);
+                return (_status.nPercent < 100) ? (strDownloadSize + " of " + strTotalSize + " - " + strSec + " " + AppCommon.DataPool.urDriveVarPool.DOWNLOADING_SECONDS + " " + AppCommon.DataPool.urDriveVarPool.DOWNLOADING_REMAINING) : (strTotalSize + " - " + AppCommon.DataPool.urDriveVarPool.DOWNLOADING_DONE);
             }
         }
         #endregion
