@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using Melrito;
 
 namespace urDrive.Utility
@@ -96,15 +97,33 @@ namespace urDrive.Utility
         public static bool DisableCursorDraggingStatus = false;
 
         /// <summary>
-        /// Puts the drive back in front of a path stored without it (as "\Music\a.mp3").
+        /// Puts the drive back in front of a path stored without it (as "\Music\a.mp3"). The
+        /// stored paths are in lower case, as the drive's file system ignores case; where it does
+        /// not, each part of the path takes the case it has on the drive.
         /// </summary>
         public static string AddDriveLetter(string sPathNoDriveLetter)
         {
-            if (HasDriveLetter(sPathNoDriveLetter))
+            string sPath = HasDriveLetter(sPathNoDriveLetter) ? sPathNoDriveLetter.Substring(DriveRoot.Length) : sPathNoDriveLetter;
+            string sFullPath = DriveRoot;
+            int nStart = 0;
+            while (nStart <= sPath.Length)
             {
-                return sPathNoDriveLetter;
+                int nEnd = sPath.IndexOfAny(new char[] { '\\', '/' }, nStart);
+                if (nEnd < 0)
+                {
+                    nEnd = sPath.Length;
+                }
+                string sPart = sPath.Substring(nStart, nEnd - nStart);
+                string sNext = sFullPath + sPart;
+                if (sPart.Length > 0 && !File.Exists(sNext) && !Directory.Exists(sNext) && Directory.Exists(sFullPath))
+                {
+                    sPart = Directory.GetFileSystemEntries(sFullPath).Select(Path.GetFileName)
+                        .FirstOrDefault(n => string.Equals(n, sPart, StringComparison.OrdinalIgnoreCase)) ?? sPart;
+                }
+                sFullPath += sPart + (nEnd < sPath.Length ? sPath.Substring(nEnd, 1) : string.Empty);
+                nStart = nEnd + 1;
             }
-            return Constants.strurDriveDriveLetter.TrimEnd('\\', '/') + sPathNoDriveLetter;
+            return sFullPath;
         }
 
         /// <summary>

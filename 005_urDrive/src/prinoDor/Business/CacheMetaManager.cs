@@ -1289,7 +1289,7 @@ namespace urDrive.Business
             try
             {
                 List<string> output = new List<string>();
-                lock (ImageMetaDataWarehouse)
+                lock (ImageWarehouseAccessLocker)
                 {
                     try
                     {
@@ -1308,7 +1308,7 @@ namespace urDrive.Business
                     }
                     catch { }
                 }
-                lock (MusicMetaDataWarehouse)
+                lock (MusicWarehouseAccessLocker)
                 {
                     try
                     {
@@ -1328,7 +1328,7 @@ namespace urDrive.Business
                     catch { }
                 }
 
-                lock (VideoMetaDataWarehouse)
+                lock (VideoWarehouseAccessLocker)
                 {
                     try
                     {
@@ -1864,7 +1864,7 @@ namespace urDrive.Business
                     FileInfo filemeta = new FileInfo(filePathDrvLtLow);
                     if (filemeta.Exists)
                     {
-                        string dirPath = AppCommon.TrimDriveLetter(filemeta.DirectoryName);
+                        string dirPath = AppCommon.TrimDriveLetter(filemeta.DirectoryName).ToLower();
                         musicMetaData eachMusicMetadata = MusicMetaDataWarehouse[dirPath][filePathnoDrvLtLow];
 
                         if (!eachMusicMetadata.getUpdatedFlag())
@@ -1913,7 +1913,7 @@ namespace urDrive.Business
                 try
                 {
                     string songPathLow = ScreenMusicThumbnailCreatorQ.receive();
-                    bool findFileinWarehouse = WatchingImageThumbnail.ContainsKey(songPathLow.ToLower());
+                    bool findFileinWarehouse = WatchingMusicThumbnail.ContainsKey(songPathLow.ToLower());
                     if (findFileinWarehouse)
                         continue;
                     string songPathDrvLt = AppCommon.AddDriveLetter(songPathLow);
@@ -2155,7 +2155,7 @@ namespace urDrive.Business
 
         private void loadDetailedVideoFolder(string folderPathDrvLtLow)
         {
-            string folderPathnoDrvLtLow = AppCommon.TrimDriveLetter(folderPathDrvLtLow);
+            string folderPathnoDrvLtLow = AppCommon.TrimDriveLetter(folderPathDrvLtLow).ToLower();
             bool isThereMeta_Log_File = false;
             AreMetaLogsExisting.TryGetValue(folderPathnoDrvLtLow, out isThereMeta_Log_File);
 
@@ -2346,6 +2346,7 @@ namespace urDrive.Business
                 {
                     string folderPathnoDrvLtLow = VideoFolders2beSerialized.receive();
                     System.Threading.Thread.Sleep(100);
+                    SerializeData(folderPathnoDrvLtLow, "video");
                 }
                 catch (Exception e) { }
             }
@@ -2546,7 +2547,7 @@ namespace urDrive.Business
                             var filename = AppCommon.getFileNamefromThis(newPath_low);
                             var filePath = AppCommon.getDirPathfromThis(newPath_low);
                             string filePath_PathnoDrvLetter = AppCommon.TrimDriveLetter(filePath);
-                            FileInfo fileInfo = new FileInfo(newPath_low);
+                            FileInfo fileInfo = new FileInfo(AppCommon.AddDriveLetter(newPath_low));
 
                             imageMetaData newMetaData = new imageMetaData(newPath_lowStr_pathOrgC, newPath_pathOrgC);
                             newMetaData.updateProperties(fileInfo);
@@ -2558,7 +2559,6 @@ namespace urDrive.Business
                                     SerializableDictionary<string, imageMetaData> metaData = new SerializableDictionary<string, imageMetaData>();
                                     metaData.Add(newPath_lowStr_pathOrgC, newMetaData);
                                     ImageMetaDataWarehouse.Add(filePath_PathnoDrvLetter, metaData);
-                                    ImageMetaDataWarehouse[filePath_PathnoDrvLetter].Add(newPath_lowStr_pathOrgC, newMetaData);
                                 }
                                 else
                                 {
@@ -2654,7 +2654,7 @@ namespace urDrive.Business
                                 ImageMetaDataWarehouse.Add(oldPath_lowStr_Path_V2, CollectMeta_V2);
                                 eachimage_meta_V2 = new imageMetaData(newPath_lowStr_PathnoDrvLetter_V2, newPath_pathOrgC_V2);
                                 CollectMeta_V2.Add(newPath_lowStr_PathnoDrvLetter_V2, eachimage_meta_V2);
-                                FileInfo filemeta_V2 = new FileInfo(newPath_low_V2);
+                                FileInfo filemeta_V2 = new FileInfo(AppCommon.AddDriveLetter(newPath_low_V2));
                                 eachimage_meta_V2.updateProperties(filemeta_V2);
                             }
                             else
@@ -2681,7 +2681,7 @@ namespace urDrive.Business
                                 else
                                 {
                                     eachimage_meta_V2 = new imageMetaData(newPath_lowStr_PathnoDrvLetter_V2, newPath_pathOrgC_V2);
-                                    FileInfo filemeta_V2 = new FileInfo(newPath_low_V2);
+                                    FileInfo filemeta_V2 = new FileInfo(AppCommon.AddDriveLetter(newPath_low_V2));
                                     eachimage_meta_V2.updateProperties(filemeta_V2);
                                     CollectMeta_V2.Add(newPath_lowStr_PathnoDrvLetter_V2, eachimage_meta_V2);
                                 }
@@ -2737,7 +2737,7 @@ namespace urDrive.Business
                             var filename = AppCommon.getFileNamefromThis(newPath_low);
                             var filePath = AppCommon.getDirPathfromThis(newPath_low);
                             string filePath_PathnoDrvLetter = AppCommon.TrimDriveLetter(filePath);
-                            FileInfo fileInfo = new FileInfo(newPath_low);
+                            FileInfo fileInfo = new FileInfo(AppCommon.AddDriveLetter(newPath_low));
 
                             videoMetaData newMetaData = new videoMetaData(newPath_lowStr_pathOrgC, newPath_pathOrgC);
                             newMetaData.updateProperties(fileInfo);
@@ -2749,7 +2749,6 @@ namespace urDrive.Business
                                     SerializableDictionary<string, videoMetaData> metaData = new SerializableDictionary<string, videoMetaData>();
                                     metaData.Add(newPath_lowStr_pathOrgC, newMetaData);
                                     VideoMetaDataWarehouse.Add(filePath_PathnoDrvLetter, metaData);
-                                    VideoMetaDataWarehouse[filePath_PathnoDrvLetter].Add(newPath_lowStr_pathOrgC, newMetaData);
                                 }
                                 else
                                 {
@@ -2838,7 +2837,7 @@ namespace urDrive.Business
                                 VideoMetaDataWarehouse.Add(oldPath_lowStr_Path_V2, CollectMeta_V2);
                                 eachvideo_meta_V2 = new videoMetaData(newPath_lowStr_PathnoDrvLetter_V2, newPath_pathOrgC_V2);
                                 CollectMeta_V2.Add(newPath_lowStr_PathnoDrvLetter_V2, eachvideo_meta_V2);
-                                FileInfo filemeta_V2 = new FileInfo(newPath_low_V2);
+                                FileInfo filemeta_V2 = new FileInfo(AppCommon.AddDriveLetter(newPath_low_V2));
                                 eachvideo_meta_V2.updateProperties(filemeta_V2);
                             }
                             else
@@ -2863,7 +2862,7 @@ namespace urDrive.Business
                                 else
                                 {
                                     eachvideo_meta_V2 = new videoMetaData(newPath_lowStr_PathnoDrvLetter_V2, newPath_pathOrgC_V2);
-                                    FileInfo filemeta_V2 = new FileInfo(newPath_low_V2);
+                                    FileInfo filemeta_V2 = new FileInfo(AppCommon.AddDriveLetter(newPath_low_V2));
                                     eachvideo_meta_V2.updateProperties(filemeta_V2);
                                     CollectMeta_V2.Add(newPath_lowStr_PathnoDrvLetter_V2, eachvideo_meta_V2);
                                 }
@@ -2929,7 +2928,6 @@ namespace urDrive.Business
                                     SerializableDictionary<string, musicMetaData> metaData = new SerializableDictionary<string, musicMetaData>();
                                     metaData.Add(newPath_lowStr_pathOrgC, newMetaData);
                                     MusicMetaDataWarehouse.Add(filePath_PathnoDrvLetter, metaData);
-                                    MusicMetaDataWarehouse[filePath_PathnoDrvLetter].Add(newPath_lowStr_pathOrgC, newMetaData);
                                 }
                                 else
                                 {
@@ -3027,7 +3025,7 @@ namespace urDrive.Business
                                 MusicMetaDataWarehouse.Add(oldPath_lowStr_Path_V2, CollectMeta_V2);
                                 eachmusic_meta_V2 = new musicMetaData(newPath_lowStr_PathnoDrvLetter_V2, newPath_pathOrgC_V2);
                                 CollectMeta_V2.Add(newPath_lowStr_PathnoDrvLetter_V2, eachmusic_meta_V2);
-                                FileInfo filemeta_V2 = new FileInfo(newPath_low_V2);
+                                FileInfo filemeta_V2 = new FileInfo(AppCommon.AddDriveLetter(newPath_low_V2));
                                 eachmusic_meta_V2.updateProperties(filemeta_V2);
                             }
                             else
@@ -3051,7 +3049,7 @@ namespace urDrive.Business
                                 else
                                 {
                                     eachmusic_meta_V2 = new musicMetaData(newPath_lowStr_PathnoDrvLetter_V2, newPath_pathOrgC_V2);
-                                    FileInfo filemeta_V2 = new FileInfo(newPath_low_V2);
+                                    FileInfo filemeta_V2 = new FileInfo(AppCommon.AddDriveLetter(newPath_low_V2));
                                     eachmusic_meta_V2.updateProperties(filemeta_V2);
                                     CollectMeta_V2.Add(newPath_lowStr_PathnoDrvLetter_V2, eachmusic_meta_V2);
                                 }
@@ -3442,7 +3440,7 @@ namespace urDrive.Business
                 {
                     string filePathnoDrvLtLow = ScreenSearchResult.receive();
                     receiveCounter++;
-                    string filePathDrvLt = AppCommon.AddDriveLetter(filePathnoDrvLtLow).ToLower();
+                    string filePathDrvLt = AppCommon.AddDriveLetter(filePathnoDrvLtLow);
 
                     lock (FileSearchLocker)
                     {
@@ -3504,7 +3502,7 @@ namespace urDrive.Business
                                 var newPathDrvLt = AppCommon.AddDriveLetter(newPath);
                                 var filename = AppCommon.getFileNamefromThis(newPathDrvLt);
                                 var filePath = AppCommon.getDirPathfromThis(newPathDrvLt);
-                                string filePath_PathnoDrvLetter = AppCommon.TrimDriveLetter(filePath);
+                                string filePath_PathnoDrvLetter = AppCommon.TrimDriveLetter(filePath).ToLower();
                                 FileInfo fileInfo = new FileInfo(newPathDrvLt);
                                 imageMetaData newMetaData = new imageMetaData(newPath, eacthfile);
                                 newMetaData.updateProperties(fileInfo);
@@ -3516,7 +3514,6 @@ namespace urDrive.Business
                                         SerializableDictionary<string, imageMetaData> metaData = new SerializableDictionary<string, imageMetaData>();
                                         metaData.Add(newPath, newMetaData);
                                         ImageMetaDataWarehouse.Add(filePath_PathnoDrvLetter, metaData);
-                                        ImageMetaDataWarehouse[filePath_PathnoDrvLetter].Add(newPath, newMetaData);
                                     }
                                     else
                                     {
@@ -3567,7 +3564,7 @@ namespace urDrive.Business
                                 var newPathDrvLt = AppCommon.AddDriveLetter(newPath);
                                 var filename = AppCommon.getFileNamefromThis(newPathDrvLt);
                                 var filePath = AppCommon.getDirPathfromThis(newPathDrvLt);
-                                string filePath_PathnoDrvLetter = AppCommon.TrimDriveLetter(filePath);
+                                string filePath_PathnoDrvLetter = AppCommon.TrimDriveLetter(filePath).ToLower();
                                 FileInfo fileInfo = new FileInfo(newPathDrvLt);
                                 videoMetaData newMetaData = new videoMetaData(newPath, eachfile);
                                 newMetaData.updateProperties(fileInfo);
@@ -3579,7 +3576,6 @@ namespace urDrive.Business
                                         SerializableDictionary<string, videoMetaData> metaData = new SerializableDictionary<string, videoMetaData>();
                                         metaData.Add(newPath, newMetaData);
                                         VideoMetaDataWarehouse.Add(filePath_PathnoDrvLetter, metaData);
-                                        VideoMetaDataWarehouse[filePath_PathnoDrvLetter].Add(newPath, newMetaData);
                                     }
                                     else
                                     {
@@ -3630,7 +3626,7 @@ namespace urDrive.Business
                                 var newPathDrvLt = AppCommon.AddDriveLetter(newPath);
                                 var filename = AppCommon.getFileNamefromThis(newPathDrvLt);
                                 var filePath = AppCommon.getDirPathfromThis(newPathDrvLt);
-                                string filePath_PathnoDrvLetter = AppCommon.TrimDriveLetter(filePath);
+                                string filePath_PathnoDrvLetter = AppCommon.TrimDriveLetter(filePath).ToLower();
                                 FileInfo fileInfo = new FileInfo(newPathDrvLt);
                                 musicMetaData newMetaData = new musicMetaData(newPath, eachfile);
                                 newMetaData.updateProperties(fileInfo);
@@ -3642,7 +3638,6 @@ namespace urDrive.Business
                                         SerializableDictionary<string, musicMetaData> metaData = new SerializableDictionary<string, musicMetaData>();
                                         metaData.Add(newPath, newMetaData);
                                         MusicMetaDataWarehouse.Add(filePath_PathnoDrvLetter, metaData);
-                                        MusicMetaDataWarehouse[filePath_PathnoDrvLetter].Add(newPath, newMetaData);
                                     }
                                     else
                                     {
@@ -3683,7 +3678,7 @@ namespace urDrive.Business
         private void loadDetailedImageFolder(string folderPathDrvLtLow)
         {
             bool isThereMeta_Log_File = false;
-            string folderPathOrg = AppCommon.TrimDriveLetter(folderPathDrvLtLow);
+            string folderPathOrg = AppCommon.TrimDriveLetter(folderPathDrvLtLow).ToLower();
             AreMetaLogsExisting.TryGetValue(folderPathOrg, out isThereMeta_Log_File);
 
             if (isThereMeta_Log_File)
@@ -4211,7 +4206,7 @@ namespace urDrive.Business
             try
             {
                 bool isThereMeta_Log_File = false;
-                string folderPathOrg = AppCommon.TrimDriveLetter(folderPathDrvLtLow);
+                string folderPathOrg = AppCommon.TrimDriveLetter(folderPathDrvLtLow).ToLower();
                 AreMetaLogsExisting.TryGetValue(folderPathOrg, out isThereMeta_Log_File);
 
                 if (isThereMeta_Log_File)
@@ -4628,7 +4623,7 @@ namespace urDrive.Business
                 string PrinoDorStrDrvLt = Path.GetDirectoryName(Constants.strurDriveFolder).ToLower();
                 if (!_folderPathDrvLtLow.Contains(PrinoDorStrDrvLt) && !removeCondition0 && !removeCondition1 && !removeCondition2)
                 {
-                    DirectoryInfo dir = new DirectoryInfo(_folderPathDrvLtLow);
+                    DirectoryInfo dir = new DirectoryInfo(AppCommon.AddDriveLetter(_folderPathDrvLtLow));
                     if (!SearchFolderList.ContainsKey(_folderPathDrvLtLow))
                     {
                         SearchFolderList.Add(_folderPathDrvLtLow, dir);
@@ -4664,7 +4659,7 @@ namespace urDrive.Business
             try
             {
                 string _dirpath2 = _dirInfo.FullName.ToLower();
-                var dir2files = Directory.GetFiles(_dirpath2);
+                var dir2files = Directory.GetFiles(AppCommon.AddDriveLetter(_dirpath2));
                 FileInfo[] files_array = _dirInfo.GetFiles();
                 foreach (FileInfo eachFile in files_array)
                 {

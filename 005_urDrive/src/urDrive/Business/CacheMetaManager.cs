@@ -36,9 +36,8 @@ namespace urDrive.Business
         {
             watcher = new FileSystemWatcher();
             watcher.IncludeSubdirectories = true;
-            // Three levels above the startup folder is taken as the watched root, so the program
-            // is expected to run from a fixed depth on the drive.
-            watcher.Path = Path.GetFullPath(Application.StartupPath + "\\..\\..\\..\\");
+            // The root of the drive the program runs from is the watched root.
+            watcher.Path = Constants.strurDriveMyFilesFullPath;
 
             // Only name and attribute changes raise events here; content writes that leave both
             // untouched never reach OnChanged.
@@ -223,7 +222,7 @@ namespace urDrive.Business
         {
             watcher = new FileSystemWatcher();
             watcher.IncludeSubdirectories = true;
-            watcher.Path = Path.GetFullPath(Application.StartupPath + "\\..\\..\\..\\");
+            watcher.Path = Constants.strurDriveMyFilesFullPath;
 
             watcher.NotifyFilter = NotifyFilters.FileName | NotifyFilters.Attributes;
 
@@ -399,7 +398,7 @@ namespace urDrive.Business
         {
             watcher = new FileSystemWatcher();
             watcher.IncludeSubdirectories = true;
-            watcher.Path = Path.GetFullPath(Application.StartupPath + "\\..\\..\\..\\");
+            watcher.Path = Constants.strurDriveMyFilesFullPath;
 
             watcher.NotifyFilter = NotifyFilters.FileName | NotifyFilters.Attributes;
 
@@ -586,7 +585,7 @@ namespace urDrive.Business
         {
             watcher = new FileSystemWatcher();
             watcher.IncludeSubdirectories = true;
-            watcher.Path = Path.GetFullPath(Application.StartupPath + "\\..\\..\\..\\");
+            watcher.Path = Constants.strurDriveMyFilesFullPath;
 
             watcher.NotifyFilter = NotifyFilters.DirectoryName | NotifyFilters.LastWrite;
 

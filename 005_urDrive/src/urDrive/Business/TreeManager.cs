@@ -32,12 +32,22 @@ namespace urDrive.Business
             try
             {
                 // The module name is the enum name, except for Mix, whose rows are stored under
-                // "MixModules".
+                // "MixModules". The library panels share their value with other names, so ToString
+                // may answer any of them: they are named here.
                 string modName = app.ToString();
                 switch (app)
                 {
                     case AppPanel.Mix:
                         modName = "MixModules";
+                        break;
+                    case AppPanel.urDriveSystem_Photo:
+                        modName = "urDriveSystem_Photo";
+                        break;
+                    case AppPanel.urDriveSystem_Music:
+                        modName = "urDriveSystem_Music";
+                        break;
+                    case AppPanel.urDriveSystem_Video:
+                        modName = "urDriveSystem_Video";
                         break;
                 }
                 if ((_treeView != null) && (UrDriveCommon.dsTreeDataSource != null))
@@ -72,13 +82,12 @@ namespace urDrive.Business
 
                                 node.Name = row["NodName"] as string;
                                 localizedText = row["Text"] as string;
-                                // Node.Text is assigned here only when the row has no Text of its
-                                // own. The localized text is then looked up by NodName.
+                                // A row without Text of its own is captioned by its NodName.
                                 if (string.IsNullOrEmpty(localizedText))
                                 {
                                     localizedText = AppCommon.GetLocalizationTextByNodName(node.Name);
-                                    node.Text = localizedText;
                                 }
+                                node.Text = localizedText;
 
                                 TND.type = TreeNodeType.Module;
                                 TND.NodName = row["NodName"] as string;
@@ -224,8 +233,8 @@ namespace urDrive.Business
                             if (string.IsNullOrEmpty(localizedText))
                             {
                                 localizedText = AppCommon.GetLocalizationTextByNodName(node.Name);
-                                node.Text = localizedText;
                             }
+                            node.Text = localizedText;
                             TreeNodeData TND = new TreeNodeData();
                             TND.type = TreeNodeType.Function;
                             TND.Text = localizedText;

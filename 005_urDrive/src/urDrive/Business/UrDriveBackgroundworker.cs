@@ -39,8 +39,8 @@ namespace urDrive.Business
         {
             InitTreeData();
 
-            // This also sets DriverLetter from the current directory, so it must run even when the
-            // config folder is missing.
+            // This also sets DriverLetter to the drive's root, so it must run even when the config
+            // folder is missing.
             SetConfigFilesNotReadonly();
             try
             {
@@ -253,8 +253,7 @@ namespace urDrive.Business
 
         private void SetConfigFilesNotReadonly()
         {
-            string currentpath = Directory.GetCurrentDirectory();
-            urDrive.Utility.AppCommon.DriverLetter = currentpath.Substring(0, 3);
+            urDrive.Utility.AppCommon.DriverLetter = Constants.strurDriveDriveLetter;
             DirectoryInfo dirInfo = new DirectoryInfo(Constants.strConfigFolderFullPath);
             if (!dirInfo.Exists)
             {

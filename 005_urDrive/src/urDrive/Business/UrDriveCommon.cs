@@ -30,6 +30,14 @@ namespace urDrive.Business
         //webclient共通
         public static UrDriveUrFoozClient urDriveWebClient = new UrDriveUrFoozClient();
 
+        /// <summary>
+        /// The app downloads: the one download manager that AppCommon holds.
+        /// </summary>
+        public static DownloadManager urDriveDM
+        {
+            get { return AppCommon.urDriveDM; }
+        }
+
         #endregion
 
         #region function for usage tracking

@@ -156,6 +156,8 @@ namespace urDrive.Business
 
 					//General Properties..
 					attributes = (localFileAttributes)(uint)_file.Attributes;
+					creationTime = _file.CreationTime;
+					lastWriteTime = _file.LastWriteTime;
 					filesize = _file.Length;
 
 					if (album == null && artists == null && genres == null)
@@ -268,6 +270,8 @@ namespace urDrive.Business
 
 				//General Properties..
 				attributes = (localFileAttributes)(uint)_file.Attributes;
+				creationTime = _file.CreationTime;
+				lastWriteTime = _file.LastWriteTime;
 				filesize = _file.Length;
 
 

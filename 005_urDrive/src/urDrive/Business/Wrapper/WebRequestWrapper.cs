@@ -83,9 +83,11 @@ namespace urDrive.Business.Wrapper
             WebResponse response = req.GetResponse();
             if (response != null)
             {
-                StreamReader webresonse = new StreamReader(response.GetResponseStream());
-                
-                return webresonse.ReadToEnd();
+                // Closing the reader gives the connection back for the next request.
+                using (StreamReader webresonse = new StreamReader(response.GetResponseStream()))
+                {
+                    return webresonse.ReadToEnd();
+                }
             }
             return string.Empty;
         }  
