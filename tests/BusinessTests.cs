@@ -234,6 +234,9 @@ namespace urDrive.Tests
                 string temp = Path.Combine(TestDrive.NewTempFolder(), "fresh.mp3");
                 MediaDrive.WriteSong(temp, "Fresh", "Third Album", "Band C", "Pop");
                 Directory.CreateDirectory(folder);
+                // The watch on a new folder starts once the folder is seen, as a user's copy comes
+                // after the folder is made.
+                Thread.Sleep(1000);
                 File.Copy(temp, path);
                 // A copy ends with the file's attributes set, which tells the watcher it is whole.
                 File.SetLastWriteTime(path, DateTime.Now);
