@@ -237,9 +237,8 @@ namespace urDrive.Tests
                 // The watch on a new folder starts once the folder is seen, as a user's copy comes
                 // after the folder is made.
                 Thread.Sleep(1000);
+                // A copy ends by setting the file's attributes, which tells the watcher it is whole.
                 File.Copy(temp, path);
-                // A copy ends with the file's attributes set, which tells the watcher it is whole.
-                File.SetLastWriteTime(path, DateTime.Now);
 
                 Assert.True(TestDrive.WaitFor(() => { lock (heard) return heard.Contains(MediaDrive.Key(path) + " Fresh"); }, 20000));
                 Assert.Equal("Fresh", Cache.getMusicinFolders(folder).Values.Single().getTitle());
