@@ -256,6 +256,9 @@ namespace urDrive.Tests
             Song("slow.mp3");
             string note = Path.Combine(Constants.strurDriveFavoritesFullPath, "slow notes.txt");
             File.WriteAllText(note, "x");
+            List<string> streamed = new List<string>();
+            System.ComponentModel.PropertyChangedEventHandler handler = (s, e) => { lock (streamed) streamed.Add(e.PropertyName); };
+            CacheMetaManager.WatchingSearchSender.PropertyChanged += handler;
             try
             {
                 Assert.Equal(new[] { MediaDrive.Key(Path.Combine(MediaDrive.Music, "slow.mp3")) }, Cache.SearchMusic("SLOW").Keys.ToArray());
@@ -269,9 +272,12 @@ namespace urDrive.Tests
                 // The crawl leaves the media folders (their files come from the cache) and the
                 // program's own folder to the other searches.
                 Assert.Equal(new[] { note.ToLower() }, CacheMetaManager.FileSearchResult.Keys.ToArray());
+                // Each file found is handed on to the list with its details.
+                Assert.True(TestDrive.WaitFor(() => { lock (streamed) return streamed.Contains(note.ToLower()); }));
             }
             finally
             {
+                CacheMetaManager.WatchingSearchSender.PropertyChanged -= handler;
                 File.Delete(note);
             }
         }
