@@ -1,4 +1,4 @@
-namespace prinoDor.Business
+namespace urDrive.Business
 {
     using System;
     using System.Collections.Generic;
@@ -7,7 +7,7 @@ namespace prinoDor.Business
     using System.IO;               // DirectoryInfo / FileInfo / FileStream
     using System.Runtime.Serialization.Formatters.Binary;
     using System.Threading;
-    using prinoDor.Utility;
+    using urDrive.Utility;
 
     /// <summary>
     /// CacheMetaManager is the central manager for metadata and thumbnails
@@ -240,7 +240,7 @@ namespace prinoDor.Business
         // Current selected classification (artist)
         public static string CurrentWatchingArtist = "";
 
-        public static prinoDor.Utility.MusicType musicTypeBackend = MusicType.AudioFile;
+        public static urDrive.Utility.MusicType musicTypeBackend = MusicType.AudioFile;
 
         // Control flag indicating whether the video needs to be updated
         private static bool NeedUpdateVideo = true;
@@ -293,7 +293,7 @@ namespace prinoDor.Business
             try
             {
                 // Register myself with the app-level messenger to receive notifications
-                AppCommon.mAppLevelMessenger.Register(this as IColleague, new string[] { "PRINODOR_NOTIFY_CACHELISTENER" });
+                AppCommon.mAppLevelMessenger.Register(this as IColleague, new string[] { CrossModuleMessages.URDRIVE_NOTIFY_CACHELISTENER });
             }
             catch { }
         }
@@ -372,7 +372,7 @@ namespace prinoDor.Business
             string images_path = images_pathOrge.ToLower();
 
             string FolderPath = images_Pathdrvlt.ToLower();
-            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strprinoDorMyPhotoFullPath);
+            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strurDriveMyPhotoFullPath);
 
             string metaDataFilePath = FolderPath + "\\" + imageMetadataLogName.ToLower();
 
@@ -394,7 +394,7 @@ namespace prinoDor.Business
             string images_path = images_pathOrge.ToLower();
 
             string FolderPath = images_Pathdrvlt.ToLower();
-            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strprinoDorMyPhotoFullPath);
+            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strurDriveMyPhotoFullPath);
 
             string metaDataFilePath = FolderPath + "\\" + imageMetadataLogName.ToLower();
 
@@ -456,7 +456,7 @@ namespace prinoDor.Business
             string music_path = music_pathOrge.ToLower();
 
             string FolderPath = music_Pathdrvlt.ToLower();
-            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strprinoDorMyMusicFullPath);
+            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strurDriveMyMusicFullPath);
 
             string metaDataFilePath = FolderPath + "\\" + musicMetadataLogName.ToLower();
 
@@ -478,7 +478,7 @@ namespace prinoDor.Business
             string music_path = music_pathOrge.ToLower();
 
             string FolderPath = music_Pathdrvlt.ToLower();
-            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strprinoDorMyMusicFullPath);
+            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strurDriveMyMusicFullPath);
 
             string metaDataFilePath = FolderPath + "\\" + musicMetadataLogName.ToLower();
 
@@ -544,7 +544,7 @@ namespace prinoDor.Business
             string video_path = video_pathOrge.ToLower();
 
             string FolderPath = video_Pathdrvlt.ToLower();
-            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strprinoDorMyVideosFullPath);
+            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strurDriveMyVideosFullPath);
 
             string metaDataFilePath = FolderPath + "\\" + videoMetadataLogName.ToLower();
 
@@ -566,7 +566,7 @@ namespace prinoDor.Business
             string video_path = video_pathOrge.ToLower();
 
             string FolderPath = video_Pathdrvlt.ToLower();
-            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strprinoDorMyVideosFullPath);
+            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strurDriveMyVideosFullPath);
 
             string metaDataFilePath = FolderPath + "\\" + videoMetadataLogName.ToLower();
 
@@ -623,7 +623,7 @@ namespace prinoDor.Business
                     VideoFolderOnScreen = "Video";
 
                     if (VideoMetaDataWarehouse.Count == 0)
-                        loadBasicVideoFolders(Constants.strprinoDorMyVideosFullPath);
+                        loadBasicVideoFolders(Constants.strurDriveMyVideosFullPath);
 
                     if (louts != null)
                         louts.Clear();
@@ -654,7 +654,7 @@ namespace prinoDor.Business
                     ImageFolderOnScreen = "Photo";
 
                     if (ImageMetaDataWarehouse.Count == 0)
-                        loadBasicImageFolders(Constants.strprinoDorMyPhotoFullPath);
+                        loadBasicImageFolders(Constants.strurDriveMyPhotoFullPath);
 
                     if (louts != null)
                         louts.Clear();
@@ -685,7 +685,7 @@ namespace prinoDor.Business
                     MusicFolderOnScreen = "Music";
 
                     if (MusicMetaDataWarehouse.Count == 0)
-                        loadBasicMusicFolders(Constants.strprinoDorMyMusicFullPath);
+                        loadBasicMusicFolders(Constants.strurDriveMyMusicFullPath);
 
                     if (louts != null)
                         louts.Clear();
@@ -720,7 +720,7 @@ namespace prinoDor.Business
                 lock (ImageWarehouseAccessLocker)
                 {
                     if (ImageMetaDataWarehouse.Count == 0)
-                        loadBasicImageFolders(Constants.strprinoDorMyPhotoFullPath);
+                        loadBasicImageFolders(Constants.strurDriveMyPhotoFullPath);
 
                     if (louts != null)
                         louts.Clear();
@@ -759,7 +759,7 @@ namespace prinoDor.Business
                     VideoFolderOnScreen = folderPathnoDrvLt;
 
                     if (VideoMetaDataWarehouse.Count == 0)
-                        loadBasicVideoFolders(Constants.strprinoDorMyVideosFullPath);
+                        loadBasicVideoFolders(Constants.strurDriveMyVideosFullPath);
                     if (louts != null)
                         louts.Clear();
 
@@ -793,7 +793,7 @@ namespace prinoDor.Business
                 lock (MusicWarehouseAccessLocker)
                 {
                     if (MusicMetaDataWarehouse.Count == 0)
-                        loadBasicMusicFolders(Constants.strprinoDorMyMusicFullPath);
+                        loadBasicMusicFolders(Constants.strurDriveMyMusicFullPath);
 
                     if (louts != null)
                         louts.Clear();
@@ -887,7 +887,7 @@ namespace prinoDor.Business
         /// </summary>
         /// <param name="musicType">The type of music.</param>
         /// <returns>A list of music genre names.</returns>
-        public List<string> getGenreNames(prinoDor.Utility.MusicType musicType)
+        public List<string> getGenreNames(urDrive.Utility.MusicType musicType)
         {
             try
             {
@@ -927,7 +927,7 @@ namespace prinoDor.Business
             }
             catch (Exception e){return new List<string>();}
         }
-        public List<string> getAlbumNames(prinoDor.Utility.MusicType musicType)
+        public List<string> getAlbumNames(urDrive.Utility.MusicType musicType)
         {
             try
             {
@@ -965,7 +965,7 @@ namespace prinoDor.Business
             catch (Exception e){return new List<string>();}
         }
 
-        public List<string> getArtistNames(prinoDor.Utility.MusicType musicType)
+        public List<string> getArtistNames(urDrive.Utility.MusicType musicType)
         {
             try
             {
@@ -1289,7 +1289,7 @@ namespace prinoDor.Business
             try
             {
                 List<string> output = new List<string>();
-                lock (ImageMetaDataWarehouse)
+                lock (ImageWarehouseAccessLocker)
                 {
                     try
                     {
@@ -1308,7 +1308,7 @@ namespace prinoDor.Business
                     }
                     catch { }
                 }
-                lock (MusicMetaDataWarehouse)
+                lock (MusicWarehouseAccessLocker)
                 {
                     try
                     {
@@ -1328,7 +1328,7 @@ namespace prinoDor.Business
                     catch { }
                 }
 
-                lock (VideoMetaDataWarehouse)
+                lock (VideoWarehouseAccessLocker)
                 {
                     try
                     {
@@ -1531,9 +1531,9 @@ namespace prinoDor.Business
 
         private void loadImageData()
         {
-            if (System.IO.Directory.Exists(Constants.strprinoDorMyPhotoFullPath))
+            if (System.IO.Directory.Exists(Constants.strurDriveMyPhotoFullPath))
             {
-                loadBasicImageFoldersLocked(Constants.strprinoDorMyPhotoFullPath);
+                loadBasicImageFoldersLocked(Constants.strurDriveMyPhotoFullPath);
                 System.Threading.Thread.CurrentThread.Priority = System.Threading.ThreadPriority.BelowNormal;
                 loadDetailedImageFoldersinUpdater1();
             }
@@ -1790,9 +1790,9 @@ namespace prinoDor.Business
 
         private void loadMusicData()
         {
-            if (System.IO.Directory.Exists(Constants.strprinoDorMyMusicFullPath))
+            if (System.IO.Directory.Exists(Constants.strurDriveMyMusicFullPath))
             {
-                loadBasicMusicFoldersLocked(Constants.strprinoDorMyMusicFullPath);
+                loadBasicMusicFoldersLocked(Constants.strurDriveMyMusicFullPath);
                 System.Threading.Thread.CurrentThread.Priority = System.Threading.ThreadPriority.BelowNormal;
                 loadDetailedMusicFoldersinUpdater1();
             }
@@ -1864,7 +1864,7 @@ namespace prinoDor.Business
                     FileInfo filemeta = new FileInfo(filePathDrvLtLow);
                     if (filemeta.Exists)
                     {
-                        string dirPath = AppCommon.TrimDriveLetter(filemeta.DirectoryName);
+                        string dirPath = AppCommon.TrimDriveLetter(filemeta.DirectoryName).ToLower();
                         musicMetaData eachMusicMetadata = MusicMetaDataWarehouse[dirPath][filePathnoDrvLtLow];
 
                         if (!eachMusicMetadata.getUpdatedFlag())
@@ -1913,7 +1913,7 @@ namespace prinoDor.Business
                 try
                 {
                     string songPathLow = ScreenMusicThumbnailCreatorQ.receive();
-                    bool findFileinWarehouse = WatchingImageThumbnail.ContainsKey(songPathLow.ToLower());
+                    bool findFileinWarehouse = WatchingMusicThumbnail.ContainsKey(songPathLow.ToLower());
                     if (findFileinWarehouse)
                         continue;
                     string songPathDrvLt = AppCommon.AddDriveLetter(songPathLow);
@@ -1942,9 +1942,9 @@ namespace prinoDor.Business
 
         private void loadVideoData()
         {
-            if (System.IO.Directory.Exists(Constants.strprinoDorMyVideosFullPath))
+            if (System.IO.Directory.Exists(Constants.strurDriveMyVideosFullPath))
             {
-                loadBasicVideoFoldersLocked(Constants.strprinoDorMyVideosFullPath);
+                loadBasicVideoFoldersLocked(Constants.strurDriveMyVideosFullPath);
                 System.Threading.Thread.CurrentThread.Priority = System.Threading.ThreadPriority.BelowNormal;
                 loadDetailedVideoFoldersinUpdater1();
             }
@@ -2155,7 +2155,7 @@ namespace prinoDor.Business
 
         private void loadDetailedVideoFolder(string folderPathDrvLtLow)
         {
-            string folderPathnoDrvLtLow = AppCommon.TrimDriveLetter(folderPathDrvLtLow);
+            string folderPathnoDrvLtLow = AppCommon.TrimDriveLetter(folderPathDrvLtLow).ToLower();
             bool isThereMeta_Log_File = false;
             AreMetaLogsExisting.TryGetValue(folderPathnoDrvLtLow, out isThereMeta_Log_File);
 
@@ -2346,6 +2346,7 @@ namespace prinoDor.Business
                 {
                     string folderPathnoDrvLtLow = VideoFolders2beSerialized.receive();
                     System.Threading.Thread.Sleep(100);
+                    SerializeData(folderPathnoDrvLtLow, "video");
                 }
                 catch (Exception e) { }
             }
@@ -2546,7 +2547,7 @@ namespace prinoDor.Business
                             var filename = AppCommon.getFileNamefromThis(newPath_low);
                             var filePath = AppCommon.getDirPathfromThis(newPath_low);
                             string filePath_PathnoDrvLetter = AppCommon.TrimDriveLetter(filePath);
-                            FileInfo fileInfo = new FileInfo(newPath_low);
+                            FileInfo fileInfo = new FileInfo(AppCommon.AddDriveLetter(newPath_low));
 
                             imageMetaData newMetaData = new imageMetaData(newPath_lowStr_pathOrgC, newPath_pathOrgC);
                             newMetaData.updateProperties(fileInfo);
@@ -2558,7 +2559,6 @@ namespace prinoDor.Business
                                     SerializableDictionary<string, imageMetaData> metaData = new SerializableDictionary<string, imageMetaData>();
                                     metaData.Add(newPath_lowStr_pathOrgC, newMetaData);
                                     ImageMetaDataWarehouse.Add(filePath_PathnoDrvLetter, metaData);
-                                    ImageMetaDataWarehouse[filePath_PathnoDrvLetter].Add(newPath_lowStr_pathOrgC, newMetaData);
                                 }
                                 else
                                 {
@@ -2654,7 +2654,7 @@ namespace prinoDor.Business
                                 ImageMetaDataWarehouse.Add(oldPath_lowStr_Path_V2, CollectMeta_V2);
                                 eachimage_meta_V2 = new imageMetaData(newPath_lowStr_PathnoDrvLetter_V2, newPath_pathOrgC_V2);
                                 CollectMeta_V2.Add(newPath_lowStr_PathnoDrvLetter_V2, eachimage_meta_V2);
-                                FileInfo filemeta_V2 = new FileInfo(newPath_low_V2);
+                                FileInfo filemeta_V2 = new FileInfo(AppCommon.AddDriveLetter(newPath_low_V2));
                                 eachimage_meta_V2.updateProperties(filemeta_V2);
                             }
                             else
@@ -2681,7 +2681,7 @@ namespace prinoDor.Business
                                 else
                                 {
                                     eachimage_meta_V2 = new imageMetaData(newPath_lowStr_PathnoDrvLetter_V2, newPath_pathOrgC_V2);
-                                    FileInfo filemeta_V2 = new FileInfo(newPath_low_V2);
+                                    FileInfo filemeta_V2 = new FileInfo(AppCommon.AddDriveLetter(newPath_low_V2));
                                     eachimage_meta_V2.updateProperties(filemeta_V2);
                                     CollectMeta_V2.Add(newPath_lowStr_PathnoDrvLetter_V2, eachimage_meta_V2);
                                 }
@@ -2737,7 +2737,7 @@ namespace prinoDor.Business
                             var filename = AppCommon.getFileNamefromThis(newPath_low);
                             var filePath = AppCommon.getDirPathfromThis(newPath_low);
                             string filePath_PathnoDrvLetter = AppCommon.TrimDriveLetter(filePath);
-                            FileInfo fileInfo = new FileInfo(newPath_low);
+                            FileInfo fileInfo = new FileInfo(AppCommon.AddDriveLetter(newPath_low));
 
                             videoMetaData newMetaData = new videoMetaData(newPath_lowStr_pathOrgC, newPath_pathOrgC);
                             newMetaData.updateProperties(fileInfo);
@@ -2749,7 +2749,6 @@ namespace prinoDor.Business
                                     SerializableDictionary<string, videoMetaData> metaData = new SerializableDictionary<string, videoMetaData>();
                                     metaData.Add(newPath_lowStr_pathOrgC, newMetaData);
                                     VideoMetaDataWarehouse.Add(filePath_PathnoDrvLetter, metaData);
-                                    VideoMetaDataWarehouse[filePath_PathnoDrvLetter].Add(newPath_lowStr_pathOrgC, newMetaData);
                                 }
                                 else
                                 {
@@ -2838,7 +2837,7 @@ namespace prinoDor.Business
                                 VideoMetaDataWarehouse.Add(oldPath_lowStr_Path_V2, CollectMeta_V2);
                                 eachvideo_meta_V2 = new videoMetaData(newPath_lowStr_PathnoDrvLetter_V2, newPath_pathOrgC_V2);
                                 CollectMeta_V2.Add(newPath_lowStr_PathnoDrvLetter_V2, eachvideo_meta_V2);
-                                FileInfo filemeta_V2 = new FileInfo(newPath_low_V2);
+                                FileInfo filemeta_V2 = new FileInfo(AppCommon.AddDriveLetter(newPath_low_V2));
                                 eachvideo_meta_V2.updateProperties(filemeta_V2);
                             }
                             else
@@ -2863,7 +2862,7 @@ namespace prinoDor.Business
                                 else
                                 {
                                     eachvideo_meta_V2 = new videoMetaData(newPath_lowStr_PathnoDrvLetter_V2, newPath_pathOrgC_V2);
-                                    FileInfo filemeta_V2 = new FileInfo(newPath_low_V2);
+                                    FileInfo filemeta_V2 = new FileInfo(AppCommon.AddDriveLetter(newPath_low_V2));
                                     eachvideo_meta_V2.updateProperties(filemeta_V2);
                                     CollectMeta_V2.Add(newPath_lowStr_PathnoDrvLetter_V2, eachvideo_meta_V2);
                                 }
@@ -2929,7 +2928,6 @@ namespace prinoDor.Business
                                     SerializableDictionary<string, musicMetaData> metaData = new SerializableDictionary<string, musicMetaData>();
                                     metaData.Add(newPath_lowStr_pathOrgC, newMetaData);
                                     MusicMetaDataWarehouse.Add(filePath_PathnoDrvLetter, metaData);
-                                    MusicMetaDataWarehouse[filePath_PathnoDrvLetter].Add(newPath_lowStr_pathOrgC, newMetaData);
                                 }
                                 else
                                 {
@@ -3027,7 +3025,7 @@ namespace prinoDor.Business
                                 MusicMetaDataWarehouse.Add(oldPath_lowStr_Path_V2, CollectMeta_V2);
                                 eachmusic_meta_V2 = new musicMetaData(newPath_lowStr_PathnoDrvLetter_V2, newPath_pathOrgC_V2);
                                 CollectMeta_V2.Add(newPath_lowStr_PathnoDrvLetter_V2, eachmusic_meta_V2);
-                                FileInfo filemeta_V2 = new FileInfo(newPath_low_V2);
+                                FileInfo filemeta_V2 = new FileInfo(AppCommon.AddDriveLetter(newPath_low_V2));
                                 eachmusic_meta_V2.updateProperties(filemeta_V2);
                             }
                             else
@@ -3051,7 +3049,7 @@ namespace prinoDor.Business
                                 else
                                 {
                                     eachmusic_meta_V2 = new musicMetaData(newPath_lowStr_PathnoDrvLetter_V2, newPath_pathOrgC_V2);
-                                    FileInfo filemeta_V2 = new FileInfo(newPath_low_V2);
+                                    FileInfo filemeta_V2 = new FileInfo(AppCommon.AddDriveLetter(newPath_low_V2));
                                     eachmusic_meta_V2.updateProperties(filemeta_V2);
                                     CollectMeta_V2.Add(newPath_lowStr_PathnoDrvLetter_V2, eachmusic_meta_V2);
                                 }
@@ -3442,7 +3440,7 @@ namespace prinoDor.Business
                 {
                     string filePathnoDrvLtLow = ScreenSearchResult.receive();
                     receiveCounter++;
-                    string filePathDrvLt = AppCommon.AddDriveLetter(filePathnoDrvLtLow).ToLower();
+                    string filePathDrvLt = AppCommon.AddDriveLetter(filePathnoDrvLtLow);
 
                     lock (FileSearchLocker)
                     {
@@ -3504,7 +3502,7 @@ namespace prinoDor.Business
                                 var newPathDrvLt = AppCommon.AddDriveLetter(newPath);
                                 var filename = AppCommon.getFileNamefromThis(newPathDrvLt);
                                 var filePath = AppCommon.getDirPathfromThis(newPathDrvLt);
-                                string filePath_PathnoDrvLetter = AppCommon.TrimDriveLetter(filePath);
+                                string filePath_PathnoDrvLetter = AppCommon.TrimDriveLetter(filePath).ToLower();
                                 FileInfo fileInfo = new FileInfo(newPathDrvLt);
                                 imageMetaData newMetaData = new imageMetaData(newPath, eacthfile);
                                 newMetaData.updateProperties(fileInfo);
@@ -3516,7 +3514,6 @@ namespace prinoDor.Business
                                         SerializableDictionary<string, imageMetaData> metaData = new SerializableDictionary<string, imageMetaData>();
                                         metaData.Add(newPath, newMetaData);
                                         ImageMetaDataWarehouse.Add(filePath_PathnoDrvLetter, metaData);
-                                        ImageMetaDataWarehouse[filePath_PathnoDrvLetter].Add(newPath, newMetaData);
                                     }
                                     else
                                     {
@@ -3567,7 +3564,7 @@ namespace prinoDor.Business
                                 var newPathDrvLt = AppCommon.AddDriveLetter(newPath);
                                 var filename = AppCommon.getFileNamefromThis(newPathDrvLt);
                                 var filePath = AppCommon.getDirPathfromThis(newPathDrvLt);
-                                string filePath_PathnoDrvLetter = AppCommon.TrimDriveLetter(filePath);
+                                string filePath_PathnoDrvLetter = AppCommon.TrimDriveLetter(filePath).ToLower();
                                 FileInfo fileInfo = new FileInfo(newPathDrvLt);
                                 videoMetaData newMetaData = new videoMetaData(newPath, eachfile);
                                 newMetaData.updateProperties(fileInfo);
@@ -3579,7 +3576,6 @@ namespace prinoDor.Business
                                         SerializableDictionary<string, videoMetaData> metaData = new SerializableDictionary<string, videoMetaData>();
                                         metaData.Add(newPath, newMetaData);
                                         VideoMetaDataWarehouse.Add(filePath_PathnoDrvLetter, metaData);
-                                        VideoMetaDataWarehouse[filePath_PathnoDrvLetter].Add(newPath, newMetaData);
                                     }
                                     else
                                     {
@@ -3630,7 +3626,7 @@ namespace prinoDor.Business
                                 var newPathDrvLt = AppCommon.AddDriveLetter(newPath);
                                 var filename = AppCommon.getFileNamefromThis(newPathDrvLt);
                                 var filePath = AppCommon.getDirPathfromThis(newPathDrvLt);
-                                string filePath_PathnoDrvLetter = AppCommon.TrimDriveLetter(filePath);
+                                string filePath_PathnoDrvLetter = AppCommon.TrimDriveLetter(filePath).ToLower();
                                 FileInfo fileInfo = new FileInfo(newPathDrvLt);
                                 musicMetaData newMetaData = new musicMetaData(newPath, eachfile);
                                 newMetaData.updateProperties(fileInfo);
@@ -3642,7 +3638,6 @@ namespace prinoDor.Business
                                         SerializableDictionary<string, musicMetaData> metaData = new SerializableDictionary<string, musicMetaData>();
                                         metaData.Add(newPath, newMetaData);
                                         MusicMetaDataWarehouse.Add(filePath_PathnoDrvLetter, metaData);
-                                        MusicMetaDataWarehouse[filePath_PathnoDrvLetter].Add(newPath, newMetaData);
                                     }
                                     else
                                     {
@@ -3683,7 +3678,7 @@ namespace prinoDor.Business
         private void loadDetailedImageFolder(string folderPathDrvLtLow)
         {
             bool isThereMeta_Log_File = false;
-            string folderPathOrg = AppCommon.TrimDriveLetter(folderPathDrvLtLow);
+            string folderPathOrg = AppCommon.TrimDriveLetter(folderPathDrvLtLow).ToLower();
             AreMetaLogsExisting.TryGetValue(folderPathOrg, out isThereMeta_Log_File);
 
             if (isThereMeta_Log_File)
@@ -4211,7 +4206,7 @@ namespace prinoDor.Business
             try
             {
                 bool isThereMeta_Log_File = false;
-                string folderPathOrg = AppCommon.TrimDriveLetter(folderPathDrvLtLow);
+                string folderPathOrg = AppCommon.TrimDriveLetter(folderPathDrvLtLow).ToLower();
                 AreMetaLogsExisting.TryGetValue(folderPathOrg, out isThereMeta_Log_File);
 
                 if (isThereMeta_Log_File)
@@ -4614,7 +4609,7 @@ namespace prinoDor.Business
             {
                 FileSearchResult.Clear();
                 SearchFolderList.Clear();
-                loadSearchDirectory(Constants.strprinoDorDriveLetter.ToLower());
+                loadSearchDirectory(Constants.strurDriveDriveLetter.ToLower());
             }
         }
 
@@ -4622,13 +4617,13 @@ namespace prinoDor.Business
         {
             try
             {
-                var removeCondition0 = AppCommon.MightBePathDrvLtbyLength2(_folderPathDrvLtLow) && AppCommon.IsSubFolderRecursive(AppCommon.TrimDriveLetter(_folderPathDrvLtLow), AppCommon.TrimDriveLetter(Constants.strprinoDorMyPhotoFullPath).ToLower());
-                var removeCondition1 = AppCommon.MightBePathDrvLtbyLength2(_folderPathDrvLtLow) && AppCommon.IsSubFolderRecursive(AppCommon.TrimDriveLetter(_folderPathDrvLtLow), AppCommon.TrimDriveLetter(Constants.strprinoDorMyMusicFullPath).ToLower());
-                var removeCondition2 = AppCommon.MightBePathDrvLtbyLength2(_folderPathDrvLtLow) && AppCommon.IsSubFolderRecursive(AppCommon.TrimDriveLetter(_folderPathDrvLtLow), AppCommon.TrimDriveLetter(Constants.strprinoDorMyVideosFullPath).ToLower());
-                string PrinoDorStrDrvLt = AppCommon.AddDriveLetter("prinodor").ToLower();
+                var removeCondition0 = AppCommon.MightBePathDrvLtbyLength2(_folderPathDrvLtLow) && AppCommon.IsSubFolderRecursive(AppCommon.TrimDriveLetter(_folderPathDrvLtLow), AppCommon.TrimDriveLetter(Constants.strurDriveMyPhotoFullPath).ToLower());
+                var removeCondition1 = AppCommon.MightBePathDrvLtbyLength2(_folderPathDrvLtLow) && AppCommon.IsSubFolderRecursive(AppCommon.TrimDriveLetter(_folderPathDrvLtLow), AppCommon.TrimDriveLetter(Constants.strurDriveMyMusicFullPath).ToLower());
+                var removeCondition2 = AppCommon.MightBePathDrvLtbyLength2(_folderPathDrvLtLow) && AppCommon.IsSubFolderRecursive(AppCommon.TrimDriveLetter(_folderPathDrvLtLow), AppCommon.TrimDriveLetter(Constants.strurDriveMyVideosFullPath).ToLower());
+                string PrinoDorStrDrvLt = Path.GetDirectoryName(Constants.strurDriveFolder).ToLower();
                 if (!_folderPathDrvLtLow.Contains(PrinoDorStrDrvLt) && !removeCondition0 && !removeCondition1 && !removeCondition2)
                 {
-                    DirectoryInfo dir = new DirectoryInfo(_folderPathDrvLtLow);
+                    DirectoryInfo dir = new DirectoryInfo(AppCommon.AddDriveLetter(_folderPathDrvLtLow));
                     if (!SearchFolderList.ContainsKey(_folderPathDrvLtLow))
                     {
                         SearchFolderList.Add(_folderPathDrvLtLow, dir);
@@ -4664,7 +4659,7 @@ namespace prinoDor.Business
             try
             {
                 string _dirpath2 = _dirInfo.FullName.ToLower();
-                var dir2files = Directory.GetFiles(_dirpath2);
+                var dir2files = Directory.GetFiles(AppCommon.AddDriveLetter(_dirpath2));
                 FileInfo[] files_array = _dirInfo.GetFiles();
                 foreach (FileInfo eachFile in files_array)
                 {
