@@ -28,6 +28,51 @@ namespace urDrive.Utility
         public static string ClientVersionNumber = string.Empty;
 
         /// <summary>
+        /// The drive urDrive runs from, as "X:\".
+        /// </summary>
+        public static string DriverLetter = string.Empty;
+
+        /// <summary>
+        /// Set when the program closes because of a fault (such as the drive running out of room).
+        /// </summary>
+        public static bool ExitCauseByException = false;
+
+        /// <summary>
+        /// Whether the music store answers; the search categories list it only then.
+        /// </summary>
+        public static bool IsMusicStoreAvaiable = false;
+
+        /// <summary>
+        /// The signed-in account.
+        /// </summary>
+        public static UrFoozUser currentUrFoozUser = new UrFoozUser();
+
+        /// <summary>
+        /// How often each banner was viewed or clicked, by panel, type ("View", "Click") and banner.
+        /// </summary>
+        public static Dictionary<string, int> DashBannerCounts = new Dictionary<string, int>();
+
+        /// <summary>
+        /// Counts one view or click of a banner.
+        /// </summary>
+        public static void RecodeDashBanner(AppPanel panel, string type, string bannerID)
+        {
+            string key = panel + "\t" + type + "\t" + bannerID;
+            int nCount;
+            DashBannerCounts.TryGetValue(key, out nCount);
+            DashBannerCounts[key] = nCount + 1;
+        }
+
+        /// <summary>
+        /// Frees the memory of objects no longer in use (pictures, players).
+        /// </summary>
+        public static void ReleaseMemory()
+        {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
+
+        /// <summary>
         /// The panel on screen.
         /// </summary>
         public static AppPanel CurrentAppPanel = AppPanel.NONE;

@@ -83,5 +83,12 @@ namespace urDrive.Utility
         {
             control.DrawToBitmap(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
         }
+
+        /// <summary>
+        /// Shows or hides the pointer; returns the display counter (the pointer shows while it is
+        /// 0 or more).
+        /// </summary>
+        [DllImport("user32.dll")]
+        public static extern int ShowCursor(bool bShow);
     }
 }

@@ -93,3 +93,7 @@ long PostMessage(void *hwnd, unsigned int msg, long wParam, long lParam) { retur
 
 /* winmm */
 long waveOutSetVolume(int device, int volume) { return 0; }
+
+/* user32: the pointer's display counter; the pointer shows while it is 0 or more. */
+static int cursor_count;
+int ShowCursor(int show) { return show ? ++cursor_count : --cursor_count; }

@@ -158,7 +158,7 @@ namespace urDrive.WindowsFormsControlLibrary
             }
         }
 
-         public static DialogResult RequestDialog(string cur_ver, string new_ver, bool isForceUpdate)
+         public static DialogResult RequestDialog(string cur_ver, string new_ver, bool isForceUpdate, string fileSize)
          {
              // If either version string is missing, nothing is shown and OK is returned.
              if (string.IsNullOrEmpty(cur_ver) || string.IsNullOrEmpty(new_ver))
@@ -176,7 +176,7 @@ namespace urDrive.WindowsFormsControlLibrary
                  else
                  {
                 // For an optional update, the dialog's own result is returned.
-                AutoUpdateRequestDialog dlg = new AutoUpdateRequestDialog(cur_ver,new_ver, isForceUpdate);
+                AutoUpdateRequestDialog dlg = new AutoUpdateRequestDialog(fileSize, new_ver, isForceUpdate);
                 DialogResult res = dlg.ShowDialog();
                 return res;
                  }

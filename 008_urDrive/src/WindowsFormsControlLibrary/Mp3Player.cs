@@ -126,7 +126,7 @@ namespace urDrive.WindowsFormsControlLibrary
                     // Path made relative to the music folder by removing that folder prefix
                     // case-insensitively; the result is upper case.
                     itemMusic.FullPath = strMp3FullPath.ToUpper().Replace(Constants.strurDriveMyMusicFullPath.ToUpper(), "").Trim();
-                    AppCommon.mAppLevelMessenger.NotifyColleagues(Messenger.Constants.URDRIVE_MUSICFILENOTFOUND, itemMusic);
+                    AppCommon.mAppLevelMessenger.NotifyColleagues(CrossModuleMessages.URDRIVE_MUSICFILENOTFOUND, itemMusic);
                     return;
                 }
             }

@@ -1,9 +1,7 @@
 using System.Windows.Forms;
 using System.Drawing;
 using urDrive.Utility;
-using urDrive.Utility.ObjectModels;
-using urDrive.Utility.AppCommon.DataPool;
-using urDrive.Utility.AppCommon;
+using static urDrive.Utility.AppCommon;
 using System;
 
 namespace urDrive.WindowsFormsControlLibrary

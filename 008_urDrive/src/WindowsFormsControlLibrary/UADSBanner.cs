@@ -342,9 +342,7 @@ namespace urDrive.WindowsFormsControlLibrary
         {
             try
             {
-                string mybannertype;
-                Uri mynxtUri = BannersWrapper.getURL(out mybannertype, this.htBanners);
-                AppCommon.RecodeDashBanner(AppPanel.Dashboard, "Click", mybannertype);
+                AppCommon.RecodeDashBanner(AppPanel.Dashboard, "Click", Convert.ToString(this.Tag));
             }
             catch (Exception)
             {

@@ -139,7 +139,7 @@ namespace urDrive.WindowsFormsControlLibrary
             {
                 try
                 {
-                    if (!File.Exists(Application.StartupPath))
+                    if (!Directory.Exists(Application.StartupPath))
                     {
                         AppCommon.ExitCauseByException = true;
                         Application.Exit();

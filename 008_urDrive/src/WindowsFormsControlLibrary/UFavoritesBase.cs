@@ -4,7 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 using urDrive.WindowsFormsControlLibrary.Properties;
-using ShellBasics;
 
 using urDrive.Utility;
 

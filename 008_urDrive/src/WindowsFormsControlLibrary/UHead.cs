@@ -173,7 +173,7 @@ namespace urDrive.WindowsFormsControlLibrary
 
             // Links are shown when no user is signed in, sign-in has not succeeded, or sign-out
             // has started. Layout is redone on every paint.
-            if (AppCommon.currentUrSollaniaUser == null || AppCommon.currentUrSollaniaUser.IsLoginInSucess == false || AppCommon.currentUrSollaniaUser.IsStartSigningOut)
+            if (AppCommon.currentUrFoozUser == null || AppCommon.currentUrFoozUser.IsLoginInSucess == false || AppCommon.currentUrFoozUser.IsStartSigningOut)
             {
                 System.Drawing.Font mFont = new Font("Arial", 8.25f, FontStyle.Bold);
                 if (AppCommon.DataPool.AppConfigData.LanguageCode == "en" || AppCommon.DataPool.AppConfigData.LanguageCode == "zh-cht" || AppCommon.DataPool.AppConfigData.LanguageCode == "zh-chs")

@@ -37,8 +37,8 @@ namespace urDrive.WindowsFormsControlLibrary
 
                 mp3Player_Speaker1.UpdateSpeakerImageByVolume(false);
 
-                UpdateMp3PlayerVolume();
                 mp3Player_Speaker1.Volume = AppCommon.DataPool.AppConfigData.MP3PlayerVolume;
+                UpdateMp3PlayerVolume();
 
                 mp3Player_Close1.MouseClick += new MouseEventHandler(mp3Player_Close1_MouseClick);
 
@@ -366,6 +366,55 @@ namespace urDrive.WindowsFormsControlLibrary
         }
 
         #endregion
+
+        /// <summary>
+        /// Follows the media control: the position runs while a song plays, and at the end of a
+        /// song the next one is asked for (the music list applies repeat and shuffle).
+        /// </summary>
+        private void _mp3Player_PlayStateChange(object sender, AxWMPLib._WMPOCXEvents_PlayStateChangeEvent e)
+        {
+            switch ((WMPPlayState)e.newState)
+            {
+                case WMPPlayState.wmppsPlaying:
+                    mp3Player_Play1.Status = Mp3PlayBtnStatus.Play;
+                    timer2.Start();
+                    break;
+                case WMPPlayState.wmppsMediaEnded:
+                    timer2.Stop();
+                    GoToNextSong(false);
+                    break;
+                case WMPPlayState.wmppsStopped:
+                    timer2.Stop();
+                    mp3Player_Play1.Status = Mp3PlayBtnStatus.Stop;
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Shows the song's title, its position on the tracker and its position and length.
+        /// </summary>
+        private void timer2_Tick(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!lbSongTitle.blnLoadedTitle)
+                {
+                    lbSongTitle.SongTitle = GenerateSongTitle();
+                    lbSongTitle.blnLoadedTitle = true;
+                }
+                udMp3Tracker.Maximum = Math.Max(1, (int)_mp3Player.currentMedia.duration);
+                if (!blnMouseDownTracker && !blnMouseMoveOnTracker)
+                {
+                    udMp3Tracker.Value = (int)_mp3Player.Ctlcontrols.currentPosition;
+                }
+                lbCurPosition.Text = _mp3Player.Ctlcontrols.currentPositionString;
+                lbTotalTime.Text = _mp3Player.currentMedia.durationString;
+            }
+            catch
+            {
+            }
+        }
+
         #region 当前播放的音乐信息
 
         private string _songTitle = string.Empty;

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using urDrive.Utility;
-using urDrive.Utility.AppCommon.DataPool;
 using urDrive.WindowsFormsControlLibrary.Properties;
 
 namespace urDrive.WindowsFormsControlLibrary
@@ -29,7 +28,7 @@ namespace urDrive.WindowsFormsControlLibrary
 
         protected override string GetName()
         {
-            return urDriveVarPool.URDRIVE_MODULE_MYHELP;
+            return AppCommon.DataPool.urDriveVarPool.URDRIVE_MODULE_MYHELP;
         }
 
         protected override int GetBackgroundWidth()

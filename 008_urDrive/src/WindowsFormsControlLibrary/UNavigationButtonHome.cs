@@ -1,9 +1,9 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using urDrive.Utility;
 
 namespace urDrive.WindowsFormsControlLibrary
 {
-    using urDrive.Utility.AppCommon.DataPool;
 
     /// <summary>
     /// Home panel button; it overrides no drop target or drag rule, so whatever the base does for
@@ -28,7 +28,7 @@ namespace urDrive.WindowsFormsControlLibrary
 
         protected override string GetName()
         {
-            return urDriveVarPool.URDRIVE_MODULE_HOME;
+            return AppCommon.DataPool.urDriveVarPool.URDRIVE_MODULE_HOME;
         }
 
         protected override int GetBackgroundWidth()

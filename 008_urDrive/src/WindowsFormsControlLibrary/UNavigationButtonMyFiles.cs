@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 namespace urDrive.WindowsFormsControlLibrary
 {
     using urDrive.Utility;
-    using urDrive.Utility.AppCommon.DataPool;
 
     /// <summary>
     /// Files panel button; it accepts dragged items and sends them to the files folder.
@@ -50,7 +49,7 @@ namespace urDrive.WindowsFormsControlLibrary
 
         protected override String GetName()
         {
-            return urDriveVarPool.URDRIVE_MODULE_MYFILES;
+            return AppCommon.DataPool.urDriveVarPool.URDRIVE_MODULE_MYFILES;
         }
 
         /// <summary>

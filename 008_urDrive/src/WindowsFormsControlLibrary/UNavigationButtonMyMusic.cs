@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 namespace urDrive.WindowsFormsControlLibrary
 {
     using urDrive.Utility;
-    using urDrive.Utility.AppCommon.DataPool;
 
     /// <summary>
     /// Music panel button; it accepts drops into the music folder.
@@ -53,7 +52,7 @@ namespace urDrive.WindowsFormsControlLibrary
 
         protected override String GetName()
         {
-            return urDriveVarPool.URDRIVE_MODULE_MYMUSIC;
+            return AppCommon.DataPool.urDriveVarPool.URDRIVE_MODULE_MYMUSIC;
         }
 
         protected override int GetBackgroundWidth()

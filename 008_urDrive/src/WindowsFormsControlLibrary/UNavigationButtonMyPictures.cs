@@ -7,7 +7,6 @@ using System.Drawing.Drawing2D;
 namespace urDrive.WindowsFormsControlLibrary
 {
     using urDrive.Utility;
-    using urDrive.Utility.AppCommon.DataPool;
 
     /// <summary>
     /// Pictures panel button; it accepts drops into the photo folder and has the widest bitmap at
@@ -54,7 +53,7 @@ namespace urDrive.WindowsFormsControlLibrary
 
         protected override String GetName()
         {
-            return urDriveVarPool.URDRIVE_MODULE_MYPHOTOS;
+            return AppCommon.DataPool.urDriveVarPool.URDRIVE_MODULE_MYPHOTOS;
         }
 
         protected override int GetBackgroundWidth()

@@ -3,7 +3,6 @@ using System;
 namespace urDrive.WindowsFormsControlLibrary
 {
     using urDrive.Utility;
-    using urDrive.Utility.AppCommon.DataPool;
 
     /// <summary>
     /// Videos panel button; it accepts drops into the videos folder.
@@ -47,7 +46,7 @@ namespace urDrive.WindowsFormsControlLibrary
 
         protected override String GetName()
         {
-            return urDriveVarPool.URDRIVE_MODULE_MYVIDEOS;
+            return AppCommon.DataPool.urDriveVarPool.URDRIVE_MODULE_MYVIDEOS;
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using System;
 namespace urDrive.WindowsFormsControlLibrary
 {
     using urDrive.Utility;
-    using urDrive.Utility.AppCommon.DataPool;
 
     /// <summary>
     /// News panel button; it sets no drop folder, so the base drag handling applies.
@@ -27,7 +26,7 @@ namespace urDrive.WindowsFormsControlLibrary
  
         protected override String GetName()
         {
-            return urDriveVarPool.URDRIVE_MODULE_FENNETRONEWS;
+            return AppCommon.DataPool.urDriveVarPool.URDRIVE_MODULE_FENNETRONEWS;
         }
 
 

@@ -3,7 +3,6 @@ using System;
 namespace urDrive.WindowsFormsControlLibrary
 {
     using urDrive.Utility;
-    using urDrive.Utility.AppCommon.DataPool;
 
     /// <summary>
     /// Settings panel button; it sets no drop folder.
@@ -25,7 +24,7 @@ namespace urDrive.WindowsFormsControlLibrary
         }
         protected override String GetName()
         {
-            return urDriveVarPool.URDRIVE_MODULE_MYSETTINGS;
+            return AppCommon.DataPool.urDriveVarPool.URDRIVE_MODULE_MYSETTINGS;
         }
 
         /// <summary>

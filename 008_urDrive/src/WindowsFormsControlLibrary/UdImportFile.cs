@@ -46,7 +46,7 @@ namespace urDrive.WindowsFormsControlLibrary
 
                 if (GetAppLevelMessenger() != null)
                 {
-                    GetAppLevelMessenger().Register(this, new string[] {MessageDictionary.URDRIVE_CHANGEMODULE});
+                    GetAppLevelMessenger().Register(this, new string[] {CrossModuleMessages.URDRIVE_CHANGEMODULE});
                 }
             }
             catch { }
@@ -87,7 +87,7 @@ namespace urDrive.WindowsFormsControlLibrary
         {
             switch(message)
             {
-                case MessageDictionary.URDRIVE_CHANGEMODULE:
+                case CrossModuleMessages.URDRIVE_CHANGEMODULE:
                     _appPanel = (AppPanel)args;
                     SetImage(true);
                     break;

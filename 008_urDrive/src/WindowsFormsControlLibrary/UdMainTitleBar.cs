@@ -201,6 +201,7 @@ namespace urDrive.WindowsFormsControlLibrary
                     //1.更改head icon
                     this.GetAppLevelMessenger().Register(this, new string[] { "UpdateAvatar" });
                 }
+                this.uHead1.InitMessageApp(appLevelMessenger);
             }
             catch
             {

@@ -1,12 +1,9 @@
 using System.Windows.Forms;
 using System.Drawing;
 using urDrive.Utility;
-using urDrive.Utility.ObjectModels;
 using urDrive.WindowsFormsControlLibrary.Properties;
-using urDrive.Utility.AppCommon.DataPool;
 using System.Collections.Generic;
-using Melrito.Launcher.Management;
-using urDrive.Utility.AppCommon;
+using static urDrive.Utility.AppCommon;
 
 namespace urDrive.WindowsFormsControlLibrary
 {
@@ -79,24 +76,24 @@ namespace urDrive.WindowsFormsControlLibrary
                     // Any panel not listed below is handled like Home.
                     default:
 
-                        strfolderName = urDriveVarPool.MYFILES_NEWFOLDER;
+                        strfolderName = AppCommon.DataPool.urDriveVarPool.MYFILES_NEWFOLDER;
 
                         GetAppLevelMessenger().NotifyColleagues("CreateNewFolderInMyFile", strfolderName);
 
                         break;
                     case AppPanel.MyPhotos:
-                        strfolderName = urDriveVarPool.MYPHOTOS_UNTITLED_ALBUM;
+                        strfolderName = AppCommon.DataPool.urDriveVarPool.MYPHOTOS_UNTITLED_ALBUM;
                         GetAppLevelMessenger().NotifyColleagues("CreateNewFolderInMyPhotos", strfolderName);
                         break;
                     case AppPanel.MyVideos:
-                        strfolderName = urDriveVarPool.MYVIDEOS_UNTITLED_VIDEOCOLLECTION;
+                        strfolderName = AppCommon.DataPool.urDriveVarPool.MYVIDEOS_UNTITLED_VIDEOCOLLECTION;
                         GetAppLevelMessenger().NotifyColleagues("CreateNewFolderInMyVideo", strfolderName);
                         break;
                     case AppPanel.MyMusic:
                     // All three music sections create a playlist through the same message.
                     case AppPanel.MyPlaylist:
                     case AppPanel.MyMusicPlaylist:
-                        strfolderName = urDriveVarPool.MYMUSIC_UNTITLED_PLAYLIST;
+                        strfolderName = AppCommon.DataPool.urDriveVarPool.MYMUSIC_UNTITLED_PLAYLIST;
                         GetAppLevelMessenger().NotifyColleagues("CreateNewFolderInMyMusic", strfolderName);
                         break;
                 }

@@ -62,14 +62,14 @@ namespace urDrive.WindowsFormsControlLibrary
             {
                 type = EULANortonButtonSelect.Decline;
             }
-          GetAppLevelMessenger().NotifyColleagues(Constants.URDRIVE_EULA_NORTONCLICK, new object[] { type });
+          GetAppLevelMessenger().NotifyColleagues(CrossModuleMessages.URDRIVE_EULA_NORTONCLICK, new object[] { type });
             return;
 
         }
 
         void udButtonImgBg1_MouseClick(object sender, MouseEventArgs e)
         {
-            GetAppLevelMessenger().NotifyColleagues(Constants.URDRIVE_EULA_NORTON_BACKCLICKED, null);
+            GetAppLevelMessenger().NotifyColleagues(CrossModuleMessages.URDRIVE_EULA_NORTON_BACKCLICKED, null);
             return;
         }
 

@@ -126,7 +126,7 @@ namespace urDrive.WindowsFormsControlLibrary
         public bool blnNeedClose
         {
             get { return _blnNeedClose; }
-            set { _blnNeedClose = value; }
+            set { _blnNeedClose = value; timer1.Enabled = value; }
         }
 
         [DefaultValue(typeof(string),"Hello,Fennetro!")]

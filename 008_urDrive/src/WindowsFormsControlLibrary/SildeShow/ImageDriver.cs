@@ -4,8 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Timers;
 using System.Windows.Forms;
-using urDrive.Utility.AppCommon;
-using urDrive.Utility.AppCommon.DataPool;
+using static urDrive.Utility.AppCommon;
 using urDrive.Utility;
 using System.IO;
 using System.Threading;
@@ -18,7 +17,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
         /// Read from the settings when the object is built. Later changes reach the timer through
         /// TimeSetting.
         /// </summary>
-        public int Interval = AppConfigData.SildeShowTimerInterval;
+        public int Interval = DataPool.AppConfigData.SildeShowTimerInterval;
         private static ImageDriver _instance = new ImageDriver();
         private ImageFactory _myImageFactory;
 
@@ -48,7 +47,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
             if (Interval < 3000)
             {
                 Interval = 3000;
-                AppConfigData.SildeShowTimerInterval = Interval;
+                DataPool.AppConfigData.SildeShowTimerInterval = Interval;
             }
             // AutoReset is left at true, so the timer keeps ticking until Pause or Stop. Elapsed
             // runs on a thread-pool thread, as no SynchronizingObject is set.
@@ -384,7 +383,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 {
                     if (CurrentIndex == lstCurrentImageFullPathList.Count - 1)
                     {
-                        if (AppConfigData.SlideShowRepeat == true)
+                        if (DataPool.AppConfigData.SlideShowRepeat == true)
                         {
                             myListEndCheckStatus = ListEndCheckStatus.REACH_END_REPEAT;
                         }
@@ -398,7 +397,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 {
                     if (CurrentIndex == 0)
                     {
-                        if (AppConfigData.SlideShowRepeat == true)
+                        if (DataPool.AppConfigData.SlideShowRepeat == true)
                         {
                             myListEndCheckStatus = ListEndCheckStatus.REACH_END_REPEAT;
                         }
@@ -429,7 +428,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 {
                     if (_currentImgOnShowIndex == _myImageFileList.Count - 1)
                     {
-                        if (AppConfigData.SlideShowRepeat == true)
+                        if (DataPool.AppConfigData.SlideShowRepeat == true)
                         {
                             myListEndCheckStatus = ListEndCheckStatus.REACH_END_REPEAT;
                         }
@@ -443,7 +442,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 {
                     if (_currentImgOnShowIndex == 0)
                     {
-                        if (AppConfigData.SlideShowRepeat == true)
+                        if (DataPool.AppConfigData.SlideShowRepeat == true)
                         {
                             myListEndCheckStatus = ListEndCheckStatus.REACH_END_REPEAT;
                         }
@@ -1043,15 +1042,15 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 // With repeat off, deleting the first or last image turns repeat on in the
                 // settings, so the step that follows wraps round rather than stopping at an end.
                 // The setting stays changed afterwards.
-                if (AppConfigData.SlideShowRepeat == false)
+                if (DataPool.AppConfigData.SlideShowRepeat == false)
                 {
                     if (CurrentIndex == 0)
                     {
-                        AppConfigData.SlideShowRepeat = true;
+                        DataPool.AppConfigData.SlideShowRepeat = true;
                     }
-                    else if (CurrentIndex == _myImageFileList.Count - 1)
+                    else if (CurrentIndex == lstCurrentImageFullPathList.Count - 1)
                     {
-                        AppConfigData.SlideShowRepeat = true;
+                        DataPool.AppConfigData.SlideShowRepeat = true;
                     }
                 }
                 // Removing the entry and lowering the index lets ShowNextImage(Direction.Next)
@@ -1079,7 +1078,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 // timer, so the new interval counts from now, and the show is left playing even if
                 // it was paused before.
                 Interval = time * 1000;
-                AppConfigData.SildeShowTimerInterval = Interval;
+                DataPool.AppConfigData.SildeShowTimerInterval = Interval;
                 Timer.Interval = Interval;
                 Play();
             }

@@ -92,7 +92,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                     {
                         if (File.Exists(FullPath))
                         {
-                            fm = new FileStream(FullPath, FileMode.Open);
+                            fm = new FileStream(FullPath, FileMode.Open, FileAccess.Read);
 
                             // The decoded image is cloned so it stays usable after the stream is
                             // closed below.
