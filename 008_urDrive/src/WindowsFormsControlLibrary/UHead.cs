@@ -181,14 +181,10 @@ namespace urDrive.WindowsFormsControlLibrary
                     // The "|" separator is drawn only for these three languages. It sits 2 px left
                     // of the second link.
                     e.Graphics.DrawString("|", mFont, new SolidBrush(Color.White), linkLabelSignUp.Left - 2, linkLabelSignUp.Top);
-                    this.linkLabelSignUp.Location = new Point(73, 20);
-                    this.lkLabelSignIn.Left = this.linkLabelSignUp.Left - this.lkLabelSignIn.Width - 5;
-                    this.lkLabelSignIn.Top = 20;
+                    SetLinkBounds(this.linkLabelSignUp, 73, 20, 50);
+                    SetLinkBounds(this.lkLabelSignIn, this.linkLabelSignUp.Left - 60 - 5, 20, 60);
 
                     lbWelcome.Show();
-
-                    this.lkLabelSignIn.Width = 60;
-                    this.linkLabelSignUp.Width = 50;
 
                     lkLabelSignIn.TextAlign = ContentAlignment.TopRight;
                     this.linkLabelSignUp.TextAlign = ContentAlignment.TopCenter;
@@ -199,14 +195,11 @@ namespace urDrive.WindowsFormsControlLibrary
                     // Other languages hide the welcome line and stack both links right-aligned
                     // across everything left of the avatar. With the default sizes that is 159 -
                     // 32 = 127 px wide, at y 2 and y 20.
-                    System.Drawing.Point point = new Point(-3, 2);
                     int width = this.Width - this.picHead.Width;
-                    lkLabelSignIn.Width = width;
-                    lkLabelSignIn.Location = point;
+                    SetLinkBounds(lkLabelSignIn, -3, 2, width);
                     lkLabelSignIn.TextAlign = ContentAlignment.TopRight;
 
-                    linkLabelSignUp.Width = lkLabelSignIn.Width;
-                    linkLabelSignUp.Location = new Point(lkLabelSignIn.Left, 20);
+                    SetLinkBounds(linkLabelSignUp, lkLabelSignIn.Left, 20, lkLabelSignIn.Width);
                     linkLabelSignUp.TextAlign = ContentAlignment.TopRight;
                 }
             }
@@ -217,6 +210,18 @@ namespace urDrive.WindowsFormsControlLibrary
         }
 
 
+
+        /// <summary>
+        /// Moves a link only when it is elsewhere: under Mono a link label repaints whenever its
+        /// bounds are set, and a transparent link's repaint runs this OnPaint again.
+        /// </summary>
+        private static void SetLinkBounds(LinkLabel link, int x, int y, int width)
+        {
+            if (link.Left != x || link.Top != y || link.Width != width)
+            {
+                link.SetBounds(x, y, width, link.Height);
+            }
+        }
 
         #region reset the mouse hand to default
         /// <summary>

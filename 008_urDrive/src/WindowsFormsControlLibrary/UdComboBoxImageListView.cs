@@ -1,5 +1,7 @@
 using System;
 using System.Drawing;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using urDrive.Utility;
 namespace urDrive.WindowsFormsControlLibrary
@@ -157,11 +159,12 @@ namespace urDrive.WindowsFormsControlLibrary
         }
         /// <summary>
         /// The key is formed from the enum name, for example "SEARCHBAR_SEARCHTYPE_MyFiles", so
-        /// renaming a member changes its key.
+        /// renaming a member changes its key. The name is the first declared for the value, as
+        /// other names share it.
         /// </summary>
         public string GetText(SearchType SearchType)
         {
-            return urDrive.Utility.LocalizationWrapper.GetLocalizationText("SEARCHBAR_SEARCHTYPE_" + SearchType.ToString());
+            return urDrive.Utility.LocalizationWrapper.GetLocalizationText("SEARCHBAR_SEARCHTYPE_" + typeof(SearchType).GetFields(BindingFlags.Public | BindingFlags.Static).First(f => (SearchType)f.GetValue(null) == SearchType).Name);
            
         }
     }

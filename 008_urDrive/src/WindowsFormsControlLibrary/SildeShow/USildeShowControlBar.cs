@@ -40,6 +40,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
             SetStyle(ControlStyles.UserPaint | ControlStyles.SupportsTransparentBackColor | ControlStyles.AllPaintingInWmPaint
                      | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
             BackColor = Color.Transparent;
+            SuspendLayout();
             _toolTip = new ToolTip();
             _butLeft = NewButton(SildeShowButtonStyle.Left, CrossModuleMessages.SildeshowControl_Retreat);
             _butPlay = NewButton(SildeShowButtonStyle.Play, CrossModuleMessages.SildeshowControl_Play);
@@ -82,6 +83,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 _popupTime.Controls.Add(label);
             }
             Controls.Add(_popupTime);
+            ResumeLayout(false);
 
             ImageDriver.GetInstance().OnPlayButtonStatusChange += new EventHandler(ImageDriver_OnPlayButtonStatusChange);
         }
