@@ -95,6 +95,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
 
         private void SildeShowControl_Exit(object sender, EventArgs e)
         {
+            ImageDriver_OnFullScreen(false, e);
             ImageDriver.GetInstance().DisposeAfterExit();
             Visible = false;
             if (_listView != null)
