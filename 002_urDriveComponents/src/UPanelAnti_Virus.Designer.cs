@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using urDrive.Components;
 using urDrive.Utility;
 using urDrive.WindowsFormsControlLibrary;
+using MessageType = urDrive.Utility.CrossModuleMessages;
 
 
 namespace urDrive.Components
@@ -82,7 +83,8 @@ namespace urDrive.Components
             
             _UPanelTitle.HalfTopArcPaint = true;
             _semiSmokedLayerBrush = new SolidBrush(Color.FromArgb(0, 0, 0, 0));
-            
+            _webBrowser.GetBrowser().Navigating += UPanelAnti_Virus_Navigating;
+            _webBrowser.GetBrowser().DocumentCompleted += _webBrowser_WebBrowserDocCompletedEventHandler;
         }
 
         private void UPanelAnti_Virus_Navigating(object sender, WebBrowserNavigatingEventArgs e)
@@ -143,7 +145,7 @@ namespace urDrive.Components
             {
                 
             }
-            WriteHistory(AppPanel.magic_disc_download, "");
+            WriteHistory(AppPanel.magic_disc_download, new object[] { "" });
         }
 
         private bool alreadyLoadingKaperskyPage = false;
@@ -153,6 +155,18 @@ namespace urDrive.Components
             try
             {
                 Thread.Sleep(2000);
+                // The browser belongs to the UI thread: the page is set there.
+                this.Invoke(new ThreadStart(NavigateToPage));
+            }
+            catch
+            {
+            }
+        }
+
+        private void NavigateToPage()
+        {
+            try
+            {
                 String strLang = "en";
                 if (AppCommon.DataPool.AppConfigData.LanguageCode.ToLower() == "zh-cht")
                 {

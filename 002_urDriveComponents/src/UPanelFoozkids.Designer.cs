@@ -132,7 +132,7 @@ namespace urDrive.Components
             {
                 
             }
-            WriteHistory(AppPanel.foozkids, "");
+            WriteHistory(AppPanel.foozkids, new object[] { "" });
         }
 
         private void LoadPage()
@@ -140,6 +140,18 @@ namespace urDrive.Components
             try
             {
                 Thread.Sleep(2000);
+                // The browser belongs to the UI thread: the page is set there.
+                this.Invoke(new ThreadStart(NavigateToPage));
+            }
+            catch
+            {
+            }
+        }
+
+        private void NavigateToPage()
+        {
+            try
+            {
                 String strLang = "en";
                 if (AppCommon.DataPool.AppConfigData.LanguageCode.ToLower() == "zh-cht")
                 {

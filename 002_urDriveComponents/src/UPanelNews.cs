@@ -5,10 +5,9 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.IO;
 using System.Security.Permissions;
-using urDrive.Utility.AppCommon;
+using static urDrive.Utility.AppCommon;
 using urDrive.WindowsFormsControlLibrary;
 using urDrive.Utility;
-using Newtonsoft.Json;
 
 namespace urDrive.Components
 {
@@ -59,7 +58,7 @@ namespace urDrive.Components
             base.OneTimeInit(appLevelMessenger);
             if (GetAppLevelMessenger() != null)
             {
-                GetAppLevelMessenger().Register(this, new string[] { Constants.URDRIVE_CHANGEDLANGUAGECODE });
+                GetAppLevelMessenger().Register(this, new string[] { CrossModuleMessages.URDRIVE_CHANGEDLANGUAGECODE });
             }
         }
 
@@ -171,7 +170,7 @@ namespace urDrive.Components
             {
                 switch (message)
                 {
-                    case Constants.URDRIVE_CHANGEDLANGUAGECODE:
+                    case CrossModuleMessages.URDRIVE_CHANGEDLANGUAGECODE:
                         {
                             // Forgetting the page makes the next Activate load the local page for
                             // the new language.

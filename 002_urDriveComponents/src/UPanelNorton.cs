@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using urDrive.WindowsFormsControlLibrary;
 using urDrive.Utility;
 using System.Runtime.InteropServices;
-using urDrive.Utility.AppCommon;
+using static urDrive.Utility.AppCommon;
 
 namespace urDrive.Components
 {

@@ -619,21 +619,22 @@ namespace urDrive.Components
         private int FindMaxLabelSize()
         {
             // Takes the widest of the four description lines and the caption, each measured in its
-            // own font. TextFormatFlags.Default does not word-wrap, so each width is the
-            // single-line text width. An empty line measures 0 and does not raise the maximum.
+            // own font. TextFormatFlags.SingleLine does not word-wrap (Mono wraps Default at the
+            // label's width), so each width is the single-line text width. An empty line measures 0
+            // and does not raise the maximum.
             int maxWidth = 0;
             Size tempSize = TextRenderer.MeasureText(
                 SubTitle1,
                 lblDescription1.Font,
                 lblDescription1.Size,
-                TextFormatFlags.Default);
+                TextFormatFlags.SingleLine);
             maxWidth = tempSize.Width;
 
             tempSize = TextRenderer.MeasureText(
                 SubTitle2,
                 lblDescription2.Font,
                 lblDescription2.Size,
-                TextFormatFlags.Default);
+                TextFormatFlags.SingleLine);
             maxWidth = tempSize.Width > maxWidth ? tempSize.Width : maxWidth;
 
 
@@ -641,14 +642,14 @@ namespace urDrive.Components
                 SubTitle3,
                 lblDescription3.Font,
                 lblDescription3.Size,
-                TextFormatFlags.Default);
+                TextFormatFlags.SingleLine);
             maxWidth = tempSize.Width > maxWidth ? tempSize.Width : maxWidth;
 
             tempSize = TextRenderer.MeasureText(
                 SubTitle4,
                 lblDescription4.Font,
                 lblDescription4.Size,
-                TextFormatFlags.Default);
+                TextFormatFlags.SingleLine);
             maxWidth = tempSize.Width > maxWidth ? tempSize.Width : maxWidth;
 
 
@@ -656,7 +657,7 @@ namespace urDrive.Components
                 MainTitle,
                 lblCaption.Font,
                 lblCaption.Size,
-                TextFormatFlags.Default);
+                TextFormatFlags.SingleLine);
             maxWidth = tempSize.Width > maxWidth ? tempSize.Width : maxWidth;
 
             return maxWidth;
@@ -685,7 +686,7 @@ namespace urDrive.Components
                 str,
                 font,
                 pSz,
-                TextFormatFlags.Default);
+                TextFormatFlags.SingleLine);
             // The label gets 20 extra pixels of width and is placed so its right edge meets
             // this.Width. Example with text width 90 and form width 720: Width 110, Left 610,
             // right edge 720.

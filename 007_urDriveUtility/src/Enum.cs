@@ -289,4 +289,21 @@ namespace urDrive.Utility
         ListView_Thumbnail = Thumbnail,
     }
 
+    /// <summary>
+    /// The home page's rollover balloons on or off (AppConfigData.RollOverSetting holds the name).
+    /// </summary>
+    public enum RollOverState
+    {
+        False = 0,
+        True
+    }
+
+    /// <summary>
+    /// The item properties a favorite's double-click reads: the panel it opens (31, the games
+    /// panel, by default: the file is opened by the shell).
+    /// </summary>
+    public enum AppViewItemProperty
+    {
+        AppEntryID = ViewItemColumnKey.Long_Target_Application_Panel
+    }
 }

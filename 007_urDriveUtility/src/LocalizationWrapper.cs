@@ -201,8 +201,8 @@ namespace urDrive.Utility
         {
             DirectoryInfo DI = new DirectoryInfo(Constants.strConfigFolderFullPath);
 
-            //1. Load all supported culture        
-            System.Globalization.CultureInfo[] AllCultures = System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.InstalledWin32Cultures);
+            //1. Load all supported culture (Mono reports no Win32 cultures, but its specific ones)
+            System.Globalization.CultureInfo[] AllCultures = System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.InstalledWin32Cultures | System.Globalization.CultureTypes.SpecificCultures);
             // Keyed by culture; the value is the lower-cased name, e.g. "fr-fr". Only the values
             // are matched below.
             System.Collections.Hashtable AllCulturesHashtable = new System.Collections.Hashtable();
@@ -294,7 +294,7 @@ namespace urDrive.Utility
             System.Globalization.CultureInfo MachineCultureInfo = System.Threading.Thread.CurrentThread.CurrentCulture;
 
             //2: Get the System Support Cultures.
-            System.Globalization.CultureInfo[] AllCultures = System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.InstalledWin32Cultures);
+            System.Globalization.CultureInfo[] AllCultures = System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.InstalledWin32Cultures | System.Globalization.CultureTypes.SpecificCultures);
 
             bool isSupportTheCurrentCulture = false;
 

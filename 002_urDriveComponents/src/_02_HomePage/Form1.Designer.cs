@@ -1,5 +1,6 @@
 using System;
 using urDrive.Components.Properties;
+using urDrive.WindowsFormsControlLibrary;
 
 namespace urDrive.Components._02_HomePage
 {

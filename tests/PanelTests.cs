@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Windows.Forms;
+using urDrive.Components;
+using urDrive.Utility;
+using urDrive.WindowsFormsControlLibrary;
+using urDrive.WindowsFormsControlLibrary.ComboBoxView;
+using Xunit;
+
+namespace urDrive.Tests
+{
+    /// <summary>
+    /// Shows the screens as AppUIMgr.ShowPanel does, and hears the program's messages.
+    /// </summary>
+    public static class Screens
+    {
+        /// <summary>
+        /// Starts as the program does (settings, captions), then puts the panel on a form: Init with
+        /// the program's messenger, added to the main table, laid out, activated.
+        /// </summary>
+        public static Form Show(UAppPanelBase panel)
+        {
+            Form form = new Form { ClientSize = new Size(800, 530) };
+            panel.Init(AppCommon.mAppLevelMessenger);
+            form.Controls.Add(panel);
+            panel.AdjustLayout();
+            form.Show();
+            panel.Activate();
+            Application.DoEvents();
+            return form;
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// Records the messages of the names it is registered for, with their arguments.
+        /// </summary>
+        public class Listener : IColleague
+        {
+            public readonly List<KeyValuePair<string, object>> Heard = new List<KeyValuePair<string, object>>();
+
+            public Listener(params string[] messages)
+            {
+                AppCommon.mAppLevelMessenger.Register(this, messages);
+            }
+
+            public void OnMessageNotification(string message, object args)
+            {
+                Heard.Add(new KeyValuePair<string, object>(message, args));
+            }
+        }
+
+        /// <summary>
+        /// Mono's WebBrowser has no engine here and keeps no address: this takes the engine's
+        /// place in the browser and records the addresses the browser is sent to.
+        /// </summary>
+        public class BrowserEngine : RealProxy
+        {
+            public readonly List<string> Addresses = new List<string>();
+            readonly object navigation;
+
+            BrowserEngine(Type type, BrowserEngine owner) : base(type)
+            {
+                navigation = owner == null ? new BrowserEngine(type.Assembly.GetType("Mono.WebBrowser.DOM.INavigation"), this).GetTransparentProxy() : null;
+                if (owner != null) Addresses = owner.Addresses;
+            }
+
+            public static BrowserEngine Watch(WebBrowser browser)
+            {
+                FieldInfo host = typeof(WebBrowserBase).GetField("webHost", BindingFlags.Instance | BindingFlags.NonPublic);
+                BrowserEngine engine = new BrowserEngine(host.FieldType, null);
+                host.SetValue(browser, engine.GetTransparentProxy());
+                return engine;
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)msg;
+                Type returns = ((MethodInfo)call.MethodBase).ReturnType;
+                object result = returns.IsValueType && returns != typeof(void) ? Activator.CreateInstance(returns) : null;
+                if (call.MethodName == "get_Navigation") result = navigation;
+                if (call.MethodName == "Go") Addresses.Add((string)call.Args[0]);
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+    }
+
+    public class WelcomeTests
+    {
+        [Fact]
+        public void ChoosingALanguageShowsTheWelcomeInIt()
+        {
+            string french = TestDrive.Config("Resource_fr.resources");
+            using (ResourceWriter writer = new ResourceWriter(french))
+            {
+                writer.AddResource("WELCOME_STARTE", "Commencer");
+                writer.AddResource("WELCOME_MORE", "En savoir plus");
+                writer.AddResource("URDRIVE_WELCOMEPANEL_BACKUP_LABEL", "Sauvegarde");
+            }
+            TestDrive.Keeping(() =>
+            {
+                LocalizationWrapper.InitialUrDrive();
+                LocalizationWrapper.InitResManagerByLocLanguageCode(true);
+                UPanelWelcome welcome = new UPanelWelcome();
+                using (Form form = Screens.Show(welcome))
+                {
+                    UPreviewContent preview = Screens.Find<UPreviewContent>(welcome, "uPreviewContent1");
+                    UComboBox languages = Screens.Find<UComboBox>(welcome, "udLanagelist");
+                    Assert.Equal("English", languages.Text);
+                    Assert.Equal("Get started", preview.butStarted.Text);
+
+                    Ui.Click(languages, new Point(20, 10));
+                    Item frenchItem = form.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<Item>()).Single(i => i.Text == "Français (French)");
+                    Ui.Click(frenchItem, new Point(5, 5));
+
+                    Assert.Equal("fr", AppCommon.DataPool.AppConfigData.LanguageCode);
+                    Assert.Equal("Commencer", preview.butStarted.Text);
+                    Assert.Equal("En savoir plus", Screens.Find<Label>(welcome, "lbLearnMore").Text);
+                }
+            }, TestDrive.Config("AppConfig.xml"));
+            File.Delete(french);
+            LocalizationWrapper.InitialUrDrive();
+        }
+    }
+
+    public class LicenceTests
+    {
+        [Fact]
+        public void NextSendsTheChoiceOfAcceptOrDecline()
+        {
+            TestDrive.Keeping(() =>
+            {
+                LocalizationWrapper.InitialUrDrive();
+                UPanelEULA eula = new UPanelEULA();
+                eula.SetEULADocumentation(Constants.strEULAFullpath + "en\\EULA.rtf");
+                Screens.Listener host = new Screens.Listener("URDRIVE_EULA_NEXTCLICKED", "URDRIVE_EULA_BACKCLICKED");
+                using (Form form = Screens.Show(eula))
+                {
+                    Assert.Contains("End User License Agreement", Screens.Find<UdPlainTextViewer>(eula, "udPlainTextViewer1").Controls[0].Text);
+                    Control next = Screens.Find<UdButtonImgBg>(eula, "udButtonImgBg2").pictureBox_mid;
+
+                    Ui.Click(next, new Point(5, 5));
+                    Ui.Click(Screens.Find<RadioButton>(eula, "radioButDecC"), new Point(5, 5));
+                    Ui.Click(next, new Point(5, 5));
+                    Ui.Click(Screens.Find<UdButtonImgBg>(eula, "udButtonImgBg1").pictureBox_mid, new Point(5, 5));
+
+                    Assert.Equal(new[] { "URDRIVE_EULA_NEXTCLICKED", "URDRIVE_EULA_NEXTCLICKED", "URDRIVE_EULA_BACKCLICKED" }, host.Heard.Select(h => h.Key).ToArray());
+                    Assert.Equal(EULARadioButtonSelect.Acc, ((object[])host.Heard[0].Value)[0]);
+                    Assert.Equal(EULARadioButtonSelect.DecC, ((object[])host.Heard[1].Value)[0]);
+                }
+            }, TestDrive.Config("AppConfig.xml"));
+        }
+    }
+
+    public class NewsTests
+    {
+        [Fact]
+        public void NewsOpensTheDrivesOwnPageForTheRegion()
+        {
+            TestDrive.Keeping(() =>
+            {
+                LocalizationWrapper.InitialUrDrive();
+                UPanelNews news = new UPanelNews();
+                Screens.BrowserEngine engine = Screens.BrowserEngine.Watch(Screens.Find<UBrowser>(news, "_webBrowser").GetBrowser());
+                using (Form form = Screens.Show(news))
+                {
+                    string page = Path.GetFullPath(Constants.strFennetroNewsFullpath + "us/default/news.htm");
+                    Assert.Equal(new[] { new Uri(page).ToString() }, engine.Addresses.ToArray());
+                    Assert.Equal("News", Screens.Find<UListViewLabel>(news, "_uHeaderPanelNews").Text);
+                }
+            }, TestDrive.Config("AppConfig.xml"));
+        }
+    }
+}
