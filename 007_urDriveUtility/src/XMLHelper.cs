@@ -284,6 +284,13 @@ namespace urDrive.Utility
                                                 Constants.URDRIVE_URAPPZONE_WEBSERVICES_URL = Constants.URDRIVE_APPSTORE_HOST + @"/ws/AppStoreWebService";
                                                 Constants.URDRIVE_URAPPZONE_DOWNLOAD_URL = Constants.URDRIVE_APPSTORE_HOST + @"/web/item/download.do?";
                                                 break;
+                                            case "MusicStoreServer":
+                                                Constants.URDRIVE_MUSICSTORE_HOST = childNode.Attributes["URL"].Value;
+                                                Constants.URDRIVE_MUSICSTORE_HOMEPAGE_URL = Constants.URDRIVE_MUSICSTORE_HOST + "/musicstore/home.do";
+                                                Constants.URDRIVE_MUSICSTORE_SEARCH_URL = Constants.URDRIVE_MUSICSTORE_HOST + "/musicstore/search.do?key=";
+                                                Constants.URDRIVE_MUSICSTORE_SUCCESS_URL = Constants.URDRIVE_MUSICSTORE_HOST + "/musicstore/success.do";
+                                                Constants.URDRIVE_MUSICSTORE_ACCESS_URL = Constants.URDRIVE_MUSICSTORE_HOST + "/musicstore/accesstoken.do";
+                                                break;
                                         }
                                     }
                                     catch (Exception exp)
