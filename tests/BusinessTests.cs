@@ -166,7 +166,7 @@ namespace urDrive.Tests
     {
         static CacheMetaManager Cache { get { return CacheMetaManager.CreateInstance(); } }
 
-        static musicMetaData Song(string name)
+        internal static musicMetaData Song(string name)
         {
             musicMetaData song = null;
             Assert.True(TestDrive.WaitFor(() =>

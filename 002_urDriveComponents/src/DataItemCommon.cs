@@ -5,7 +5,6 @@ using System.Resources;
 using urDrive.WindowsFormsControlLibrary;
 using urDrive.Utility;
 using urDrive.Business;
-using Newtonsoft.Json.Linq;
 
 namespace urDrive.Components
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
+using urDrive.Utility;
 using urDrive.WindowsFormsControlLibrary;
 
 namespace urDrive.Components

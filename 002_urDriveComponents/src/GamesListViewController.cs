@@ -14,7 +14,6 @@ using urDrive.Business;
 
 using System.Xml;
 using System.Xml.Serialization;
-using Newtonsoft.Json;
 
 namespace urDrive.Components
 {

@@ -12,7 +12,6 @@ using urDrive.Utility;
 using urDrive.Business;
 using System.Collections;
 using System.ComponentModel;
-using urDrive.WindowsFormsCustomizedControlLibrary;
 using Timers = System.Timers;
 using System.Threading;
 
@@ -2409,7 +2408,9 @@ namespace urDrive.Components
                 MemoryStream mStream = (MemoryStream)dataObject.GetData("Preferred DropEffect", true);
 
                 // Only the low byte of the DWORD is read. Any value other than 2 or 5 falls to the
-                // default branch, nothing is pasted and null is returned.
+                // default branch, nothing is pasted and null is returned. The clipboard may hand
+                // back the very stream the cut or copy wrote, so it is read from its start.
+                mStream.Position = 0;
                 int from = mStream.ReadByte();
                 switch (from)
                 {

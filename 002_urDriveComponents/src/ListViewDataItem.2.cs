@@ -64,7 +64,7 @@ namespace urDrive.Components
          try
          {
             Dictionary<string, videoMetaData> mapFile2Metadata = DataItemCommon._cacheMetaDataMgr.getVideoinFolder(
-               q.FullName);
+               _fileInfo.FullName);
 
             nVideoCount = mapFile2Metadata.Count;
          }

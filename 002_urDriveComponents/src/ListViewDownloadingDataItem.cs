@@ -413,8 +413,7 @@ namespace urDrive.Components
                     }
 
                     // A job missing from the list is treated as done, so the status becomes the
-                    // finish time. For example, 3:05 PM today gives "3:05 PM PM Today", because
-                    // the "t" pattern already includes the AM/PM marker.
+                    // finish time, for example "3:05 PM Today".
                     if (bHasInList == false || _nDownloadPercentage > 100)
                     {
                         _nDownloadPercentage = 101;             
@@ -429,18 +428,18 @@ namespace urDrive.Components
                                 dt = Convert.ToDateTime(_item.DecompressFinishedTime);
                                 if (dt.Date == DateTime.Now.Date)
                                 {
-                                    strStatus = dt.ToString("t") + " " + dt.ToString("tt") + " Today";
+                                    strStatus = dt.ToString("t") + " Today";
                                 }
                                 else
                                 {
-                                    strStatus = dt.ToString("t") + " " + dt.ToString("tt") + " " + dt.ToString("MMM") + ". " + dt.ToString("dd") + ", " + dt.ToString("yyyy");
+                                    strStatus = dt.ToString("t") + " " + dt.ToString("MMM") + ". " + dt.ToString("dd") + ", " + dt.ToString("yyyy");
                                 }
                             }
                            
                         }
                         catch
                         {
-                            strStatus = dt.ToString("t") + " " + dt.ToString("tt") + " " + dt.ToString("MMM") + ". " + dt.ToString("dd") + ", " + dt.ToString("yyyy");
+                            strStatus = dt.ToString("t") + " " + dt.ToString("MMM") + ". " + dt.ToString("dd") + ", " + dt.ToString("yyyy");
                         }
                     }
                 }

@@ -256,7 +256,7 @@ namespace urDrive.Components
 				bIsDir = viewItem.IsDirectory();
 				string sNewItemName = _textBoxInPlaceEdit.Text;
 				string sOriginalPath = viewItem.GetProperty((int)ViewItemColumnKey.FullPath);
-				int nSlashPos = sOriginalPath.LastIndexOf("\\");
+				int nSlashPos = sOriginalPath.LastIndexOfAny(new char[] { '\\', '/' });
 				// Keeps the trailing backslash: "C:\a\b.jpg" becomes "C:\a\". With no backslash it
 				// becomes "".
 				string sCopiedDirBeforeItemName = sOriginalPath.Substring(0, nSlashPos + 1);

@@ -81,7 +81,7 @@ namespace urDrive.Components
                     // Takes the second-to-last path segment. "C:\Photos\Trip\Day1" gives "Trip",
                     // but "C:\Photos\Trip\" also gives "Trip" because of the empty last segment. A
                     // path with no separator fails here, and the unknown text is used.
-                    string[] Values = this._sFilePath.Split('\\');
+                    string[] Values = this._sFilePath.Split('\\', '/');
                     sAlbum = Values[Values.Length - 2];
                 }
                 catch

@@ -7,7 +7,7 @@ using urDrive;
 using urDrive.Business;
 using urDrive.Components;
 using urDrive.Utility;
-using urDrive.Utility.DataPoolsWrapper;
+using static urDrive.Utility.DataPoolsWrapper;
 using urDrive.WindowsFormsControlLibrary;
 using System.Windows.Forms;
 

@@ -126,6 +126,74 @@ namespace urDrive.Utility
         /// </summary>
         public static bool DisableCursorDraggingStatus = false;
 
+        private static bool _bFileCopyInProgress = false;
+
+        /// <summary>
+        /// Set while files dropped on a list are being copied in, so the lists show them sooner.
+        /// </summary>
+        public static bool GetFileCopyInProgress()
+        {
+            return _bFileCopyInProgress;
+        }
+
+        public static void SetFileCopyInProgress(bool bInProgress)
+        {
+            _bFileCopyInProgress = bInProgress;
+        }
+
+        /// <summary>
+        /// The program's main window, the first of its open windows; null before one opens.
+        /// </summary>
+        public static System.Windows.Forms.Form GetMainForm()
+        {
+            return System.Windows.Forms.Application.OpenForms.Count > 0 ? System.Windows.Forms.Application.OpenForms[0] : null;
+        }
+
+        /// <summary>
+        /// A path for a new folder of that name in the folder, numbered "name (2)", "name (3)"...
+        /// when the name is taken.
+        /// </summary>
+        public static string GenerateUniqueNewFolderPath(string sParentFolder, string sName)
+        {
+            string sBase = sParentFolder.TrimEnd('\\', '/') + "\\" + sName;
+            string sPath = sBase;
+            for (int i = 2; Directory.Exists(sPath) || File.Exists(sPath); i++)
+            {
+                sPath = sBase + " (" + i + ")";
+            }
+            return sPath;
+        }
+
+        /// <summary>
+        /// Whether the name in the path, without its extension, is empty or only dots and spaces,
+        /// as ".txt".
+        /// </summary>
+        public static bool IsFileNameConsideredEmpty(string sPath)
+        {
+            string sName = getFileNamefromThis(sPath);
+            string sExtension = Path.GetExtension(sName);
+            return sName.Substring(0, sName.Length - sExtension.Length).Trim(' ', '.').Length == 0;
+        }
+
+        /// <summary>
+        /// Whether the folder is one the program keeps on the drive: its own folder or a library
+        /// folder (Photos, Music, Video, Apps, Favorites). These may not be deleted or renamed.
+        /// </summary>
+        public static bool IsUrDriveSystemFolder(string sPath)
+        {
+            string[] systemFolders = new string[] { Constants.strurDriveMyPhotoFullPath, Constants.strurDriveMyMusicFullPath,
+                Constants.strurDriveMyVideosFullPath, Constants.strurDriveMyAppsFullPath, Constants.strurDriveFavoritesFullPath,
+                Path.GetFullPath(System.Windows.Forms.Application.StartupPath + @"\..") };
+            foreach (string sFolder in systemFolders)
+            {
+                if (string.Compare(ComparablePath(sFolder), ComparablePath(sPath)) == 0)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         /// <summary>
         /// Puts the drive back in front of a path stored without it (as "\Music\a.mp3"). The
         /// stored paths are in lower case, as the drive's file system ignores case; where it does

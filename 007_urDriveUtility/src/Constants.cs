@@ -51,6 +51,13 @@ namespace urDrive.Utility
         /// </summary>
         public const string con_urAppZoneHomePage = "urAppZoneHomePage";
         /// <summary>
+        /// The list views' messages: the cross-module message names.
+        /// </summary>
+        public const string MSG_LISTVIEW_EXECUTE_SEARCH = CrossModuleMessages.ExecuteSearch;
+        public const string MSG_LISTVIEW_CHANGE_TO_DETAILS_VIEW = CrossModuleMessages.UListView_ChangeToDetailsView;
+        public const string MSG_LISTVIEW_CHANGE_TO_THUMBNAILS_VIEW = CrossModuleMessages.UListView_ChangeToThumbnailsView;
+        public const string MSG_LISTVIEW_UPDATE_LABELEDITOR = CrossModuleMessages.UListView_ActiveLabeleditor;
+        /// <summary>
         /// The con_ strings are key names for AppConfig.xml. They must match the file's keys
         /// exactly, including case, or the lookup finds nothing.
         /// </summary>

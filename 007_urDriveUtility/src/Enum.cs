@@ -273,6 +273,7 @@ namespace urDrive.Utility
         Bool_Removal_NameExt,
         AreExtensionsShown,
         PhysicalFileExists,
+        Str_Year,
         FullPath = Str_FullPath,
         AllowDeletion = Bool_Deletable,
         IsFileInfo = Bool_IsFileItem,

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using prinoDor.WindowsFormsControlLibrary;
+using urDrive.WindowsFormsControlLibrary;
 
-namespace prinoDor.Components
+namespace urDrive.Components
 {
     /// <summary>
     /// this is slightly modified version of

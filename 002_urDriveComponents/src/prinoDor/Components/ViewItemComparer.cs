@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using prinoDor.WindowsFormsControlLibrary;
+using urDrive.WindowsFormsControlLibrary;
 
-namespace prinoDor.Components
+namespace urDrive.Components
 {
     /// <summary>
     /// Orders list items for sorting. A folder and a file are kept apart. Items of the same kind

@@ -1,0 +1,357 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using urDrive.Business;
+using urDrive.Components;
+using urDrive.Utility;
+using urDrive.WindowsFormsControlLibrary;
+using Xunit;
+
+namespace urDrive.Tests
+{
+    /// <summary>
+    /// A library list on a form, driven by its controller as its screen drives it: the screen's
+    /// messenger hands it the folder chosen in the tree, and the program's messages reach it
+    /// through its own app-level messenger (so that the lists of other tests stay out).
+    /// </summary>
+    public class ListOnForm : IDisposable, IColleague
+    {
+        public Messenger Panel = new Messenger();
+        public Messenger App = new Messenger();
+        public UListView List = new UListView { Size = new Size(600, 400) };
+        public ListViewControllerBase Controller;
+        public Form Form;
+        /// <summary>
+        /// The messages the list sent to the rest of the program, with their arguments.
+        /// </summary>
+        public List<KeyValuePair<string, object>> Sent = new List<KeyValuePair<string, object>>();
+
+        public ListOnForm(Func<UListView, Messenger, ListViewControllerBase> create, params string[] listenTo)
+        {
+            LocalizationWrapper.InitialUrDrive();
+            Form = Ui.Show(new Size(600, 400), List);
+            Controller = create(List, Panel);
+            Controller.Init(App);
+            Controller.Active = true;
+            AppCommon.mAppLevelMessenger.Register(this, listenTo);
+        }
+
+        public void OnMessageNotification(string message, object args)
+        {
+            if (Controller.Active)
+            {
+                lock (Sent) Sent.Add(new KeyValuePair<string, object>(message, args));
+            }
+        }
+
+        public string[] Names(ViewItemColumnKey key = ViewItemColumnKey.Name)
+        {
+            return Controller.GetViewSource().GetAllItems().Select(i => i.GetProperty((int)key)).OrderBy(n => n).ToArray();
+        }
+
+        /// <summary>
+        /// Waits for the list to show these items. Items that reach the drive's media cache
+        /// through a rename or move take up to half a minute here: Mono moves a file as a new
+        /// link and a removal, and the cache takes in a new file without its copy's end late.
+        /// </summary>
+        public bool Shows(params string[] names)
+        {
+            return ShowsBy(ViewItemColumnKey.Name, names);
+        }
+
+        public bool ShowsBy(ViewItemColumnKey key, params string[] names)
+        {
+            return TestDrive.WaitFor(() => { Application.DoEvents(); return Names(key).SequenceEqual(names.OrderBy(n => n)); }, 40000);
+        }
+
+        public ViewItemBase Item(string name)
+        {
+            return Controller.GetViewSource().GetAllItems().Single(i => i.GetProperty((int)ViewItemColumnKey.Name) == name);
+        }
+
+        public void Select(string name)
+        {
+            List.SelectItem(Item(name).DataItem, true, true);
+        }
+
+        /// <summary>
+        /// A key pressed on the list, as the toolkit hands it on before the list sees it.
+        /// </summary>
+        public void Key(Keys key)
+        {
+            Control panel = List.GetUListViewPanel();
+            Message msg = Message.Create(panel.Handle, Ui.WM_KEYDOWN, (IntPtr)key, IntPtr.Zero);
+            panel.PreProcessControlMessage(ref msg);
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Right-clicks the list item (or the list's empty space) and clicks the item of its menu.
+        /// </summary>
+        public void Menu(string text, string onItem = null)
+        {
+            UListViewPanel panel = List.GetUListViewPanel();
+            panel.Refresh();
+            Application.DoEvents();
+            ViewItemBase item = onItem == null ? null : Item(onItem);
+            Ui.Send(panel, 0x0204, 2, item == null ? new Point(300, 390) : new Point(item.Left + 40, (item.Top + item.Bottom) / 2));
+            MenuItem menuItem = panel.ContextMenu.MenuItems.Cast<MenuItem>().Single(m => m.Text == text);
+            Assert.True(menuItem.Enabled, text);
+            menuItem.PerformClick();
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Runs the action while a question the program asks meanwhile is answered Yes; returns
+        /// the texts of the dialogs it showed.
+        /// </summary>
+        public static List<string> AnsweringYes(Action action)
+        {
+            List<string> shown = new List<string>();
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (UdDialogBase dialog in Application.OpenForms.OfType<UdDialogBase>().ToList())
+                    {
+                        shown.Add(dialog is frmSysQuestion ? ((frmSysQuestion)dialog).MSGContent : dialog.Text);
+                        dialog.DialogResult = DialogResult.Yes;
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return shown;
+        }
+
+        public void Dispose()
+        {
+            Controller.Active = false;
+            Form.Dispose();
+        }
+    }
+
+    [Collection("Media drive")]
+    public class PhotosListTests
+    {
+        /// <summary>
+        /// A new folder of pictures under Photos, as a user makes it: the folder, then a copy of
+        /// each picture once the folder is watched.
+        /// </summary>
+        public static string Album(string name, params string[] pictures)
+        {
+            string folder = Path.Combine(MediaDrive.Photos, name);
+            if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            Directory.CreateDirectory(folder);
+            Thread.Sleep(1000);
+            foreach (string picture in pictures) CopyPicture(folder, picture);
+            return folder;
+        }
+
+        /// <summary>
+        /// Copies a new picture into the folder, as a user's copy does.
+        /// </summary>
+        public static void CopyPicture(string folder, string name)
+        {
+            string temp = Path.Combine(TestDrive.NewTempFolder(), name);
+            MediaDrive.SavePicture(temp, 50, 50);
+            File.Copy(temp, Path.Combine(folder, name));
+        }
+
+        static ListOnForm Photos(string folder)
+        {
+            ListOnForm photos = new ListOnForm((l, m) => new PhotosListViewController("Photos", l, m));
+            photos.Panel.NotifyColleagues("treeViewSelectionChanged", new DirectoryInfo(folder));
+            return photos;
+        }
+
+        [Fact]
+        public void ThePhotosListShowsTheFoldersImagesAndOneAddedLater()
+        {
+            string folder = Album("Party", "cake.png");
+            File.WriteAllText(Path.Combine(folder, "notes.txt"), "x");
+            try
+            {
+                using (ListOnForm photos = Photos(folder))
+                {
+                    Assert.True(photos.Shows("cake.png"), string.Join(",", photos.Names()));
+
+                    CopyPicture(folder, "balloon.jpg");
+                    Assert.True(photos.Shows("balloon.jpg", "cake.png"), string.Join(",", photos.Names()));
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void DeleteAndRenameChangeTheDiskAndTheList()
+        {
+            string folder = Album("Zoo", "lion.png", "bear.png");
+            try
+            {
+                using (ListOnForm photos = Photos(folder))
+                {
+                    Assert.True(photos.Shows("bear.png", "lion.png"), string.Join(",", photos.Names()));
+
+                    photos.Select("lion.png");
+                    List<string> asked = ListOnForm.AnsweringYes(() => photos.Key(Keys.Delete));
+                    Assert.Equal(new[] { "Are you sure you want to delete the selected items?" }, asked);
+                    Assert.False(File.Exists(Path.Combine(folder, "lion.png")));
+                    Assert.True(photos.Shows("bear.png"), string.Join(",", photos.Names()));
+
+                    photos.Select("bear.png");
+                    photos.Key(Keys.F2);
+                    ListViewItemRenameTextBox box = photos.List.GetUListViewPanel().Controls.OfType<ListViewItemRenameTextBox>().Single(b => b.Visible);
+                    Assert.Equal("bear.png", box.Text);
+                    box.Text = "panda.png";
+                    Assert.Empty(ListOnForm.AnsweringYes(() => Ui.Key(box, Ui.WM_KEYDOWN, Keys.Enter)));
+                    Assert.Equal(new[] { "panda.png" }, Directory.GetFiles(folder).Select(Path.GetFileName).Where(n => !n.StartsWith("image")).ToArray());
+                    Assert.True(photos.Shows("panda.png"), string.Join(",", photos.Names()));
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void CutAndPasteMoveAPhotoToAnotherAlbum()
+        {
+            string from = Album("Spring", "tulip.png", "rose.png");
+            string to = Album("Summer");
+            try
+            {
+                using (ListOnForm photos = Photos(from))
+                {
+                    Assert.True(photos.Shows("rose.png", "tulip.png"), string.Join(",", photos.Names()));
+                    photos.Menu("Cut", "tulip.png");
+
+                    photos.Panel.NotifyColleagues("treeViewSelectionChanged", new DirectoryInfo(to));
+                    Assert.True(photos.Shows());
+                    photos.Menu("Paste");
+
+                    Assert.True(TestDrive.WaitFor(() => File.Exists(Path.Combine(to, "tulip.png")) && !File.Exists(Path.Combine(from, "tulip.png"))));
+                    Assert.True(photos.Shows("tulip.png"), string.Join(",", photos.Names()));
+                }
+            }
+            finally
+            {
+                Clipboard.Clear();
+                Directory.Delete(from, true);
+                Directory.Delete(to, true);
+            }
+        }
+    }
+
+    [Collection("Media drive")]
+    public class MusicListTests
+    {
+        static IMp3PlayerInput Answer(ListOnForm music, string message, string reply, object args)
+        {
+            lock (music.Sent) music.Sent.Clear();
+            music.App.NotifyColleagues(message, args);
+            lock (music.Sent) return (IMp3PlayerInput)music.Sent.Single(m => m.Key == reply).Value;
+        }
+
+        [Fact]
+        public void TheMusicListGroupsByAlbumAndThePlayerWalksItsSongs()
+        {
+            MediaCacheTests.Song(Path.Combine("Rock", "one.mp3"));
+            MediaCacheTests.Song(Path.Combine("Rock", "two.mp3"));
+            MediaCacheTests.Song("slow.mp3");
+            using (ListOnForm music = new ListOnForm((l, m) => new MusicListViewController("Music", l, m),
+                "URDRIVE_NOTIFY_MP3PLAYER", "URDRIVE_MP3PLAYER_NEXTSONG", "URDRIVE_MP3PLAYER_PREVIOUSSONG"))
+            {
+                music.Panel.NotifyColleagues("treeViewSelectionChanged", new DirectoryInfo(MediaDrive.Music));
+                Assert.True(music.ShowsBy(ViewItemColumnKey.Str_Title, "Slow Song", "Song One", "Song Two"), string.Join(",", music.Names(ViewItemColumnKey.Str_Title)));
+
+                IMp3PlayerInput first = Answer(music, "URDRIVE_MP3PLAYER_START_PLAYING_A_SONG_FROM_VISIBLE_PLAYLIST", "URDRIVE_NOTIFY_MP3PLAYER", null);
+                Assert.Equal("Slow Song", first.GetTitle());
+                Assert.Equal(Path.Combine(MediaDrive.Music, "slow.mp3"), first.GetFullPath());
+                IMp3PlayerInput next = Answer(music, "URDRIVE_MP3PLAYER_PREPARE_NEXTSONG_INVOKED_BY_USER", "URDRIVE_MP3PLAYER_NEXTSONG", first);
+                Assert.Equal("Song One", next.GetTitle());
+                Assert.Equal("First Album", next.GetAlbum());
+                Assert.Equal("Song Two", Answer(music, "URDRIVE_MP3PLAYER_PREPARE_NEXTSONG", "URDRIVE_MP3PLAYER_NEXTSONG", next).GetTitle());
+                Assert.Equal("Slow Song", Answer(music, "URDRIVE_MP3PLAYER_PREPARE_PREVIOUSSONG", "URDRIVE_MP3PLAYER_PREVIOUSSONG", next).GetTitle());
+
+                music.App.NotifyColleagues("UListView_ChangeToThumbnailsView", null);
+                Assert.True(music.ShowsBy(ViewItemColumnKey.Name, "First Album", "Second Album"), string.Join(",", music.Names()));
+                Assert.Equal(UListViewDisplayMode.Thumbnails, music.List.DisplayMode);
+            }
+        }
+    }
+
+    [Collection("Media drive")]
+    public class DownloadsListTests
+    {
+        [Fact]
+        public void ADownloadRowShowsTheManagersProgressThenItsFinishTime()
+        {
+            string config = Constants.strurDriveDMFullPath;
+            string served = TestDrive.NewTempFolder();
+            using (ICSharpCode.SharpZipLib.Zip.ZipOutputStream zip = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(File.Create(Path.Combine(served, "81.zip"))))
+            {
+                zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("Kite.exe"));
+                zip.Write(new byte[] { 1, 2, 3 }, 0, 3);
+            }
+            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+            AppDownloadManager manager = new AppDownloadManager();
+            Melrito.DownloadManager jobs = AppCommon.urDriveDM;
+            TestDrive.Keeping(() =>
+            {
+                try
+                {
+                    System.Xml.XmlDocument store = new System.Xml.XmlDocument();
+                    store.LoadXml("<app ID='81' Name='Kite' Desc='A game' Kind='MyDownloadApp' Image='' Size='50' ExecuteType='Kite.exe' Average-rating-vale='4' />");
+                    manager.SaveAppItem(store.DocumentElement, false, false);
+                    DateTime saved = Convert.ToDateTime(manager.FindAppByAppID("81").DecompressFinishedTime);
+                    jobs.Initialize(Path.GetTempPath(), Path.GetTempPath());
+                    jobs.Start();
+                    // The store's download: the zip into the temp folder, unpacked into Apps at its end.
+                    long jobID = 0;
+                    Melrito.DownLoadItem app = new Melrito.DownLoadItem { AppID = "81", AppName = "Kite" };
+                    Assert.True(jobs.JobAdd(TestDrive.ServerUrl + "81.zip", app, ref jobID, Path.GetTempPath(), Path.GetTempPath(), "81.zip", (o, e) =>
+                    {
+                        bool full = false;
+                        manager.UnZipFile(new Melrito.statusPair { AppID = "81", jobID = jobID, item = app }, ref full);
+                        manager.UpdateDecompressionStatus("81");
+                    }));
+
+                    using (ListOnForm downloads = new ListOnForm((l, m) => new DownloadingController("Downloads", l, m)))
+                    {
+                        downloads.List.IsDownloadingListView = true;
+                        downloads.Panel.NotifyColleagues("treeViewSelectionChanged", new TreeNodeData { ChildPanel = "Downloads" });
+                        ViewItemBase row = downloads.Item("Kite");
+                        // No server yet: the job waits to retry, at 0 %, with the time its size suggests.
+                        Assert.Equal(0, row.GetLongProperty((int)ViewItemColumnKey.DownloadedPercentage));
+                        Assert.Equal("5 second(s) remaining", row.GetProperty((int)ViewItemColumnKey.Str_DownloadingStatusMessage));
+
+                        using (StandInServer.Server server = TestDrive.StartServer(served))
+                        {
+                            Assert.True(TestDrive.WaitFor(() => row.GetLongProperty((int)ViewItemColumnKey.DownloadedPercentage) == 101, 20000));
+                            Assert.True(File.Exists(Path.Combine(Constants.strurDriveMyAppsFullPath, "Kite", "Kite.exe")));
+                            Assert.Equal(saved.ToString("t") + " Today", row.GetProperty((int)ViewItemColumnKey.Str_DownloadingStatusMessage));
+                        }
+                    }
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                    jobs.JobRemove("81");
+                    manager.DeleteAppByAppName("Kite");
+                    string folder = Path.Combine(Constants.strurDriveMyAppsFullPath, "Kite");
+                    if (Directory.Exists(folder)) Directory.Delete(folder, true);
+                }
+            }, config);
+        }
+    }
+}
