@@ -38,6 +38,7 @@ namespace urDrive.Tests
             Controller.Init(App);
             Controller.Active = true;
             AppCommon.mAppLevelMessenger.Register(this, listenTo);
+            App.Register(this, listenTo);
         }
 
         public void OnMessageNotification(string message, object args)
@@ -46,6 +47,11 @@ namespace urDrive.Tests
             {
                 lock (Sent) Sent.Add(new KeyValuePair<string, object>(message, args));
             }
+        }
+
+        public object LastSent(string message)
+        {
+            lock (Sent) return Sent.Last(m => m.Key == message).Value;
         }
 
         public string[] Names(ViewItemColumnKey key = ViewItemColumnKey.Name)
@@ -68,6 +74,14 @@ namespace urDrive.Tests
             return TestDrive.WaitFor(() => { Application.DoEvents(); return Names(key).SequenceEqual(names.OrderBy(n => n)); }, 40000);
         }
 
+        /// <summary>
+        /// Waits for the list to show at least these items (other tests' media may be there too).
+        /// </summary>
+        public bool Includes(ViewItemColumnKey key, params string[] names)
+        {
+            return TestDrive.WaitFor(() => { Application.DoEvents(); return !names.Except(Names(key)).Any(); }, 40000);
+        }
+
         public ViewItemBase Item(string name)
         {
             return Controller.GetViewSource().GetAllItems().Single(i => i.GetProperty((int)ViewItemColumnKey.Name) == name);
@@ -87,6 +101,25 @@ namespace urDrive.Tests
             Message msg = Message.Create(panel.Handle, Ui.WM_KEYDOWN, (IntPtr)key, IntPtr.Zero);
             panel.PreProcessControlMessage(ref msg);
             Application.DoEvents();
+        }
+
+        /// <summary>
+        /// A key pressed with Ctrl held: the toolkit's keyboard state says Ctrl is down meanwhile.
+        /// </summary>
+        public void CtrlKey(Keys key)
+        {
+            Type x11 = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+            object keyboard = x11.GetField("Keyboard", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            byte[] state = (byte[])keyboard.GetType().GetField("key_state_table", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(keyboard);
+            state[(int)Keys.ControlKey] = 0x80;
+            try
+            {
+                Key(key);
+            }
+            finally
+            {
+                state[(int)Keys.ControlKey] = 0;
+            }
         }
 
         /// <summary>
@@ -249,6 +282,118 @@ namespace urDrive.Tests
                 Directory.Delete(to, true);
             }
         }
+        [Fact]
+        public void ASearchShowsThePhotosWhoseNameHasTheText()
+        {
+            string folder = Album("Pets", "cat.png", "dog.png");
+            try
+            {
+                using (ListOnForm photos = Photos(folder))
+                {
+                    Assert.True(photos.Shows("cat.png", "dog.png"), string.Join(",", photos.Names()));
+
+                    photos.App.NotifyColleagues("ExecuteSearch", new object[] { "MOUNT", SearchType.MyPhotosSearch });
+
+                    Assert.True(photos.Shows("mountain.jpg"), string.Join(",", photos.Names()));
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void ANewAlbumTakesTheNextFreeName()
+        {
+            string folder = Album("Trips");
+            try
+            {
+                using (ListOnForm photos = Photos(folder))
+                {
+                    Assert.True(photos.Shows());
+                    photos.App.NotifyColleagues("CreateNewFolderInMyPhotos", "New Album");
+                    photos.App.NotifyColleagues("CreateNewFolderInMyPhotos", "New Album");
+
+                    Assert.True(Directory.Exists(Path.Combine(folder, "New Album")));
+                    Assert.True(Directory.Exists(Path.Combine(folder, "New Album (2)")));
+                    Assert.True(photos.Shows("New Album", "New Album (2)"), string.Join(",", photos.Names()));
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void AnAlbumRemovedFromTheDriveLeavesTheListAndItsNeighbourStays()
+        {
+            string folder = Album("Holiday");
+            Directory.CreateDirectory(Path.Combine(folder, "Morning"));
+            Directory.CreateDirectory(Path.Combine(folder, "Evening"));
+            try
+            {
+                using (ListOnForm photos = Photos(folder))
+                {
+                    Assert.True(photos.Shows("Evening", "Morning"), string.Join(",", photos.Names()));
+
+                    Directory.Delete(Path.Combine(folder, "Morning"));
+
+                    Assert.True(photos.Shows("Evening"), string.Join(",", photos.Names()));
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+
+    [Collection("Media drive")]
+    public class VideosListTests
+    {
+        /// <summary>
+        /// The videos' controller is internal to the program: it is made as its screen makes it.
+        /// </summary>
+        [Fact]
+        public void TheVideosListShowsTheVideosAndOpeningOneAsksThePlayerToPlayIt()
+        {
+            string clip = Path.Combine(MediaDrive.Video, "clip.avi");
+            using (ListOnForm videos = new ListOnForm((l, m) => (ListViewControllerBase)Activator.CreateInstance(
+                typeof(ListViewControllerBase).Assembly.GetType("urDrive.Components.VideoListViewController"), "Videos", l, m), "URDRIVE_MYVIDEOS_PLAYVIDEO"))
+            {
+                videos.Panel.NotifyColleagues("treeViewSelectionChanged", new DirectoryInfo(MediaDrive.Video));
+                Assert.True(videos.Includes(ViewItemColumnKey.Name, "clip.avi"), string.Join(",", videos.Names()));
+
+                videos.Menu("Open", "clip.avi");
+
+                Assert.Equal(clip, videos.LastSent("URDRIVE_MYVIDEOS_PLAYVIDEO"));
+            }
+        }
+    }
+
+    public class FavoritesSortTests
+    {
+        [Fact]
+        public void AnItemMarkedLastSortsAfterTheOthersEitherWay()
+        {
+            string folder = TestDrive.NewTempFolder();
+            foreach (string name in new[] { "a.txt", "b.txt", "c.txt" }) File.WriteAllText(Path.Combine(folder, name), "x");
+            List<DataItemBase> items = new List<DataItemBase>
+            {
+                new FavoritesListViewDataItem(new FileInfo(Path.Combine(folder, "a.txt")), true, false, AppPanel.Games),
+                new FavoritesListViewDataItem(new FileInfo(Path.Combine(folder, "b.txt"))),
+                new FavoritesListViewDataItem(new FileInfo(Path.Combine(folder, "c.txt")))
+            };
+            FavoritesListViewItemComparer comparer = new FavoritesListViewItemComparer(new List<int> { (int)ViewItemColumnKey.Name }, (int)ViewItemColumnKey.Name);
+
+            items.Sort(comparer);
+            Assert.Equal(new[] { "b.txt", "c.txt", "a.txt" }, items.Select(i => i.GetProperty((int)ViewItemColumnKey.Name)).ToArray());
+            comparer.Ascending = false;
+            items.Sort(comparer);
+            Assert.Equal(new[] { "c.txt", "b.txt", "a.txt" }, items.Select(i => i.GetProperty((int)ViewItemColumnKey.Name)).ToArray());
+        }
     }
 
     [Collection("Media drive")]
@@ -271,7 +416,8 @@ namespace urDrive.Tests
                 "URDRIVE_NOTIFY_MP3PLAYER", "URDRIVE_MP3PLAYER_NEXTSONG", "URDRIVE_MP3PLAYER_PREVIOUSSONG"))
             {
                 music.Panel.NotifyColleagues("treeViewSelectionChanged", new DirectoryInfo(MediaDrive.Music));
-                Assert.True(music.ShowsBy(ViewItemColumnKey.Str_Title, "Slow Song", "Song One", "Song Two"), string.Join(",", music.Names(ViewItemColumnKey.Str_Title)));
+                Assert.True(music.Includes(ViewItemColumnKey.Str_Title, "Slow Song", "Song One", "Song Two"), string.Join(",", music.Names(ViewItemColumnKey.Str_Title)));
+                music.Select("slow.mp3");
 
                 IMp3PlayerInput first = Answer(music, "URDRIVE_MP3PLAYER_START_PLAYING_A_SONG_FROM_VISIBLE_PLAYLIST", "URDRIVE_NOTIFY_MP3PLAYER", null);
                 Assert.Equal("Slow Song", first.GetTitle());
@@ -282,9 +428,85 @@ namespace urDrive.Tests
                 Assert.Equal("Song Two", Answer(music, "URDRIVE_MP3PLAYER_PREPARE_NEXTSONG", "URDRIVE_MP3PLAYER_NEXTSONG", next).GetTitle());
                 Assert.Equal("Slow Song", Answer(music, "URDRIVE_MP3PLAYER_PREPARE_PREVIOUSSONG", "URDRIVE_MP3PLAYER_PREVIOUSSONG", next).GetTitle());
 
+                Mp3PlayerInfo.GetInstance().SetShuffle(true);
+                try
+                {
+                    for (int i = 0; i < 5; i++)
+                    {
+                        Assert.NotEqual("Song One", Answer(music, "URDRIVE_MP3PLAYER_PREPARE_NEXTSONG", "URDRIVE_MP3PLAYER_NEXTSONG", next).GetTitle());
+                    }
+                }
+                finally
+                {
+                    Mp3PlayerInfo.GetInstance().SetShuffle(false);
+                }
+
                 music.App.NotifyColleagues("UListView_ChangeToThumbnailsView", null);
-                Assert.True(music.ShowsBy(ViewItemColumnKey.Name, "First Album", "Second Album"), string.Join(",", music.Names()));
+                Assert.True(music.Includes(ViewItemColumnKey.Name, "First Album", "Second Album"), string.Join(",", music.Names()));
+                Assert.DoesNotContain("Song One", music.Names(ViewItemColumnKey.Str_Title));
                 Assert.Equal(UListViewDisplayMode.Thumbnails, music.List.DisplayMode);
+            }
+        }
+
+        [Fact]
+        public void PastingIntoAPlaylistHandsOnOnlyItsSongs()
+        {
+            string library = TestDrive.Config("MusicLibrary.xml");
+            string song = Path.Combine(MediaDrive.Music, "slow.mp3"), note = Path.Combine(MediaDrive.Music, "notes.txt");
+            File.WriteAllText(note, "x");
+            TestDrive.Keeping(() =>
+            {
+                PlayListItem mix = new PlayListItem { PlayListName = "Mix", PlayListIndex = PlayListManager.GetInstance().GetMaxPlayListIndex() + 1 };
+                PlayListManager.GetInstance().AddPlayList(mix);
+                using (ListOnForm music = new ListOnForm((l, m) => new MusicListViewController("Music", l, m), "URDRIVE_PLAYLIST_ADDINGMP3"))
+                {
+                    try
+                    {
+                        music.Panel.NotifyColleagues("treeViewSelectionChanged", mix);
+                        DataObject copied = new DataObject(DataFormats.FileDrop, new[] { song, note });
+                        copied.SetData("Preferred DropEffect", new MemoryStream(new byte[] { 5, 0, 0, 0 }));
+                        Clipboard.SetDataObject(copied);
+
+                        // The menu offers no Paste in a playlist; the keys do.
+                        music.CtrlKey(Keys.V);
+
+                        Assert.True(TestDrive.WaitFor(() => { lock (music.Sent) return music.Sent.Any(m => m.Key == "URDRIVE_PLAYLIST_ADDINGMP3"); }));
+                        System.Collections.Hashtable added = (System.Collections.Hashtable)music.LastSent("URDRIVE_PLAYLIST_ADDINGMP3");
+                        Assert.Same(mix, added["PlayList"]);
+                        Assert.Equal(new[] { song }, (string[])added["sourceFiles"]);
+                        using (TagLib.File tags = TagLib.File.Create(song)) Assert.Equal("Slow Song", tags.Tag.Title);
+                    }
+                    finally
+                    {
+                        Clipboard.Clear();
+                        File.Delete(note);
+                    }
+                }
+            }, library);
+        }
+
+        [Fact]
+        public void ADropIntoMusicCopiesTheSongAndEndsTheCopy()
+        {
+            string temp = Path.Combine(TestDrive.NewTempFolder(), "dropped.mp3");
+            MediaDrive.WriteSong(temp, "Dropped", "Drop Album", "Band D", "Pop");
+            string copy = Path.Combine(MediaDrive.Music, "dropped.mp3");
+            using (ListOnForm music = new ListOnForm((l, m) => new MusicListViewController("Music", l, m)))
+            {
+                try
+                {
+                    music.Panel.NotifyColleagues("treeViewSelectionChanged", new DirectoryInfo(MediaDrive.Music));
+                    DataObject dropped = new DataObject(DataFormats.FileDrop, new[] { temp });
+                    music.List.UListViewDragDrop(music.List.GetUListViewPanel(), new DragEventArgs(dropped, 0, 10, 10, DragDropEffects.Copy, DragDropEffects.Copy));
+
+                    Assert.True(TestDrive.WaitFor(() => File.Exists(copy)));
+                    Assert.True(TestDrive.WaitFor(() => !AppCommon.GetFileCopyInProgress()));
+                }
+                finally
+                {
+                    AppCommon.SetFileCopyInProgress(false);
+                    if (File.Exists(copy)) File.Delete(copy);
+                }
             }
         }
     }
@@ -350,6 +572,43 @@ namespace urDrive.Tests
                     manager.DeleteAppByAppName("Kite");
                     string folder = Path.Combine(Constants.strurDriveMyAppsFullPath, "Kite");
                     if (Directory.Exists(folder)) Directory.Delete(folder, true);
+                }
+            }, config);
+        }
+
+        [Fact]
+        public void ASongAmongTheAppsOpensInThePlayer()
+        {
+            string config = Constants.strurDriveDMFullPath;
+            string folder = Path.Combine(Constants.strurDriveMyAppsFullPath, "Tune");
+            string song = Path.Combine(folder, "Tune.mp3");
+            Directory.CreateDirectory(folder);
+            MediaDrive.WriteSong(song, "Tune Song", "Tune Album", "Band E", "Pop");
+            AppDownloadManager manager = new AppDownloadManager();
+            TestDrive.Keeping(() =>
+            {
+                try
+                {
+                    System.Xml.XmlDocument store = new System.Xml.XmlDocument();
+                    store.LoadXml("<app ID='82' Name='Tune' Desc='A song' Kind='MyDownloadApp' Image='' Size='50' ExecuteType='Tune.mp3' Average-rating-vale='4' />");
+                    manager.SaveAppItem(store.DocumentElement, false, false);
+                    using (ListOnForm apps = new ListOnForm((l, m) => new DownloadingController("Apps", l, m), "URDRIVE_NOTIFY_MP3PLAYER"))
+                    {
+                        apps.List.IsDownloadingListView = false;
+                        apps.Panel.NotifyColleagues("treeViewSelectionChanged", new TreeNodeData { ChildPanel = "Apps" });
+                        Assert.True(apps.Shows("Tune"), string.Join(",", apps.Names()));
+
+                        apps.Menu("Open", "Tune");
+
+                        IMp3PlayerInput input = apps.LastSent("URDRIVE_NOTIFY_MP3PLAYER") as IMp3PlayerInput;
+                        Assert.NotNull(input);
+                        Assert.Equal(song, input.GetFullPath());
+                    }
+                }
+                finally
+                {
+                    manager.DeleteAppByAppName("Tune");
+                    Directory.Delete(folder, true);
                 }
             }, config);
         }

@@ -146,7 +146,7 @@ namespace urDrive.Components {
 					if (data.IsDirectory()) {
 						string sFileName	= data.GetKey();
 						// can we test if it is valid?
-						if (!Directory.Exists(sFileName)) {
+						if (!Directory.Exists(AppCommon.AddDriveLetter(sFileName))) {
 							// remove
 							dataSource.Remove(sFileName);
 						}

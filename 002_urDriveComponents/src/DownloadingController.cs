@@ -234,10 +234,10 @@ namespace urDrive.Components
                     {
                         if (!string.IsNullOrEmpty(viewItem.GetFullName()))
                         {
-                            if (AppCommon.DataPool.lstMusicFilter.Contains(viewItem.GetFullName().ToLower()))
+                            if (AppCommon.DataPool.lstMusicFilter.Contains(Path.GetExtension(viewItem.GetFullName()).ToLower()))
                             {
                                 Mp3PlayerInput jukebox = new Mp3PlayerInput(viewItem.GetFullName(), viewItem.GetProperty((int)ViewItemColumnKey.Str_Title), viewItem.GetProperty((int)ViewItemColumnKey.Artist), viewItem.GetProperty((int)ViewItemColumnKey.Str_Album), viewItem.GetProperty((int)ViewItemColumnKey.Str_Time));
-                                GetAppLevelMessenger().NotifyColleagues("URDRIVE_NOTIFY_MP3PLAYER", viewItem.GetFullName());
+                                GetAppLevelMessenger().NotifyColleagues("URDRIVE_NOTIFY_MP3PLAYER", jukebox);
                             }
                             else
                             {

@@ -34,15 +34,15 @@ namespace urDrive.Components
 
                     if (bxIsDirectory == byIsDirectory)
                     {
-                        // A flagged item compares lower than the other whatever Ascending is. If
-                        // both are flagged, x wins.
+                        // A flagged item goes after the other whatever Ascending is. If both are
+                        // flagged, y goes first.
                         if (x.GetBoolProperty((int)ViewItemColumnKey.Bool_LastItemWhenSorting))
                         {
-                            nCompareResult = -1;
+                            nCompareResult = 1;
                         }
                         else if (y.GetBoolProperty((int)ViewItemColumnKey.Bool_LastItemWhenSorting))
                         {
-                            nCompareResult = 1;
+                            nCompareResult = -1;
                         }
                         else if (x.IsLongFormatAvailable(PrimarySortKey))
                         {
@@ -100,11 +100,11 @@ namespace urDrive.Components
 
                         if (x.GetBoolProperty((int)ViewItemColumnKey.Bool_LastItemWhenSorting))
                         {
-                            nCompareResult = -1;
+                            nCompareResult = 1;
                         }
                         else if (y.GetBoolProperty((int)ViewItemColumnKey.Bool_LastItemWhenSorting))
                         {
-                            nCompareResult = 1;
+                            nCompareResult = -1;
                         }
                     }
 

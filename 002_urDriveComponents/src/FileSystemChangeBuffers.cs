@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.IO;
 using urDrive.WindowsFormsControlLibrary;
 using urDrive.Business;
+using urDrive.Utility;
 
 namespace urDrive.Components
 {
@@ -1054,7 +1055,7 @@ namespace urDrive.Components
                                     if (dataItem.IsDirectory())
                                     {
                                         string sDataItemFolder = dataItem.GetKey();
-                                        if (!Directory.Exists(sDataItemFolder))
+                                        if (!Directory.Exists(AppCommon.AddDriveLetter(sDataItemFolder)))
                                         {
                                             _listViewDataSource.Remove(sDataItemFolder);
                                         }

@@ -14,6 +14,7 @@ using urDrive.Business;
 
 using System.Xml;
 using System.Xml.Serialization;
+using Newtonsoft.Json;
 
 namespace urDrive.Components
 {

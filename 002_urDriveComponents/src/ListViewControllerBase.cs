@@ -3212,15 +3212,15 @@ namespace urDrive.Components
                     this.GetListViewPopulationStrategy().SetMakeFirstDroppedOrPastedItemVisible(true);
                 }
 
+                // Switches bulk updates to the quick interval of 32;
+                // listView_AfterCompleteDragDropEvent switches it back when the copy ends.
+                AppCommon.SetFileCopyInProgress(true);
+
                 FileManagerBase fileMgr = new FileManager();
-                fileMgr.DoDragDrop(sDestFolderFullPath, sourceDropFilePaths, _listView.Handle);
                 fileMgr.AfterCompleteDragDropEvent += new FileManagerBase.AfterCompleteDragDropDelegate(listView_AfterCompleteDragDropEvent);
+                fileMgr.DoDragDrop(sDestFolderFullPath, sourceDropFilePaths, _listView.Handle);
 
                 GetViewSource().ClearAllSelectStatus();
-
-                // Switches bulk updates to the quick interval of 32;
-                // listView_AfterCompleteDragDropEvent switches it back.
-                AppCommon.SetFileCopyInProgress(true);
 
             }
             catch

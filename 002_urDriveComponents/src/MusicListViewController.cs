@@ -354,6 +354,7 @@ namespace urDrive.Components
                             // The sender reports metadata that becomes available later through
                             // PropertyChanged. processingPlayList, set above, tells that handler
                             // which playlist to update.
+                            playlistsender.PropertyChanged -= new PropertyChangedEventHandler(playlistsender_PropertyChanged);
                             playlistsender.PropertyChanged += new PropertyChangedEventHandler(playlistsender_PropertyChanged);
 
                             foreach (DictionaryEntry tmp in lstToBeAdded)
@@ -1556,6 +1557,7 @@ namespace urDrive.Components
 
         protected override void listView_AfterCompleteDragDropEvent()
         {
+            base.listView_AfterCompleteDragDropEvent();
             // Dropped files are added to a playlist only while one is loaded.
             if (_playListItem != null)
             {
@@ -1588,13 +1590,13 @@ namespace urDrive.Components
 
                 {
                     Hashtable initload;
-                    // All pasted paths are forwarded to the playlist add handler, only when a
-                    // playlist is loaded.
+                    // The pasted music files are forwarded to the playlist add handler, only
+                    // when a playlist is loaded.
                     if (_playListItem != null)
                     {
                         initload = new Hashtable();
                         initload.Add("PlayList", _playListItem);
-                        initload.Add("sourceFiles", sourceFiles);
+                        initload.Add("sourceFiles", valfiles.ToArray());
                         bool blnUpdateTreeViewSelection = true;
                         initload.Add("bUpdateTreeViewSelection", blnUpdateTreeViewSelection);
                         AppCommon.mAppLevelMessenger.NotifyColleagues("URDRIVE_PLAYLIST_ADDINGMP3", initload);

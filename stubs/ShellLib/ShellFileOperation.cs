@@ -31,6 +31,14 @@ namespace ShellLib
                 try
                 {
                     string source = SourceFiles[i];
+                    // As the shell, a file is not copied or moved onto itself (which would empty
+                    // or delete it here).
+                    if (Operation != FileOperations.FO_DELETE
+                        && string.Equals(Path.GetFullPath(source), Path.GetFullPath(DestFiles[i]), StringComparison.OrdinalIgnoreCase))
+                    {
+                        result = false;
+                        continue;
+                    }
                     if (Operation == FileOperations.FO_DELETE)
                     {
                         if (Directory.Exists(source)) Directory.Delete(source, true);
