@@ -778,7 +778,7 @@ namespace urDrive.Components
                     }
                     else if (files.Length == 1)
                     {
-                        String metadata = sDir + @"\" + CacheMetaManager.GetMusicMetadataLogName();
+                        String metadata = Path.Combine(sDir, CacheMetaManager.GetMusicMetadataLogName());
                         // The comparison ignores case. The log is deleted first, because
                         // Directory.Delete without recursion throws on a non-empty folder. Any
                         // exception is swallowed.
