@@ -12,6 +12,7 @@ using urDrive.Components;
 using urDrive.Utility;
 using urDrive.WindowsFormsControlLibrary;
 using urDrive.WindowsFormsControlLibrary.ComboBoxView;
+using urDrive.WindowsFormsControlLibrary.SildeShow;
 using Xunit;
 
 namespace urDrive.Tests
@@ -35,6 +36,23 @@ namespace urDrive.Tests
             panel.Activate();
             Application.DoEvents();
             return form;
+        }
+
+        /// <summary>
+        /// A double-click on the list's item, as the toolkit hands it on.
+        /// </summary>
+        public static void DoubleClick(UListView list, ViewItemBase item)
+        {
+            UListViewPanel panel = list.GetUListViewPanel();
+            Point p = new Point(item.Left + 40, (item.Top + item.Bottom) / 2);
+            Ui.Click(panel, p);
+            Ui.Send(panel, 0x0203, 1, p);
+            Ui.Send(panel, Ui.WM_LBUTTONUP, 0, p);
+        }
+
+        public static ViewItemBase Item(UListView list, string name)
+        {
+            return list.ViewSource.GetAllItems().SingleOrDefault(i => i.GetProperty((int)ViewItemColumnKey.Name) == name);
         }
 
         public static T Find<T>(Control parent, string name) where T : Control
@@ -179,6 +197,45 @@ namespace urDrive.Tests
                     Assert.Equal("News", Screens.Find<UListViewLabel>(news, "_uHeaderPanelNews").Text);
                 }
             }, TestDrive.Config("AppConfig.xml"));
+        }
+    }
+
+    [Collection("Media drive")]
+    public class PhotosScreenTests
+    {
+        [Fact]
+        public void PhotosListsAnAlbumAndADoubleClickStartsTheSlideShowAtThePhoto()
+        {
+            string album = PhotosListTests.Album("Garden", "Aster.png", "Rose.png", "Tulip.png");
+            UPanelPhotos photos = new UPanelPhotos();
+            Form form = null;
+            try
+            {
+                TestDrive.Keeping(() =>
+                {
+                    form = Screens.Show(photos);
+                    UdTreeView tree = Screens.Find<UTreeView>(photos, "_uTreeView").GetTreeView();
+                    UListView list = Screens.Find<UListView>(photos, "_uListView");
+                    tree.SelectedNode = tree.Nodes.Find("Garden", true).Single();
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return list.ViewSource.GetAllItems().Count == 3; }, 40000));
+                    Assert.Equal("Garden", list.HeaderText);
+
+                    Screens.DoubleClick(list, Screens.Item(list, "Rose.png"));
+
+                    ImageDriver show = ImageDriver.GetInstance();
+                    Assert.True(Screens.Find<USildeShowMiniView>(photos, "uSildeShowMiniView1").Visible);
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return show.CurrentImageInstance != null && show.CurrentImageInstance.blnGenerated; }));
+                    Assert.Equal(Path.Combine(album, "Rose.png"), show.CurrentImageInstance.FullPath);
+                    Assert.NotNull(show.CurrentImageInstance.Backimage);
+                }, TestDrive.Config("AppConfig.xml"));
+            }
+            finally
+            {
+                if (SildeShowControl.Instance.Parent != null) SildeShowControl.Instance.Parent.Controls.Remove(SildeShowControl.Instance);
+                if (form != null) form.Dispose();
+                ImageDriver.GetInstance().Dispose();
+                Directory.Delete(album, true);
+            }
         }
     }
 }

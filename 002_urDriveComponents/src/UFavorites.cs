@@ -5,6 +5,7 @@ using urDrive.Utility;
 using urDrive.WindowsFormsControlLibrary;
 using urDrive.Components;
 using System.IO;
+using MessageType = urDrive.Utility.CrossModuleMessages;
 
 namespace urDrive.Components
 {

@@ -13,6 +13,7 @@ using urDrive.Components.Properties;
 using urDrive.Utility;
 using urDrive.WindowsFormsControlLibrary;
 using UtilityAppCommon = urDrive.Utility.AppCommon;
+using NavigationPanelProperties = urDrive.Components._02_HomePage.Form1.NavigationPanelProperties;
 
 #endregion
 

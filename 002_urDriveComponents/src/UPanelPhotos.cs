@@ -146,7 +146,7 @@ namespace urDrive.Components
                 {
                     if (!vib.IsDirectory())
                     {
-                        listItems.Add(((ListViewDataItem)vib.DataItem).GetFullName().ToLower());
+                        listItems.Add(((ListViewDataItem)vib.DataItem).GetFullName());
                     }
                 }
                 if (selectedItems.Count == 0)
@@ -538,7 +538,7 @@ namespace urDrive.Components
 
                 ListViewViewItem item = viewItemBase as ListViewViewItem;
                 AppCommon.mAppLevelMessenger.NotifyColleagues("URDRIVE_NOTIFYNOTCH_CHANGESTYLE", new object[] { new SolidBrush(Color.Black), true });
-                string fileFullName = item.GetFullName().ToLower();
+                string fileFullName = item.GetFullName();
 
                 List<string> listItems = new List<string>();
                 List<ViewItemBase> lv = _listViewController.GetViewSource().GetAllItems();
@@ -546,7 +546,7 @@ namespace urDrive.Components
                 {
                     if (!vib.IsDirectory())
                     {
-                        listItems.Add(((ListViewDataItem)vib.DataItem).GetFullName().ToLower());
+                        listItems.Add(((ListViewDataItem)vib.DataItem).GetFullName());
                     }
                 }
 

@@ -43,18 +43,6 @@ namespace urDrive.Components
             return _panelUIManager;
         }
 
-        public override void Init(Messenger appLevelMessenger)
-        {
-
-            // Subscribes to play-video requests and to notices that music has started playing.
-            if (UAppPanelBase.GetAppLevelMessenger() != null)
-            {
-
-                UAppPanelBase.GetAppLevelMessenger().Register(this, 
-                    new string[] { "URDRIVE_MYVIDEOS_PLAYVIDEO","URDRIVE_MP3PALYER_PLAYINGMP3" });
-            }
-            base.Init(appLevelMessenger);
-        }
         public override void OnMessageNotification(string message, object args)
         {
             try
@@ -211,6 +199,15 @@ namespace urDrive.Components
         public override void OneTimeInit(Messenger appLevelMessenger)
         {
             base.OneTimeInit(appLevelMessenger);
+
+            // Subscribes, once, to play-video requests and to notices that music has started
+            // playing.
+            if (UAppPanelBase.GetAppLevelMessenger() != null)
+            {
+
+                UAppPanelBase.GetAppLevelMessenger().Register(this, 
+                    new string[] { "URDRIVE_MYVIDEOS_PLAYVIDEO","URDRIVE_MP3PALYER_PLAYINGMP3" });
+            }
             this.GetTreeView().Init(appLevelMessenger);
             this.IsTreeIniting = true;
         }
@@ -403,9 +400,9 @@ namespace urDrive.Components
             try
             {
                 ListViewViewItem item = viewItemBase as ListViewViewItem;
-                // Lowercased here, so PlayVideo also gets a lowercased path. The tree lookup
-                // lowercases both sides anyway.
-                string strFullName = item.GetFullName().ToLower();
+                // The path keeps the drive's case, which a case-sensitive drive needs; the tree
+                // lookup lowercases both sides.
+                string strFullName = item.GetFullName();
                 FileInfo fInfo = new FileInfo(strFullName);
 
                 // A folder item is found and selected in the tree. Any other item is handed to
@@ -422,7 +419,7 @@ namespace urDrive.Components
                         TreeNode tNod = this.FindTreeNodeByName(fInfo.Name, strFullName, noteadimages[0]);
                         // The parent is expanded before the node is focused, so the node is
                         // visible when it gets selected.
-                        TreeNode prtntNode = tNod.Parent;
+                        TreeNode prtntNode = tNod == null ? null : tNod.Parent;
 
                         if (prtntNode != null)
                         {

@@ -540,9 +540,9 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 lstCurrentImageFullPathList = sourceFileList;
                 // The index is set one below the chosen image because
                 // ShowNextImage(Direction.Next) advances it by one before showing. For image 4
-                // this stores 3. The lookup uses the lower-cased path, so a match needs the list
-                // entries stored in lower case.
-                CurrentIndex = lstCurrentImageFullPathList.IndexOf(CurrentImgFilePath.ToLower()) - 1;
+                // this stores 3. The lookup ignores letter case, as the drive does; the paths keep
+                // the drive's case, which a case-sensitive drive needs to open them.
+                CurrentIndex = lstCurrentImageFullPathList.FindIndex(p => string.Equals(p, CurrentImgFilePath, StringComparison.OrdinalIgnoreCase)) - 1;
 
                 ShowNextImage(Direction.Next);
 
