@@ -8,6 +8,7 @@ using System.Resources;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
+using urDrive.Business;
 using urDrive.Components;
 using urDrive.Utility;
 using urDrive.WindowsFormsControlLibrary;
@@ -180,6 +181,67 @@ namespace urDrive.Tests
         }
     }
 
+    public class NortonOfferTests
+    {
+        [Fact]
+        public void AcceptSendsWhetherNortonIsIncludedAndBackGoesBack()
+        {
+            TestDrive.Keeping(() =>
+            {
+                LocalizationWrapper.InitialUrDrive();
+                UPanelNorton norton = new UPanelNorton();
+                Screens.Listener host = new Screens.Listener(CrossModuleMessages.URDRIVE_EULA_NORTONCLICK, CrossModuleMessages.URDRIVE_EULA_NORTON_BACKCLICKED);
+                using (Form form = Screens.Show(norton))
+                {
+                    Assert.Equal("Free! Norton PC Checkup", Screens.Find<Label>(norton, "label1").Text);
+                    Control accept = Screens.Find<UdButtonImgBg>(norton, "udButtonImgBg2").pictureBox_mid;
+                    CheckBox include = Screens.Find<CheckBox>(norton, "checkBoxIncludeNorton");
+
+                    include.Checked = true;
+                    Ui.Click(accept, new Point(5, 5));
+                    Ui.Click(include, new Point(5, 5));
+                    Ui.Click(accept, new Point(5, 5));
+                    Ui.Click(Screens.Find<UdButtonImgBg>(norton, "udButtonImgBg1").pictureBox_mid, new Point(5, 5));
+
+                    Assert.Equal(new[] { CrossModuleMessages.URDRIVE_EULA_NORTONCLICK, CrossModuleMessages.URDRIVE_EULA_NORTONCLICK, CrossModuleMessages.URDRIVE_EULA_NORTON_BACKCLICKED }, host.Heard.Select(h => h.Key).ToArray());
+                    Assert.Equal(EULANortonButtonSelect.Accept, ((object[])host.Heard[0].Value)[0]);
+                    Assert.Equal(EULANortonButtonSelect.Decline, ((object[])host.Heard[1].Value)[0]);
+                }
+            }, TestDrive.Config("AppConfig.xml"));
+        }
+    }
+
+    public class AntiVirusTests
+    {
+        [Fact]
+        public void TheAntiVirusPageOpensInTheLanguageAndEntersTheHistory()
+        {
+            TestDrive.Keeping(() =>
+            {
+                LocalizationWrapper.InitialUrDrive();
+                UPanelAnti_Virus antiVirus = new UPanelAnti_Virus();
+                Screens.BrowserEngine engine = Screens.BrowserEngine.Watch(Screens.Find<UBrowser>(antiVirus, "_webBrowser").GetBrowser());
+                List<object> history = new List<object>();
+                UAppPanelBase.DelegateWriteHistory record = (panel, args) => { if (panel == AppPanel.magic_disc_download) history.Add(args); };
+                UAppPanelBase.OnWriteHistory += record;
+                try
+                {
+                    using (Form form = Screens.Show(antiVirus))
+                    {
+                        Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return engine.Addresses.Count > 0; }));
+                        Assert.Equal(new[] { "http://us.norton.com/nortonlive/urdrive/index.jsp?lg=en" }, engine.Addresses.ToArray());
+                        // The history keeps an entry's values as object[].
+                        Assert.IsType<object[]>(history.Single());
+                    }
+                }
+                finally
+                {
+                    UAppPanelBase.OnWriteHistory -= record;
+                }
+            }, TestDrive.Config("AppConfig.xml"));
+        }
+    }
+
     public class NewsTests
     {
         [Fact]
@@ -236,6 +298,131 @@ namespace urDrive.Tests
                 ImageDriver.GetInstance().Dispose();
                 Directory.Delete(album, true);
             }
+        }
+    }
+
+    public class HomePageTests
+    {
+        [Fact]
+        public void ATileRaisesTheClickWithThePanelItShowsAfterTheRowTurns()
+        {
+            TestDrive.Keeping(() =>
+            {
+                LocalizationWrapper.InitialUrDrive();
+                UPanelHomePage home = new UPanelHomePage();
+                List<AppPanel> clicked = new List<AppPanel>();
+                home.UNavigationItemMouseClicked += (sender, e) => clicked.Add(e.NavigationItem);
+                using (Form form = Screens.Show(home))
+                {
+                    UdNavigationPanel first = (UdNavigationPanel)Screens.Find<UdFlowLayoutPanelLight>(home, "udFlowLayoutPanelLight1").Controls[0];
+                    Assert.Equal("Anti-virus", first.NavigationCaption);
+
+                    Ui.Click(Screens.Find<UdRightArrow>(home, "udRightArrow"), new Point(5, 5));
+                    Assert.Equal("Browse", first.NavigationCaption);
+                    Ui.Click(first.Controls.OfType<PictureBox>().Single(), new Point(10, 10));
+
+                    Assert.Equal(new[] { AppPanel.AppPanel_Browse }, clicked.ToArray());
+                }
+            }, TestDrive.Config("AppConfig.xml"));
+        }
+
+        [Fact]
+        public void AFavoriteFolderOpensInMyFiles()
+        {
+            string folder = Path.Combine(Constants.strurDriveFavoritesFullPath, "Work");
+            Directory.CreateDirectory(folder);
+            try
+            {
+                TestDrive.Keeping(() =>
+                {
+                    LocalizationWrapper.InitialUrDrive();
+                    UPanelHomePage home = new UPanelHomePage();
+                    Screens.Listener host = new Screens.Listener(CrossModuleMessages.URDRIVE_FAVORIATES_NAVIGATINGTOMYFILES);
+                    using (Form form = Screens.Show(home))
+                    {
+                        UListView favorites = Screens.Find<UListView>(Screens.Find<UFavorites>(home, "uFavorites1"), "_uListView");
+                        Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(favorites, "Work") != null; }));
+                        favorites.GetUListViewPanel().RenderItems();
+
+                        Screens.DoubleClick(favorites, Screens.Item(favorites, "Work"));
+
+                        Assert.Equal(folder, (string)host.Heard.Single().Value);
+                    }
+                }, TestDrive.Config("AppConfig.xml"));
+            }
+            finally
+            {
+                Directory.Delete(folder);
+            }
+        }
+    }
+
+    [Collection("Media drive")]
+    public class MusicScreenTests
+    {
+        [Fact]
+        public void MusicShowsTheLibraryAPlaylistAndTheDownloads()
+        {
+            TestDrive.Keeping(() =>
+            {
+                LocalizationWrapper.InitialUrDrive();
+                UPanelMusic music = new UPanelMusic();
+                using (Form form = Screens.Show(music))
+                {
+                    UdTreeView tree = Screens.Find<UTreeView>(music, "_treeView").GetTreeView();
+                    UListView songs = Screens.Find<UListView>(music, "_uListView");
+                    UListView downloads = Screens.Find<UListView>(music, "uDownloadListView");
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(songs, "slow.mp3") != null; }, 40000));
+                    Assert.True(songs.Visible);
+
+                    tree.SelectedNode = tree.Nodes.Find("Downloads", true).Single();
+                    Assert.True(downloads.Visible && downloads.IsDownloadingListView);
+                    Assert.False(songs.Visible);
+
+                    TreeNode recent = Descendants(tree.Nodes).Single(n => n.Tag is PlayListItem && n.Text == "Recently Played");
+                    tree.SelectedNode = recent;
+                    Assert.True(songs.Visible);
+                    Assert.False(downloads.Visible);
+                    Assert.Equal("Recently Played", songs.HeaderText);
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(songs, "slow.mp3") == null; }, 40000));
+                }
+            }, TestDrive.Config("AppConfig.xml"), TestDrive.Config("MusicLibrary.xml"));
+        }
+
+        static IEnumerable<TreeNode> Descendants(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return node;
+                foreach (TreeNode child in Descendants(node.Nodes)) yield return child;
+            }
+        }
+    }
+
+    [Collection("Media drive")]
+    public class VideosScreenTests
+    {
+        [Fact]
+        public void VideosListsTheDrivesVideosAndHearsItsMessagesOnceHoweverOftenShown()
+        {
+            TestDrive.Keeping(() =>
+            {
+                LocalizationWrapper.InitialUrDrive();
+                UPanelVideos videos = new UPanelVideos();
+                using (Form form = Screens.Show(videos))
+                {
+                    UListView list = Screens.Find<UListView>(videos, "_uListView");
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, "clip.avi") != null; }, 40000));
+                    Assert.Equal("All My Videos", list.HeaderText);
+
+                    // AppUIMgr.ShowPanel calls Init each time the screen is shown.
+                    videos.Init(AppCommon.mAppLevelMessenger);
+                    videos.Init(AppCommon.mAppLevelMessenger);
+                    FieldInfo colleagues = typeof(Messenger).GetField("_internalList", BindingFlags.Instance | BindingFlags.NonPublic);
+                    var registered = (MultiDictionary<string, IColleague>)colleagues.GetValue(AppCommon.mAppLevelMessenger);
+                    Assert.Equal(1, registered["URDRIVE_MYVIDEOS_PLAYVIDEO"].Count(c => c == videos));
+                }
+            }, TestDrive.Config("AppConfig.xml"));
         }
     }
 }
