@@ -327,6 +327,29 @@ namespace urDrive.Tests
         }
 
         [Fact]
+        public void TheAntiVirusRollOverShowsOnArrivalAndItsLinkTurnsRollOversOff()
+        {
+            TestDrive.Keeping(() =>
+            {
+                LocalizationWrapper.InitialUrDrive();
+                UPanelHomePage home = new UPanelHomePage();
+                Screens.Listener settings = new Screens.Listener("URDRIVE_APPSETTING_ROLLBACK");
+                using (Form form = Screens.Show(home))
+                {
+                    UdRollOver rollOver = null;
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); rollOver = Application.OpenForms.OfType<UdRollOver>().FirstOrDefault(f => f.Visible); return rollOver != null; }));
+                    Assert.Equal("Anti-virus", rollOver.MainTitle);
+
+                    Ui.Click(Screens.Find<LinkLabel>(rollOver, "lnkTurnOff"), new Point(5, 5));
+
+                    Assert.False(rollOver.Visible);
+                    Assert.Equal("False", AppCommon.DataPool.AppConfigData.RollOverSetting);
+                    Assert.Equal(false, ((object[])settings.Heard.Single().Value)[0]);
+                }
+            }, TestDrive.Config("AppConfig.xml"));
+        }
+
+        [Fact]
         public void AFavoriteFolderOpensInMyFiles()
         {
             string folder = Path.Combine(Constants.strurDriveFavoritesFullPath, "Work");
