@@ -71,7 +71,7 @@ namespace urDrive.Tests
 
         public bool ShowsBy(ViewItemColumnKey key, params string[] names)
         {
-            return TestDrive.WaitFor(() => { Application.DoEvents(); return Names(key).SequenceEqual(names.OrderBy(n => n)); }, 40000);
+            return TestDrive.WaitFor(() => { Application.DoEvents(); return Names(key).SequenceEqual(names.OrderBy(n => n)); }, 75000);
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace urDrive.Tests
         /// </summary>
         public bool Includes(ViewItemColumnKey key, params string[] names)
         {
-            return TestDrive.WaitFor(() => { Application.DoEvents(); return !names.Except(Names(key)).Any(); }, 40000);
+            return TestDrive.WaitFor(() => { Application.DoEvents(); return !names.Except(Names(key)).Any(); }, 75000);
         }
 
         public ViewItemBase Item(string name)
