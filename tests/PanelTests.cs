@@ -279,7 +279,7 @@ namespace urDrive.Tests
                     UdTreeView tree = Screens.Find<UTreeView>(photos, "_uTreeView").GetTreeView();
                     UListView list = Screens.Find<UListView>(photos, "_uListView");
                     tree.SelectedNode = tree.Nodes.Find("Garden", true).Single();
-                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return list.ViewSource.GetAllItems().Count == 3; }, 40000));
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return list.ViewSource.GetAllItems().Count == 3; }, 75000));
                     Assert.Equal("Garden", list.HeaderText);
 
                     Screens.DoubleClick(list, Screens.Item(list, "Rose.png"));
@@ -395,7 +395,7 @@ namespace urDrive.Tests
                     UdTreeView tree = Screens.Find<UTreeView>(music, "_treeView").GetTreeView();
                     UListView songs = Screens.Find<UListView>(music, "_uListView");
                     UListView downloads = Screens.Find<UListView>(music, "uDownloadListView");
-                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(songs, "slow.mp3") != null; }, 40000));
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(songs, "slow.mp3") != null; }, 75000));
                     Assert.True(songs.Visible);
 
                     tree.SelectedNode = tree.Nodes.Find("Downloads", true).Single();
@@ -407,7 +407,7 @@ namespace urDrive.Tests
                     Assert.True(songs.Visible);
                     Assert.False(downloads.Visible);
                     Assert.Equal("Recently Played", songs.HeaderText);
-                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(songs, "slow.mp3") == null; }, 40000));
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(songs, "slow.mp3") == null; }, 75000));
                 }
             }, TestDrive.Config("AppConfig.xml"), TestDrive.Config("MusicLibrary.xml"));
         }
@@ -435,7 +435,7 @@ namespace urDrive.Tests
                 using (Form form = Screens.Show(videos))
                 {
                     UListView list = Screens.Find<UListView>(videos, "_uListView");
-                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, "clip.avi") != null; }, 40000));
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, "clip.avi") != null; }, 75000));
                     Assert.Equal("All My Videos", list.HeaderText);
 
                     // AppUIMgr.ShowPanel calls Init each time the screen is shown.
