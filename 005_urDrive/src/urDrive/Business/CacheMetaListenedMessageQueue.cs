@@ -41,7 +41,7 @@ namespace urDrive.Business
 			   this.sendPool.WaitOne();
                DateTime time=DateTime.Now;
                ListenedEventArgsWrapper eventWrapper = new ListenedEventArgsWrapper(time, changeEvent);
-               this.queue.Enqueue(eventWrapper);
+               lock (this.queue) this.queue.Enqueue(eventWrapper);
 			   this.receivePool.Release();
             
 		   }
@@ -50,7 +50,7 @@ namespace urDrive.Business
 		   {
 			   this.receivePool.WaitOne();
 			   this.sendPool.Release();
-			   return this.queue.Dequeue();
+			   lock (this.queue) return this.queue.Dequeue();
 		   }
     }
 
