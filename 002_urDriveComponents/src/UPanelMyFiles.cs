@@ -15,6 +15,10 @@ namespace urDrive.Components
     {
         private ListViewControllerBase _listViewController;
         protected PanelUIManager _panelUIManager;
+        /// <summary>
+        /// A folder handed over before the tree is filled; the next Activate opens it.
+        /// </summary>
+        private string _sFolderToOpen = string.Empty;
 
         protected override ListViewControllerBase GetListViewController()
         {
@@ -45,6 +49,45 @@ namespace urDrive.Components
             _listViewController = new MyFilesListViewController(GetName(), _uListView, GetIntraPanelMessenger());
             this.Margin = new Padding(3, 0, 3, 0);
             this.Load += new EventHandler(UPanelMyFiles_Load);
+            AppCommon.mAppLevelMessenger.Register(this, new string[] { CrossModuleMessages.URDRIVE_FAVORIATES_NAVIGATINGTOMYFILES });
+        }
+
+        /// <summary>
+        /// A favorite folder opens here.
+        /// </summary>
+        public override void OnMessageNotification(string message, object args)
+        {
+            if (message == CrossModuleMessages.URDRIVE_FAVORIATES_NAVIGATINGTOMYFILES)
+            {
+                _sFolderToOpen = args as string;
+                if (GetTreeView().Nodes.Count > 0)
+                {
+                    OpenFolder();
+                }
+            }
+        }
+
+        private void OpenFolder()
+        {
+            if (!string.IsNullOrEmpty(_sFolderToOpen))
+            {
+                GetTreeView().FocusOldNode(_sFolderToOpen);
+                _sFolderToOpen = string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// A folder opens in the tree; a file opens through the shell.
+        /// </summary>
+        protected override void OnUListView_ItemDoubleClick(object sender, ItemDoubleClickEvent eventArgs)
+        {
+            ListViewViewItem viewItem = eventArgs.ViewItemBase as ListViewViewItem;
+            if (viewItem != null && viewItem.IsDirectory())
+            {
+                GetTreeView().FocusOldNode(viewItem.GetFullName());
+                return;
+            }
+            base.OnUListView_ItemDoubleClick(sender, eventArgs);
         }
 
         void UPanelMyFiles_Load(object sender, EventArgs e)
@@ -103,6 +146,7 @@ namespace urDrive.Components
             try
             {
                 base.Activate();
+                OpenFolder();
                 GetTreeView().LocalizationText();
                 if (GetTreeView().SelectedNode != null)
                 {

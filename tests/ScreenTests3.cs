@@ -1,0 +1,46 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using urDrive.Components;
+using urDrive.Utility;
+using urDrive.WindowsFormsControlLibrary;
+using Xunit;
+
+namespace urDrive.Tests
+{
+    [Collection("Media drive")]
+    public class MyFilesScreenTests
+    {
+        [Fact]
+        public void MyFilesListsTheDriveAndADoubleClickedFolderOpensInIt()
+        {
+            string folder = Path.Combine(TestDrive.Root, "Docs");
+            Directory.CreateDirectory(Path.Combine(folder, "Letters"));
+            File.WriteAllText(Path.Combine(folder, "note.txt"), "note");
+            try
+            {
+                TestDrive.Keeping(() =>
+                {
+                    LocalizationWrapper.InitialUrDrive();
+                    UPanelMyFiles myFiles = new UPanelMyFiles();
+                    using (Form form = Screens.Show(myFiles))
+                    {
+                        UListView list = Screens.Find<UListView>(myFiles, "_uListView");
+                        Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, "Docs") != null; }, 30000));
+                        list.GetUListViewPanel().RenderItems();
+
+                        Screens.DoubleClick(list, Screens.Item(list, "Docs"));
+
+                        Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, "Letters") != null && Screens.Item(list, "note.txt") != null; }, 30000));
+                        Assert.Equal("Docs", Screens.Find<UTreeView>(myFiles, "_uTreeView").GetTreeView().SelectedNode.Text);
+                    }
+                }, TestDrive.Config("AppConfig.xml"));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
