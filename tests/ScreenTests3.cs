@@ -43,4 +43,30 @@ namespace urDrive.Tests
             }
         }
     }
+
+    [Collection("Media drive")]
+    public class GamesScreenTests
+    {
+        [Fact]
+        public void GamesListsTheGamesOfTheGamesListAndOpensOneInItsWindow()
+        {
+            TestDrive.Keeping(() =>
+            {
+                LocalizationWrapper.InitialUrDrive();
+                UPanelGames games = new UPanelGames();
+                using (Form form = Screens.Show(games))
+                {
+                    UListView list = Screens.Find<UListView>(games, "_uListView");
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, "Chess") != null && Screens.Item(list, "Solitaire") != null; }, 30000));
+                    list.GetUListViewPanel().RenderItems();
+
+                    Screens.DoubleClick(list, Screens.Item(list, "Chess"));
+
+                    frmOnlineGame game = Application.OpenForms.OfType<frmOnlineGame>().Single();
+                    Assert.Equal("http://127.0.0.1:8765/games/chess.htm", game.Url);
+                    game.Close();
+                }
+            }, TestDrive.Config("AppConfig.xml"));
+        }
+    }
 }

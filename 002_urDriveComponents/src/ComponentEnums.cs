@@ -53,4 +53,29 @@ namespace urDrive.Components
         Center,
         Right
     }
+
+    /// <summary>
+    /// The sort keys of the games list: by name.
+    /// </summary>
+    public enum ListViewSortingRubricIndex
+    {
+        QUICK_SORT_FOLDER = ViewItemColumnKey.Name,
+        SORT_NAME_ASCENDING = ViewItemColumnKey.Name
+    }
+
+    /// <summary>
+    /// The item property that marks a game of the games list (GamesList.xml).
+    /// </summary>
+    public enum GamesListViewItemProperty
+    {
+        GAME_MENU_ITEM_TYPE = ViewItemColumnKey.Bool_FeaturedGame
+    }
+
+    /// <summary>
+    /// The Kind of an app in the download records (DMConfig.xml).
+    /// </summary>
+    public enum AppStoreKind
+    {
+        MyDownloadApp
+    }
 }

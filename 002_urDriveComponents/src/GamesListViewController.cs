@@ -14,7 +14,6 @@ using urDrive.Business;
 
 using System.Xml;
 using System.Xml.Serialization;
-using Newtonsoft.Json;
 
 namespace urDrive.Components
 {
@@ -332,7 +331,8 @@ namespace urDrive.Components
                         if (!File.Exists(imageFullPath))
                         {
                             image = Resources.ResourceManager.GetObject("Default") as Image;
-                            image.Save(imageFullPath);
+                            // Mono writes a picture to the path as given, so the backslashes are mapped first.
+                            image.Save(Path.GetFullPath(imageFullPath));
                         }
                     }
                     FileInfo imageFile = new FileInfo(imageFullPath);
