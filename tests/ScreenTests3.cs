@@ -1,10 +1,13 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Resources;
 using System.Windows.Forms;
 using urDrive.Components;
 using urDrive.Utility;
 using urDrive.WindowsFormsControlLibrary;
+using urDrive.WindowsFormsControlLibrary.ComboBoxView;
 using Xunit;
 
 namespace urDrive.Tests
@@ -67,6 +70,39 @@ namespace urDrive.Tests
                     game.Close();
                 }
             }, TestDrive.Config("AppConfig.xml"));
+        }
+    }
+
+    public class SettingsScreenTests
+    {
+        [Fact]
+        public void AChosenLanguageIsSavedInTheSettingsFile()
+        {
+            string french = TestDrive.Config("Resource_fr.resources");
+            using (ResourceWriter writer = new ResourceWriter(french))
+            {
+                writer.AddResource("SETTINGS_GENERAL_TITLE", "Général");
+            }
+            TestDrive.Keeping(() =>
+            {
+                LocalizationWrapper.InitialUrDrive();
+                LocalizationWrapper.InitResManagerByLocLanguageCode(true);
+                _UPanelSettings settings = new _UPanelSettings();
+                using (Form form = Screens.Show(settings))
+                {
+                    UComboBox languages = Screens.Find<UComboBox>(settings, "_comboLanguage");
+                    Assert.Equal("English", languages.Text);
+
+                    Ui.Click(languages, new Point(20, 10));
+                    Item frenchItem = languages.FindForm().Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<Item>()).Single(i => i.Text == "Français (French)");
+                    Ui.Click(frenchItem, new Point(5, 5));
+
+                    Assert.Contains("<LanguageCode>fr</LanguageCode>", File.ReadAllText(TestDrive.Config("AppConfig.xml")));
+                    Assert.Equal("Général", Screens.Find<UdSettingBackGroudPanel>(settings, "_panelGeneral").HeaderText);
+                }
+            }, TestDrive.Config("AppConfig.xml"));
+            File.Delete(french);
+            LocalizationWrapper.InitialUrDrive();
         }
     }
 }
