@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Resources;
 using System.Windows.Forms;
+using urDrive.Business;
 using urDrive.Components;
 using urDrive.Utility;
 using urDrive.WindowsFormsControlLibrary;
@@ -103,6 +104,80 @@ namespace urDrive.Tests
             }, TestDrive.Config("AppConfig.xml"));
             File.Delete(french);
             LocalizationWrapper.InitialUrDrive();
+        }
+    }
+
+    public class MyAccountScreenTests
+    {
+        [Fact]
+        public void MyAccountShowsTheAccountSignedIn()
+        {
+            TestDrive.Keeping(() =>
+            {
+                LocalizationWrapper.InitialUrDrive();
+                XMLHelper.InitialUrDriveByConfig();
+                UPanelMyAccount account = new UPanelMyAccount();
+                using (TestDrive.StartServer(TestDrive.NewTempFolder()))
+                using (Form form = Screens.Show(account))
+                {
+                    Assert.True(Screens.Find<UdButton>(account, "_butSignIn").Visible);
+                    UrDriveUrFoozClient client = UrDriveCommon.urDriveWebClient;
+                    bool signedUp = false;
+                    client.UrDriveSignUpCompleted += (ok, error) => signedUp = ok;
+                    client.UrFoozSignUp("Ann", "Lee", "ann@example.com", "s3cret", "");
+                    Assert.True(TestDrive.WaitFor(() => signedUp, 15000));
+
+                    client.UrFoozLogin("ann@example.com", "s3cret");
+
+                    Label email = Screens.Find<Label>(account, "_lbEmail");
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return email.Text == "ann@example.com"; }, 15000));
+                    Assert.True(Screens.Find<UdButton>(account, "_butSignOut").Visible);
+                    Assert.False(Screens.Find<UdButton>(account, "_butSignIn").Visible);
+                }
+                AppCommon.currentUrFoozUser = new UrFoozUser();
+            }, TestDrive.Config("AppConfig.xml"));
+        }
+    }
+
+    public class AppStoreScreenTests
+    {
+        [Fact]
+        public void TheAppStoreOpensItsHomePageFromTheSettings()
+        {
+            TestDrive.Keeping(() =>
+            {
+                XMLHelper.InitialUrDriveByConfig();
+                UAppStore store = new UAppStore();
+                Screens.BrowserEngine engine = Screens.BrowserEngine.Watch(store.Controls.OfType<UBrowser>().Single().GetBrowser());
+                store.Init(AppCommon.mAppLevelMessenger);
+
+                store.CheckInternetConnectionWhenActiving();
+
+                Assert.Equal(new[] { TestDrive.ServerUrl + "asweb/web/home.do" }, engine.Addresses.ToArray());
+            }, TestDrive.Config("AppConfig.xml"));
+        }
+    }
+
+    public class HelpScreenTests
+    {
+        [Fact]
+        public void HelpListsTheUserGuideAndShowsAChosenPage()
+        {
+            TestDrive.Keeping(() =>
+            {
+                LocalizationWrapper.InitialUrDrive();
+                UPanelHelp help = new UPanelHelp();
+                Screens.BrowserEngine engine = Screens.BrowserEngine.Watch(Screens.Find<UBrowser>(help, "_webBrowser").GetBrowser());
+                using (Form form = Screens.Show(help))
+                {
+                    ListBox topics = Screens.Find<ListBox>(help, "_lstTopics");
+                    Assert.Equal(new[] { "Getting started", "My Files" }, topics.Items.Cast<object>().Select(t => t.ToString()).ToArray());
+
+                    topics.SelectedIndex = 1;
+
+                    Assert.EndsWith("/Resources/UserGuide/en/My Files.htm", engine.Addresses.Last());
+                }
+            }, TestDrive.Config("AppConfig.xml"));
         }
     }
 }
