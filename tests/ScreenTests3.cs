@@ -46,6 +46,34 @@ namespace urDrive.Tests
                 Directory.Delete(folder, true);
             }
         }
+
+        [Fact]
+        public void AFolderHandedOverByTheFavoritesOpensWhenMyFilesShows()
+        {
+            string folder = Path.Combine(Constants.strurDriveFavoritesFullPath, "Trips");
+            Directory.CreateDirectory(folder);
+            try
+            {
+                TestDrive.Keeping(() =>
+                {
+                    LocalizationWrapper.InitialUrDrive();
+                    UPanelMyFiles myFiles = new UPanelMyFiles();
+
+                    AppCommon.mAppLevelMessenger.NotifyColleagues(CrossModuleMessages.URDRIVE_FAVORIATES_NAVIGATINGTOMYFILES, folder);
+
+                    using (Form form = Screens.Show(myFiles))
+                    {
+                        TreeNode selected = Screens.Find<UTreeView>(myFiles, "_uTreeView").GetTreeView().SelectedNode;
+                        Assert.Equal("Trips", selected.Text);
+                        Assert.Equal("Trips", Screens.Find<UListView>(myFiles, "_uListView").HeaderText);
+                    }
+                }, TestDrive.Config("AppConfig.xml"));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
     }
 
     [Collection("Media drive")]

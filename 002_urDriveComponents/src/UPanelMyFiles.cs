@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -16,7 +17,7 @@ namespace urDrive.Components
         private ListViewControllerBase _listViewController;
         protected PanelUIManager _panelUIManager;
         /// <summary>
-        /// A folder handed over before the tree is filled; the next Activate opens it.
+        /// A folder handed over before the tree holds it; the next Activate opens it.
         /// </summary>
         private string _sFolderToOpen = string.Empty;
 
@@ -57,23 +58,51 @@ namespace urDrive.Components
         /// </summary>
         public override void OnMessageNotification(string message, object args)
         {
-            if (message == CrossModuleMessages.URDRIVE_FAVORIATES_NAVIGATINGTOMYFILES)
+            try
             {
-                _sFolderToOpen = args as string;
-                if (GetTreeView().Nodes.Count > 0)
+                if (message == CrossModuleMessages.URDRIVE_FAVORIATES_NAVIGATINGTOMYFILES)
                 {
+                    _sFolderToOpen = args as string;
                     OpenFolder();
                 }
+            }
+            catch
+            {
             }
         }
 
         private void OpenFolder()
         {
-            if (!string.IsNullOrEmpty(_sFolderToOpen))
+            if (!string.IsNullOrEmpty(_sFolderToOpen) && GetTreeView().Nodes.Find(new DirectoryInfo(_sFolderToOpen).Name, true).Length > 0)
             {
-                GetTreeView().FocusOldNode(_sFolderToOpen);
+                SelectFolder(_sFolderToOpen);
                 _sFolderToOpen = string.Empty;
             }
+        }
+
+        /// <summary>
+        /// Opening a folder in the tree reads its subfolders again, so the folders above it open
+        /// first, from the top; then the folder is selected.
+        /// </summary>
+        private void SelectFolder(string sPath)
+        {
+            List<DirectoryInfo> parents = new List<DirectoryInfo>();
+            for (DirectoryInfo di = new DirectoryInfo(sPath).Parent; di != null; di = di.Parent)
+            {
+                parents.Insert(0, di);
+            }
+            foreach (DirectoryInfo di in parents)
+            {
+                foreach (TreeNode node in GetTreeView().Nodes.Find(di.Name, true))
+                {
+                    DirectoryInfo nodeFolder = node.Tag as DirectoryInfo;
+                    if (nodeFolder != null && !node.IsExpanded && string.Compare(nodeFolder.FullName, di.FullName, true) == 0)
+                    {
+                        node.Expand();
+                    }
+                }
+            }
+            GetTreeView().FocusOldNode(sPath);
         }
 
         /// <summary>
@@ -84,7 +113,7 @@ namespace urDrive.Components
             ListViewViewItem viewItem = eventArgs.ViewItemBase as ListViewViewItem;
             if (viewItem != null && viewItem.IsDirectory())
             {
-                GetTreeView().FocusOldNode(viewItem.GetFullName());
+                SelectFolder(viewItem.GetFullName());
                 return;
             }
             base.OnUListView_ItemDoubleClick(sender, eventArgs);
