@@ -144,6 +144,7 @@ namespace urDrive.Tests
             {
                 LocalizationWrapper.InitialUrDrive();
                 XMLHelper.InitialUrDriveByConfig();
+                AppCommon.currentUrFoozUser = new UrFoozUser();
                 UPanelMyAccount account = new UPanelMyAccount();
                 using (TestDrive.StartServer(TestDrive.NewTempFolder()))
                 using (Form form = Screens.Show(account))
