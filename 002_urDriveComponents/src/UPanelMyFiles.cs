@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -15,6 +16,10 @@ namespace urDrive.Components
     {
         private ListViewControllerBase _listViewController;
         protected PanelUIManager _panelUIManager;
+        /// <summary>
+        /// A folder handed over before the tree holds it; the next Activate opens it.
+        /// </summary>
+        private string _sFolderToOpen = string.Empty;
 
         protected override ListViewControllerBase GetListViewController()
         {
@@ -45,6 +50,73 @@ namespace urDrive.Components
             _listViewController = new MyFilesListViewController(GetName(), _uListView, GetIntraPanelMessenger());
             this.Margin = new Padding(3, 0, 3, 0);
             this.Load += new EventHandler(UPanelMyFiles_Load);
+            AppCommon.mAppLevelMessenger.Register(this, new string[] { CrossModuleMessages.URDRIVE_FAVORIATES_NAVIGATINGTOMYFILES });
+        }
+
+        /// <summary>
+        /// A favorite folder opens here.
+        /// </summary>
+        public override void OnMessageNotification(string message, object args)
+        {
+            try
+            {
+                if (message == CrossModuleMessages.URDRIVE_FAVORIATES_NAVIGATINGTOMYFILES)
+                {
+                    _sFolderToOpen = args as string;
+                    OpenFolder();
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        private void OpenFolder()
+        {
+            if (!string.IsNullOrEmpty(_sFolderToOpen) && GetTreeView().Nodes.Find(new DirectoryInfo(_sFolderToOpen).Name, true).Length > 0)
+            {
+                SelectFolder(_sFolderToOpen);
+                _sFolderToOpen = string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// Opening a folder in the tree reads its subfolders again, so the folders above it open
+        /// first, from the top; then the folder is selected.
+        /// </summary>
+        private void SelectFolder(string sPath)
+        {
+            List<DirectoryInfo> parents = new List<DirectoryInfo>();
+            for (DirectoryInfo di = new DirectoryInfo(sPath).Parent; di != null; di = di.Parent)
+            {
+                parents.Insert(0, di);
+            }
+            foreach (DirectoryInfo di in parents)
+            {
+                foreach (TreeNode node in GetTreeView().Nodes.Find(di.Name, true))
+                {
+                    DirectoryInfo nodeFolder = node.Tag as DirectoryInfo;
+                    if (nodeFolder != null && !node.IsExpanded && string.Compare(nodeFolder.FullName, di.FullName, true) == 0)
+                    {
+                        node.Expand();
+                    }
+                }
+            }
+            GetTreeView().FocusOldNode(sPath);
+        }
+
+        /// <summary>
+        /// A folder opens in the tree; a file opens through the shell.
+        /// </summary>
+        protected override void OnUListView_ItemDoubleClick(object sender, ItemDoubleClickEvent eventArgs)
+        {
+            ListViewViewItem viewItem = eventArgs.ViewItemBase as ListViewViewItem;
+            if (viewItem != null && viewItem.IsDirectory())
+            {
+                SelectFolder(viewItem.GetFullName());
+                return;
+            }
+            base.OnUListView_ItemDoubleClick(sender, eventArgs);
         }
 
         void UPanelMyFiles_Load(object sender, EventArgs e)
@@ -103,6 +175,7 @@ namespace urDrive.Components
             try
             {
                 base.Activate();
+                OpenFolder();
                 GetTreeView().LocalizationText();
                 if (GetTreeView().SelectedNode != null)
                 {

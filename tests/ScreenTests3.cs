@@ -1,0 +1,212 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Resources;
+using System.Windows.Forms;
+using urDrive.Business;
+using urDrive.Components;
+using urDrive.Utility;
+using urDrive.WindowsFormsControlLibrary;
+using urDrive.WindowsFormsControlLibrary.ComboBoxView;
+using Xunit;
+
+namespace urDrive.Tests
+{
+    [Collection("Media drive")]
+    public class MyFilesScreenTests
+    {
+        [Fact]
+        public void MyFilesListsTheDriveAndADoubleClickedFolderOpensInIt()
+        {
+            string folder = Path.Combine(TestDrive.Root, "Docs");
+            Directory.CreateDirectory(Path.Combine(folder, "Letters"));
+            File.WriteAllText(Path.Combine(folder, "note.txt"), "note");
+            try
+            {
+                TestDrive.Keeping(() =>
+                {
+                    LocalizationWrapper.InitialUrDrive();
+                    UPanelMyFiles myFiles = new UPanelMyFiles();
+                    using (Form form = Screens.Show(myFiles))
+                    {
+                        UListView list = Screens.Find<UListView>(myFiles, "_uListView");
+                        Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, "Docs") != null; }, 30000));
+                        list.GetUListViewPanel().RenderItems();
+
+                        Screens.DoubleClick(list, Screens.Item(list, "Docs"));
+
+                        Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, "Letters") != null && Screens.Item(list, "note.txt") != null; }, 30000));
+                        Assert.Equal("Docs", Screens.Find<UTreeView>(myFiles, "_uTreeView").GetTreeView().SelectedNode.Text);
+                    }
+                }, TestDrive.Config("AppConfig.xml"));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void AFolderHandedOverByTheFavoritesOpensWhenMyFilesShows()
+        {
+            string folder = Path.Combine(Constants.strurDriveFavoritesFullPath, "Trips");
+            Directory.CreateDirectory(folder);
+            try
+            {
+                TestDrive.Keeping(() =>
+                {
+                    LocalizationWrapper.InitialUrDrive();
+                    UPanelMyFiles myFiles = new UPanelMyFiles();
+
+                    AppCommon.mAppLevelMessenger.NotifyColleagues(CrossModuleMessages.URDRIVE_FAVORIATES_NAVIGATINGTOMYFILES, folder);
+
+                    using (Form form = Screens.Show(myFiles))
+                    {
+                        TreeNode selected = Screens.Find<UTreeView>(myFiles, "_uTreeView").GetTreeView().SelectedNode;
+                        Assert.Equal("Trips", selected.Text);
+                        Assert.Equal("Trips", Screens.Find<UListView>(myFiles, "_uListView").HeaderText);
+                    }
+                }, TestDrive.Config("AppConfig.xml"));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+
+    [Collection("Media drive")]
+    public class GamesScreenTests
+    {
+        [Fact]
+        public void GamesListsTheGamesOfTheGamesListAndOpensOneInItsWindow()
+        {
+            TestDrive.Keeping(() =>
+            {
+                LocalizationWrapper.InitialUrDrive();
+                UPanelGames games = new UPanelGames();
+                using (Form form = Screens.Show(games))
+                {
+                    UListView list = Screens.Find<UListView>(games, "_uListView");
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, "Chess") != null && Screens.Item(list, "Solitaire") != null; }, 30000));
+                    list.GetUListViewPanel().RenderItems();
+
+                    Screens.DoubleClick(list, Screens.Item(list, "Chess"));
+
+                    frmOnlineGame game = Application.OpenForms.OfType<frmOnlineGame>().Single();
+                    Assert.Equal("http://127.0.0.1:8765/games/chess.htm", game.Url);
+                    game.Close();
+                }
+            }, TestDrive.Config("AppConfig.xml"));
+        }
+    }
+
+    public class SettingsScreenTests
+    {
+        [Fact]
+        public void AChosenLanguageIsSavedInTheSettingsFile()
+        {
+            string french = TestDrive.Config("Resource_fr.resources");
+            using (ResourceWriter writer = new ResourceWriter(french))
+            {
+                writer.AddResource("SETTINGS_GENERAL_TITLE", "Général");
+            }
+            TestDrive.Keeping(() =>
+            {
+                LocalizationWrapper.InitialUrDrive();
+                LocalizationWrapper.InitResManagerByLocLanguageCode(true);
+                _UPanelSettings settings = new _UPanelSettings();
+                using (Form form = Screens.Show(settings))
+                {
+                    UComboBox languages = Screens.Find<UComboBox>(settings, "_comboLanguage");
+                    Assert.Equal("English", languages.Text);
+
+                    Ui.Click(languages, new Point(20, 10));
+                    Item frenchItem = languages.FindForm().Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<Item>()).Single(i => i.Text == "Français (French)");
+                    Ui.Click(frenchItem, new Point(5, 5));
+
+                    Assert.Contains("<LanguageCode>fr</LanguageCode>", File.ReadAllText(TestDrive.Config("AppConfig.xml")));
+                    Assert.Equal("Général", Screens.Find<UdSettingBackGroudPanel>(settings, "_panelGeneral").HeaderText);
+                }
+            }, TestDrive.Config("AppConfig.xml"));
+            File.Delete(french);
+            LocalizationWrapper.InitialUrDrive();
+        }
+    }
+
+    public class MyAccountScreenTests
+    {
+        [Fact]
+        public void MyAccountShowsTheAccountSignedIn()
+        {
+            TestDrive.Keeping(() =>
+            {
+                LocalizationWrapper.InitialUrDrive();
+                XMLHelper.InitialUrDriveByConfig();
+                AppCommon.currentUrFoozUser = new UrFoozUser();
+                UPanelMyAccount account = new UPanelMyAccount();
+                using (TestDrive.StartServer(TestDrive.NewTempFolder()))
+                using (Form form = Screens.Show(account))
+                {
+                    Assert.True(Screens.Find<UdButton>(account, "_butSignIn").Visible);
+                    UrDriveUrFoozClient client = UrDriveCommon.urDriveWebClient;
+                    bool signedUp = false;
+                    client.UrDriveSignUpCompleted += (ok, error) => signedUp = ok;
+                    client.UrFoozSignUp("Ann", "Lee", "ann@example.com", "s3cret", "");
+                    Assert.True(TestDrive.WaitFor(() => signedUp, 15000));
+
+                    client.UrFoozLogin("ann@example.com", "s3cret");
+
+                    Label email = Screens.Find<Label>(account, "_lbEmail");
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return email.Text == "ann@example.com"; }, 15000));
+                    Assert.True(Screens.Find<UdButton>(account, "_butSignOut").Visible);
+                    Assert.False(Screens.Find<UdButton>(account, "_butSignIn").Visible);
+                }
+                AppCommon.currentUrFoozUser = new UrFoozUser();
+            }, TestDrive.Config("AppConfig.xml"));
+        }
+    }
+
+    public class AppStoreScreenTests
+    {
+        [Fact]
+        public void TheAppStoreOpensItsHomePageFromTheSettings()
+        {
+            TestDrive.Keeping(() =>
+            {
+                XMLHelper.InitialUrDriveByConfig();
+                UAppStore store = new UAppStore();
+                Screens.BrowserEngine engine = Screens.BrowserEngine.Watch(store.Controls.OfType<UBrowser>().Single().GetBrowser());
+                store.Init(AppCommon.mAppLevelMessenger);
+
+                store.CheckInternetConnectionWhenActiving();
+
+                Assert.Equal(new[] { TestDrive.ServerUrl + "asweb/web/home.do" }, engine.Addresses.ToArray());
+            }, TestDrive.Config("AppConfig.xml"));
+        }
+    }
+
+    public class HelpScreenTests
+    {
+        [Fact]
+        public void HelpListsTheUserGuideAndShowsAChosenPage()
+        {
+            TestDrive.Keeping(() =>
+            {
+                LocalizationWrapper.InitialUrDrive();
+                UPanelHelp help = new UPanelHelp();
+                Screens.BrowserEngine engine = Screens.BrowserEngine.Watch(Screens.Find<UBrowser>(help, "_webBrowser").GetBrowser());
+                using (Form form = Screens.Show(help))
+                {
+                    ListBox topics = Screens.Find<ListBox>(help, "_lstTopics");
+                    Assert.Equal(new[] { "Getting started", "My Files" }, topics.Items.Cast<object>().Select(t => t.ToString()).ToArray());
+
+                    topics.SelectedIndex = 1;
+
+                    Assert.EndsWith("/Resources/UserGuide/en/My Files.htm", engine.Addresses.Last());
+                }
+            }, TestDrive.Config("AppConfig.xml"));
+        }
+    }
+}
