@@ -71,7 +71,9 @@ namespace urDrive
             splash = new WinSplash();
             // The splash needs an STA thread of its own because ShowDialog blocks that thread
             // until the dialog closes.
+            // It is a background thread, so that it ends with the program on every way out.
             Thread _ThSplash = new Thread(new ThreadStart(ShowSplash));
+            _ThSplash.IsBackground = true;
             _ThSplash.SetApartmentState(ApartmentState.STA);
             _ThSplash.Start();
             Init(args); 
@@ -86,8 +88,9 @@ namespace urDrive
             fileWatcherManager.FilesListener(Constants.strurDriveMyFilesFullPath);
             fileWatcherManager.EventPathAvailability += _fileWatcherManager_EventPathAvailability;
 
-            // Progress goes through Invoke because the splash belongs to the splash thread. If the
-            // splash handle is not created yet, Invoke throws.
+            // Progress goes through Invoke because the splash belongs to the splash thread. Invoke
+            // needs the splash's handle, so this waits until the splash says it is shown.
+            mre.WaitOne();
             splash.Invoke(new WinSplash.DelegateShowProgress(splash.SetProgress), 15);
                         
             // A true result means another process is taking over the update or recovery, so this
@@ -180,7 +183,7 @@ namespace urDrive
                 System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(tempFolder + "\\urDrive.UsbEject.exe");
                 // Passes the drive root without its trailing backslash, for example "E:\" becomes
                 // "E:".
-                psi.Arguments = System.IO.Directory.GetDirectoryRoot(Application.StartupPath).TrimEnd('\\');
+                psi.Arguments = AppCommon.DriverLetter.TrimEnd('\\', '/');
                 psi.CreateNoWindow = true;
                 psi.UseShellExecute = false;
                 psi.WorkingDirectory = tempFolder;
@@ -233,7 +236,7 @@ namespace urDrive
                     deleteOldFile(UpdateCheck.UPDATE_FIRST_RUN_ERR);
                 }
                 // This is checked even after a del log resume, so two cleanup threads can both be
-                // started.
+                // started; each ends on its own.
                 if (File.Exists(firstStartLogPath))
                 {
                     deleteOldFile(UpdateCheck.UPDATE_FIRST_RUN);
@@ -276,10 +279,9 @@ namespace urDrive
         /// </summary>
         private static void continueDelOldFileInThread()
         {
-            string path = System.IO.Directory.GetCurrentDirectory();
-            // This keeps only the drive letter and colon of the working directory, for example
-            // "E:". Log paths are relative to the drive root.
-            string str = path.Substring(0, 2);
+            // The drive's root without its trailing separator, for example "E:". Log paths are
+            // relative to the drive root.
+            string str = AppCommon.DriverLetter.TrimEnd('\\', '/');
             try
             {
                 using (StreamReader sr = new StreamReader(configFilePath))
@@ -333,9 +335,6 @@ namespace urDrive
 
                 MessageBox.Show(ex.ToString());
             }
-            // The thread aborts itself, which raises ThreadAbortException at this point and ends
-            // the thread.
-            deleteOldFileThread.Abort();
         }
 
         private static void deleteOldFile(UpdateCheck updateCheck)
@@ -371,8 +370,7 @@ namespace urDrive
         /// </summary>
         public static void deleteOldFileInThread()
         {
-            string path = System.IO.Directory.GetCurrentDirectory();
-            string str = path.Substring(0, 2);
+            string str = AppCommon.DriverLetter.TrimEnd('\\', '/');
             if (File.Exists(firstStartLogPath))
             {
                 File.Delete(firstStartLogPath);
@@ -434,7 +432,6 @@ namespace urDrive
             {
                 MessageBox.Show(ex.ToString());
             }
-            deleteOldFileThread.Abort();
         }
 
 
@@ -463,7 +460,7 @@ namespace urDrive
         /// Exits the app when the watched files path is reported unavailable, for example when the
         /// drive is removed.
         /// </summary>
-        private static void _fileWatcherManager_EventPathAvailability(object sender, Utility.WatcherExEventArgs e)
+        private static void _fileWatcherManager_EventPathAvailability(object sender, FileWatcher.WatcherExEventArgs e)
         {
             try
             {

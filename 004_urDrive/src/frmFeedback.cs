@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using urDrive.Utility;
+using urDrive.AutoUpdate;
 using urDrive.Business;
 using urDrive.WindowsFormsControlLibrary;
 using System.Text.RegularExpressions;
@@ -514,8 +515,8 @@ namespace urDrive
         private string UserSelectedFiled()
         {
             StringBuilder userSelectedFiled = new StringBuilder();
-            // The topic code always starts with "D". Backup appends ",B" and Other appends "O"
-            // with no comma. With both checked the result is "D,BO"; with only Other it is "DO".
+            // The topic code always starts with "D". Backup appends ",B" and Other appends ",O".
+            // With both checked the result is "D,B,O"; with only Other it is "D,O".
             userSelectedFiled.Append("D");
             if (_checkBackUp.Checked)
             {
@@ -523,7 +524,7 @@ namespace urDrive
             }         
             if (_checkOther.Checked)
             {
-                userSelectedFiled.Append("O");
+                userSelectedFiled.Append(",O");
             }
             return userSelectedFiled.ToString();
         }

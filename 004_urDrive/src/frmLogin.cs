@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using urDrive.WindowsFormsControlLibrary;
 using urDrive.Business;
 using urDrive.Utility;
+using urDrive.AutoUpdate;
 
 using System.Threading;
 using System.Diagnostics;

@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using urDrive.Business;
 using urDrive.Utility;
+using urDrive.AutoUpdate;
 using System.Diagnostics;
 
 namespace urDrive
@@ -520,7 +521,7 @@ namespace urDrive
                 _strPassword = strPwd;
                 string FirstName = _txtFirstName.Text.Trim();
                 string LastName = _txtLastName.Text.Trim();
-                string edmFlag = "";
+                string edmFlag = _checkEmail.Checked ? "1" : "0";
                 SigninDone.Reset();
                 // Remove then add keeps exactly one subscription across repeated clicks. Removing
                 // a handler that is not subscribed does nothing, and a new delegate for the same

@@ -18,7 +18,7 @@ namespace urDrive.Utility
             }
         }
 
-        public void NotifyColleagues(string message, object args)
+        public void NotifyColleagues(string message, object args = null)
         {
             if (_internalList.ContainsKey(message))
             {

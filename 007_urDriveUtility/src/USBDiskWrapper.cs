@@ -1,4 +1,7 @@
+using System;
 using System.IO;
+using System.Runtime.InteropServices;
+using System.Text;
 
 namespace urDrive.Utility
 {
@@ -12,6 +15,19 @@ namespace urDrive.Utility
         /// </summary>
         public const long MinFreeSpace = 10485760;
 
+        [DllImport("libc", SetLastError = true)]
+        private static extern int readlink(string path, byte[] buffer, int size);
+
+        /// <summary>
+        /// Whether the program runs from an urDrive disk: the USB vendor and product IDs of its
+        /// drive, kept in Constants.PIDVID as "VID/PID", must be in Constants.ArrPIDVIDlib.
+        /// </summary>
+        public bool IsSupportedDrive()
+        {
+            Constants.PIDVID = ReadPIDVID(Path.GetFullPath(Constants.strurDriveMyFilesFullPath));
+            return Array.IndexOf(Constants.ArrPIDVIDlib, Constants.PIDVID) >= 0;
+        }
+
         /// <summary>
         /// Whether the drive still has room for the program to run.
         /// </summary>
@@ -19,6 +35,79 @@ namespace urDrive.Utility
         {
             DriveInfo drive = new DriveInfo(Directory.GetDirectoryRoot(Constants.strurDriveFolder));
             return drive.AvailableFreeSpace > MinFreeSpace;
+        }
+
+        /// <summary>
+        /// The USB IDs of the device the path is mounted from, or "" when it is on no USB device:
+        /// the mount's block device is found in /proc/self/mountinfo, and its USB parent in /sys.
+        /// </summary>
+        private static string ReadPIDVID(string path)
+        {
+            string device = null;
+            int longest = -1;
+            try
+            {
+                foreach (string line in File.ReadAllLines("/proc/self/mountinfo"))
+                {
+                    string[] fields = line.Split(' ');
+                    string mountPoint = UnescapeMountPath(fields[4]);
+                    if (mountPoint.Length > longest && IsUnder(path, mountPoint))
+                    {
+                        longest = mountPoint.Length;
+                        device = fields[2];
+                    }
+                }
+                if (device == null)
+                {
+                    return string.Empty;
+                }
+                byte[] buffer = new byte[4096];
+                int length = readlink("/sys/dev/block/" + device, buffer, buffer.Length);
+                if (length <= 0)
+                {
+                    return string.Empty;
+                }
+                string folder = Path.GetFullPath(Path.Combine("/sys/dev/block", Encoding.UTF8.GetString(buffer, 0, length)));
+                for (; folder != null && folder.StartsWith("/sys/devices/"); folder = Path.GetDirectoryName(folder))
+                {
+                    string vendor = Path.Combine(folder, "idVendor");
+                    string product = Path.Combine(folder, "idProduct");
+                    if (File.Exists(vendor) && File.Exists(product))
+                    {
+                        return (File.ReadAllText(vendor).Trim() + "/" + File.ReadAllText(product).Trim()).ToUpper();
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return string.Empty;
+        }
+
+        private static bool IsUnder(string path, string folder)
+        {
+            return folder == "/" || path == folder || path.StartsWith(folder.TrimEnd('/') + "/");
+        }
+
+        /// <summary>
+        /// mountinfo writes a space, tab, newline and backslash in a path as \ooo octal.
+        /// </summary>
+        private static string UnescapeMountPath(string text)
+        {
+            StringBuilder result = new StringBuilder();
+            for (int i = 0; i < text.Length; i++)
+            {
+                if (text[i] == '\\' && i + 3 < text.Length)
+                {
+                    result.Append((char)Convert.ToInt32(text.Substring(i + 1, 3), 8));
+                    i += 3;
+                }
+                else
+                {
+                    result.Append(text[i]);
+                }
+            }
+            return result.ToString();
         }
     }
 }

@@ -2,7 +2,8 @@
  * Stand-in for the Windows DLL functions that urDrive declares (kernel32, user32, wininet, winmm,
  * urlmon, shell32). Mono has none of them; urDrive.exe.config maps each DLL name here with
  * <dllmap>. Each function does the plain thing on Linux: dlopen for LoadLibrary, a lock file for a
- * named mutex that a second process finds, "connected" for the network check.
+ * named mutex that a second process finds, "connected" for the network check (unless the
+ * environment variable WINSTUB_OFFLINE is set: then the machine is offline).
  */
 #include <dlfcn.h>
 #include <errno.h>
@@ -103,10 +104,18 @@ void *OpenMutex(unsigned int access, int inherit, const char *name)
     return (void *)(long)(fd + 1);
 }
 
-/* wininet */
+/* wininet: connected through the LAN, unless WINSTUB_OFFLINE is set (the machine cut off) */
 #define INTERNET_CONNECTION_LAN 2
+#define INTERNET_CONNECTION_OFFLINE 0x20
 long InternetGetConnectedState(int *flags, int reserved)
 {
+    const char *offline = getenv("WINSTUB_OFFLINE");
+    if (offline && *offline)
+    {
+        if (flags)
+            *flags = INTERNET_CONNECTION_OFFLINE;
+        return 0;
+    }
     if (flags)
         *flags = INTERNET_CONNECTION_LAN;
     return 1;

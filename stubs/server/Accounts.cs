@@ -1,7 +1,7 @@
 // The account service's part of the stand-in server: sign-up, sign-in and feedback, as the
 // client's UrDriveUrFoozClient asks for them (form fields in, form fields out: "status" is "ok" or
-// "error" with a "message"). It keeps the accounts it signs up, with a hash of each password, and
-// the feedback it is sent, for as long as it runs.
+// "error" with a "message"). It keeps the accounts it signs up, with a hash of each password and
+// whether the e-mail updates were asked for, and the feedback it is sent, for as long as it runs.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -21,6 +21,11 @@ namespace StandInServer
         /// The feedback received, one entry a message: "sender: topics: comment".
         /// </summary>
         public readonly List<string> Feedback = new List<string>();
+
+        /// <summary>
+        /// The addresses signed up that asked for the e-mail updates (email_opt_in=1).
+        /// </summary>
+        public readonly List<string> EmailUpdates = new List<string>();
 
         partial void AddAccountRoutes()
         {
@@ -47,6 +52,10 @@ namespace StandInServer
                 else
                 {
                     passwordHashes[email] = Hash(password);
+                    if (fields["email_opt_in"] == "1")
+                    {
+                        EmailUpdates.Add(email);
+                    }
                     Answer(context, "ok", null);
                 }
             }

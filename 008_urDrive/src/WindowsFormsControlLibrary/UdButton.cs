@@ -30,7 +30,9 @@ namespace urDrive.WindowsFormsControlLibrary
         #region Style Enum
         public enum BackgroundColorStyle
         {
-            Green,Black,Gray,Silver,Cyan
+            Green,Black,Gray,Silver,Cyan,
+            // The dialogs' names for the same styles.
+            BG_GREEN = Green, Normal = Green, BG_GREY = Gray, Blur = Gray
         }
         #endregion
 
