@@ -178,7 +178,8 @@ namespace urDrive
                 //We will launch a new process for unplugging the USB key.
                 string srcFile = Application.StartupPath + "\\urDrive.UsbEject.exe";
                 string tempFolder = Environment.GetFolderPath(Environment.SpecialFolder.Templates);
-
+                // A new account may not have its Templates folder yet.
+                Directory.CreateDirectory(tempFolder);
                 File.Copy(srcFile, tempFolder + "\\urDrive.UsbEject.exe", true);
                 System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(tempFolder + "\\urDrive.UsbEject.exe");
                 // Passes the drive root without its trailing backslash, for example "E:\" becomes
@@ -347,7 +348,7 @@ namespace urDrive
                     break;
                 case UpdateCheck.UPDATE_EXCEPTION_RECOVER:
                     // Recovery is delegated to the updater found in the startup directory.
-                    string autoUpdatePath = Path.GetFullPath(Application.StartupPath + @"\AutoUpdate.exe");
+                    string autoUpdatePath = Path.GetFullPath(Path.Combine(Application.StartupPath, "AutoUpdate.exe"));
                     Process.Start(autoUpdatePath, "recover");
                     break;
                 case UpdateCheck.UPDATE_FIRST_RUN_ERR:
@@ -355,7 +356,7 @@ namespace urDrive
                     deleteOldFileThread.Start();
                     break;
                 case UpdateCheck.UPDATE_EXCEPTION_RECOVER_FAILED:
-                    string autoUpdatePathRst = Path.GetFullPath(Application.StartupPath + @"\AutoUpdate.exe");
+                    string autoUpdatePathRst = Path.GetFullPath(Path.Combine(Application.StartupPath, "AutoUpdate.exe"));
                     Process.Start(autoUpdatePathRst, "recover_failed");
                     break;
                 default:

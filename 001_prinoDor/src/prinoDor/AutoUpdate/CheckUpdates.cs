@@ -193,7 +193,7 @@ namespace prinoDor.AutoUpdate
                     break;
                 case "Yes":
                     // The client is beside this helper.
-                    string prinoDorClientPath = Application.StartupPath + "\\urDrive.exe";
+                    string prinoDorClientPath = Path.Combine(Application.StartupPath, "urDrive.exe");
 
                     if (System.IO.File.Exists(prinoDorClientPath))
                     {

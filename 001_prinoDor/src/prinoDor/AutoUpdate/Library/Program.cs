@@ -32,7 +32,7 @@ namespace prinoDor.AutoUpdate.Library
                     case "recover":
                         killprinoDorProcess();
                         // The client executable is beside this helper.
-                        string path = Application.StartupPath + "\\urDrive.exe";
+                        string path = Path.Combine(Application.StartupPath, "urDrive.exe");
                         // After a successful restore the client is restarted with "recover". On
                         // failure it is restarted with "recover_failed", which makes it start this
                         // helper again for a second attempt.
@@ -56,7 +56,7 @@ namespace prinoDor.AutoUpdate.Library
                     case "recover_failed":
                         killprinoDorProcess();
 
-                        string path3 = Application.StartupPath + "\\urDrive.exe";
+                        string path3 = Path.Combine(Application.StartupPath, "urDrive.exe");
 
                         // A second failure shows an error instead of restarting, so the two
                         // processes cannot keep restarting each other.
