@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using urDrive.Business;
 using urDrive.Components;
@@ -25,18 +26,18 @@ namespace urDrive
         private Messenger mAppLevelMessenger;
 
         /// <summary>
-        /// Builds the window and the panels while the splash counts on (to 95), then reads the
-        /// panels' settings and starts the background work.
+        /// Fills the shared lists and tables the panels read, then builds the window and the
+        /// panels while the splash counts on (to 95) and reads the panels' settings.
         /// </summary>
         public FormMain(WinSplash splash)
         {
             _splash = splash;
+            new UrDriveBackgroundworker().DoWork();
             InitializeComponent();
             AppUIMgr.SetMainForm(this);
             AppUIMgr.CreateApplicationPanels();
             AppUIMgr.GetInstance().Init();
             AppUIMgr.LoadApplicationPanelsSettings();
-            new UrDriveBackgroundworker().DoWork();
         }
 
         public WinSplash MainForm_Splash
@@ -123,7 +124,10 @@ namespace urDrive
                 CrossModuleMessages.URDRIVE_SIGNUP_FORM,
                 CrossModuleMessages.URDRIVE_SIGNUP,
                 CrossModuleMessages.URDRIVE_SIGNOUT,
-                CrossModuleMessages.URDRIVE_NOTIFYNOTCH_CHANGESTYLE });
+                CrossModuleMessages.URDRIVE_NOTIFYNOTCH_CHANGESTYLE,
+                CrossModuleMessages.SHOW_APPLICATION_PANEL,
+                CrossModuleMessages.URDRIVE_FAVORIATES_NAVIGATINGTOMYFILES,
+                CrossModuleMessages.URDRIVE_ANTIVIRUS_NORTON });
             udMainTitleBar1.Init(appLevelMessenger);
 
             foreach (UNavigationButtonBase button in new UNavigationButtonBase[] { uNavigationButtonHome1, uNavigationButtonMyFiles1,
@@ -164,6 +168,23 @@ namespace urDrive
             return string.IsNullOrEmpty(initial) || "False".Equals(initial);
         }
 
+        /// <summary>
+        /// The licence, in the first .rtf of its language's folder.
+        /// </summary>
+        private void ShowEULA()
+        {
+            string folder = Constants.strEULAFullpath + AppCommon.DataPool.AppConfigData.LanguageCode;
+            if (Directory.Exists(folder))
+            {
+                foreach (string file in Directory.GetFiles(folder, "*.rtf"))
+                {
+                    AppUIMgr.GetInstance().GetPanelEULA().SetEULADocumentation(file);
+                    break;
+                }
+            }
+            ShowPanel(AppPanel.apd_EULA);
+        }
+
         private void ShowPanel(AppPanel panel)
         {
             AppCommon.CurrentAppPanel = panel;
@@ -182,7 +203,12 @@ namespace urDrive
         /// </summary>
         private void homePageTile_Clicked(object sender, NavigationEventArgs e)
         {
-            switch (e.NavigationItem)
+            OpenApplication(e.NavigationItem);
+        }
+
+        private void OpenApplication(AppPanel application)
+        {
+            switch (application)
             {
                 case AppPanel.AppPanel_AntiVirus:
                     ShowPanel(AppPanel.apd_Anti_Virus);
@@ -215,7 +241,7 @@ namespace urDrive
                     StartProgram(Constants.strurDriveSentryBayFullPath, Constants.strTwitter);
                     break;
                 default:
-                    ShowPanel(e.NavigationItem);
+                    ShowPanel(application);
                     break;
             }
         }
@@ -285,7 +311,7 @@ namespace urDrive
             switch (message)
             {
                 case CrossModuleMessages.URDRIVE_WELCOME_GETSTARTED:
-                    ShowPanel(AppPanel.apd_EULA);
+                    ShowEULA();
                     break;
                 case CrossModuleMessages.URDRIVE_EULA_NEXTCLICKED:
                     switch ((EULARadioButtonSelect)((object[])args)[0])
@@ -312,7 +338,7 @@ namespace urDrive
                     ShowPanel((EULANortonButtonSelect)((object[])args)[0] == EULANortonButtonSelect.Accept ? AppPanel.apd_Anti_Virus : AppPanel.apd_HomePage);
                     break;
                 case CrossModuleMessages.URDRIVE_EULA_NORTON_BACKCLICKED:
-                    ShowPanel(AppPanel.apd_EULA);
+                    ShowEULA();
                     break;
                 case CrossModuleMessages.URDRIVE_FEEDBACK:
                     new frmFeedback(AppCommon.CurrentAppPanel).ShowDialog(this);
@@ -331,6 +357,16 @@ namespace urDrive
                 case CrossModuleMessages.URDRIVE_SIGNOUT:
                     udMainTitleBar1.uHead1.ResetContent();
                     udMainTitleBar1.uHead1.Invalidate();
+                    break;
+                case CrossModuleMessages.SHOW_APPLICATION_PANEL:
+                    // A favorite names the application it opens by its panel's number.
+                    OpenApplication((AppPanel)(long)args);
+                    break;
+                case CrossModuleMessages.URDRIVE_FAVORIATES_NAVIGATINGTOMYFILES:
+                    ShowPanel(AppPanel.apd_MyFiles);
+                    break;
+                case CrossModuleMessages.URDRIVE_ANTIVIRUS_NORTON:
+                    ShowPanel(AppPanel.apd_Norton);
                     break;
                 case CrossModuleMessages.URDRIVE_NOTIFYNOTCH_CHANGESTYLE:
                     udNavigationBar1.SetNotchBrush((Brush)((object[])args)[0], (bool)((object[])args)[1]);

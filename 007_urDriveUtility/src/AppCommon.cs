@@ -432,6 +432,32 @@ namespace urDrive.Utility
         /// <summary>
         /// Marks the panel's own folder on the drive as a system folder, if it is there.
         /// </summary>
+        /// <summary>
+        /// Makes the drive's folder of the panel (Photos, Music, Video) again if it was removed.
+        /// </summary>
+        public static void CreateSystemFolderByAppPanel(AppPanel panel)
+        {
+            string sFolder = null;
+            switch (panel)
+            {
+                case AppPanel.apd_Photo:
+                    sFolder = Constants.strurDriveMyPhotoFullPath;
+                    break;
+                case AppPanel.apd_Music:
+                case AppPanel.apd_MusicAlbum:
+                case AppPanel.apd_MusicAlbumPlaylist:
+                    sFolder = Constants.strurDriveMyMusicFullPath;
+                    break;
+                case AppPanel.apd_Video:
+                    sFolder = Constants.strurDriveMyVideosFullPath;
+                    break;
+            }
+            if (sFolder != null)
+            {
+                Directory.CreateDirectory(sFolder);
+            }
+        }
+
         public static void LockurDriveSystemFolders(AppPanel panel)
         {
             string sFolder = null;

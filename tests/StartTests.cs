@@ -1,0 +1,274 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using urDrive.Business;
+using urDrive.Components;
+using urDrive.Utility;
+using urDrive.WindowsFormsControlLibrary;
+using urDrive.WindowsFormsControlLibrary.SubTitleBar;
+using Xunit;
+
+namespace urDrive.Tests
+{
+    /// <summary>
+    /// The main window as the program starts it behind the drive check: the data prepared, the
+    /// splash on its own thread, then Application.Run(new FormMain(splash)) on the window's thread.
+    /// It is opened once a process (its panels are the program's single ones) and has a messenger
+    /// of its own while the tests of the start run, so that no other test's messages reach it.
+    /// </summary>
+    public class MainWindow : IDisposable
+    {
+        public static FormMain Form;
+        public static Control FirstPanel;
+        static readonly Messenger windowMessenger = new Messenger();
+        static readonly Type program = typeof(FormMain).Assembly.GetType("urDrive.Program");
+        readonly Messenger saved;
+
+        public MainWindow()
+        {
+            saved = AppCommon.mAppLevelMessenger;
+            AppCommon.mAppLevelMessenger = windowMessenger;
+            if (Form == null) Open();
+        }
+
+        public void Dispose()
+        {
+            AppCommon.mAppLevelMessenger = saved;
+        }
+
+        static void Open()
+        {
+            LocalizationWrapper.InitialUrDrive();
+            AppCommon.DataPool.AppConfigData.InitialUrDrive = "True";
+            new UrDriveBackgroundworker().PrepareDataForurDrive();
+            Exception failure = null;
+            ManualResetEvent shown = new ManualResetEvent(false);
+            Thread window = new Thread(() =>
+            {
+                try
+                {
+                    WinSplash splash = new WinSplash();
+                    Thread splashThread = new Thread(() => splash.ShowDialog()) { IsBackground = true };
+                    splashThread.SetApartmentState(ApartmentState.STA);
+                    splashThread.Start();
+                    ((ManualResetEvent)program.GetField("mre").GetValue(null)).WaitOne();
+                    FormMain form = new FormMain(splash);
+                    form.Shown += delegate
+                    {
+                        // After FormMain's own OnShown, which shows the first panel.
+                        form.BeginInvoke(new Action(() =>
+                        {
+                            Form = form;
+                            FirstPanel = form.GetMainTable().Controls.Cast<Control>().Single();
+                            shown.Set();
+                        }));
+                    };
+                    Application.Run(form);
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                    shown.Set();
+                }
+            }) { IsBackground = true };
+            window.SetApartmentState(ApartmentState.STA);
+            window.Start();
+            Assert.True(shown.WaitOne(120000), "The main window did not show");
+            if (failure != null) throw new Exception("Starting the main window", failure);
+        }
+
+        /// <summary>
+        /// Runs the action on the window's thread and gives its result.
+        /// </summary>
+        public static T On<T>(Func<T> action)
+        {
+            return (T)Form.Invoke(action);
+        }
+
+        public static void On(Action action)
+        {
+            Form.Invoke(action);
+            Form.Invoke(new Action(Application.DoEvents));
+        }
+
+        public static Control Shown()
+        {
+            return On(() => Form.GetMainTable().Controls.Cast<Control>().Single());
+        }
+
+        public static void Home()
+        {
+            On(() => Ui.Click(Form.GetSubTitleBar().uHistory1.homePageButton1, new Point(3, 3)));
+        }
+
+        public static T Find<T>(string name) where T : Control
+        {
+            return On(() => (T)Form.Controls.Find(name, true).Single());
+        }
+
+        /// <summary>
+        /// Types the words into the subtitle bar's search box and clicks its button.
+        /// </summary>
+        public static void Search(string words)
+        {
+            SearchBar bar = Find<SearchBar>("searchBar1");
+            On(() =>
+            {
+                bar.searchTextBox.txtBoxs.Text = words;
+                Ui.Click(bar.searchTextBox.SearchButton, new Point(3, 3));
+            });
+        }
+    }
+
+    public class StartTests : IClassFixture<MainWindow>
+    {
+        [Fact]
+        public void TheStartShowsTheHomePageAndTheSplashGoes()
+        {
+            Assert.IsType<UPanelHomePage>(MainWindow.FirstPanel);
+            Assert.True(TestDrive.WaitFor(() => !Application.OpenForms.OfType<WinSplash>().Any()));
+        }
+
+        [Fact]
+        public void ANavigationButtonShowsItsPanelAndBackReturns()
+        {
+            MainWindow.Home();
+            UNavigationButtonBase pictures = MainWindow.On(() => MainWindow.Form.GetNavigationButtonMyPictures());
+            MainWindow.On(() => Ui.Click(pictures, new Point(10, 10)));
+            Assert.IsType<UPanelPhotos>(MainWindow.Shown());
+
+            MainWindow.On(() => Ui.Click(MainWindow.Form.GetSubTitleBar().uHistory1.butForward, new Point(3, 3)));
+            Assert.IsType<UPanelHomePage>(MainWindow.Shown());
+            Assert.True(MainWindow.On(() => MainWindow.Form.GetSubTitleBar().uHistory1.butNext.IsEnable));
+        }
+
+        [Fact]
+        public void AWebSearchOpensItsResultsInTheBrowser()
+        {
+            string log = Path.ChangeExtension(Constants.strurDriveSentryBayFullPath, ".log");
+            File.Delete(log);
+            MainWindow.Home();
+            MainWindow.Search("blue whales");
+            Assert.True(TestDrive.WaitFor(() => File.Exists(log) && File.ReadAllText(log).Contains("search.yahoo.com/search?p=blue+whales")));
+        }
+
+        [Fact]
+        public void AMyFilesSearchListsTheMatch()
+        {
+            string file = Path.Combine(TestDrive.Root, "findme-notes.txt");
+            File.WriteAllText(file, "notes");
+            try
+            {
+                MainWindow.Home();
+                MainWindow.On(() => Ui.Click(MainWindow.Form.GetNavigationButtonMyFiles(), new Point(10, 10)));
+                UPanelMyFiles panel = Assert.IsType<UPanelMyFiles>(MainWindow.Shown());
+                MainWindow.Search("findme");
+                UListView list = MainWindow.On(() => panel.Controls.Find("_uListView", true).OfType<UListView>().First());
+                Assert.True(TestDrive.WaitFor(() => MainWindow.On(() =>
+                    list.ViewSource.GetAllItems().Select(i => i.GetProperty((int)ViewItemColumnKey.Name)).SequenceEqual(new[] { "findme-notes.txt" }))));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void MyAccountsSignInButtonOpensTheSignInThatSignsIn()
+        {
+            TestDrive.Keeping(() =>
+            {
+                using (StandInServer.Server server = TestDrive.StartServer(TestDrive.NewTempFolder()))
+                {
+                    ManualResetEvent signedUp = new ManualResetEvent(false);
+                    UrDriveUrFoozClient client = new UrDriveUrFoozClient();
+                    client.UrDriveSignUpCompleted += delegate { signedUp.Set(); };
+                    client.UrFoozSignUp("Cy", "Lee", "cy@example.com", "s3cret", "");
+                    Assert.True(signedUp.WaitOne(20000));
+                    AppCommon.currentUrFoozUser = new UrFoozUser();
+                    MainWindow.On(() => AppUIMgr.GetInstance().ShowPanel(AppPanel.apd_MyAccount));
+                    UdButton signIn = MainWindow.Find<UdButton>("_butSignIn");
+                    MainWindow.Form.BeginInvoke(new Action(signIn.PerformClick));
+
+                    Assert.True(TestDrive.WaitFor(() => Application.OpenForms.OfType<frmLogIn>().Any()));
+                    frmLogIn dialog = Application.OpenForms.OfType<frmLogIn>().Single();
+                    dialog.Invoke(new Action(() =>
+                    {
+                        ((UdTextBox)dialog.Controls.Find("txtEmail", true).Single()).Text = "cy@example.com";
+                        ((UdTextBox)dialog.Controls.Find("txtPwd", true).Single()).Text = "s3cret";
+                        ((UdButton)dialog.Controls.Find("btnLogin", true).Single()).PerformClick();
+                    }));
+                    Assert.True(TestDrive.WaitFor(() => !Application.OpenForms.OfType<frmLogIn>().Any(), 30000));
+                    Assert.True(AppCommon.currentUrFoozUser.IsLoginInSucess);
+                    Assert.True(TestDrive.WaitFor(() => MainWindow.On(() => MainWindow.Find<UdButton>("_butSignOut").Visible)));
+                    AppCommon.currentUrFoozUser = new UrFoozUser();
+                }
+            }, TestDrive.Config("AppConfig.xml"));
+        }
+
+        [Fact]
+        public void TheFirstRunLeadsThroughTheLicenceToTheHomePage()
+        {
+            TestDrive.Keeping(() =>
+            {
+                MainWindow.Home();
+                MainWindow.On(() => AppUIMgr.GetInstance().ShowPanel(AppPanel.apd_Welcome));
+                MainWindow.On(() => AppCommon.mAppLevelMessenger.NotifyColleagues("URDRIVE_WELCOME_GETSTARTED", new object()));
+                UPanelEULA eula = Assert.IsType<UPanelEULA>(MainWindow.Shown());
+                Assert.Contains("End User License Agreement", MainWindow.On(() => eula.Controls.Find("udPlainTextViewer1", true).Single().Controls[0].Text));
+
+                MainWindow.On(() => AppCommon.mAppLevelMessenger.NotifyColleagues("URDRIVE_EULA_NEXTCLICKED", new object[] { EULARadioButtonSelect.ACC }));
+                Assert.IsType<UPanelNorton>(MainWindow.Shown());
+                MainWindow.On(() => AppCommon.mAppLevelMessenger.NotifyColleagues("URDRIVE_EULA_NORTONCLICK", new object[] { EULANortonButtonSelect.Decline }));
+                Assert.IsType<UPanelHomePage>(MainWindow.Shown());
+                Assert.Contains("<InitialUrDrive>True</InitialUrDrive>", File.ReadAllText(TestDrive.Config("AppConfig.xml")));
+            }, TestDrive.Config("AppConfig.xml"));
+        }
+    }
+
+    /// <summary>
+    /// The program itself, started from the test drive.
+    /// </summary>
+    public class ProgramTests
+    {
+        static readonly Type program = typeof(FormMain).Assembly.GetType("urDrive.Program");
+
+        [Fact]
+        public void ASecondInstanceExitsAtOnce()
+        {
+            Assert.True((bool)program.GetMethod("CheckDuplicateInstance").Invoke(null, new object[] { "urDrive" }));
+            ProcessStartInfo start = new ProcessStartInfo("mono", "urDrive.exe") { UseShellExecute = false, WorkingDirectory = Application.StartupPath };
+            using (Process second = Process.Start(start))
+            {
+                bool exited = second.WaitForExit(60000);
+                if (!exited) second.Kill();
+                Assert.True(exited);
+            }
+        }
+
+        [Fact]
+        public void AfterAnUpdateTheStartDeletesTheOldCopiesEvenWhenACleanupWasInterrupted()
+        {
+            string config = Constants.strConfigFolderFullPath;
+            string old = Path.Combine(TestDrive.Root, "urDrive", "bin", "old-part.dll.old");
+            File.WriteAllText(old, "old");
+            File.WriteAllText(config + "update.log", ">>install step one : change files\n\\urDrive\\bin\\old-part.dll=>replaced\n>>install step two : delete files\n");
+            File.WriteAllText(config + "update_firstStart.log", "");
+            File.WriteAllText(config + "update_del.log", "deleting has not been done");
+            try
+            {
+                Assert.False((bool)program.GetMethod("CheckAutoUpdate", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new string[0] }));
+                Assert.True(TestDrive.WaitFor(() => !File.Exists(old) && !File.Exists(config + "update_del.log") && !File.Exists(config + "update_firstStart.log")));
+            }
+            finally
+            {
+                foreach (string file in new[] { old, config + "update.log", config + "update_firstStart.log", config + "update_del.log" }) File.Delete(file);
+            }
+        }
+    }
+}
