@@ -18,8 +18,8 @@ namespace urDrive.Tests
     /// <summary>
     /// The main window as the program starts it behind the drive check: the data prepared, the
     /// splash on its own thread, then Application.Run(new FormMain(splash)) on the window's thread.
-    /// It is opened once a process (its panels are the program's single ones) and has a messenger
-    /// of its own while the tests of the start run, so that no other test's messages reach it.
+    /// It has a messenger of its own while the tests of the start run, so that no other test's
+    /// messages reach it, and is closed after them (the settings file it saves is put back).
     /// </summary>
     public class MainWindow : IDisposable
     {
@@ -28,27 +28,36 @@ namespace urDrive.Tests
         static readonly Messenger windowMessenger = new Messenger();
         static readonly Type program = typeof(FormMain).Assembly.GetType("urDrive.Program");
         readonly Messenger saved;
+        readonly byte[] settings = File.ReadAllBytes(TestDrive.Config("AppConfig.xml"));
+        Thread window;
 
         public MainWindow()
         {
             saved = AppCommon.mAppLevelMessenger;
             AppCommon.mAppLevelMessenger = windowMessenger;
-            if (Form == null) Open();
+            Open();
         }
 
         public void Dispose()
         {
+            if (Form != null)
+            {
+                Form.Invoke(new Action(Form.Close));
+                window.Join(30000);
+                Form = null;
+            }
+            File.WriteAllBytes(TestDrive.Config("AppConfig.xml"), settings);
             AppCommon.mAppLevelMessenger = saved;
         }
 
-        static void Open()
+        void Open()
         {
             LocalizationWrapper.InitialUrDrive();
             AppCommon.DataPool.AppConfigData.InitialUrDrive = "True";
             new UrDriveBackgroundworker().PrepareDataForurDrive();
             Exception failure = null;
             ManualResetEvent shown = new ManualResetEvent(false);
-            Thread window = new Thread(() =>
+            window = new Thread(() =>
             {
                 try
                 {
@@ -262,6 +271,7 @@ namespace urDrive.Tests
             File.WriteAllText(config + "update_del.log", "deleting has not been done");
             try
             {
+                new UrDriveBackgroundworker().PrepareDataForurDrive();
                 Assert.False((bool)program.GetMethod("CheckAutoUpdate", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new string[0] }));
                 Assert.True(TestDrive.WaitFor(() => !File.Exists(old) && !File.Exists(config + "update_del.log") && !File.Exists(config + "update_firstStart.log")));
             }
