@@ -17,9 +17,10 @@ namespace urDrive.Tests
 {
     /// <summary>
     /// The main window as the program starts it behind the drive check: the data prepared, the
-    /// splash on its own thread, then Application.Run(new FormMain(splash)) on the window's thread.
-    /// It has a messenger of its own while the tests of the start run, so that no other test's
-    /// messages reach it, and is closed after them (the settings file it saves is put back).
+    /// splash on its own thread, then the FormMain(splash) shown on the tests' thread, as the other
+    /// screens' tests show theirs. It has a messenger of its own while the tests of the start run,
+    /// so that no other test's messages reach it, and is closed after them (the settings file it
+    /// saves is put back).
     /// </summary>
     public class MainWindow : IDisposable
     {
@@ -27,82 +28,82 @@ namespace urDrive.Tests
         public static Control FirstPanel;
         static readonly Messenger windowMessenger = new Messenger();
         static readonly Type program = typeof(FormMain).Assembly.GetType("urDrive.Program");
-        readonly Messenger saved;
-        readonly byte[] settings = File.ReadAllBytes(TestDrive.Config("AppConfig.xml"));
-        Thread window;
-
-        public MainWindow()
-        {
-            saved = AppCommon.mAppLevelMessenger;
-            AppCommon.mAppLevelMessenger = windowMessenger;
-            Open();
-        }
+        Messenger saved;
+        byte[] settings;
+        bool prepared;
 
         public void Dispose()
         {
-            if (Form != null)
-            {
-                Form.Invoke(new Action(Form.Close));
-                window.Join(30000);
-                Form = null;
-            }
+            if (Form == null) return;
+            Form.Close();
+            Application.DoEvents();
+            Form = null;
             File.WriteAllBytes(TestDrive.Config("AppConfig.xml"), settings);
             AppCommon.mAppLevelMessenger = saved;
-        }
-
-        void Open()
-        {
-            LocalizationWrapper.InitialUrDrive();
-            AppCommon.DataPool.AppConfigData.InitialUrDrive = "True";
-            new UrDriveBackgroundworker().PrepareDataForurDrive();
-            Exception failure = null;
-            ManualResetEvent shown = new ManualResetEvent(false);
-            window = new Thread(() =>
-            {
-                try
-                {
-                    WinSplash splash = new WinSplash();
-                    Thread splashThread = new Thread(() => splash.ShowDialog()) { IsBackground = true };
-                    splashThread.SetApartmentState(ApartmentState.STA);
-                    splashThread.Start();
-                    ((ManualResetEvent)program.GetField("mre").GetValue(null)).WaitOne();
-                    FormMain form = new FormMain(splash);
-                    form.Shown += delegate
-                    {
-                        // After FormMain's own OnShown, which shows the first panel.
-                        form.BeginInvoke(new Action(() =>
-                        {
-                            Form = form;
-                            FirstPanel = form.GetMainTable().Controls.Cast<Control>().Single();
-                            shown.Set();
-                        }));
-                    };
-                    Application.Run(form);
-                }
-                catch (Exception e)
-                {
-                    failure = e;
-                    shown.Set();
-                }
-            }) { IsBackground = true };
-            window.SetApartmentState(ApartmentState.STA);
-            window.Start();
-            Assert.True(shown.WaitOne(120000), "The main window did not show");
-            if (failure != null) throw new Exception("Starting the main window", failure);
+            Unprepare(prepared);
         }
 
         /// <summary>
-        /// Runs the action on the window's thread and gives its result.
+        /// What the program does once before its splash (the panels' trees, the drive's letter),
+        /// unless a test of this process did it already: its trees would be read in twice. Gives
+        /// whether it did it.
         /// </summary>
+        public static bool Prepare()
+        {
+            if (UrDriveCommon.dsTreeDataSource.Tables.Cast<System.Data.DataTable>().Any(t => t.Rows.Count > 0)) return false;
+            new UrDriveBackgroundworker().PrepareDataForurDrive();
+            return true;
+        }
+
+        /// <summary>
+        /// Empties the trees read in by Prepare, for the next test that prepares.
+        /// </summary>
+        public static void Unprepare(bool prepared)
+        {
+            if (prepared) UrDriveCommon.dsTreeDataSource.Clear();
+        }
+
+        /// <summary>
+        /// Opens the window the first time.
+        /// </summary>
+        public void Open()
+        {
+            if (Form != null) return;
+            saved = AppCommon.mAppLevelMessenger;
+            AppCommon.mAppLevelMessenger = windowMessenger;
+            settings = File.ReadAllBytes(TestDrive.Config("AppConfig.xml"));
+            LocalizationWrapper.InitialUrDrive();
+            AppCommon.DataPool.AppConfigData.InitialUrDrive = "True";
+            prepared = Prepare();
+            WinSplash splash = new WinSplash();
+            Thread splashThread = new Thread(() => splash.ShowDialog()) { IsBackground = true };
+            splashThread.SetApartmentState(ApartmentState.STA);
+            splashThread.Start();
+            ((ManualResetEvent)program.GetField("mre").GetValue(null)).WaitOne();
+            FormMain form = new FormMain(splash);
+            form.Show();
+            Application.DoEvents();
+            Form = form;
+            FirstPanel = Shown();
+        }
+
         public static T On<T>(Func<T> action)
         {
-            return (T)Form.Invoke(action);
+            return action();
         }
 
         public static void On(Action action)
         {
-            Form.Invoke(action);
-            Form.Invoke(new Action(Application.DoEvents));
+            action();
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Waits for the condition, the window's events handled meanwhile.
+        /// </summary>
+        public static bool WaitFor(Func<bool> condition, int timeoutMs = 10000)
+        {
+            return TestDrive.WaitFor(() => { Application.DoEvents(); return condition(); }, timeoutMs);
         }
 
         public static Control Shown()
@@ -136,11 +137,16 @@ namespace urDrive.Tests
 
     public class StartTests : IClassFixture<MainWindow>
     {
+        public StartTests(MainWindow window)
+        {
+            window.Open();
+        }
+
         [Fact]
         public void TheStartShowsTheHomePageAndTheSplashGoes()
         {
             Assert.IsType<UPanelHomePage>(MainWindow.FirstPanel);
-            Assert.True(TestDrive.WaitFor(() => !Application.OpenForms.OfType<WinSplash>().Any()));
+            Assert.True(MainWindow.WaitFor(() => !Application.OpenForms.OfType<WinSplash>().Any()));
         }
 
         [Fact]
@@ -163,7 +169,7 @@ namespace urDrive.Tests
             File.Delete(log);
             MainWindow.Home();
             MainWindow.Search("blue whales");
-            Assert.True(TestDrive.WaitFor(() => File.Exists(log) && File.ReadAllText(log).Contains("search.yahoo.com/search?p=blue+whales")));
+            Assert.True(MainWindow.WaitFor(() => File.Exists(log) && File.ReadAllText(log).Contains("search.yahoo.com/search?p=blue+whales")));
         }
 
         [Fact]
@@ -178,7 +184,7 @@ namespace urDrive.Tests
                 UPanelMyFiles panel = Assert.IsType<UPanelMyFiles>(MainWindow.Shown());
                 MainWindow.Search("findme");
                 UListView list = MainWindow.On(() => panel.Controls.Find("_uListView", true).OfType<UListView>().First());
-                Assert.True(TestDrive.WaitFor(() => MainWindow.On(() =>
+                Assert.True(MainWindow.WaitFor(() => MainWindow.On(() =>
                     list.ViewSource.GetAllItems().Select(i => i.GetProperty((int)ViewItemColumnKey.Name)).SequenceEqual(new[] { "findme-notes.txt" }))));
             }
             finally
@@ -201,20 +207,26 @@ namespace urDrive.Tests
                     Assert.True(signedUp.WaitOne(20000));
                     AppCommon.currentUrFoozUser = new UrFoozUser();
                     MainWindow.On(() => AppUIMgr.GetInstance().ShowPanel(AppPanel.apd_MyAccount));
-                    UdButton signIn = MainWindow.Find<UdButton>("_butSignIn");
-                    MainWindow.Form.BeginInvoke(new Action(signIn.PerformClick));
-
-                    Assert.True(TestDrive.WaitFor(() => Application.OpenForms.OfType<frmLogIn>().Any()));
-                    frmLogIn dialog = Application.OpenForms.OfType<frmLogIn>().Single();
-                    dialog.Invoke(new Action(() =>
+                    bool filled = false;
+                    int ticks = 0;
+                    using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 })
                     {
-                        ((UdTextBox)dialog.Controls.Find("txtEmail", true).Single()).Text = "cy@example.com";
-                        ((UdTextBox)dialog.Controls.Find("txtPwd", true).Single()).Text = "s3cret";
-                        ((UdButton)dialog.Controls.Find("btnLogin", true).Single()).PerformClick();
-                    }));
-                    Assert.True(TestDrive.WaitFor(() => !Application.OpenForms.OfType<frmLogIn>().Any(), 30000));
+                        answer.Tick += delegate
+                        {
+                            frmLogIn dialog = Application.OpenForms.OfType<frmLogIn>().FirstOrDefault();
+                            if (dialog != null && filled && ++ticks > 300) dialog.DialogResult = DialogResult.Cancel;
+                            if (dialog == null || filled) return;
+                            filled = true;
+                            ((UdTextBox)dialog.Controls.Find("txtEmail", true).Single()).Text = "cy@example.com";
+                            ((UdTextBox)dialog.Controls.Find("txtPwd", true).Single()).Text = "s3cret";
+                            ((UdButton)dialog.Controls.Find("btnLogin", true).Single()).PerformClick();
+                        };
+                        answer.Start();
+                        MainWindow.Find<UdButton>("_butSignIn").PerformClick();
+                    }
+                    Assert.True(filled);
                     Assert.True(AppCommon.currentUrFoozUser.IsLoginInSucess);
-                    Assert.True(TestDrive.WaitFor(() => MainWindow.On(() => MainWindow.Find<UdButton>("_butSignOut").Visible)));
+                    Assert.True(MainWindow.WaitFor(() => MainWindow.Find<UdButton>("_butSignOut").Visible));
                     AppCommon.currentUrFoozUser = new UrFoozUser();
                 }
             }, TestDrive.Config("AppConfig.xml"));
@@ -269,15 +281,16 @@ namespace urDrive.Tests
             File.WriteAllText(config + "update.log", ">>install step one : change files\n\\urDrive\\bin\\old-part.dll=>replaced\n>>install step two : delete files\n");
             File.WriteAllText(config + "update_firstStart.log", "");
             File.WriteAllText(config + "update_del.log", "deleting has not been done");
+            bool prepared = MainWindow.Prepare();
             try
             {
-                new UrDriveBackgroundworker().PrepareDataForurDrive();
                 Assert.False((bool)program.GetMethod("CheckAutoUpdate", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new string[0] }));
                 Assert.True(TestDrive.WaitFor(() => !File.Exists(old) && !File.Exists(config + "update_del.log") && !File.Exists(config + "update_firstStart.log")));
             }
             finally
             {
                 foreach (string file in new[] { old, config + "update.log", config + "update_firstStart.log", config + "update_del.log" }) File.Delete(file);
+                MainWindow.Unprepare(prepared);
             }
         }
     }
