@@ -12,6 +12,9 @@ namespace urDrive.Components
     public class UdRightArrow : PictureBox
     {
         private bool _isActive = true;
+        protected Image _clickImage = Resources.Btn_right_click;
+        protected Image _normalImage = Resources.Btn_right_normal;
+        protected Image _inactivatedImage = Resources.Btn_right_inactivated;
 
         public UdRightArrow()
         {
@@ -24,7 +27,7 @@ namespace urDrive.Components
             // While inactive, mouse events change neither the image nor the cursor.
             if (_isActive)
             {
-                this.Image = Resources.Btn_right_click;
+                this.Image = _clickImage;
             }
         }
 
@@ -33,7 +36,7 @@ namespace urDrive.Components
             base.OnMouseUp(e);
             if (_isActive)
             {
-                this.Image = Resources.Btn_right_normal;
+                this.Image = _normalImage;
             }
         }
 
@@ -43,7 +46,7 @@ namespace urDrive.Components
             if (_isActive)
             {
                 this.Cursor = Cursors.Hand;
-                this.Image = Resources.Btn_right_normal;
+                this.Image = _normalImage;
             }
         }
 
@@ -53,7 +56,7 @@ namespace urDrive.Components
             if (_isActive)
             {
                 this.Cursor = Cursors.Default;
-                this.Image = Resources.Btn_right_inactivated;
+                this.Image = _inactivatedImage;
             }
         }
 
@@ -67,7 +70,7 @@ namespace urDrive.Components
             set
             {
                 _isActive = value;
-                this.Image = Resources.Btn_right_inactivated;
+                this.Image = _inactivatedImage;
                 this.Visible = value;
             }
         }
