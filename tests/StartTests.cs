@@ -20,7 +20,8 @@ namespace urDrive.Tests
     /// splash on its own thread, then the FormMain(splash) shown on the tests' thread, as the other
     /// screens' tests show theirs. It has a messenger of its own while the tests of the start run,
     /// so that no other test's messages reach it, and is closed after them (the settings file it
-    /// saves is put back).
+    /// saves is put back). Its start starts the media cache, so its tests run with the media
+    /// drive laid out first, as the drive is there before the program starts.
     /// </summary>
     public class MainWindow : IDisposable
     {
@@ -36,6 +37,12 @@ namespace urDrive.Tests
         {
             if (Form == null) return;
             Form.Close();
+            // The screens not on show when the window closes go with the program's process; here
+            // they go now, or their lists would go on waiting for this thread to show each change.
+            foreach (MethodInfo panel in typeof(AppUIMgr).GetMethods().Where(m => m.Name.StartsWith("GetPanel") && m.GetParameters().Length == 0))
+            {
+                ((Control)panel.Invoke(AppUIMgr.GetInstance(), null)).Dispose();
+            }
             Application.DoEvents();
             Form = null;
             File.WriteAllBytes(TestDrive.Config("AppConfig.xml"), settings);
@@ -135,6 +142,7 @@ namespace urDrive.Tests
         }
     }
 
+    [Collection("Media drive")]
     public class StartTests : IClassFixture<MainWindow>
     {
         public StartTests(MainWindow window)

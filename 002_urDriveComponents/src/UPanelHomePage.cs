@@ -537,8 +537,9 @@ namespace urDrive.Components
         
         #region Click all buttons in order
         /// <summary>
-        /// The worker thread only calls Invoke back onto the UI thread, so the AntiVirus tip
-        /// appears once the UI thread is free after Load.
+        /// The worker thread only posts the AntiVirus tip back onto the UI thread (BeginInvoke:
+        /// Invoke runs it on the worker when Load comes while the handle is still being made),
+        /// so the tip appears once the UI thread is free after Load.
         /// </summary>
         private void UPanelHomePage_Load(object sender, EventArgs e)
         {
@@ -549,7 +550,7 @@ namespace urDrive.Components
         private delegate void ShowRollOverDelgete();
         private void ShowDefaultRollOver()
         {
-            this.Invoke(new ShowRollOverDelgete(ShowAntiVirusRollOver));
+            this.BeginInvoke(new ShowRollOverDelgete(ShowAntiVirusRollOver));
         }
         private void ShowAntiVirusRollOver()
         {
