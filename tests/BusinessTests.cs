@@ -240,7 +240,10 @@ namespace urDrive.Tests
                 // A copy ends by setting the file's attributes, which tells the watcher it is whole.
                 File.Copy(temp, path);
 
-                Assert.True(TestDrive.WaitFor(() => { lock (heard) return heard.Contains(MediaDrive.Key(path) + " Fresh"); }, 20000));
+                // Mono's watcher may hand on the copy's attribute change before its creation: the
+                // cache then takes the file at its sweep of files created and never finished,
+                // which comes each minute.
+                Assert.True(TestDrive.WaitFor(() => { lock (heard) return heard.Contains(MediaDrive.Key(path) + " Fresh"); }, 180000));
                 Assert.Equal("Fresh", Cache.getMusicinFolders(folder).Values.Single().getTitle());
             }
             finally
