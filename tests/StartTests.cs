@@ -94,11 +94,6 @@ namespace urDrive.Tests
             FirstPanel = Shown();
         }
 
-        public static T On<T>(Func<T> action)
-        {
-            return action();
-        }
-
         public static void On(Action action)
         {
             action();
@@ -115,7 +110,7 @@ namespace urDrive.Tests
 
         public static Control Shown()
         {
-            return On(() => Form.GetMainTable().Controls.Cast<Control>().Single());
+            return Form.GetMainTable().Controls.Cast<Control>().Single();
         }
 
         public static void Home()
@@ -125,7 +120,7 @@ namespace urDrive.Tests
 
         public static T Find<T>(string name) where T : Control
         {
-            return On(() => (T)Form.Controls.Find(name, true).Single());
+            return (T)Form.Controls.Find(name, true).Single();
         }
 
         /// <summary>
@@ -161,13 +156,13 @@ namespace urDrive.Tests
         public void ANavigationButtonShowsItsPanelAndBackReturns()
         {
             MainWindow.Home();
-            UNavigationButtonBase pictures = MainWindow.On(() => MainWindow.Form.GetNavigationButtonMyPictures());
+            UNavigationButtonBase pictures = MainWindow.Form.GetNavigationButtonMyPictures();
             MainWindow.On(() => Ui.Click(pictures, new Point(10, 10)));
             Assert.IsType<UPanelPhotos>(MainWindow.Shown());
 
             MainWindow.On(() => Ui.Click(MainWindow.Form.GetSubTitleBar().uHistory1.butForward, new Point(3, 3)));
             Assert.IsType<UPanelHomePage>(MainWindow.Shown());
-            Assert.True(MainWindow.On(() => MainWindow.Form.GetSubTitleBar().uHistory1.butNext.IsEnable));
+            Assert.True(MainWindow.Form.GetSubTitleBar().uHistory1.butNext.IsEnable);
         }
 
         [Fact]
@@ -191,9 +186,9 @@ namespace urDrive.Tests
                 MainWindow.On(() => Ui.Click(MainWindow.Form.GetNavigationButtonMyFiles(), new Point(10, 10)));
                 UPanelMyFiles panel = Assert.IsType<UPanelMyFiles>(MainWindow.Shown());
                 MainWindow.Search("findme");
-                UListView list = MainWindow.On(() => panel.Controls.Find("_uListView", true).OfType<UListView>().First());
-                Assert.True(MainWindow.WaitFor(() => MainWindow.On(() =>
-                    list.ViewSource.GetAllItems().Select(i => i.GetProperty((int)ViewItemColumnKey.Name)).SequenceEqual(new[] { "findme-notes.txt" }))));
+                UListView list = panel.Controls.Find("_uListView", true).OfType<UListView>().First();
+                Assert.True(MainWindow.WaitFor(() =>
+                    list.ViewSource.GetAllItems().Select(i => i.GetProperty((int)ViewItemColumnKey.Name)).SequenceEqual(new[] { "findme-notes.txt" })));
             }
             finally
             {
@@ -249,7 +244,7 @@ namespace urDrive.Tests
                 MainWindow.On(() => AppUIMgr.GetInstance().ShowPanel(AppPanel.apd_Welcome));
                 MainWindow.On(() => AppCommon.mAppLevelMessenger.NotifyColleagues("URDRIVE_WELCOME_GETSTARTED", new object()));
                 UPanelEULA eula = Assert.IsType<UPanelEULA>(MainWindow.Shown());
-                Assert.Contains("End User License Agreement", MainWindow.On(() => eula.Controls.Find("udPlainTextViewer1", true).Single().Controls[0].Text));
+                Assert.Contains("End User License Agreement", eula.Controls.Find("udPlainTextViewer1", true).Single().Controls[0].Text);
 
                 MainWindow.On(() => AppCommon.mAppLevelMessenger.NotifyColleagues("URDRIVE_EULA_NEXTCLICKED", new object[] { EULARadioButtonSelect.ACC }));
                 Assert.IsType<UPanelNorton>(MainWindow.Shown());
