@@ -357,6 +357,24 @@ namespace urDrive.Tests
         }
 
         [Fact]
+        public void CtrlEnterOnInitializeUrDriveResetsTheSettings()
+        {
+            SearchBar bar = new SearchBar();
+            bar.searchTextBox.txtBoxs.Text = "Initialize urDrive";
+            TestDrive.Keeping(() =>
+            {
+                using (Timer ok = new Timer { Interval = 200 })
+                {
+                    ok.Tick += delegate { foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList()) box.Close(); };
+                    ok.Start();
+                    typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bar.searchTextBox.txtBoxs, new object[] { new KeyEventArgs(Keys.Enter | Keys.Control) });
+                }
+                Assert.Contains("<BackgroundImage>Desert.dat</BackgroundImage>", File.ReadAllText(TestDrive.Config("AppConfig.xml")));
+            }, TestDrive.Config("AppConfig.xml"));
+            LocalizationWrapper.InitialUrDrive();
+        }
+
+        [Fact]
         public void TheSearchCategoryFollowsThePanelShown()
         {
             LocalizationWrapper.InitialUrDrive();

@@ -113,6 +113,16 @@ namespace urDrive.Tests
             return Form.GetMainTable().Controls.Cast<Control>().Single();
         }
 
+        /// <summary>
+        /// A click as the windowing system hands it on: a disabled control's click goes to its
+        /// nearest enabled parent (Ui.Click hands it to the control itself).
+        /// </summary>
+        public static void UserClick(Control c, Point p)
+        {
+            for (; !c.Enabled; c = c.Parent) p = c.Parent.PointToClient(c.PointToScreen(p));
+            On(() => Ui.Click(c, p));
+        }
+
         public static void Home()
         {
             On(() => Ui.Click(Form.GetSubTitleBar().uHistory1.homePageButton1, new Point(3, 3)));
@@ -233,6 +243,79 @@ namespace urDrive.Tests
                     AppCommon.currentUrFoozUser = new UrFoozUser();
                 }
             }, TestDrive.Config("AppConfig.xml"));
+        }
+
+        [Fact]
+        public void TheHeadOpensMyAccount()
+        {
+            MainWindow.Home();
+            UHead head = MainWindow.Form.GetMainTitleBar().uHead1;
+            Assert.True(head.Visible);
+            MainWindow.On(() => Ui.Click(head.picHead, new Point(3, 3)));
+            Assert.IsType<UPanelMyAccount>(MainWindow.Shown());
+        }
+
+        [Fact]
+        public void TheNewsButtonShowsTheNews()
+        {
+            MainWindow.Home();
+            MainWindow.On(() => Ui.Click(MainWindow.Form.GetNavigationButtonNews(), new Point(25, 10)));
+            Assert.IsType<UPanelNews>(MainWindow.Shown());
+        }
+
+        /// <summary>
+        /// The window is kept open for the other tests; the program's exit then runs the eject tool.
+        /// </summary>
+        [Fact]
+        public void TheEjectButtonClosesTheProgramAndTheExitEjectsTheDrive()
+        {
+            string templates = TestDrive.NewTempFolder();
+            bool closing = false;
+            FormClosingEventHandler keepOpen = (s, e) => { closing = true; e.Cancel = true; };
+            Environment.SetEnvironmentVariable("XDG_TEMPLATES_DIR", templates);
+            MainWindow.Form.FormClosing += keepOpen;
+            try
+            {
+                MainWindow.On(() => Ui.Click(MainWindow.Form.GetNavigationBar().Controls["uEjectImageControl1"], new Point(3, 3)));
+                Assert.True(closing);
+                typeof(FormMain).Assembly.GetType("urDrive.Program").GetMethod("Application_ApplicationExit", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { null, EventArgs.Empty });
+                string log = Path.Combine(templates, "urDrive.UsbEject.log");
+                Assert.True(TestDrive.WaitFor(() => File.Exists(log) && File.ReadAllText(log).Trim() == AppCommon.DriverLetter.TrimEnd('\\', '/')));
+            }
+            finally
+            {
+                MainWindow.Form.FormClosing -= keepOpen;
+                FormMain.usbEject = false;
+                Environment.SetEnvironmentVariable("XDG_TEMPLATES_DIR", null);
+            }
+        }
+
+        [Fact]
+        public void OnTheFirstRunANavigationButtonLeavesTheLicenceOnShow()
+        {
+            TestDrive.Keeping(() =>
+            {
+                MainWindow.Home();
+                AppCommon.DataPool.AppConfigData.InitialUrDrive = "False";
+                MainWindow.On(() => AppCommon.mAppLevelMessenger.NotifyColleagues("URDRIVE_WELCOME_GETSTARTED", new object()));
+                MainWindow.UserClick(MainWindow.Form.GetNavigationButtonHome(), new Point(10, 10));
+                Assert.IsType<UPanelEULA>(MainWindow.Shown());
+                MainWindow.On(() => AppCommon.mAppLevelMessenger.NotifyColleagues("URDRIVE_EULA_NORTONCLICK", new object[] { EULANortonButtonSelect.Decline }));
+                Assert.IsType<UPanelHomePage>(MainWindow.Shown());
+            }, TestDrive.Config("AppConfig.xml"));
+        }
+
+        [Fact]
+        public void TheViewModeButtonsSwitchTheListShown()
+        {
+            MainWindow.Home();
+            MainWindow.On(() => Ui.Click(MainWindow.Form.GetNavigationButtonMyPictures(), new Point(10, 10)));
+            UListView list = MainWindow.Shown().Controls.Find("_uListView", true).OfType<UListView>().First();
+            ViewModeControl modes = MainWindow.Form.GetSubTitleBar().UdViewMode;
+            MainWindow.On(() => Ui.Click(modes.udViewModeThumbnail, new Point(3, 3)));
+            Assert.Equal(UListViewDisplayMode.Thumbnails, list.DisplayMode);
+            MainWindow.On(() => Ui.Click(modes.udViewModeDetail, new Point(3, 3)));
+            Assert.Equal(UListViewDisplayMode.Details, list.DisplayMode);
         }
 
         [Fact]

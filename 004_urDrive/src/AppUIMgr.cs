@@ -466,6 +466,10 @@ namespace urDrive
             {
                 GetMainForm().GetNavigationButtonHelp().Init();
             }
+            if (GetMainForm().GetNavigationButtonNews() != null)
+            {
+                GetMainForm().GetNavigationButtonNews().Init();
+            }
             setMainFormSplash(92);
             if (GetMainForm().GetUMp3Player() != null)
             {

@@ -28,6 +28,7 @@ namespace urDrive
             this.uNavigationButtonMyVideos1 = new urDrive.WindowsFormsControlLibrary.UNavigationButtonMyVideos();
             this.uNavigationButtonSettings1 = new urDrive.WindowsFormsControlLibrary.UNavigationButtonSettings();
             this.uNavigationButtonHelp1 = new urDrive.WindowsFormsControlLibrary.UNavigationButtonHelp();
+            this.uNavigationButtonNews1 = new urDrive.WindowsFormsControlLibrary.UNavigationButtonNews();
             this.SuspendLayout();
             // 
             // udMainTitleBar1
@@ -65,6 +66,8 @@ namespace urDrive
             // 
             // the navigation buttons, on the bar's groups, their images above its top edge
             // 
+            this.uNavigationButtonNews1.Location = new System.Drawing.Point(295, 536);
+            this.uNavigationButtonNews1.Name = "uNavigationButtonNews1";
             this.uNavigationButtonHome1.Location = new System.Drawing.Point(350, 536);
             this.uNavigationButtonHome1.Name = "uNavigationButtonHome1";
             this.uNavigationButtonMyFiles1.Location = new System.Drawing.Point(405, 536);
@@ -85,6 +88,7 @@ namespace urDrive
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.Black;
             this.ClientSize = new System.Drawing.Size(800, 626);
+            this.Controls.Add(this.uNavigationButtonNews1);
             this.Controls.Add(this.uNavigationButtonHome1);
             this.Controls.Add(this.uNavigationButtonMyFiles1);
             this.Controls.Add(this.uNavigationButtonMyMusic1);
@@ -116,5 +120,6 @@ namespace urDrive
         private urDrive.WindowsFormsControlLibrary.UNavigationButtonMyVideos uNavigationButtonMyVideos1;
         private urDrive.WindowsFormsControlLibrary.UNavigationButtonSettings uNavigationButtonSettings1;
         private urDrive.WindowsFormsControlLibrary.UNavigationButtonHelp uNavigationButtonHelp1;
+        private urDrive.WindowsFormsControlLibrary.UNavigationButtonNews uNavigationButtonNews1;
     }
 }

@@ -101,6 +101,17 @@ namespace urDrive
             return uNavigationButtonHelp1;
         }
 
+        public UNavigationButtonBase GetNavigationButtonNews()
+        {
+            return uNavigationButtonNews1;
+        }
+
+        private UNavigationButtonBase[] NavigationButtons()
+        {
+            return new UNavigationButtonBase[] { uNavigationButtonNews1, uNavigationButtonHome1, uNavigationButtonMyFiles1,
+                uNavigationButtonMyMusic1, uNavigationButtonMyPictures1, uNavigationButtonMyVideos1, uNavigationButtonSettings1, uNavigationButtonHelp1 };
+        }
+
         public UdMainPanelEx GetMainTable()
         {
             return udMainPanelEx1;
@@ -109,7 +120,7 @@ namespace urDrive
 
         /// <summary>
         /// Called by AppUIMgr.Init: listens to the messages it routes and to the clicks of the
-        /// bars, the navigation buttons and the home page's tiles.
+        /// bars, the navigation buttons, the head and the home page's tiles.
         /// </summary>
         public void Init(Messenger appLevelMessenger)
         {
@@ -130,8 +141,7 @@ namespace urDrive
                 CrossModuleMessages.URDRIVE_ANTIVIRUS_NORTON });
             udMainTitleBar1.Init(appLevelMessenger);
 
-            foreach (UNavigationButtonBase button in new UNavigationButtonBase[] { uNavigationButtonHome1, uNavigationButtonMyFiles1,
-                uNavigationButtonMyMusic1, uNavigationButtonMyPictures1, uNavigationButtonMyVideos1, uNavigationButtonSettings1, uNavigationButtonHelp1 })
+            foreach (UNavigationButtonBase button in NavigationButtons())
             {
                 button.UNavigationItemMouseClicked += new NavigationItemEventHandler(navigationButton_Clicked);
             }
@@ -142,6 +152,7 @@ namespace urDrive
             uSubTitleBar1.NextClick += new EventHandler(uSubTitleBar1_NextClick);
             uSubTitleBar1.HomePageClick += new EventHandler(uSubTitleBar1_HomePageClick);
             udNavigationBar1.UsbEject += new EventHandler(udNavigationBar1_UsbEject);
+            udMainTitleBar1.HeadIconClicked += new EventHandler(udMainTitleBar1_HeadIconClicked);
         }
 
         /// <summary>
@@ -188,7 +199,24 @@ namespace urDrive
         private void ShowPanel(AppPanel panel)
         {
             AppCommon.CurrentAppPanel = panel;
+            LockBarsOnFirstRun(panel);
             AppUIMgr.GetInstance().ShowPanel(panel);
+        }
+
+        /// <summary>
+        /// On the first run the welcome, the licence and the Norton offer lock the bars and hide
+        /// the head: nothing opens before the licence is accepted and the Norton choice made.
+        /// </summary>
+        private void LockBarsOnFirstRun(AppPanel panel)
+        {
+            bool locked = IsFirstRun() && (panel == AppPanel.apd_Welcome || panel == AppPanel.apd_EULA || panel == AppPanel.apd_Norton);
+            udMainTitleBar1.uHead1.Visible = !locked;
+            uSubTitleBar1.Enabled = !locked;
+            udNavigationBar1.Enabled = !locked;
+            foreach (UNavigationButtonBase button in NavigationButtons())
+            {
+                button.Enabled = !locked;
+            }
         }
 
         #region Clicks
@@ -276,6 +304,11 @@ namespace urDrive
         private void uSubTitleBar1_HomePageClick(object sender, EventArgs e)
         {
             ShowPanel(AppPanel.apd_HomePage);
+        }
+
+        private void udMainTitleBar1_HeadIconClicked(object sender, EventArgs e)
+        {
+            ShowPanel(AppPanel.apd_MyAccount);
         }
 
         private void udNavigationBar1_UsbEject(object sender, EventArgs e)

@@ -35,6 +35,7 @@ namespace urDrive.WindowsFormsControlLibrary
         #region Designer related
         private System.ComponentModel.IContainer components;
         private UCapacity uCapacity1;
+        private UdImage uEjectImageControl1;
 
         protected override void Dispose(bool disposing)
         {
@@ -53,6 +54,7 @@ namespace urDrive.WindowsFormsControlLibrary
         private void InitializeComponent()
         {
             this.uCapacity1 = new urDrive.WindowsFormsControlLibrary.UCapacity();
+            this.uEjectImageControl1 = new urDrive.WindowsFormsControlLibrary.UdImage(Properties.Resources.Eject);
             this.SuspendLayout();
             // 
             // uCapacity1
@@ -63,12 +65,21 @@ namespace urDrive.WindowsFormsControlLibrary
             this.uCapacity1.Size = new System.Drawing.Size(253, 14);
             this.uCapacity1.TabIndex = 4;
             // 
+            // uEjectImageControl1
+            // 
+            this.uEjectImageControl1.Location = new System.Drawing.Point(266, 7);
+            this.uEjectImageControl1.Name = "uEjectImageControl1";
+            this.uEjectImageControl1.Size = new System.Drawing.Size(20, 20);
+            this.uEjectImageControl1.TabIndex = 5;
+            this.uEjectImageControl1.Click += new System.EventHandler(this.uEjectImageControl1_Click);
+            // 
             // UdNavigationBar
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 14F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.Transparent;
             this.Controls.Add(this.uCapacity1);
+            this.Controls.Add(this.uEjectImageControl1);
             this.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Name = "UdNavigationBar";
             this.Size = new System.Drawing.Size(775, 66);

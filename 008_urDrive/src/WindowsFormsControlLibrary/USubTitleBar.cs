@@ -106,6 +106,7 @@ namespace urDrive.WindowsFormsControlLibrary
             uHistory1.ForwardClick += new EventHandler(uHistory1_ForwardClick);
             uHistory1.NextClick += new EventHandler(uHistory1_NextClick);
             searchBar1.OnSearch += new SearchBar.EventSearch(searchBar1_OnSearch);
+            UdViewMode.AfterViewChanged += new ViewModeEventHandler(UdViewMode_AfterViewChanged);
             DoubleBuffered = true;//双缓冲，消除鼠标滑过背景重绘出现的闪烁现象
 
             searchBar1.ForeColor = Color.FromArgb(75, 67, 65);
@@ -155,6 +156,11 @@ namespace urDrive.WindowsFormsControlLibrary
 				HomePageClick(sender, e);
 			}
 		}
+
+        private void UdViewMode_AfterViewChanged(ViewModeControlEventArgs args)
+        {
+            NotifyColleagueswithChangedView(args._ViewMode);
+        }
 
         private void USubTitleBar_SizeChanged(object sender, EventArgs e)
         {

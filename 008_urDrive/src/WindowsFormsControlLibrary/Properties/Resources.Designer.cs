@@ -833,6 +833,16 @@ namespace urDrive.WindowsFormsControlLibrary.Properties {
         /// <summary>
         ///   查找类似 System.Drawing.Bitmap 的 Bitmap 类型的本地化资源。
         /// </summary>
+        internal static System.Drawing.Bitmap Eject {
+            get {
+                object obj = ResourceManager.GetObject("Eject", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   查找类似 System.Drawing.Bitmap 的 Bitmap 类型的本地化资源。
+        /// </summary>
         internal static System.Drawing.Bitmap Head {
             get {
                 object obj = ResourceManager.GetObject("Head", resourceCulture);

@@ -60,8 +60,8 @@ namespace urDrive.WindowsFormsControlLibrary.SubTitleBar
 
         private void txtBoxs_KeyUp(object sender, KeyEventArgs e)
         {
-            // 13 is Enter and 27 is Escape.
-            if (e.KeyValue == 13)
+            // KeyCode, as Mono's KeyValue keeps the modifier bits (Ctrl+Enter is not 13 there).
+            if (e.KeyCode == Keys.Enter)
             {
                 // Ctrl+Enter with exactly this trimmed text resets the default values and
                 // broadcasts a language change so registered colleagues refresh. No search is
@@ -74,7 +74,7 @@ namespace urDrive.WindowsFormsControlLibrary.SubTitleBar
                 }
                 this.DoSearch();
             }
-            else if (e.KeyValue == 27)
+            else if (e.KeyCode == Keys.Escape)
             {
                 this.searchTextBox.txtBoxs.Text = string.Empty;
             }
