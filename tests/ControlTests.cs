@@ -297,7 +297,7 @@ namespace urDrive.Tests
 
         static List<string> AutoUpdateRequestDialogSeen;
 
-        static List<string> Texts(Control c)
+        internal static List<string> Texts(Control c)
         {
             List<string> texts = new List<string> { c.Text };
             foreach (Control child in c.Controls) texts.AddRange(Texts(child));

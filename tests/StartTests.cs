@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -233,6 +234,84 @@ namespace urDrive.Tests
                     AppCommon.currentUrFoozUser = new UrFoozUser();
                 }
             }, TestDrive.Config("AppConfig.xml"));
+        }
+
+        [Fact]
+        public void CheckForUpdatesOffersTheNewerClientAndHandsItToTheUpdater()
+        {
+            string served = TestDrive.NewTempFolder();
+            Directory.CreateDirectory(Path.Combine(served, "client"));
+            File.WriteAllBytes(Path.Combine(served, "client", "9.1.0.zip"), new byte[3 * 1024 * 1024]);
+            List<string> offer = null;
+            using (TestDrive.StartServer(served))
+            {
+                CheckForUpdates<AutoUpdateRequestDialog>(d => { offer = DialogTests.Texts(d); d.DialogResult = DialogResult.Yes; });
+            }
+            Assert.Contains("urDrive 9.1.0", offer);
+            Assert.Contains("3.00 MB", offer);
+            // The updater started is ended before it begins, and what it may have logged goes.
+            string[] updater = null;
+            Assert.True(TestDrive.WaitFor(() => (updater = Process.GetProcesses().Select(p => CommandLine(p.Id)).FirstOrDefault(c => c.Length > 3 && c[3].Contains(TestDrive.ServerUrl))) != null));
+            using (Process process = Process.GetProcessById(int.Parse(updater[0])))
+            {
+                process.Kill();
+                process.WaitForExit(5000);
+            }
+            foreach (string file in new[] { "update.log", "update_old.log" }) File.Delete(TestDrive.Config(file));
+            Assert.EndsWith("AutoUpdate.exe", updater[2]);
+            Assert.Equal(AppCommon.DataPool.AppConfigData.UUID + "|" + TestDrive.ServerUrl + "client/|9.1.0.zip|3145728|1", updater[3]);
+        }
+
+        [Fact]
+        public void CheckForUpdatesTellsTheUserWhenNothingIsNewer()
+        {
+            string current = BaseSessionRequest.GetCurrentSoftwareVersion();
+            string served = TestDrive.NewTempFolder();
+            Directory.CreateDirectory(Path.Combine(served, "client"));
+            File.WriteAllText(Path.Combine(served, "client", current + ".zip"), "the client asking");
+            List<string> told = null;
+            using (TestDrive.StartServer(served))
+            {
+                CheckForUpdates<frmSysInformation>(d => { told = DialogTests.Texts(d); d.DialogResult = DialogResult.OK; });
+            }
+            Assert.Contains(string.Format(LocalizationWrapper.GetLocalizationText("AUTOUPDATE_POPUP_NO"), current), told);
+        }
+
+        /// <summary>
+        /// Clicks Settings' "Check for updates" and answers the dialog the check then shows.
+        /// </summary>
+        static void CheckForUpdates<T>(Action<T> answer) where T : Form
+        {
+            MainWindow.On(() => Ui.Click(MainWindow.Form.GetNavigationButtonSettings(), new Point(10, 10)));
+            bool answered = false;
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+                    if (dialog == null || answered) return;
+                    answered = true;
+                    answer(dialog);
+                };
+                timer.Start();
+                MainWindow.Find<UdButton>("_butSoftwareUpdate").PerformClick();
+                Assert.True(MainWindow.WaitFor(() => answered, 20000));
+            }
+        }
+
+        /// <summary>
+        /// The process's id and command line (the program and its arguments), or none.
+        /// </summary>
+        static string[] CommandLine(int id)
+        {
+            try
+            {
+                return (id + "\0" + File.ReadAllText("/proc/" + id + "/cmdline")).Split('\0');
+            }
+            catch (IOException)
+            {
+                return new string[0];
+            }
         }
 
         [Fact]

@@ -127,7 +127,8 @@ namespace urDrive
                 CrossModuleMessages.URDRIVE_NOTIFYNOTCH_CHANGESTYLE,
                 CrossModuleMessages.SHOW_APPLICATION_PANEL,
                 CrossModuleMessages.URDRIVE_FAVORIATES_NAVIGATINGTOMYFILES,
-                CrossModuleMessages.URDRIVE_ANTIVIRUS_NORTON });
+                CrossModuleMessages.URDRIVE_ANTIVIRUS_NORTON,
+                CrossModuleMessages.URDRIVE_APPSETTING_AUTOUPDATE });
             udMainTitleBar1.Init(appLevelMessenger);
 
             foreach (UNavigationButtonBase button in new UNavigationButtonBase[] { uNavigationButtonHome1, uNavigationButtonMyFiles1,
@@ -153,6 +154,7 @@ namespace urDrive
             ShowPanel(IsFirstRun() ? AppPanel.apd_Welcome : AppPanel.apd_HomePage);
             MainForm_Splash.Invoke(new WinSplash.DelegateShowProgress(MainForm_Splash.SetProgress), 100);
             Activate();
+            if (IsUpdateDue()) CheckForUpdate(false);
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)
@@ -367,6 +369,9 @@ namespace urDrive
                     break;
                 case CrossModuleMessages.URDRIVE_ANTIVIRUS_NORTON:
                     ShowPanel(AppPanel.apd_Norton);
+                    break;
+                case CrossModuleMessages.URDRIVE_APPSETTING_AUTOUPDATE:
+                    CheckForUpdate((bool)((object[])args)[0]);
                     break;
                 case CrossModuleMessages.URDRIVE_NOTIFYNOTCH_CHANGESTYLE:
                     udNavigationBar1.SetNotchBrush((Brush)((object[])args)[0], (bool)((object[])args)[1]);

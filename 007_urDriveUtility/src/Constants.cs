@@ -973,9 +973,9 @@ namespace urDrive.Utility
         public static readonly string SIGNINOUT_DATA_URL = URFOOZ_WEBSERVICE_URL + @"user/sign-out";
         public static string FEEDBACK_URL = URDRIVE_WEBSERVICE_URL + @"set-feedback?";
         /// <summary>
-        /// Updater
+        /// Updater, beside the client in bin (where the start looks for it too)
         /// </summary>
-        public static readonly string Auto_Update_Path = Application.StartupPath + @"\..\AutoUpdate.exe";
+        public static readonly string Auto_Update_Path = Path.Combine(Application.StartupPath, "AutoUpdate.exe");
         public static string WEB_GET_CLIENT_URL = URDRIVE_WEBSERVICE_URL + @"get-client?";
         public static string WEB_GET_CLIENT_ID = URDRIVE_WEBSERVICE_URL + @"get-client-latest?";
     }

@@ -27,6 +27,7 @@ namespace StandInServer
             listener.Prefixes.Add(prefix);
             AddAccountRoutes();
             AddStoreRoutes();
+            AddUpdateRoutes();
         }
 
         /// <summary>
@@ -34,6 +35,7 @@ namespace StandInServer
         /// </summary>
         partial void AddAccountRoutes();
         partial void AddStoreRoutes();
+        partial void AddUpdateRoutes();
 
         public static void Main(string[] args)
         {
