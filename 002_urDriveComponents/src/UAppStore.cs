@@ -1,6 +1,12 @@
 using System;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Web;
 using System.Windows.Forms;
+using System.Xml;
 using urDrive.AutoUpdate;
+using urDrive.Business;
 using urDrive.Utility;
 using urDrive.WindowsFormsControlLibrary;
 
@@ -8,9 +14,9 @@ namespace urDrive.Components
 {
     /// <summary>
     /// The app store of the Music panel: the store's pages in a UBrowser. Each page it shows is
-    /// sent for the history (URDRIVE_WRITE_HISTORY_APPSTORE), a download link turns the panel to
-    /// its downloads (URDRIVE_NAVIGATIONDOWNLOADING), and without a connection the drive's own
-    /// error page is shown.
+    /// sent for the history (URDRIVE_WRITE_HISTORY_APPSTORE), a download link downloads its app
+    /// and turns the panel to its downloads (URDRIVE_NAVIGATIONDOWNLOADING), and without a
+    /// connection the drive's own error page is shown.
     /// </summary>
     public class UAppStore : UserControl
     {
@@ -124,10 +130,56 @@ namespace urDrive.Components
             if (url.StartsWith(Constants.URDRIVE_URAPPZONE_DOWNLOAD_URL, StringComparison.OrdinalIgnoreCase))
             {
                 e.Cancel = true;
-                if (_appLevelMessenger != null)
+                if (DownloadApp(HttpUtility.ParseQueryString(e.Url.Query)["id"]) && _appLevelMessenger != null)
                 {
                     _appLevelMessenger.NotifyColleagues(CrossModuleMessages.URDRIVE_NAVIGATIONDOWNLOADING, new object[] { url });
                 }
+            }
+        }
+
+        /// <summary>
+        /// The link's app (download.do?id=...): its download info comes from the store's web
+        /// service (getInfoToUrDrive), the drive must have room for it, and it is saved (an app
+        /// already there only when the user agrees) before its icon and its zip are queued. Gives
+        /// whether it was queued.
+        /// </summary>
+        private bool DownloadApp(string strAppID)
+        {
+            try
+            {
+                XmlDocument xmlDoc = new XmlDocument();
+                // No external DTDs or entities are fetched while parsing the service's reply.
+                xmlDoc.XmlResolver = null;
+                using (WebClient client = new WebClient())
+                {
+                    xmlDoc.LoadXml(client.DownloadString(Constants.URDRIVE_URAPPZONE_WEBSERVICES_URL + "/getInfoToUrDrive?id=" + HttpUtility.UrlEncode(strAppID)));
+                }
+                XmlNode urNode = xmlDoc.SelectSingleNode("/urDrive-applicaion[type='download-infos']//download-info");
+                if (urNode == null)
+                {
+                    return false;
+                }
+                // Size is in kilobytes; the reserved space stays free beside the app.
+                double dSize = double.Parse(urNode.Attributes["Size"].Value, CultureInfo.InvariantCulture) * 1024;
+                DriveInfo drive = new DriveInfo(Directory.GetDirectoryRoot(Constants.strurDriveFolder));
+                if (drive.AvailableFreeSpace - Constants.ReservedFreeSpace <= dSize)
+                {
+                    UrDriveCommon.ShowInformation(string.Format(LocalizationWrapper.GetLocalizationText("ErrorInfoNotEnoughSpace"), AppCommon.DriverLetter));
+                    return false;
+                }
+                AppDownloadManager dmManager = new AppDownloadManager();
+                bool blnExists = dmManager.FindAppByAppID(urNode.Attributes["ID"].Value) != null;
+                if (blnExists && UrDriveCommon.ShowQuestion("DownLoadItemExistInformation") != DialogResult.Yes)
+                {
+                    return false;
+                }
+                dmManager.DownloadApp(dmManager.SaveAppItem(urNode, blnExists, false), urNode.Attributes["DownloadUrl"].Value);
+                return true;
+            }
+            catch
+            {
+                // No answer, or no download info in it: the page stays as it is.
+                return false;
             }
         }
 

@@ -216,6 +216,7 @@ namespace urDrive.Components
         {
             base.OneTimeInit(crossModuleMessenger);
             GetTreeView().Init(crossModuleMessenger);
+            uAppStore1.Init(crossModuleMessenger);
             uMusicStore1.Init(crossModuleMessenger);
             if (GetAppLevelMessenger() != null)
             {

@@ -548,6 +548,61 @@ namespace urDrive.Business
             }
         }
 
+        /// <summary>
+        /// Queues a saved app's downloads: its icon into the DMImages folder when SaveAppItem did
+        /// not find it there (ImageFullName), and its zip into the temp folder as &lt;ID&gt;.zip,
+        /// which is unzipped into Apps at the download's end.
+        /// </summary>
+        public void DownloadApp(DMDownloadItem item, string strDownloadUrl)
+        {
+            long jobID = 0;
+            string strTempPath = Path.GetTempPath();
+            if (!string.IsNullOrEmpty(item.ImageFullName))
+            {
+                // The icon's job is the app's ID with "-Image", which UpdateImageStatus takes off.
+                DownLoadItem image = new DownLoadItem();
+                image.AppID = item.ID + "-Image";
+                image.AppName = Path.GetFileName(item.ImageFullName);
+                AppCommon.urDriveDM.JobAdd(item.ImageFullName, image, ref jobID, strTempPath, Constants.strurDriveDMImageFullpath, image.AppName, (sender, e) => UpdateImageStatus(e.Message.AppID, e.Message.URL));
+            }
+            DownLoadItem app = new DownLoadItem();
+            app.AppID = item.ID;
+            app.AppName = item.Name;
+            app.Desc = item.Desc;
+            app.Size = item.Size;
+            // An earlier download of the app makes way, or the lists would go on reading its job.
+            AppCommon.urDriveDM.JobRemove(item.ID);
+            AppCommon.urDriveDM.JobAdd(strDownloadUrl, app, ref jobID, strTempPath, strTempPath, item.ID + ".zip", new EventHandler<DownloadManagerArgs>(HandleAppDownloaded));
+        }
+
+        /// <summary>
+        /// A zip's end: the app is marked downloaded and unzipped on a thread of its own, as the
+        /// manager keeps only a job that its event leaves unextracted, and the lists follow the
+        /// job until it is.
+        /// </summary>
+        private void HandleAppDownloaded(object sender, DownloadManagerArgs e)
+        {
+            UpdateDownloadStatus(e.Message.AppID);
+            Thread thread = new Thread(new ParameterizedThreadStart(Decompression));
+            thread.IsBackground = true;
+            thread.Start(e.Message);
+        }
+
+        /// <summary>
+        /// The app shows as extracting while it is unzipped into Apps, then it is marked
+        /// decompressed.
+        /// </summary>
+        private void Decompression(object objStatus)
+        {
+            statusPair status = (statusPair)objStatus;
+            AppCommon.urDriveDM.ChangetheDownItemStatusByJobID(status.jobID, downloadStatus.extracting);
+            bool blnNotEnoughSpace = false;
+            if (UnZipFile(status, ref blnNotEnoughSpace))
+            {
+                UpdateDecompressionStatus(status.AppID);
+            }
+        }
+
         public bool UnZipFile(statusPair _status, ref bool blnNotEnoughSpace)
         {
             String strSrcFilePath = Path.GetTempPath() + _status.AppID + ".zip";

@@ -6,6 +6,8 @@ using System.IO;
 using System.Diagnostics;
 using System.ComponentModel.Design;
 using System.Data;
+using System.Net;
+using System.Threading;
 using urDrive.WindowsFormsControlLibrary;
 
 namespace urDrive.Business
@@ -25,6 +27,8 @@ namespace urDrive.Business
         {
             this.InitBaseDataForModules();
             this.InitDMDataStruct();
+            this.InitDownloadManager();
+            this.InitMusicStoreAvailability();
             this.InitDMMusicStoreDataStruct();
             this.InitCacheMeta();
             this.LockurDriveFolder();
@@ -129,6 +133,51 @@ namespace urDrive.Business
         private void InitDMDataStruct()
         {
             DMXMLDoc.GetDMDataSource();
+        }
+
+        /// <summary>
+        /// The app downloads' manager, which DoWorkAfterClosingApp closes; its jobs download into
+        /// the temp folder.
+        /// </summary>
+        private void InitDownloadManager()
+        {
+            urDrive.Utility.AppCommon.urDriveDM.Initialize(Path.GetTempPath(), Path.GetTempPath());
+            urDrive.Utility.AppCommon.urDriveDM.Start();
+        }
+
+        /// <summary>
+        /// Asks once, on a thread of its own, whether the music store serves the user's country.
+        /// The panels read the answer when they are shown: the Music tree is built when its panel
+        /// is first shown, the home page's music tile each time the home page is.
+        /// </summary>
+        private void InitMusicStoreAvailability()
+        {
+            Thread thread = new Thread(new ThreadStart(CheckMusicStoreAvailability));
+            thread.IsBackground = true;
+            thread.Start();
+        }
+
+        /// <summary>
+        /// The music store's location service, on the host of the settings' MusicStoreServer,
+        /// answers the store's home page for a country it serves and nothing for another. No
+        /// answer leaves the store hidden.
+        /// </summary>
+        public void CheckMusicStoreAvailability()
+        {
+            try
+            {
+                string strUrl = Constants.URDRIVE_MUSICSTORE_HOST + new Uri(Constants.URDRIVE_MUSICSTORE_GETHOMEPAGEURL).PathAndQuery
+                    + string.Format(Constants.URDRIVE_MUSICSTOREHOMEPAGE_DATAPLATE, Uri.EscapeDataString(urDrive.Utility.AppCommon.DataPool.AppConfigData.Country),
+                    Uri.EscapeDataString(urDrive.Utility.AppCommon.DataPool.AppConfigData.LanguageCode), Uri.EscapeDataString(urDrive.Utility.AppCommon.DataPool.AppConfigData.UUID));
+                using (WebClient client = new WebClient())
+                {
+                    urDrive.Utility.AppCommon.IsMusicStoreAvaiable = client.DownloadString(strUrl).Trim().Length > 0;
+                }
+            }
+            catch
+            {
+                urDrive.Utility.AppCommon.IsMusicStoreAvaiable = false;
+            }
         }
 
         private void InitDMMusicStoreDataStruct()
