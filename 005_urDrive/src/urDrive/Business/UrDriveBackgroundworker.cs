@@ -159,8 +159,8 @@ namespace urDrive.Business
 
         /// <summary>
         /// The music store's location service, on the host of the settings' MusicStoreServer,
-        /// answers the store's home page for a country it serves and nothing for another. No
-        /// answer leaves the store hidden.
+        /// answers the store's home page for a country it serves and nothing for another. Without
+        /// an answer the store stays hidden, as it is until one comes.
         /// </summary>
         public void CheckMusicStoreAvailability()
         {
@@ -176,7 +176,6 @@ namespace urDrive.Business
             }
             catch
             {
-                urDrive.Utility.AppCommon.IsMusicStoreAvaiable = false;
             }
         }
 
