@@ -337,6 +337,8 @@ namespace urDrive.Tests
         /// </summary>
         static void CheckForUpdates<T>(Action<T> answer) where T : Form
         {
+            // The check's worker ends on the window's thread, as under the program's Application.Run.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             MainWindow.On(() => Ui.Click(MainWindow.Form.GetNavigationButtonSettings(), new Point(10, 10)));
             bool answered = false;
             using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
