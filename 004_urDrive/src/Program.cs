@@ -245,10 +245,17 @@ namespace urDrive
                 Process[] pro = Process.GetProcesses();
                 foreach (Process p in pro)
                 {
-                    if (p.ProcessName.ToLower().Trim() == "autoupdate" || p.ProcessName.ToLower().Trim() == "uninstall2")
+                    // A process that ended since the list was taken has no name to read: it is passed over.
+                    try
                     {
-                        result = true;
-                        break;
+                        if (p.ProcessName.ToLower().Trim() == "autoupdate" || p.ProcessName.ToLower().Trim() == "uninstall2")
+                        {
+                            result = true;
+                            break;
+                        }
+                    }
+                    catch (InvalidOperationException)
+                    {
                     }
                 }
             }
