@@ -342,12 +342,14 @@ namespace urDrive.Tests
         }
 
         [Fact]
-        public void TheGaugeShowsTheDrivesUsedAndTotalSpace()
+        public void TheGaugeShowsTheUsedAndTotalSpaceOfTheDrivesFileSystem()
         {
             UCapacity gauge = new UCapacity();
             Assert.True(gauge.SetupDiskInfo());
 
-            DriveInfo drive = new DriveInfo(Directory.GetDirectoryRoot(Application.StartupPath));
+            // The mount point of the file system that holds the drive, as df finds it.
+            ProcessStartInfo start = new ProcessStartInfo("df", "--output=target \"" + Application.StartupPath + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+            DriveInfo drive = new DriveInfo(Process.Start(start).StandardOutput.ReadToEnd().Split('\n')[1]);
             double gb = 1024.0 * 1024 * 1024;
             string[] parts = gauge.Controls.OfType<Label>().Single().Text.Trim().Split(' ');
             Assert.InRange(double.Parse(parts[2]), drive.TotalSize / gb - 0.01, drive.TotalSize / gb + 0.01);

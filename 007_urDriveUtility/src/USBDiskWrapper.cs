@@ -33,8 +33,43 @@ namespace urDrive.Utility
         /// </summary>
         public static bool CheckDiskSpace()
         {
-            DriveInfo drive = new DriveInfo(Directory.GetDirectoryRoot(Constants.strurDriveFolder));
+            DriveInfo drive = new DriveInfo(DriveMountPoint);
             return drive.AvailableFreeSpace > MinFreeSpace;
+        }
+
+        /// <summary>
+        /// The mount point of the file system that holds the drive folder, which the space
+        /// checks measure.
+        /// </summary>
+        public static string DriveMountPoint
+        {
+            get
+            {
+                string mountPoint;
+                FindMount(Path.GetFullPath(Constants.strurDriveFolder), out mountPoint);
+                return mountPoint;
+            }
+        }
+
+        /// <summary>
+        /// The device ("major:minor") of the file system that holds the path, and its mount
+        /// point: the longest mount point in /proc/self/mountinfo the path lies under.
+        /// </summary>
+        private static string FindMount(string path, out string mountPoint)
+        {
+            string device = null;
+            mountPoint = null;
+            foreach (string line in File.ReadAllLines("/proc/self/mountinfo"))
+            {
+                string[] fields = line.Split(' ');
+                string folder = UnescapeMountPath(fields[4]);
+                if ((mountPoint == null || folder.Length > mountPoint.Length) && IsUnder(path, folder))
+                {
+                    mountPoint = folder;
+                    device = fields[2];
+                }
+            }
+            return device;
         }
 
         /// <summary>
@@ -43,20 +78,10 @@ namespace urDrive.Utility
         /// </summary>
         private static string ReadPIDVID(string path)
         {
-            string device = null;
-            int longest = -1;
             try
             {
-                foreach (string line in File.ReadAllLines("/proc/self/mountinfo"))
-                {
-                    string[] fields = line.Split(' ');
-                    string mountPoint = UnescapeMountPath(fields[4]);
-                    if (mountPoint.Length > longest && IsUnder(path, mountPoint))
-                    {
-                        longest = mountPoint.Length;
-                        device = fields[2];
-                    }
-                }
+                string mountPoint;
+                string device = FindMount(path, out mountPoint);
                 if (device == null)
                 {
                     return string.Empty;

@@ -105,9 +105,7 @@ namespace urDrive.WindowsFormsControlLibrary
             bool bResult = true;
             try
             {
-                string rootDir = Directory.GetDirectoryRoot(Constants.strurDriveFolder);
-
-                DriveInfo drive = new DriveInfo(rootDir);
+                DriveInfo drive = new DriveInfo(USBDiskWrapper.DriveMountPoint);
 
                 double byteToGb = 1024 * 1024 * 1024;
 
