@@ -1223,7 +1223,7 @@ namespace prinoDor.AutoUpdate
             try
             {
                 string savepath = SavePath.TrimEnd('\\');
-                string path = savepath + "\\urDrive.exe";
+                string path = Path.Combine(savepath, "urDrive.exe");
 
                 try
                 {
