@@ -92,7 +92,15 @@ namespace StandInServer
             }
             catch (Exception e)
             {
-                Reply(context, 500, e.Message);
+                // A client that dropped its connection (a cancelled download) gets no reply: only
+                // this answer ends.
+                try
+                {
+                    Reply(context, 500, e.Message);
+                }
+                catch (Exception)
+                {
+                }
             }
         }
 
