@@ -133,6 +133,29 @@ namespace urDrive.Tests
             File.Delete(french);
             LocalizationWrapper.InitialUrDrive();
         }
+
+        [Fact]
+        public void UninstallsYesStartsTheUninstaller()
+        {
+            string log = Path.ChangeExtension(Constants.strunInstallurDrive, ".log");
+            File.Delete(log);
+            LocalizationWrapper.InitialUrDrive();
+            _UPanelSettings settings = new _UPanelSettings();
+            using (Form form = Screens.Show(settings))
+            using (Timer answer = new Timer { Interval = 100 })
+            {
+                answer.Tick += delegate
+                {
+                    frmSysQuestion question = Application.OpenForms.OfType<frmSysQuestion>().FirstOrDefault();
+                    if (question != null) question.DialogResult = DialogResult.Yes;
+                };
+                answer.Start();
+                Ui.Click(Screens.Find<UdButton>(settings, "_butUninstaller"), new Point(5, 5));
+            }
+            // The settings give the uninstaller no arguments: it records an empty line.
+            Assert.True(TestDrive.WaitFor(() => File.Exists(log) && File.ReadAllText(log) == Environment.NewLine));
+            File.Delete(log);
+        }
     }
 
     public class MyAccountScreenTests

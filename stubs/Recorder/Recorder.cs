@@ -1,8 +1,9 @@
-// Stand-in for two programs urDrive starts that are not in the tree: the portable Maxthon browser
-// (Resources\MaxthonPortable\Bin\Maxthon.exe), which the web search opens its results in, and
-// urDrive.UsbEject.exe, which the exit runs to eject the drive. It opens and ejects nothing: it
-// appends the arguments it was started with (the address, the drive), one line a start, to
-// "<its name>.log" beside it. The build compiles it under both names.
+// Stand-in for four programs urDrive starts that are not in the tree: the portable Maxthon browser
+// (Resources\MaxthonPortable\Bin\Maxthon.exe), which the web search opens its results in,
+// urDrive.UsbEject.exe, which the exit runs to eject the drive, the uninstaller (unInstaller.exe
+// at the drive's root) and the backup program (Resources\V-drive\V-drive.exe). It opens, ejects,
+// uninstalls and backs up nothing: it appends the arguments it was started with (the address, the
+// drive), one line a start, to "<its name>.log" beside it. The build compiles it under all four names.
 using System;
 using System.IO;
 using System.Reflection;
