@@ -150,7 +150,13 @@ namespace urDrive.Tests
                     if (question != null) question.DialogResult = DialogResult.Yes;
                 };
                 answer.Start();
+                // The program then exits: the first window asked to close holds the exit back, so
+                // that the windows of the other tests in this process stay.
+                Form[] windows = Application.OpenForms.Cast<Form>().ToArray();
+                FormClosingEventHandler stay = (s, e) => e.Cancel = e.CloseReason == CloseReason.ApplicationExitCall;
+                foreach (Form window in windows) window.FormClosing += stay;
                 Ui.Click(Screens.Find<UdButton>(settings, "_butUninstaller"), new Point(5, 5));
+                foreach (Form window in windows) window.FormClosing -= stay;
             }
             // The settings give the uninstaller no arguments: it records an empty line.
             Assert.True(TestDrive.WaitFor(() => File.Exists(log) && File.ReadAllText(log) == Environment.NewLine));
