@@ -133,6 +133,35 @@ namespace urDrive.Tests
             File.Delete(french);
             LocalizationWrapper.InitialUrDrive();
         }
+
+        [Fact]
+        public void UninstallsYesStartsTheUninstaller()
+        {
+            string log = Path.ChangeExtension(Constants.strunInstallurDrive, ".log");
+            File.Delete(log);
+            LocalizationWrapper.InitialUrDrive();
+            _UPanelSettings settings = new _UPanelSettings();
+            using (Form form = Screens.Show(settings))
+            using (Timer answer = new Timer { Interval = 100 })
+            {
+                answer.Tick += delegate
+                {
+                    frmSysQuestion question = Application.OpenForms.OfType<frmSysQuestion>().FirstOrDefault();
+                    if (question != null) question.DialogResult = DialogResult.Yes;
+                };
+                answer.Start();
+                // The program then exits: the first window asked to close holds the exit back, so
+                // that the windows of the other tests in this process stay.
+                Form[] windows = Application.OpenForms.Cast<Form>().ToArray();
+                FormClosingEventHandler stay = (s, e) => e.Cancel = e.CloseReason == CloseReason.ApplicationExitCall;
+                foreach (Form window in windows) window.FormClosing += stay;
+                Ui.Click(Screens.Find<UdButton>(settings, "_butUninstaller"), new Point(5, 5));
+                foreach (Form window in windows) window.FormClosing -= stay;
+            }
+            // The settings give the uninstaller no arguments: it records an empty line.
+            Assert.True(TestDrive.WaitFor(() => File.Exists(log) && File.ReadAllText(log) == Environment.NewLine));
+            File.Delete(log);
+        }
     }
 
     public class MyAccountScreenTests
