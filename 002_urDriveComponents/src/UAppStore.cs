@@ -161,7 +161,7 @@ namespace urDrive.Components
                 }
                 // Size is in kilobytes; the reserved space stays free beside the app.
                 double dSize = double.Parse(urNode.Attributes["Size"].Value, CultureInfo.InvariantCulture) * 1024;
-                DriveInfo drive = new DriveInfo(Directory.GetDirectoryRoot(Constants.strurDriveFolder));
+                DriveInfo drive = new DriveInfo(USBDiskWrapper.DriveMountPoint);
                 if (drive.AvailableFreeSpace - Constants.ReservedFreeSpace <= dSize)
                 {
                     UrDriveCommon.ShowInformation(string.Format(LocalizationWrapper.GetLocalizationText("ErrorInfoNotEnoughSpace"), AppCommon.DriverLetter));

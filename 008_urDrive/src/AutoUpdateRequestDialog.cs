@@ -79,7 +79,7 @@ namespace urDrive
             udButtonOK.Text = LocalizationWrapper.GetLocalizationText("URDRIVE_SYSTEM_BUTTON_YES");
             udButtonCancel.Text = LocalizationWrapper.GetLocalizationText("URDRIVE_SYSTEM_BUTTON_NO");
 
-            string rootDir = System.IO.Directory.GetDirectoryRoot(Constants.strurDriveFolder);
+            string rootDir = USBDiskWrapper.DriveMountPoint;
 
             DriveInfo driveInfo = new DriveInfo(rootDir);
             // Converts bytes to GB by dividing by 1024 three times. About 4,005,000,000 free bytes
