@@ -216,6 +216,7 @@ namespace urDrive.Components
                 if (args is DirectoryInfo)
                 {
                     DirectoryInfo di = args as DirectoryInfo;
+                    GetListView().HeaderText = di.Name;
                     StartBulkInitListView(new StartBulkInitListViewParam(di.FullName, true, bDirectoryRenamed));
                 }
             }

@@ -51,10 +51,11 @@ namespace urDrive.Components
             this.Margin = new Padding(3, 0, 3, 0);
             this.Load += new EventHandler(UPanelMyFiles_Load);
             AppCommon.mAppLevelMessenger.Register(this, new string[] { CrossModuleMessages.URDRIVE_FAVORIATES_NAVIGATINGTOMYFILES });
+            GetIntraPanelMessenger().Register(this, new string[] { "ListViewItemContextMenuOpened" });
         }
 
         /// <summary>
-        /// A favorite folder opens here.
+        /// A favorite folder opens here; the list's menu Open opens its item as a double-click does.
         /// </summary>
         public override void OnMessageNotification(string message, object args)
         {
@@ -64,6 +65,10 @@ namespace urDrive.Components
                 {
                     _sFolderToOpen = args as string;
                     OpenFolder();
+                }
+                else if (message == "ListViewItemContextMenuOpened")
+                {
+                    OnUListView_ItemDoubleClick(this, new ItemDoubleClickEvent(args as ViewItemBase));
                 }
             }
             catch

@@ -477,9 +477,10 @@ namespace urDrive.WindowsFormsControlLibrary
             
             string strParFolderFullName = Path.GetDirectoryName(strFullPath);
             string strParFolderName = Path.GetFileName( strParFolderFullName);
-            if (strParFolderFullName == Path.GetPathRoot(Application.StartupPath))
+            if (string.Compare(Path.GetFullPath(strParFolderFullName + @"\"), Constants.strurDriveMyFilesFullPath, true) == 0)
             {
                 strParFolderName = "MyFiles";
+                strParFolderFullName = Constants.strurDriveMyFilesFullPath;
             }
             else if (strParFolderFullName.ToLower() == (Constants.strurDriveMyPhotoFullPath.ToLower()) && _appPanel == AppPanel.MyPhoto)
             { 
@@ -584,13 +585,15 @@ namespace urDrive.WindowsFormsControlLibrary
                             this.SelectedNode = oldSelectedTreeNode;
                         }
                     }
+                    // Sorting lays the tree out again, which takes the focus: the list's rename
+                    // box opens after it, or it would close at once.
+                    SortTreeNodesByNumber(nod);
                     if (!string.IsNullOrEmpty(AppCommon.NewFolderFullPath))
                     {
                         AppCommon.mAppLevelMessenger.NotifyColleagues("UListView_ActiveLabeleditor", AppCommon.NewFolderFullPath);
                        
                         AppCommon.NewFolderFullPath = string.Empty;
                     }
-                    SortTreeNodesByNumber(nod);
                     return;
                 }
                 // Renames and deletes are looked up by the old leaf name anywhere under nod. The
@@ -785,7 +788,7 @@ namespace urDrive.WindowsFormsControlLibrary
                 string strTreeNodeName = dirInfoTemp.Name.ToString();
                 TreeNode[] dtNodes = this.Nodes.Find(strTreeNodeName, true);
                 DirectoryInfo _dirInfoNewTemp = null;
-                string strCompare = strFullPath.ToLower();
+                string strCompare = dirInfoTemp.FullName.ToLower();
                 foreach (TreeNode nodeTemp in dtNodes)
                 {
                     _dirInfoNewTemp = nodeTemp.Tag as DirectoryInfo;
@@ -1113,6 +1116,7 @@ namespace urDrive.WindowsFormsControlLibrary
                     nodMyMusic.Nodes.Add(treeNodePlayList);
                     SelectedNode = treeNodePlayList; 
                     this.Focus();
+                    EnableTreeNodeEditByTreeNode(treeNodePlayList);
                     break;
                 }
 
