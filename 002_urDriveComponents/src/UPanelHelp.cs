@@ -9,7 +9,8 @@ namespace urDrive.Components
 {
     /// <summary>
     /// Help: the user guide's pages (Resources\UserGuide\&lt;language&gt;, or English), one topic a
-    /// page, the chosen page shown in the browser.
+    /// page, the chosen page shown in the browser. The Help search lists the topics whose pages
+    /// hold all its words.
     /// </summary>
     public class UPanelHelp : UAppPanelBase, IColleague
     {
@@ -22,7 +23,7 @@ namespace urDrive.Components
         public override void OneTimeInit(Messenger appLevelMessenger)
         {
             base.OneTimeInit(appLevelMessenger);
-            appLevelMessenger.Register(this, new string[] { CrossModuleMessages.URDRIVE_CHANGEDLANGUAGECODE });
+            appLevelMessenger.Register(this, new string[] { CrossModuleMessages.URDRIVE_CHANGEDLANGUAGECODE, CrossModuleMessages.ExecuteSearch });
             FillTopics();
         }
 
@@ -38,9 +39,10 @@ namespace urDrive.Components
         }
 
         /// <summary>
-        /// The guide of the language, or the English one; the first page is shown.
+        /// The guide of the language, or the English one (its pages that hold all the words); the
+        /// first page is shown.
         /// </summary>
-        private void FillTopics()
+        private void FillTopics(params string[] arrWords)
         {
             _lstTopics.Items.Clear();
             string sFolder = Constants.strUserGuideFullpath + AppCommon.DataPool.AppConfigData.LanguageCode;
@@ -54,12 +56,20 @@ namespace urDrive.Components
                 Array.Sort(arrPages, StringComparer.OrdinalIgnoreCase);
                 foreach (string sPage in arrPages)
                 {
-                    _lstTopics.Items.Add(new HelpTopic(sPage));
+                    string sText = File.ReadAllText(sPage);
+                    if (Array.TrueForAll(arrWords, w => sText.IndexOf(w, StringComparison.OrdinalIgnoreCase) >= 0))
+                    {
+                        _lstTopics.Items.Add(new HelpTopic(sPage));
+                    }
                 }
             }
             if (_lstTopics.Items.Count > 0)
             {
                 _lstTopics.SelectedIndex = 0;
+            }
+            else
+            {
+                _lstTopics.Items.Add(LocalizationWrapper.GetLocalizationText(Constants.Help_NoResults));
             }
         }
 
@@ -77,6 +87,10 @@ namespace urDrive.Components
             if (message == CrossModuleMessages.URDRIVE_CHANGEDLANGUAGECODE)
             {
                 FillTopics();
+            }
+            else if (message == CrossModuleMessages.ExecuteSearch && (SearchType)((object[])args)[1] == SearchType.MyHelpSearch)
+            {
+                FillTopics(((string)((object[])args)[0]).Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
             }
         }
 

@@ -313,8 +313,10 @@ namespace urDrive.Components
             FileInfo fInf = new FileInfo(strVideoFullPath);
             // Only existing files whose lowercased extension is in the video filter are opened.
             // The shell opens them in the system default player, and a failed start is ignored.
+            // The MP3 player pauses for the video.
             if (fInf.Exists && AppCommon.DataPool.lstVideoFilter.Contains(fInf.Extension.ToLower()))
             {
+                GetAppLevelMessenger().NotifyColleagues(CrossModuleMessages.URDRIVE_VIDEO_PLAYINGVIDEO, new object());
                 try
                 {
                     System.Diagnostics.Process.Start(strVideoFullPath);

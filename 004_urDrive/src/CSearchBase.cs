@@ -36,6 +36,17 @@ namespace urDrive
         {
             GetAppLevelMessenger().NotifyColleagues(CrossModuleMessages.ExecuteSearch, new object[] { keyWord, searchType });
         }
+
+        /// <summary>
+        /// Shows the store of the Music panel and sends its browser to the store's search address
+        /// (from the settings) with the words, URL-encoded.
+        /// </summary>
+        protected void SearchStore(AppPanel store, string searchUrl, string keyWord)
+        {
+            AppCommon.CurrentAppPanel = store;
+            AppUIMgr.GetInstance().ShowPanel(store);
+            AppUIMgr.GetInstance().GetPanelMusic().RefreshPage(searchUrl + System.Web.HttpUtility.UrlEncode(keyWord));
+        }
     }
 
     /// <summary>
@@ -43,6 +54,10 @@ namespace urDrive
     /// </summary>
     public class CMusicStoreSearch : CSearchBase
     {
+        public override void DoSearch(string keyWord, SearchType searchType)
+        {
+            SearchStore(AppPanel.UPanelTwmusic, Constants.URDRIVE_MUSICSTORE_SEARCH_URL, keyWord);
+        }
     }
 
     /// <summary>
@@ -50,6 +65,10 @@ namespace urDrive
     /// </summary>
     public class CAppStoreSearch : CSearchBase
     {
+        public override void DoSearch(string keyWord, SearchType searchType)
+        {
+            SearchStore(AppPanel.UPanelUWBApp, Constants.URDRIVE_APPSTORE_SEARCH_URL, keyWord);
+        }
     }
 
     /// <summary>

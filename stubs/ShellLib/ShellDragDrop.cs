@@ -4,6 +4,7 @@
 // same formats (the shell ID list and the file-drop list).
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -85,17 +86,35 @@ namespace ShellLib
         /// Whether the drop target may take the data on a thread of its own.
         /// </summary>
         public bool IsAsynchronous { get; set; }
+
+        /// <summary>
+        /// The file drop as the string array .NET hands its drop targets (Mono's DataObject would
+        /// keep the StringCollection, which the targets do not read).
+        /// </summary>
+        public override void SetFileDropList(StringCollection filePaths)
+        {
+            string[] arrPaths = new string[filePaths.Count];
+            filePaths.CopyTo(arrPaths, 0);
+            SetData(DataFormats.FileDrop, true, arrPaths);
+        }
     }
 
     public static class AsyncDragAndDropSupport
     {
         /// <summary>
-        /// Drags the data from the active window with the mouse; None when there is no window.
+        /// Drags the data with the mouse from the window that holds the focus, the list's own (with
+        /// no window manager no window is active); None when there is no such window.
         /// </summary>
         public static DragDropEffects DoDragDrop(AsyncDataObject data, DragDropEffects allowedEffects)
         {
-            Form source = Form.ActiveForm;
-            return source == null ? DragDropEffects.None : source.DoDragDrop(data, allowedEffects);
+            foreach (Form source in Application.OpenForms)
+            {
+                if (source.ContainsFocus)
+                {
+                    return source.DoDragDrop(data, allowedEffects);
+                }
+            }
+            return DragDropEffects.None;
         }
     }
 }
