@@ -48,6 +48,65 @@ namespace urDrive.Tests
         }
 
         [Fact]
+        public void TheListMenusOpenOpensAFolderInTheTree()
+        {
+            string folder = Path.Combine(TestDrive.Root, "Albums");
+            Directory.CreateDirectory(Path.Combine(folder, "Summer"));
+            try
+            {
+                TestDrive.Keeping(() =>
+                {
+                    LocalizationWrapper.InitialUrDrive();
+                    UPanelMyFiles myFiles = new UPanelMyFiles();
+                    using (Form form = Screens.Show(myFiles))
+                    {
+                        UListView list = Screens.Find<UListView>(myFiles, "_uListView");
+                        Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, "Albums") != null; }, 30000));
+                        UListViewPanel panel = list.GetUListViewPanel();
+                        panel.RenderItems();
+                        ViewItemBase item = Screens.Item(list, "Albums");
+                        Ui.Send(panel, 0x0204, 2, new Point(item.Left + 40, (item.Top + item.Bottom) / 2));
+
+                        panel.ContextMenu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "Open").PerformClick();
+
+                        Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, "Summer") != null; }, 30000));
+                        Assert.Equal("Albums", Screens.Find<UTreeView>(myFiles, "_uTreeView").GetTreeView().SelectedNode.Text);
+                    }
+                }, TestDrive.Config("AppConfig.xml"));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void AFolderMadeAtTheDrivesRootReachesTheTree()
+        {
+            string folder = Path.Combine(TestDrive.Root, "Receipts");
+            try
+            {
+                TestDrive.Keeping(() =>
+                {
+                    LocalizationWrapper.InitialUrDrive();
+                    UPanelMyFiles myFiles = new UPanelMyFiles();
+                    using (Form form = Screens.Show(myFiles))
+                    {
+                        TreeNode root = Screens.Find<UTreeView>(myFiles, "_uTreeView").GetTreeView().Nodes[0];
+
+                        Directory.CreateDirectory(folder);
+
+                        Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return root.Nodes.ContainsKey("Receipts"); }, 30000));
+                    }
+                }, TestDrive.Config("AppConfig.xml"));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void AFolderHandedOverByTheFavoritesOpensWhenMyFilesShows()
         {
             string folder = Path.Combine(Constants.strurDriveFavoritesFullPath, "Trips");

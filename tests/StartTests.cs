@@ -197,6 +197,73 @@ namespace urDrive.Tests
         }
 
         [Fact]
+        public void AHelpSearchListsTheTopicsWhosePagesHoldTheWords()
+        {
+            MainWindow.Home();
+            MainWindow.On(() => Ui.Click(MainWindow.Form.GetNavigationButtonHelp(), new Point(10, 10)));
+            ListBox topics = MainWindow.Find<ListBox>("_lstTopics");
+            MainWindow.Search("drag files");
+            Assert.Equal(new[] { "My Files" }, topics.Items.Cast<object>().Select(t => t.ToString()).ToArray());
+            MainWindow.Search("zebra");
+            Assert.Equal(new[] { LocalizationWrapper.GetLocalizationText("Help_NoResults") }, topics.Items.Cast<object>().Select(t => t.ToString()).ToArray());
+        }
+
+        [Fact]
+        public void AnAppStoreSearchShowsTheStoreAtItsSearchAddress()
+        {
+            MainWindow.Home();
+            MainWindow.On(() => AppUIMgr.GetInstance().ShowPanel(AppPanel.UPanelUWBApp));
+            MainWindow.Search("photo editor");
+            UAppStore store = MainWindow.Find<UAppStore>("uAppStore1");
+            Assert.True(store.Visible);
+            Assert.Equal(TestDrive.ServerUrl + "asweb/web/searchItemResults.do?keyword=photo+editor", store.UAppStoreGetCurrentURL());
+        }
+
+        [Fact]
+        public void APictureDraggedFromMyFilesOntoThePhotosButtonIsCopiedThere()
+        {
+            string picture = Path.Combine(TestDrive.Root, "dragme-sunset.png");
+            string copied = Path.Combine(Constants.strurDriveMyPhotoFullPath, "dragme-sunset.png");
+            MediaDrive.SavePicture(picture, 20, 20);
+            Point place = MainWindow.Form.Location;
+            try
+            {
+                MainWindow.Home();
+                MainWindow.On(() => Ui.Click(MainWindow.Form.GetNavigationButtonMyFiles(), new Point(10, 10)));
+                UListView list = MainWindow.Shown().Controls.Find("_uListView", true).OfType<UListView>().First();
+                MainWindow.Search("dragme");
+                Assert.True(MainWindow.WaitFor(() => Screens.Item(list, "dragme-sunset.png") != null));
+                // The window moves the Photos button to the screen's corner, where the pointer rests.
+                Point button = MainWindow.Form.GetNavigationButtonMyPictures().PointToScreen(Point.Empty);
+                MainWindow.Form.Location = new Point(place.X + 10 - button.X, place.Y + 10 - button.Y);
+                Cursor.Position = new Point(30, 30);
+                MainWindow.WaitFor(() => false, 500);
+                UListViewPanel source = list.GetUListViewPanel();
+                source.RenderItems();
+                ViewItemBase item = Screens.Item(list, "dragme-sunset.png");
+                Point at = new Point(item.Left + 40, (item.Top + item.Bottom) / 2);
+                Ui.Click(source, at);
+                // The drag runs until the button is released: the release comes through the
+                // toolkit's queue a moment after the drag has begun.
+                Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+                MethodInfo post = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage",
+                    BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
+                IntPtr handle = source.Handle;
+                Thread release = new Thread(() => { Thread.Sleep(1000); post.Invoke(null, new object[] { handle, Enum.ToObject(msg, Ui.WM_LBUTTONUP), IntPtr.Zero, IntPtr.Zero }); });
+                Ui.Send(source, Ui.WM_LBUTTONDOWN, 1, at);
+                release.Start();
+                Ui.Send(source, Ui.WM_MOUSEMOVE, 1, new Point(at.X + 20, at.Y));
+                Assert.True(TestDrive.WaitFor(() => File.Exists(copied)));
+            }
+            finally
+            {
+                MainWindow.Form.Location = place;
+                File.Delete(picture);
+                File.Delete(copied);
+            }
+        }
+
+        [Fact]
         public void MyAccountsSignInButtonOpensTheSignInThatSignsIn()
         {
             TestDrive.Keeping(() =>
