@@ -16,12 +16,12 @@ namespace urDrive.Tests
     [Collection("Media drive")]
     public class MyFilesScreenTests
     {
-        [Fact]
-        public void MyFilesListsTheDriveAndADoubleClickedFolderOpensInIt()
+        /// <summary>
+        /// Shows My Files as the program does, waits for the folder (made at the drive's root by
+        /// the test) in its list, then acts on the screen; the folder goes afterwards.
+        /// </summary>
+        static void WithFolder(string folder, Action<UPanelMyFiles, UListView> act)
         {
-            string folder = Path.Combine(TestDrive.Root, "Docs");
-            Directory.CreateDirectory(Path.Combine(folder, "Letters"));
-            File.WriteAllText(Path.Combine(folder, "note.txt"), "note");
             try
             {
                 TestDrive.Keeping(() =>
@@ -31,13 +31,9 @@ namespace urDrive.Tests
                     using (Form form = Screens.Show(myFiles))
                     {
                         UListView list = Screens.Find<UListView>(myFiles, "_uListView");
-                        Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, "Docs") != null; }, 30000));
+                        Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, Path.GetFileName(folder)) != null; }, 30000));
                         list.GetUListViewPanel().RenderItems();
-
-                        Screens.DoubleClick(list, Screens.Item(list, "Docs"));
-
-                        Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, "Letters") != null && Screens.Item(list, "note.txt") != null; }, 30000));
-                        Assert.Equal("Docs", Screens.Find<UTreeView>(myFiles, "_uTreeView").GetTreeView().SelectedNode.Text);
+                        act(myFiles, list);
                     }
                 }, TestDrive.Config("AppConfig.xml"));
             }
@@ -48,36 +44,36 @@ namespace urDrive.Tests
         }
 
         [Fact]
+        public void MyFilesListsTheDriveAndADoubleClickedFolderOpensInIt()
+        {
+            string folder = Path.Combine(TestDrive.Root, "Docs");
+            Directory.CreateDirectory(Path.Combine(folder, "Letters"));
+            File.WriteAllText(Path.Combine(folder, "note.txt"), "note");
+            WithFolder(folder, (myFiles, list) =>
+            {
+                Screens.DoubleClick(list, Screens.Item(list, "Docs"));
+
+                Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, "Letters") != null && Screens.Item(list, "note.txt") != null; }, 30000));
+                Assert.Equal("Docs", Screens.Find<UTreeView>(myFiles, "_uTreeView").GetTreeView().SelectedNode.Text);
+            });
+        }
+
+        [Fact]
         public void TheListMenusOpenOpensAFolderInTheTree()
         {
             string folder = Path.Combine(TestDrive.Root, "Albums");
             Directory.CreateDirectory(Path.Combine(folder, "Summer"));
-            try
+            WithFolder(folder, (myFiles, list) =>
             {
-                TestDrive.Keeping(() =>
-                {
-                    LocalizationWrapper.InitialUrDrive();
-                    UPanelMyFiles myFiles = new UPanelMyFiles();
-                    using (Form form = Screens.Show(myFiles))
-                    {
-                        UListView list = Screens.Find<UListView>(myFiles, "_uListView");
-                        Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, "Albums") != null; }, 30000));
-                        UListViewPanel panel = list.GetUListViewPanel();
-                        panel.RenderItems();
-                        ViewItemBase item = Screens.Item(list, "Albums");
-                        Ui.Send(panel, 0x0204, 2, new Point(item.Left + 40, (item.Top + item.Bottom) / 2));
+                UListViewPanel panel = list.GetUListViewPanel();
+                ViewItemBase item = Screens.Item(list, "Albums");
+                Ui.Send(panel, 0x0204, 2, new Point(item.Left + 40, (item.Top + item.Bottom) / 2));
 
-                        panel.ContextMenu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "Open").PerformClick();
+                panel.ContextMenu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "Open").PerformClick();
 
-                        Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, "Summer") != null; }, 30000));
-                        Assert.Equal("Albums", Screens.Find<UTreeView>(myFiles, "_uTreeView").GetTreeView().SelectedNode.Text);
-                    }
-                }, TestDrive.Config("AppConfig.xml"));
-            }
-            finally
-            {
-                Directory.Delete(folder, true);
-            }
+                Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, "Summer") != null; }, 30000));
+                Assert.Equal("Albums", Screens.Find<UTreeView>(myFiles, "_uTreeView").GetTreeView().SelectedNode.Text);
+            });
         }
 
         [Fact]
