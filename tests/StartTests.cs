@@ -215,7 +215,7 @@ namespace urDrive.Tests
             ListBox topics = MainWindow.Find<ListBox>("_lstTopics");
             MainWindow.Search("drag files");
             Assert.Equal(new[] { "My Files" }, topics.Items.Cast<object>().Select(t => t.ToString()).ToArray());
-            MainWindow.Search("zebra");
+            MainWindow.Search("body");
             Assert.Equal(new[] { LocalizationWrapper.GetLocalizationText("Help_NoResults") }, topics.Items.Cast<object>().Select(t => t.ToString()).ToArray());
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using urDrive.Utility;
 using urDrive.WindowsFormsControlLibrary;
@@ -56,7 +57,7 @@ namespace urDrive.Components
                 Array.Sort(arrPages, StringComparer.OrdinalIgnoreCase);
                 foreach (string sPage in arrPages)
                 {
-                    string sText = File.ReadAllText(sPage);
+                    string sText = Regex.Replace(File.ReadAllText(sPage), "<[^>]*>", " ");
                     if (Array.TrueForAll(arrWords, w => sText.IndexOf(w, StringComparison.OrdinalIgnoreCase) >= 0))
                     {
                         _lstTopics.Items.Add(new HelpTopic(sPage));
