@@ -17,10 +17,13 @@ namespace urDrive.Business
 
 		   public void send(string filePathnoDrvLt)
 		   {
-			   this.queue.Enqueue(filePathnoDrvLt);
-			   if (this.queue.Count > capacityofQueue)
+			   lock (this.queue)
 			   {
-				   this.queue.Dequeue();
+			       this.queue.Enqueue(filePathnoDrvLt);
+			       if (this.queue.Count > capacityofQueue)
+			       {
+			           this.queue.Dequeue();
+			       }
 			   }
 			   
             
@@ -28,11 +31,14 @@ namespace urDrive.Business
 
 		   public string receive()
 		   {
-               while(this.queue.Count==0)
+               while (true)
                {
+                   lock (this.queue)
+                   {
+                       if (this.queue.Count > 0) return this.queue.Dequeue();
+                   }
                    Thread.Sleep(20);
                }
-               return this.queue.Dequeue();
 		   }
 	}
 
@@ -50,10 +56,13 @@ namespace urDrive.Business
 
         public void send(ImageWrapper4MyFile imageWrapper4MyFile)
         {
-            this.queue.Enqueue(imageWrapper4MyFile);
-            if (this.queue.Count > capacityofQueue)
+            lock (this.queue)
             {
-                this.queue.Dequeue();
+                this.queue.Enqueue(imageWrapper4MyFile);
+                if (this.queue.Count > capacityofQueue)
+                {
+                    this.queue.Dequeue();
+                }
             }
 
 
@@ -61,11 +70,14 @@ namespace urDrive.Business
 
         public ImageWrapper4MyFile receive()
         {
-            while (this.queue.Count == 0)
+            while (true)
             {
+                lock (this.queue)
+                {
+                    if (this.queue.Count > 0) return this.queue.Dequeue();
+                }
                 Thread.Sleep(20);
             }
-            return this.queue.Dequeue();
         }
     }
 
@@ -84,10 +96,13 @@ namespace urDrive.Business
 
         public void send(CacheLimitedCapacityMsgQCustimizedArgs folderPath)
         {
-            this.queue.Enqueue(folderPath);
-            if (this.queue.Count > capacityofQueue)
+            lock (this.queue)
             {
-                this.queue.Dequeue();
+                this.queue.Enqueue(folderPath);
+                if (this.queue.Count > capacityofQueue)
+                {
+                    this.queue.Dequeue();
+                }
             }
 
 
@@ -95,11 +110,14 @@ namespace urDrive.Business
 
         public CacheLimitedCapacityMsgQCustimizedArgs receive()
         {
-            while (this.queue.Count == 0)
+            while (true)
             {
+                lock (this.queue)
+                {
+                    if (this.queue.Count > 0) return this.queue.Dequeue();
+                }
                 Thread.Sleep(20);
             }
-            return this.queue.Dequeue();
         }
 
     }
