@@ -1759,14 +1759,31 @@ namespace urDrive.WindowsFormsControlLibrary
       }
     }
 
+    /// <summary>
+    /// The items are laid out on the view source's worker too; the invalidation is posted to the
+    /// list's thread (Mono's double buffer, unlike Win32's InvalidateRect, is not safe across threads).
+    /// </summary>
     public void CommonInvalidate()
     {
-      Invalidate();
+      CommonInvalidate(ClientRectangle);
     }
 
     private void CommonInvalidate(Rectangle rc)
     {
-      Invalidate(rc);
+      try
+      {
+        if (InvokeRequired)
+        {
+          BeginInvoke(new MethodInvoker(delegate { Invalidate(rc); }));
+        }
+        else
+        {
+          Invalidate(rc);
+        }
+      }
+      catch
+      {
+      }
     }
 
     private void ClearMarks()
