@@ -404,22 +404,31 @@ namespace urDrive.Tests
         /// </summary>
         static void CheckForUpdates<T>(Action<T> answer) where T : Form
         {
-            // The check's worker ends on the window's thread, as under the program's Application.Run.
+            // The check's worker ends on the window's thread, as under the program's Application.Run;
+            // xunit's own context comes back after, or its next step would wait for this thread's queue.
+            SynchronizationContext xunitContext = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            MainWindow.On(() => Ui.Click(MainWindow.Form.GetNavigationButtonSettings(), new Point(10, 10)));
-            bool answered = false;
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
+            try
             {
-                timer.Tick += delegate
+                MainWindow.On(() => Ui.Click(MainWindow.Form.GetNavigationButtonSettings(), new Point(10, 10)));
+                bool answered = false;
+                using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
                 {
-                    T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
-                    if (dialog == null || answered) return;
-                    answered = true;
-                    answer(dialog);
-                };
-                timer.Start();
-                MainWindow.Find<UdButton>("_butSoftwareUpdate").PerformClick();
-                Assert.True(MainWindow.WaitFor(() => answered, 20000));
+                    timer.Tick += delegate
+                    {
+                        T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+                        if (dialog == null || answered) return;
+                        answered = true;
+                        answer(dialog);
+                    };
+                    timer.Start();
+                    MainWindow.Find<UdButton>("_butSoftwareUpdate").PerformClick();
+                    Assert.True(MainWindow.WaitFor(() => answered, 20000));
+                }
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(xunitContext);
             }
         }
 
