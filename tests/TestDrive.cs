@@ -61,7 +61,9 @@ namespace urDrive.Tests
         }
 
         /// <summary>
-        /// Waits up to the timeout for the condition to hold.
+        /// Waits up to the timeout for the condition to hold. This thread's window events are
+        /// handled meanwhile, as the program's window thread handles them: a list's workers wait
+        /// for it to show their changes.
         /// </summary>
         public static bool WaitFor(Func<bool> condition, int timeoutMs = 10000)
         {
@@ -69,6 +71,7 @@ namespace urDrive.Tests
             while (!condition())
             {
                 if (DateTime.Now > end) return false;
+                System.Windows.Forms.Application.DoEvents();
                 Thread.Sleep(50);
             }
             return true;
