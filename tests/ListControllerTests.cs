@@ -29,14 +29,10 @@ namespace urDrive.Tests
         /// The messages the list sent to the rest of the program, with their arguments.
         /// </summary>
         public List<KeyValuePair<string, object>> Sent = new List<KeyValuePair<string, object>>();
-        readonly SynchronizationContext xunitContext = SynchronizationContext.Current;
 
         public ListOnForm(Func<UListView, Messenger, ListViewControllerBase> create, params string[] listenTo)
         {
             LocalizationWrapper.InitialUrDrive();
-            // The list's workers end on this thread, as under the program's Application.Run; xunit's
-            // own context would wait for a worker that a failed test left waiting for this thread.
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Form = Ui.Show(new Size(600, 400), List);
             Controller = create(List, Panel);
             Controller.Init(App);
@@ -168,15 +164,7 @@ namespace urDrive.Tests
         public void Dispose()
         {
             Controller.Active = false;
-            // The list leaves its source before it goes, and the changes already under way reach it
-            // first: a worker's change sent to a list already gone would wait for good (the program's
-            // lists go only with its process).
-            UListViewPanel panel = List.GetUListViewPanel();
-            panel.GetViewSource().PropertyChanged -= (System.ComponentModel.PropertyChangedEventHandler)Delegate.CreateDelegate(
-                typeof(System.ComponentModel.PropertyChangedEventHandler), panel, "OnViewSourceCollectionChanged");
-            TestDrive.WaitFor(() => false, 300);
             Form.Dispose();
-            SynchronizationContext.SetSynchronizationContext(xunitContext);
         }
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -22,9 +23,47 @@ namespace urDrive.Tests
         const int MK_LBUTTON = 1;
         static readonly MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
 
+        /// <summary>
+        /// A form on the tests' thread, as the program's window is on its own. While it is there,
+        /// the workers of its lists end on this thread, as under Application.Run (xunit's context
+        /// would wait for a worker that a failed test left waiting for this thread). Before it goes,
+        /// its lists leave their sources and the changes already under way reach them: a worker's
+        /// change sent to a list already gone would wait for good (the program's lists go only with
+        /// its process).
+        /// </summary>
+        public class TestForm : Form
+        {
+            readonly System.Threading.SynchronizationContext xunitContext = System.Threading.SynchronizationContext.Current;
+
+            public TestForm()
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            }
+
+            protected override void Dispose(bool disposing)
+            {
+                if (disposing)
+                {
+                    foreach (UListViewPanel panel in Lists(this).Where(p => p.GetViewSource() != null))
+                    {
+                        panel.GetViewSource().PropertyChanged -= (PropertyChangedEventHandler)Delegate.CreateDelegate(
+                            typeof(PropertyChangedEventHandler), panel, "OnViewSourceCollectionChanged");
+                    }
+                    TestDrive.WaitFor(() => false, 300);
+                }
+                base.Dispose(disposing);
+                if (disposing) System.Threading.SynchronizationContext.SetSynchronizationContext(xunitContext);
+            }
+
+            static IEnumerable<UListViewPanel> Lists(Control parent)
+            {
+                return parent.Controls.Cast<Control>().SelectMany(c => c is UListViewPanel ? new[] { (UListViewPanel)c } : Lists(c));
+            }
+        }
+
         public static Form Show(Size size, params Control[] controls)
         {
-            Form form = new Form { ClientSize = size };
+            Form form = new TestForm { ClientSize = size };
             form.Controls.AddRange(controls);
             form.Show();
             Application.DoEvents();

@@ -95,10 +95,23 @@ namespace urDrive.Tests
             FirstPanel = Shown();
         }
 
+        /// <summary>
+        /// Runs the action as under the program's Application.Run: the workers it starts end on this
+        /// thread (xunit's context would wait for a worker left waiting for this thread).
+        /// </summary>
         public static void On(Action action)
         {
-            action();
-            Application.DoEvents();
+            SynchronizationContext xunitContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            try
+            {
+                action();
+                Application.DoEvents();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(xunitContext);
+            }
         }
 
         /// <summary>
