@@ -26,10 +26,8 @@ namespace urDrive.Tests
         /// <summary>
         /// A form on the tests' thread, as the program's window is on its own. While it is there,
         /// the workers of its lists end on this thread, as under Application.Run (xunit's context
-        /// would wait for a worker that a failed test left waiting for this thread). Before it goes,
-        /// its lists leave their sources and the changes already under way reach them: a worker's
-        /// change sent to a list already gone would wait for good (the program's lists go only with
-        /// its process).
+        /// would wait for a worker that a failed test left waiting for this thread). Its lists leave
+        /// their sources before it goes.
         /// </summary>
         public class TestForm : Form
         {
@@ -42,23 +40,30 @@ namespace urDrive.Tests
 
             protected override void Dispose(bool disposing)
             {
-                if (disposing)
-                {
-                    foreach (UListViewPanel panel in Lists(this).Where(p => p.GetViewSource() != null))
-                    {
-                        panel.GetViewSource().PropertyChanged -= (PropertyChangedEventHandler)Delegate.CreateDelegate(
-                            typeof(PropertyChangedEventHandler), panel, "OnViewSourceCollectionChanged");
-                    }
-                    TestDrive.WaitFor(() => false, 300);
-                }
+                if (disposing) LeaveSources(this);
                 base.Dispose(disposing);
                 if (disposing) System.Threading.SynchronizationContext.SetSynchronizationContext(xunitContext);
             }
+        }
 
-            static IEnumerable<UListViewPanel> Lists(Control parent)
+        /// <summary>
+        /// The lists under the controls leave their sources, and the changes already under way reach
+        /// them, before the controls go: a worker's change sent to a list already gone would wait for
+        /// good (the program's lists go only with its process).
+        /// </summary>
+        public static void LeaveSources(params Control[] parents)
+        {
+            foreach (UListViewPanel panel in Lists(parents).Where(p => p.GetViewSource() != null))
             {
-                return parent.Controls.Cast<Control>().SelectMany(c => c is UListViewPanel ? new[] { (UListViewPanel)c } : Lists(c));
+                panel.GetViewSource().PropertyChanged -= (PropertyChangedEventHandler)Delegate.CreateDelegate(
+                    typeof(PropertyChangedEventHandler), panel, "OnViewSourceCollectionChanged");
             }
+            TestDrive.WaitFor(() => false, 300);
+        }
+
+        static IEnumerable<UListViewPanel> Lists(IEnumerable<Control> controls)
+        {
+            return controls.SelectMany(c => c is UListViewPanel ? new[] { (UListViewPanel)c } : Lists(c.Controls.Cast<Control>()));
         }
 
         public static Form Show(Size size, params Control[] controls)

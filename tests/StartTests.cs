@@ -37,13 +37,13 @@ namespace urDrive.Tests
         public void Dispose()
         {
             if (Form == null) return;
-            Form.Close();
             // The screens not on show when the window closes go with the program's process; here
             // they go now, or their lists would go on waiting for this thread to show each change.
-            foreach (MethodInfo panel in typeof(AppUIMgr).GetMethods().Where(m => m.Name.StartsWith("GetPanel") && m.GetParameters().Length == 0))
-            {
-                ((Control)panel.Invoke(AppUIMgr.GetInstance(), null)).Dispose();
-            }
+            Control[] panels = typeof(AppUIMgr).GetMethods().Where(m => m.Name.StartsWith("GetPanel") && m.GetParameters().Length == 0)
+                .Select(panel => (Control)panel.Invoke(AppUIMgr.GetInstance(), null)).ToArray();
+            Ui.LeaveSources(panels.Concat(new[] { Form }).ToArray());
+            Form.Close();
+            foreach (Control panel in panels) panel.Dispose();
             Application.DoEvents();
             Form = null;
             File.WriteAllBytes(TestDrive.Config("AppConfig.xml"), settings);
