@@ -1607,7 +1607,10 @@ namespace urDrive.Components
 
         protected override String[] HandlePaste()
         {
-            // Kept for listView_AfterCompletePasteEvent.
+            // Kept for listView_AfterCompletePasteEvent. The paste's thread starts inside
+            // base.HandlePaste and may end before it returns, so the files are kept before too.
+            IDataObject dataObject = Clipboard.GetDataObject();
+            sourceFiles = (dataObject == null) ? null : dataObject.GetData(DataFormats.FileDrop) as String[];
             sourceFiles = base.HandlePaste();
             return sourceFiles;
         }
