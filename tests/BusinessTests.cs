@@ -356,14 +356,15 @@ namespace urDrive.Tests
     public class AccountClientTests
     {
         /// <summary>
-        /// Runs the request and waits for its event.
+        /// Runs the request and waits for its event. The request and the server's answer each wait
+        /// for a pool thread, which in a busy run has come after more than 15 s.
         /// </summary>
         static T Ask<T>(Action<Action<T>> request)
         {
             T answer = default(T);
             ManualResetEvent done = new ManualResetEvent(false);
             request(a => { answer = a; done.Set(); });
-            Assert.True(done.WaitOne(15000));
+            Assert.True(done.WaitOne(60000));
             return answer;
         }
 
