@@ -417,11 +417,8 @@ namespace urDrive.Tests
         /// </summary>
         static void CheckForUpdates<T>(Action<T> answer) where T : Form
         {
-            // The check's worker ends on the window's thread, as under the program's Application.Run;
-            // xunit's own context comes back after, or its next step would wait for this thread's queue.
-            SynchronizationContext xunitContext = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            try
+            // The check's worker ends on the window's thread, as under the program's Application.Run.
+            MainWindow.On(() =>
             {
                 MainWindow.On(() => Ui.Click(MainWindow.Form.GetNavigationButtonSettings(), new Point(10, 10)));
                 bool answered = false;
@@ -438,11 +435,7 @@ namespace urDrive.Tests
                     MainWindow.Find<UdButton>("_butSoftwareUpdate").PerformClick();
                     Assert.True(MainWindow.WaitFor(() => answered, 20000));
                 }
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(xunitContext);
-            }
+            });
         }
 
         /// <summary>
