@@ -22,6 +22,11 @@ namespace urDrive.Tests
 
         public AutoUpdateTests()
         {
+            // Under Mono every WindowsFormsSynchronizationContext posts through one control, made
+            // on the thread that makes the process's first control. The updater runs on a thread of
+            // its own here, which ends: the tests' thread makes the first control, as the client's
+            // main thread does before its splash, or no later worker would tell its window it ended.
+            new Control().Dispose();
             DeleteLogs();
             folder = Path.Combine(TestDrive.Root, name);
             Directory.CreateDirectory(folder);
