@@ -441,7 +441,7 @@ namespace urDrive.Tests
         /// <summary>
         /// The process's id and command line (the program and its arguments), or none.
         /// </summary>
-        static string[] CommandLine(int id)
+        internal static string[] CommandLine(int id)
         {
             try
             {
@@ -518,6 +518,31 @@ namespace urDrive.Tests
                 bool exited = second.WaitForExit(60000);
                 if (!exited) second.Kill();
                 Assert.True(exited);
+            }
+        }
+
+        /// <summary>
+        /// The updater is started as the client starts it; its update fails with no server there,
+        /// and it waits on its window.
+        /// </summary>
+        [Fact]
+        public void AStartWhileTheUpdaterRunsExitsAndLeavesTheUpdateAlone()
+        {
+            string log = TestDrive.Config("update.log");
+            using (Process updater = Process.Start(Constants.Auto_Update_Path, "uuid|" + TestDrive.ServerUrl + "client/|9.1.0.zip|3145728|1"))
+            {
+                try
+                {
+                    Assert.True(TestDrive.WaitFor(() => File.Exists(log) && File.ReadAllText(log).Contains(">>start updating"), 30000));
+                    Assert.True((bool)program.GetMethod("CheckAutoUpdate", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new string[0] }));
+                    Assert.DoesNotContain(Process.GetProcesses(), p => StartTests.CommandLine(p.Id).Contains("recover"));
+                }
+                finally
+                {
+                    updater.Kill();
+                    updater.WaitForExit(5000);
+                    foreach (string file in new[] { "update.log", "update_old.log" }) File.Delete(TestDrive.Config(file));
+                }
             }
         }
 

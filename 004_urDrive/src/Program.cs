@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using urDrive.Utility;
+using urDrive.AutoUpdate;
 
 namespace urDrive
 {
@@ -209,9 +210,9 @@ namespace urDrive
         }
 
         /// <summary>
-        /// Returns true when this instance must exit. With no arguments, the rev log takes priority
-        /// over the old log, and either one hands control to AutoUpdate. A del log resumes an
-        /// interrupted cleanup. A running autoupdate or uninstall2 process also forces an exit.
+        /// Returns true when this instance must exit. With no arguments, a running autoupdate or
+        /// uninstall2 process forces an exit; else the rev log takes priority over the old log, and
+        /// either one hands control to AutoUpdate. A del log resumes an interrupted cleanup.
         /// With one argument, only "recover_failed" forces an exit. With two or more arguments,
         /// nothing is done.
         /// </summary>
@@ -220,6 +221,16 @@ namespace urDrive
             bool result = false;
             if (arg.Length <= 0)
             {
+                // A running updater or uninstaller comes first: while an update runs, its logs are
+                // not an interrupted update's. A process that has ended has no name ("").
+                Process[] pro = Process.GetProcesses();
+                foreach (Process p in pro)
+                {
+                    if (ProcessManager.GetProgramName(p).ToLower().Trim() == "autoupdate" || ProcessManager.GetProgramName(p).ToLower().Trim() == "uninstall2")
+                    {
+                        return true;
+                    }
+                }
                 if (File.Exists(recoverFailedPath))
                 {
                     deleteOldFile(UpdateCheck.UPDATE_EXCEPTION_RECOVER_FAILED);
@@ -241,22 +252,6 @@ namespace urDrive
                 if (File.Exists(firstStartLogPath))
                 {
                     deleteOldFile(UpdateCheck.UPDATE_FIRST_RUN);
-                }
-                Process[] pro = Process.GetProcesses();
-                foreach (Process p in pro)
-                {
-                    // A process that ended since the list was taken has no name to read: it is passed over.
-                    try
-                    {
-                        if (p.ProcessName.ToLower().Trim() == "autoupdate" || p.ProcessName.ToLower().Trim() == "uninstall2")
-                        {
-                            result = true;
-                            break;
-                        }
-                    }
-                    catch (InvalidOperationException)
-                    {
-                    }
                 }
             }
             else if (1 == arg.Length)

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using prinoDor.AutoUpdate.Library;
 using PrinoDor.AutoUpdate;
 using System.Diagnostics;
+using urDrive.AutoUpdate;
 namespace prinoDor.AutoUpdate
 {
     public partial class CheckUpdates : Form
@@ -159,14 +160,14 @@ namespace prinoDor.AutoUpdate
         private bool ProcessurDirvece()
         {
             bool flag = false;
-            Process[] localByName = Process.GetProcessesByName("urDrive");
+            Process[] localByName = Process.GetProcesses();
             int iKillProcessMaxTimes = 0;
 
             foreach (Process p_prinodor in localByName)
             {
                 // Process names are compared case-insensitively against both names.
-                if (p_prinodor.ProcessName.ToLower().Trim() == "urDrive".ToLower().Trim()
-                    || p_prinodor.ProcessName.ToLower().Trim() == "urDrive.vshost" .ToLower().Trim())
+                if (ProcessManager.GetProgramName(p_prinodor).ToLower().Trim() == "urDrive".ToLower().Trim()
+                    || ProcessManager.GetProgramName(p_prinodor).ToLower().Trim() == "urDrive.vshost" .ToLower().Trim())
                 {
                     // The counter starts at 0 and the check allows 0 through 3, so at most four
                     // matching processes are killed.

@@ -115,11 +115,11 @@ namespace prinoDor.AutoUpdate.Library
         /// </summary>
         private static void killprinoDorProcess()
         {
-            Process[] procList = Process.GetProcessesByName("urDrive");
+            Process[] procList = Process.GetProcesses();
             int killtime = 0;
             foreach (Process p in procList)
             {
-                if (p.ProcessName.ToLower().Trim() == "urDrive".ToLower().Trim() || p.ProcessName.ToLower().Trim() == "urDrive.vshost".ToLower().Trim())
+                if (ProcessManager.GetProgramName(p).ToLower().Trim() == "urDrive".ToLower().Trim() || ProcessManager.GetProgramName(p).ToLower().Trim() == "urDrive.vshost".ToLower().Trim())
                 {
                     if (killtime <= 3)
                     {
