@@ -282,6 +282,41 @@ namespace urDrive.Tests
                 Directory.Delete(to, true);
             }
         }
+        /// <summary>
+        /// A photo moved into another album outside the program is listed in that album only. The
+        /// move is handed to the media cache as one rename event, as Mono's watcher reports it
+        /// when it reads both halves of the move at once.
+        /// </summary>
+        [Fact]
+        public void APhotoMovedToAnotherAlbumOnTheDiskIsListedThereOnly()
+        {
+            string from = Album("Harbour", "boat.png", "gull.png");
+            string to = Album("Lighthouse", "lamp.png");
+            try
+            {
+                using (ListOnForm photos = Photos(to))
+                {
+                    Assert.True(photos.Shows("lamp.png"), string.Join(",", photos.Names()));
+                    photos.Panel.NotifyColleagues("treeViewSelectionChanged", new DirectoryInfo(from));
+                    Assert.True(photos.Shows("boat.png", "gull.png"), string.Join(",", photos.Names()));
+                    ImageFileListenerWatcher4Cache.watcher.EnableRaisingEvents = false;
+                    File.Move(Path.Combine(from, "gull.png"), Path.Combine(to, "gull.png"));
+                    ImageFileListenerWatcher4Cache.watcher.EnableRaisingEvents = true;
+                    ImageFileListenerWatcher4Cache.OnRenamed(ImageFileListenerWatcher4Cache.watcher, new RenamedEventArgs(WatcherChangeTypes.Renamed,
+                        TestDrive.Root, Path.Combine("Photos", "Lighthouse", "gull.png"), Path.Combine("Photos", "Harbour", "gull.png")));
+                    Assert.True(photos.Shows("boat.png"), string.Join(",", photos.Names()));
+
+                    photos.Panel.NotifyColleagues("treeViewSelectionChanged", new DirectoryInfo(to));
+                    Assert.True(photos.Shows("gull.png", "lamp.png"), string.Join(",", photos.Names()));
+                }
+            }
+            finally
+            {
+                Directory.Delete(from, true);
+                Directory.Delete(to, true);
+            }
+        }
+
         [Fact]
         public void ASearchShowsThePhotosWhoseNameHasTheText()
         {

@@ -208,6 +208,31 @@ namespace urDrive.Tests
                 }
             }
         }
+
+        /// <summary>
+        /// The media cache adds the items from a thread of its own; the bar it shows is made on the
+        /// window's thread, which can then scroll the list.
+        /// </summary>
+        [Fact]
+        public void AListThatAnotherThreadGrowsPastAPageShowsItsBarAndScrolls()
+        {
+            ViewSourceBase view;
+            UListView list = NewList(out view);
+            using (Form form = Ui.Show(new Size(600, 400), list))
+            {
+                System.Threading.Thread cache = new System.Threading.Thread(() =>
+                {
+                    for (int i = 0; i < 40; i++) view.Add(new ViewItemBase(File("more" + i + ".jpg", i)));
+                });
+                cache.Start();
+                Assert.True(TestDrive.WaitFor(() => !cache.IsAlive));
+                UListViewPanel panel = list.GetUListViewPanel();
+                Assert.True(panel._externalVScrollBar.Visible);
+                Assert.False(panel._externalVScrollBar.InvokeRequired);
+                Ui.Send(panel, 0x020A, -120 << 16, new Point(10, 10));
+                Assert.True(panel._externalVScrollBar.Value > 0);
+            }
+        }
     }
 
     public class FolderTreeTests

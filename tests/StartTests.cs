@@ -220,6 +220,23 @@ namespace urDrive.Tests
             }
         }
 
+        /// <summary>
+        /// Photos picked in the search box's list, with Home on show: the search shows Photos.
+        /// </summary>
+        [Fact]
+        public void APhotosSearchFromHomeShowsPhotosWithTheMatch()
+        {
+            MainWindow.Home();
+            UdComboBoxImageListView types = MainWindow.Find<UdComboBoxImageListView>("SearchButton");
+            MainWindow.On(() => Ui.Click(types, new Point(3, 3)));
+            MainWindow.On(() => Ui.Click(types.items.Controls.OfType<ImageItem>().Single(i => (SearchType)i.Tag == SearchType.MyPhotos), new Point(3, 3)));
+            MainWindow.Search("MOUNT");
+            UPanelPhotos panel = Assert.IsType<UPanelPhotos>(MainWindow.Shown());
+            UListView list = panel.Controls.Find("_uListView", true).OfType<UListView>().First();
+            Assert.True(MainWindow.WaitFor(() =>
+                list.ViewSource.GetAllItems().Select(i => i.GetProperty((int)ViewItemColumnKey.Name)).SequenceEqual(new[] { "mountain.jpg" })));
+        }
+
         [Fact]
         public void AHelpSearchListsTheTopicsWhosePagesHoldTheWords()
         {

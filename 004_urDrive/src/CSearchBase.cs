@@ -38,6 +38,19 @@ namespace urDrive
         }
 
         /// <summary>
+        /// Shows the panel whose list is searched, when another is on screen, as My Files' search
+        /// does before it searches.
+        /// </summary>
+        protected static void ShowSearchedPanel(AppPanel panel)
+        {
+            if (AppUIMgr.GetInstance().CurrentPanel() != panel)
+            {
+                AppCommon.CurrentAppPanel = panel;
+                AppUIMgr.GetInstance().ShowPanel(panel);
+            }
+        }
+
+        /// <summary>
         /// Shows the store of the Music panel and sends its browser to the store's search address
         /// (from the settings) with the words, URL-encoded.
         /// </summary>
@@ -76,6 +89,11 @@ namespace urDrive
     /// </summary>
     public class CMyPhotosSearch : CSearchBase
     {
+        public override void DoSearch(string keyWord, SearchType searchType)
+        {
+            ShowSearchedPanel(AppPanel.apd_Photo);
+            base.DoSearch(keyWord, searchType);
+        }
     }
 
     /// <summary>
@@ -83,6 +101,11 @@ namespace urDrive
     /// </summary>
     public class CMyVideosSearch : CSearchBase
     {
+        public override void DoSearch(string keyWord, SearchType searchType)
+        {
+            ShowSearchedPanel(AppPanel.apd_Video);
+            base.DoSearch(keyWord, searchType);
+        }
     }
 
     /// <summary>
@@ -90,5 +113,10 @@ namespace urDrive
     /// </summary>
     public class CMyHelpSearch : CSearchBase
     {
+        public override void DoSearch(string keyWord, SearchType searchType)
+        {
+            ShowSearchedPanel(AppPanel.apd_Help);
+            base.DoSearch(keyWord, searchType);
+        }
     }
 }

@@ -382,6 +382,7 @@ namespace urDrive
                     // "SIGNUP" comes from the sign-up dialog once the new account is signed in.
                     if ("SIGNUP".Equals(args) || new frmLogIn(false, mAppLevelMessenger, false).ShowDialog(this) == DialogResult.OK)
                     {
+                        udMainTitleBar1.uHead1.lbName.Text = AppCommon.currentUrFoozUser.Email;
                         udMainTitleBar1.uHead1.SignedInLabelChange(false);
                         udMainTitleBar1.uHead1.Invalidate();
                     }

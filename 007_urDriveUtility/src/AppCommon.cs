@@ -367,6 +367,22 @@ namespace urDrive.Utility
         }
 
         /// <summary>
+        /// Mono reports a file moved to another folder as one Renamed event, where Windows reports a
+        /// deletion and a creation: such a move is handed to the watcher's two handlers as those.
+        /// Gives whether it was one.
+        /// </summary>
+        public static bool HandOnMoveAsDeletedAndCreated(object sender, RenamedEventArgs e, FileSystemEventHandler onDeleted, FileSystemEventHandler onCreated)
+        {
+            if (getDirPathfromThis(e.OldFullPath) == getDirPathfromThis(e.FullPath))
+            {
+                return false;
+            }
+            onDeleted(sender, new FileSystemEventArgs(WatcherChangeTypes.Deleted, getDirPathfromThis(e.OldFullPath), getFileNamefromThis(e.OldFullPath)));
+            onCreated(sender, new FileSystemEventArgs(WatcherChangeTypes.Created, getDirPathfromThis(e.FullPath), getFileNamefromThis(e.FullPath)));
+            return true;
+        }
+
+        /// <summary>
         /// The extension without its dot, as "mp3".
         /// </summary>
         public static string GetExtensionfromPath(string sPath)

@@ -1197,9 +1197,9 @@ namespace urDrive.WindowsFormsControlLibrary
 
         // Scroll bar properties must be set on the UI thread that owns the control; calls from
         // other threads are marshalled with Invoke, which blocks until done.
-        if (_externalVScrollBar.InvokeRequired) {
+        if (BarsInvokeRequired()) {
           ThreadCorrectVScrollBarRangeUpdate method = new ThreadCorrectVScrollBarRangeUpdate(UpdateVScrollBarRange);
-          _externalVScrollBar.Invoke(method, new object[] {min, max, largeChange, bResetValue});
+          Invoke(method, new object[] {min, max, largeChange, bResetValue});
         } else {
           UpdateVScrollBarRange(min, max, largeChange, bResetValue);
         }
@@ -1226,6 +1226,16 @@ namespace urDrive.WindowsFormsControlLibrary
       }
     }
 
+    /// <summary>
+    /// Whether a change to the bars must go to the window's thread, through the panel's Invoke. The
+    /// panel is asked: a bar not shown yet has no handle to ask (its Invoke then runs on the calling
+    /// thread), and a bar shown from another thread would get its handle there.
+    /// </summary>
+    private bool BarsInvokeRequired()
+    {
+      return IsHandleCreated && InvokeRequired;
+    }
+
     protected void ThreadSafeVScrollBarSizeUpdate(int nNewHeight)
     {
       MethodInvoker method = null;
@@ -1233,16 +1243,15 @@ namespace urDrive.WindowsFormsControlLibrary
       {
         if (_externalVScrollBar.Height != nNewHeight)
         {
-          if (_externalVScrollBar.InvokeRequired)
+          if (BarsInvokeRequired())
           {
-            UdScrollBarEx barEx = _externalVScrollBar;
             if (method == null)
             {
               method = delegate {
                 _externalVScrollBar.Height = nNewHeight;
               };
             }
-            barEx.Invoke(method);
+            Invoke(method);
           }
           else
           {
@@ -1262,16 +1271,15 @@ namespace urDrive.WindowsFormsControlLibrary
       {
         if (_externalHScrollBar.Width != nNewWidth)
         {
-          if (_externalHScrollBar.InvokeRequired)
+          if (BarsInvokeRequired())
           {
-            UdScrollBarEx barEx = _externalHScrollBar;
             if (method == null)
             {
               method = delegate {
                 _externalHScrollBar.Width = nNewWidth;
               };
             }
-            barEx.Invoke(method);
+            Invoke(method);
           }
           else
           {
@@ -1499,16 +1507,15 @@ namespace urDrive.WindowsFormsControlLibrary
 
         // The bar may be touched from a worker thread, so visibility is set through Invoke when
         // needed.
-        if (_externalVScrollBar.InvokeRequired)
+        if (BarsInvokeRequired())
         {
-          UdScrollBarEx barEx = _externalVScrollBar;
           if (invoker == null)
           {
             invoker = delegate {
               _externalVScrollBar.Visible = !bAllItemsFit;
             };
           }
-          barEx.Invoke(invoker);
+          Invoke(invoker);
         }
         else
         {

@@ -578,6 +578,9 @@ namespace urDrive.WindowsFormsControlLibrary
                         childNode.Nodes.Add("--");
                     }
                     this.Refresh();
+                    // Sorting lays the tree out again, which takes the focus (the list's rename
+                    // box opens after it, or it would close at once) and drops the selection.
+                    SortTreeNodesByNumber(nod);
                     if (this.SelectedNode == null)
                     {
                         if (this.oldSelectedTreeNode != null)
@@ -585,9 +588,6 @@ namespace urDrive.WindowsFormsControlLibrary
                             this.SelectedNode = oldSelectedTreeNode;
                         }
                     }
-                    // Sorting lays the tree out again, which takes the focus: the list's rename
-                    // box opens after it, or it would close at once.
-                    SortTreeNodesByNumber(nod);
                     if (!string.IsNullOrEmpty(AppCommon.NewFolderFullPath))
                     {
                         AppCommon.mAppLevelMessenger.NotifyColleagues("UListView_ActiveLabeleditor", AppCommon.NewFolderFullPath);

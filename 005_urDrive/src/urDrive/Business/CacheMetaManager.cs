@@ -169,11 +169,15 @@ namespace urDrive.Business
         // Define the event handlers. 
         public static void OnRenamed(object sender, FileSystemEventArgs e)
         {
+            if (AppCommon.HandOnMoveAsDeletedAndCreated(sender, (RenamedEventArgs)e, OnDeleted, OnCreated))
+            {
+                return;
+            }
             RenamedEventArgs _e = (RenamedEventArgs)e;
             string string_oldFullPath_drvLt = _e.OldFullPath.ToLower();
 
-            // The folder is taken from the old path, so a move out of the photo folder is still
-            // seen while a move into it from outside is dropped.
+            // A rename here stays in its folder (a move was handed on above as a deletion and a
+            // creation); the folder is taken from the old path.
             string folderPath_drvLt = AppCommon.getDirPathfromThis(string_oldFullPath_drvLt);
 
             string string_fullName_drvLt = _e.FullPath.ToLower();
@@ -348,6 +352,10 @@ namespace urDrive.Business
         // Define the event handlers. 
         public static void OnRenamed(object sender, FileSystemEventArgs e)
         {
+            if (AppCommon.HandOnMoveAsDeletedAndCreated(sender, (RenamedEventArgs)e, OnDeleted, OnCreated))
+            {
+                return;
+            }
             RenamedEventArgs _e = (RenamedEventArgs)e;
             string absFname = _e.OldFullPath.ToLower();
             string fname = AppCommon.TrimDriveLetter(absFname);
@@ -529,6 +537,10 @@ namespace urDrive.Business
         // Define the event handlers. 
         public static void OnRenamed(object sender, FileSystemEventArgs e)
         {
+            if (AppCommon.HandOnMoveAsDeletedAndCreated(sender, (RenamedEventArgs)e, OnDeleted, OnCreated))
+            {
+                return;
+            }
             RenamedEventArgs _e = (RenamedEventArgs)e;
             string string_oldFullPath_drvLt = _e.OldFullPath.ToLower();
             string oldFileFname = AppCommon.TrimDriveLetter(string_oldFullPath_drvLt);
