@@ -226,7 +226,8 @@ namespace urDrive
                 Process[] pro = Process.GetProcesses();
                 foreach (Process p in pro)
                 {
-                    if (ProcessManager.GetProgramName(p).ToLower().Trim() == "autoupdate" || ProcessManager.GetProgramName(p).ToLower().Trim() == "uninstall2")
+                    string name = ProcessManager.GetProgramName(p).ToLower().Trim();
+                    if (name == "autoupdate" || name == "uninstall2")
                     {
                         return true;
                     }

@@ -166,8 +166,9 @@ namespace prinoDor.AutoUpdate
             foreach (Process p_prinodor in localByName)
             {
                 // Process names are compared case-insensitively against both names.
-                if (ProcessManager.GetProgramName(p_prinodor).ToLower().Trim() == "urDrive".ToLower().Trim()
-                    || ProcessManager.GetProgramName(p_prinodor).ToLower().Trim() == "urDrive.vshost" .ToLower().Trim())
+                string name = ProcessManager.GetProgramName(p_prinodor).ToLower().Trim();
+                if (name == "urDrive".ToLower().Trim()
+                    || name == "urDrive.vshost" .ToLower().Trim())
                 {
                     // The counter starts at 0 and the check allows 0 through 3, so at most four
                     // matching processes are killed.

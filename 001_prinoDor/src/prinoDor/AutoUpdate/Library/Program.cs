@@ -119,7 +119,8 @@ namespace prinoDor.AutoUpdate.Library
             int killtime = 0;
             foreach (Process p in procList)
             {
-                if (ProcessManager.GetProgramName(p).ToLower().Trim() == "urDrive".ToLower().Trim() || ProcessManager.GetProgramName(p).ToLower().Trim() == "urDrive.vshost".ToLower().Trim())
+                string name = ProcessManager.GetProgramName(p).ToLower().Trim();
+                if (name == "urDrive".ToLower().Trim() || name == "urDrive.vshost".ToLower().Trim())
                 {
                     if (killtime <= 3)
                     {
