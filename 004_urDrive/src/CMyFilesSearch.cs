@@ -21,11 +21,7 @@ namespace urDrive
         /// </summary>
         public override void DoSearch(string keyWord, SearchType searchType)
         {
-            if (AppUIMgr.GetInstance().CurrentPanel() != AppPanel.apd_MyFiles)
-            {
-                AppCommon.CurrentAppPanel = AppPanel.apd_MyFiles;
-                AppUIMgr.GetInstance().ShowPanel(AppPanel.apd_MyFiles);
-            }
+            ShowSearchedPanel(AppPanel.apd_MyFiles);
 
             base.DoSearch(keyWord, searchType);
         }

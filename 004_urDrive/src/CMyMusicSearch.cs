@@ -16,11 +16,7 @@ namespace urDrive
         {
             // CurrentAppPanel is set before ShowPanel, and only when switching. An empty or null
             // keyword skips the notification, but the base search still runs.
-            if (AppUIMgr.GetInstance().CurrentPanel() != AppPanel.SEARCH_SONGS)
-            {
-                AppCommon.CurrentAppPanel = AppPanel.SEARCH_SONGS;
-                AppUIMgr.GetInstance().ShowPanel(AppPanel.SEARCH_SONGS);
-            }
+            ShowSearchedPanel(AppPanel.SEARCH_SONGS);
 
             if (!String.IsNullOrEmpty(keyWord))
             {

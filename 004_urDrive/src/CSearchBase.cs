@@ -38,8 +38,8 @@ namespace urDrive
         }
 
         /// <summary>
-        /// Shows the panel whose list is searched, when another is on screen, as My Files' search
-        /// does before it searches.
+        /// Shows the panel whose list is searched, when another is on screen, before the search.
+        /// AppCommon.CurrentAppPanel is set before ShowPanel.
         /// </summary>
         protected static void ShowSearchedPanel(AppPanel panel)
         {
