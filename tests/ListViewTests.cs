@@ -18,7 +18,7 @@ namespace urDrive.Tests
     /// </summary>
     public static class Ui
     {
-        public const int WM_KEYDOWN = 0x0100, WM_KEYUP = 0x0101;
+        public const int WM_ACTIVATE = 0x0006, WM_KEYDOWN = 0x0100, WM_KEYUP = 0x0101, WM_CHAR = 0x0102;
         public const int WM_MOUSEMOVE = 0x0200, WM_LBUTTONDOWN = 0x0201, WM_LBUTTONUP = 0x0202;
         const int MK_LBUTTON = 1;
         static readonly MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -235,6 +235,7 @@ namespace urDrive.Tests
         }
     }
 
+    [Collection("Media drive")]
     public class FolderTreeTests
     {
         static string Photos { get { return Path.GetFullPath(Constants.strurDriveMyPhotoFullPath); } }
@@ -267,6 +268,31 @@ namespace urDrive.Tests
         static void Rename(UdTreeView view, TreeNode node, string name)
         {
             List<string> messages = new List<string>();
+            Timer closer = DialogCloser(messages);
+            UdTreeNodeLabel editor = OpenNameBox(view, node);
+            editor.Text = name;
+            Ui.Key(editor, Ui.WM_KEYDOWN, Keys.Enter);
+            closer.Stop();
+            Assert.Empty(messages);
+        }
+
+        /// <summary>
+        /// Opens the node's name box as the user does (F2).
+        /// </summary>
+        static UdTreeNodeLabel OpenNameBox(UdTreeView view, TreeNode node)
+        {
+            view.SelectedNode = node;
+            Ui.Key(view, Ui.WM_KEYUP, Keys.F2);
+            UdTreeNodeLabel editor = view.Controls.OfType<UdTreeNodeLabel>().Single();
+            Assert.True(editor.Visible);
+            return editor;
+        }
+
+        /// <summary>
+        /// Closes each message box shown while it runs, as OK does, and keeps its text.
+        /// </summary>
+        static Timer DialogCloser(List<string> messages)
+        {
             Timer closer = new Timer { Interval = 300 };
             closer.Tick += (s, e) =>
             {
@@ -277,14 +303,7 @@ namespace urDrive.Tests
                 }
             };
             closer.Start();
-            view.SelectedNode = node;
-            Ui.Key(view, Ui.WM_KEYUP, Keys.F2);
-            UdTreeNodeLabel editor = view.Controls.OfType<UdTreeNodeLabel>().Single();
-            Assert.True(editor.Visible);
-            editor.Text = name;
-            Ui.Key(editor, Ui.WM_KEYDOWN, Keys.Enter);
-            closer.Stop();
-            Assert.Empty(messages);
+            return closer;
         }
 
         static void Cleaning(Action action, params string[] folders)
@@ -323,6 +342,85 @@ namespace urDrive.Tests
                     Assert.Equal(new[] { "Autumn", "Winter" }, Texts(albums.Nodes));
                 }
             }, "Summer", "Autumn", "Winter");
+        }
+
+        /// <summary>
+        /// The sort after a new folder moved the selection off the folders beside it: to none for
+        /// the last album, to the next node for a subfolder.
+        /// </summary>
+        [Fact]
+        public void AFolderMadeBesideTheSelectedOneKeepsTheSelection()
+        {
+            Cleaning(() =>
+            {
+                TreeNode albums;
+                UTreeView tree = NewTree(out albums);
+                UdTreeView view = tree.GetTreeView();
+                using (Form form = Ui.Show(new Size(240, 320), tree))
+                {
+                    foreach (string name in new[] { "Beach", "Holiday", "Zoo" })
+                    {
+                        Directory.CreateDirectory(Path.Combine(Photos, name));
+                    }
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return albums.Nodes.Count == 3; }));
+                    TreeNode holiday = albums.Nodes.Find("Holiday", false)[0];
+                    Directory.CreateDirectory(Path.Combine(Photos, "Holiday", "Day 2"));
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return holiday.Nodes.Count == 1; }));
+
+                    TreeNode beach = albums.Nodes.Find("Beach", false)[0], dayTwo = holiday.Nodes[0];
+                    view.SelectedNode = beach;
+                    Directory.CreateDirectory(Path.Combine(Photos, "City"));
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return albums.Nodes.Count == 4; }));
+                    Assert.Same(beach, view.SelectedNode);
+
+                    holiday.Expand();
+                    view.SelectedNode = dayTwo;
+                    Directory.CreateDirectory(Path.Combine(Photos, "Holiday", "Day 1"));
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return holiday.Nodes.Count == 2; }));
+                    Assert.Same(dayTwo, view.SelectedNode);
+                }
+            }, "Beach", "Holiday", "Zoo", "City");
+        }
+
+        /// <summary>
+        /// A refused character's message, once answered, leaves the name box open with the focus:
+        /// the window's activation keeps the edit going, and a click on another node ends it on
+        /// the node being named.
+        /// </summary>
+        [Fact]
+        public void ARefusedCharacterLeavesTheNameBoxOpenForTheNodeBeingNamed()
+        {
+            Cleaning(() =>
+            {
+                LocalizationWrapper.InitialUrDrive();
+                TreeNode albums;
+                UTreeView tree = NewTree(out albums);
+                UdTreeView view = tree.GetTreeView();
+                using (Form form = Ui.Show(new Size(240, 320), tree))
+                {
+                    foreach (string name in new[] { "Beach", "Zoo" })
+                    {
+                        Directory.CreateDirectory(Path.Combine(Photos, name));
+                    }
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return albums.Nodes.Count == 2; }));
+                    TreeNode zoo = albums.Nodes.Find("Zoo", false)[0];
+                    List<string> messages = new List<string>();
+                    Timer closer = DialogCloser(messages);
+                    UdTreeNodeLabel editor = OpenNameBox(view, albums.Nodes.Find("Beach", false)[0]);
+                    editor.Text = "Beach 2";
+                    Ui.Send(editor, Ui.WM_CHAR, '?', Point.Empty);
+                    closer.Stop();
+                    Assert.Single(messages);
+
+                    Ui.Send(form, Ui.WM_ACTIVATE, 1, Point.Empty);
+                    Assert.True(editor.Visible);
+                    Ui.Click(view, new Point(zoo.Bounds.X + 5, zoo.Bounds.Y + 5));
+
+                    Assert.False(editor.Visible);
+                    Assert.Equal(new[] { "Beach 2", "Zoo" }, Texts(albums.Nodes));
+                    Assert.True(Directory.Exists(Path.Combine(Photos, "Beach 2")));
+                }
+            }, "Beach", "Zoo", "Beach 2");
         }
 
         [Fact]

@@ -279,7 +279,7 @@ namespace urDrive.Tests
                     UdTreeView tree = Screens.Find<UTreeView>(photos, "_uTreeView").GetTreeView();
                     UListView list = Screens.Find<UListView>(photos, "_uListView");
                     tree.SelectedNode = tree.Nodes.Find("Garden", true).Single();
-                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return list.ViewSource.GetAllItems().Count == 3 && Screens.Item(list, "Rose.png") != null; }, 75000));
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return list.ViewSource.GetAllItems().Count == 3 && Screens.Item(list, "Rose.png") != null && Screens.Item(list, "Rose.png").Bottom > 0; }, 75000));
                     Assert.Equal("Garden", list.HeaderText);
 
                     Screens.DoubleClick(list, Screens.Item(list, "Rose.png"));

@@ -579,11 +579,12 @@ namespace urDrive.WindowsFormsControlLibrary
                     }
                     this.Refresh();
                     // Sorting lays the tree out again, which takes the focus (the list's rename
-                    // box opens after it, or it would close at once) and drops the selection.
+                    // box opens after it, or it would close at once) and moves the selection off
+                    // a node it sorts, to the next node or to none.
                     SortTreeNodesByNumber(nod);
-                    if (this.SelectedNode == null)
+                    if (this.SelectedNode != this.oldSelectedTreeNode)
                     {
-                        if (this.oldSelectedTreeNode != null)
+                        if (this.oldSelectedTreeNode != null && this.oldSelectedTreeNode.TreeView == this)
                         {
                             this.SelectedNode = oldSelectedTreeNode;
                         }
@@ -1706,6 +1707,11 @@ namespace urDrive.WindowsFormsControlLibrary
                 e.KeyChar = (char)Keys.Escape;
                 string strSpecialCharacters = LocalizationWrapper.GetLocalizationText("PRM_URDRIVE_ILLEGALCHARACTER");
                 DialogResultHelper.SysInformation(strSpecialCharacters); 
+                // Once the message is answered the editor takes the focus back. It is also made
+                // the form's active control, the one the window's activation focuses (else the
+                // screen that holds the tree, and the edit would end).
+                this.lbTreeNodeEditor.Focus();
+                this.FindForm().ActiveControl = this.lbTreeNodeEditor;
             }
             else
             {
