@@ -19,8 +19,8 @@ namespace urDrive.Tests
     public static class Ui
     {
         public const int WM_ACTIVATE = 0x0006, WM_KEYDOWN = 0x0100, WM_KEYUP = 0x0101, WM_CHAR = 0x0102;
-        public const int WM_MOUSEMOVE = 0x0200, WM_LBUTTONDOWN = 0x0201, WM_LBUTTONUP = 0x0202;
-        const int MK_LBUTTON = 1;
+        public const int WM_MOUSEMOVE = 0x0200, WM_LBUTTONDOWN = 0x0201, WM_LBUTTONUP = 0x0202, WM_RBUTTONDOWN = 0x0204, WM_RBUTTONUP = 0x0205;
+        public const int MK_LBUTTON = 1, MK_RBUTTON = 2;
         static readonly MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
 
         /// <summary>
@@ -421,6 +421,41 @@ namespace urDrive.Tests
                     Assert.True(Directory.Exists(Path.Combine(Photos, "Beach 2")));
                 }
             }, "Beach", "Zoo", "Beach 2");
+        }
+
+        /// <summary>
+        /// A right-click on the selected node, handed to the overlay as the toolkit does, opens the
+        /// node's menu once (the overlay's context-menu message opened it a second time).
+        /// </summary>
+        [Fact]
+        public void ARightClickOnTheSelectedNodeOpensItsMenuOnce()
+        {
+            Cleaning(() =>
+            {
+                TreeNode albums;
+                UTreeView tree = NewTree(out albums);
+                UdTreeView view = tree.GetTreeView();
+                using (Form form = Ui.Show(new Size(240, 320), tree))
+                {
+                    Directory.CreateDirectory(Path.Combine(Photos, "Beach"));
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return albums.Nodes.Count == 1; }));
+                    TreeNode beach = albums.Nodes[0];
+                    view.SelectedNode = beach;
+                    int opened = 0;
+                    beach.ContextMenu.Popup += (s, e) => opened++;
+                    FieldInfo menuWindow = typeof(Menu).GetField("Wnd", BindingFlags.Instance | BindingFlags.NonPublic);
+                    Timer closer = new Timer { Interval = 300 };
+                    closer.Tick += (s, e) => { Control shown = (Control)menuWindow.GetValue(beach.ContextMenu); if (shown != null) shown.Hide(); };
+                    closer.Start();
+                    Control overlay = view.Controls.Cast<Control>().Single(c => c.GetType().Name == "uPictureBox");
+                    Point p = new Point(beach.Bounds.X + 5, beach.Bounds.Y + 5);
+                    Ui.Send(overlay, Ui.WM_RBUTTONDOWN, Ui.MK_RBUTTON, p);
+                    Ui.Send(overlay, Ui.WM_RBUTTONUP, 0, p);
+                    closer.Stop();
+
+                    Assert.Equal(1, opened);
+                }
+            }, "Beach");
         }
 
         [Fact]

@@ -1136,6 +1136,7 @@ namespace urDrive.WindowsFormsControlLibrary
         private const int WM_LBUTTONDBLCLK = 0x0203;
         private const int WM_RBUTTONDOWN = 0x0204;
         private const int WM_MOUSELEAVE = 0x02A3;
+        private const int WM_CONTEXTMENU = 0x007B;
         private const int SB_HORZ = 0;
         private const int SB_VERT = 1;
 
@@ -2418,6 +2419,11 @@ namespace urDrive.WindowsFormsControlLibrary
                                 m.WParam,
                                 m.LParam);
                         }
+                    }
+                    else if (m.Msg == WM_CONTEXTMENU)
+                    {
+                        // The parent opens its menu from the forwarded button-down, so this is not passed on.
+                        return;
                     }
                     else if (m.Msg == WM_LBUTTONUP)
                     {
