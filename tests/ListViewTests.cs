@@ -277,10 +277,13 @@ namespace urDrive.Tests
         }
 
         /// <summary>
-        /// Opens the node's name box as the user does (F2).
+        /// Opens the node's name box as the user does (F2), once the folder has stood a moment as a
+        /// user's has: Mono's watcher may report the rename of a folder made just before as a
+        /// deletion and a creation, and the tree, which renames its node itself, would list it twice.
         /// </summary>
         static UdTreeNodeLabel OpenNameBox(UdTreeView view, TreeNode node)
         {
+            TestDrive.WaitFor(() => false, 2500);
             view.SelectedNode = node;
             Ui.Key(view, Ui.WM_KEYUP, Keys.F2);
             UdTreeNodeLabel editor = view.Controls.OfType<UdTreeNodeLabel>().Single();
