@@ -279,7 +279,9 @@ namespace urDrive.Tests
                     UdTreeView tree = Screens.Find<UTreeView>(photos, "_uTreeView").GetTreeView();
                     UListView list = Screens.Find<UListView>(photos, "_uListView");
                     tree.SelectedNode = tree.Nodes.Find("Garden", true).Single();
-                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return list.ViewSource.GetAllItems().Count == 3 && Screens.Item(list, "Rose.png") != null && Screens.Item(list, "Rose.png").Bottom > 0; }, 75000));
+                    // Each photo has its own row: a row laid out before the last photo came in may
+                    // still be where the next layout puts another photo.
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); List<ViewItemBase> items = list.ViewSource.GetAllItems(); return items.Count == 3 && items.All(i => i.Bottom > 0) && items.Select(i => i.Top).Distinct().Count() == 3; }, 75000));
                     Assert.Equal("Garden", list.HeaderText);
 
                     Screens.DoubleClick(list, Screens.Item(list, "Rose.png"));
