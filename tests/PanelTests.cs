@@ -281,7 +281,7 @@ namespace urDrive.Tests
                     tree.SelectedNode = tree.Nodes.Find("Garden", true).Single();
                     // Each photo has its own row: a row laid out before the last photo came in may
                     // still be where the next layout puts another photo.
-                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); List<ViewItemBase> items = list.ViewSource.GetAllItems(); return items.Count == 3 && items.All(i => i.Bottom > 0) && items.Select(i => i.Top).Distinct().Count() == 3; }, 75000));
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); List<ViewItemBase> items = list.ViewSource.GetAllItems(); return items.Count == 3 && Screens.Item(list, "Rose.png") != null && items.All(i => i.Bottom > 0) && items.Select(i => i.Top).Distinct().Count() == 3; }, 75000));
                     Assert.Equal("Garden", list.HeaderText);
 
                     Screens.DoubleClick(list, Screens.Item(list, "Rose.png"));
