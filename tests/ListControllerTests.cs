@@ -130,17 +130,7 @@ namespace urDrive.Tests
             UListViewPanel panel = List.GetUListViewPanel();
             panel.Refresh();
             Application.DoEvents();
-            Point p = new Point(300, 390);
-            // The list lays out its rows on its source's thread: a right-click on an item waits
-            // until the item's row is where the list finds it.
-            Assert.True(onItem == null || TestDrive.WaitFor(() =>
-            {
-                Application.DoEvents();
-                ViewItemBase item = Item(onItem);
-                p = new Point(item.Left + 40, (item.Top + item.Bottom) / 2);
-                return panel.GetItemByPosition(p) == item;
-            }), onItem);
-            Ui.Send(panel, 0x0204, 2, p);
+            Ui.Send(panel, 0x0204, 2, onItem == null ? new Point(300, 390) : Screens.Row(List, onItem));
             MenuItem menuItem = panel.ContextMenu.MenuItems.Cast<MenuItem>().Single(m => m.Text == text);
             Assert.True(menuItem.Enabled, text);
             menuItem.PerformClick();

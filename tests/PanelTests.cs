@@ -45,10 +45,27 @@ namespace urDrive.Tests
         public static void DoubleClick(UListView list, ViewItemBase item)
         {
             UListViewPanel panel = list.GetUListViewPanel();
-            Point p = new Point(item.Left + 40, (item.Top + item.Bottom) / 2);
+            Point p = Row(list, item.GetProperty((int)ViewItemColumnKey.Name));
             Ui.Click(panel, p);
             Ui.Send(panel, 0x0203, 1, p);
             Ui.Send(panel, Ui.WM_LBUTTONUP, 0, p);
+        }
+
+        /// <summary>
+        /// A point on the named item's row. The list lays out its rows on its source's thread, so
+        /// this waits until the list finds the item there.
+        /// </summary>
+        public static Point Row(UListView list, string name)
+        {
+            Point p = Point.Empty;
+            Assert.True(TestDrive.WaitFor(() =>
+            {
+                Application.DoEvents();
+                ViewItemBase item = Item(list, name);
+                p = new Point(item.Left + 40, (item.Top + item.Bottom) / 2);
+                return list.GetUListViewPanel().GetItemByPosition(p) == item;
+            }), name);
+            return p;
         }
 
         public static ViewItemBase Item(UListView list, string name)
@@ -279,9 +296,7 @@ namespace urDrive.Tests
                     UdTreeView tree = Screens.Find<UTreeView>(photos, "_uTreeView").GetTreeView();
                     UListView list = Screens.Find<UListView>(photos, "_uListView");
                     tree.SelectedNode = tree.Nodes.Find("Garden", true).Single();
-                    // Each photo has its own row: a row laid out before the last photo came in may
-                    // still be where the next layout puts another photo.
-                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); List<ViewItemBase> items = list.ViewSource.GetAllItems(); return items.Count == 3 && Screens.Item(list, "Rose.png") != null && items.All(i => i.Bottom > 0) && items.Select(i => i.Top).Distinct().Count() == 3; }, 75000));
+                    Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return list.ViewSource.GetAllItems().Count == 3 && Screens.Item(list, "Rose.png") != null; }, 75000));
                     Assert.Equal("Garden", list.HeaderText);
 
                     Screens.DoubleClick(list, Screens.Item(list, "Rose.png"));

@@ -66,8 +66,7 @@ namespace urDrive.Tests
             WithFolder(folder, (myFiles, list) =>
             {
                 UListViewPanel panel = list.GetUListViewPanel();
-                ViewItemBase item = Screens.Item(list, "Albums");
-                Ui.Send(panel, 0x0204, 2, new Point(item.Left + 40, (item.Top + item.Bottom) / 2));
+                Ui.Send(panel, 0x0204, 2, Screens.Row(list, "Albums"));
 
                 panel.ContextMenu.MenuItems.Cast<MenuItem>().Single(m => m.Text == "Open").PerformClick();
 
