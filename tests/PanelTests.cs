@@ -52,20 +52,24 @@ namespace urDrive.Tests
         }
 
         /// <summary>
-        /// A point on the named item's row. The list lays out its rows on its source's thread, so
-        /// this waits until the list finds the item there.
+        /// A point on the named item's row. The list lays out its rows on its source's thread, after
+        /// the source has changed, so this waits until the list finds each item of its source at
+        /// that item's own row: an item that has just come in may still move the others down.
         /// </summary>
         public static Point Row(UListView list, string name)
         {
-            Point p = Point.Empty;
+            UListViewPanel panel = list.GetUListViewPanel();
             Assert.True(TestDrive.WaitFor(() =>
             {
                 Application.DoEvents();
-                ViewItemBase item = Item(list, name);
-                p = new Point(item.Left + 40, (item.Top + item.Bottom) / 2);
-                return list.GetUListViewPanel().GetItemByPosition(p) == item;
+                return Item(list, name) != null && list.ViewSource.GetAllItems().All(i => panel.GetItemByPosition(At(i)) == i);
             }), name);
-            return p;
+            return At(Item(list, name));
+        }
+
+        private static Point At(ViewItemBase item)
+        {
+            return new Point(item.Left + 40, (item.Top + item.Bottom) / 2);
         }
 
         public static ViewItemBase Item(UListView list, string name)
