@@ -40,12 +40,12 @@ namespace urDrive.Tests
         }
 
         /// <summary>
-        /// A double-click on the list's item, as the toolkit hands it on.
+        /// A double-click on the list's named item, as the toolkit hands it on.
         /// </summary>
-        public static void DoubleClick(UListView list, ViewItemBase item)
+        public static void DoubleClick(UListView list, string name)
         {
             UListViewPanel panel = list.GetUListViewPanel();
-            Point p = Row(list, item.GetProperty((int)ViewItemColumnKey.Name));
+            Point p = Row(list, name);
             Ui.Click(panel, p);
             Ui.Send(panel, 0x0203, 1, p);
             Ui.Send(panel, Ui.WM_LBUTTONUP, 0, p);
@@ -303,7 +303,7 @@ namespace urDrive.Tests
                     Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return list.ViewSource.GetAllItems().Count == 3 && Screens.Item(list, "Rose.png") != null; }, 75000));
                     Assert.Equal("Garden", list.HeaderText);
 
-                    Screens.DoubleClick(list, Screens.Item(list, "Rose.png"));
+                    Screens.DoubleClick(list, "Rose.png");
 
                     ImageDriver show = ImageDriver.GetInstance();
                     Assert.True(Screens.Find<USildeShowMiniView>(photos, "uSildeShowMiniView1").Visible);
@@ -388,7 +388,7 @@ namespace urDrive.Tests
                         Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(favorites, "Work") != null; }));
                         favorites.GetUListViewPanel().RenderItems();
 
-                        Screens.DoubleClick(favorites, Screens.Item(favorites, "Work"));
+                        Screens.DoubleClick(favorites, "Work");
 
                         Assert.Equal(folder, (string)host.Heard.Single().Value);
                     }

@@ -51,7 +51,7 @@ namespace urDrive.Tests
             File.WriteAllText(Path.Combine(folder, "note.txt"), "note");
             WithFolder(folder, (myFiles, list) =>
             {
-                Screens.DoubleClick(list, Screens.Item(list, "Docs"));
+                Screens.DoubleClick(list, "Docs");
 
                 Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, "Letters") != null && Screens.Item(list, "note.txt") != null; }, 30000));
                 Assert.Equal("Docs", Screens.Find<UTreeView>(myFiles, "_uTreeView").GetTreeView().SelectedNode.Text);
@@ -146,7 +146,7 @@ namespace urDrive.Tests
                     Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, "Chess") != null && Screens.Item(list, "Solitaire") != null; }, 30000));
                     list.GetUListViewPanel().RenderItems();
 
-                    Screens.DoubleClick(list, Screens.Item(list, "Chess"));
+                    Screens.DoubleClick(list, "Chess");
 
                     frmOnlineGame game = Application.OpenForms.OfType<frmOnlineGame>().Single();
                     Assert.Equal("http://127.0.0.1:8765/games/chess.htm", game.Url);
