@@ -198,6 +198,12 @@ namespace urDrive.Tests
                 Assert.False(File.Exists(b));
                 Assert.Equal(new[] { a, c }, photos.ToArray());
                 Assert.Equal(c, show.CurrentImageInstance.FullPath);
+                Assert.Equal(PlayButtonStatus.Pause, show.Status);
+
+                // Deleted while the show played, the show plays on.
+                show.Delete(true);
+                Assert.False(File.Exists(c));
+                Assert.Equal(PlayButtonStatus.Play, show.Status);
             }
             finally
             {

@@ -482,6 +482,78 @@ namespace urDrive.Tests
             }
         }
 
+        /// <summary>
+        /// Stands for the MP3 player: it plays the song it is sent, stops when told, and answers
+        /// the list's query with its song and state.
+        /// </summary>
+        class Player : IColleague
+        {
+            public string Song;
+            public Mp3PlayBtnStatus Status = Mp3PlayBtnStatus.Stop;
+            public bool On = true;
+
+            public Player()
+            {
+                AppCommon.mAppLevelMessenger.Register(this, new[] { "URDRIVE_NOTIFY_MP3PLAYER", "URDRIVE_MP3PLAYER_STOP", "URDRIVE_MP3PLAYER_QUERY_DATA_REQUEST" });
+            }
+
+            public void OnMessageNotification(string message, object args)
+            {
+                if (!On) return;
+                if (message == "URDRIVE_NOTIFY_MP3PLAYER" && args != null) { Song = ((IMp3PlayerInput)args).GetFullPath(); Status = Mp3PlayBtnStatus.Playing; }
+                else if (message == "URDRIVE_MP3PLAYER_STOP") Status = Mp3PlayBtnStatus.Stop;
+                else if (message == "URDRIVE_MP3PLAYER_QUERY_DATA_REQUEST") { Mp3PlayerInfo.GetInstance().CurrentSongFullPath = Song; Mp3PlayerInfo.GetInstance().CurrentStatus = Status; }
+            }
+        }
+
+        [Fact]
+        public void DeletingTheSongInThePlayerGoesOnWithTheNextWhenItPlayedAndOnlyStopsItWhenPaused()
+        {
+            string[] songs = { Path.Combine(MediaDrive.Music, "morning.mp3"), Path.Combine(MediaDrive.Music, "noon.mp3") };
+            foreach (string song in songs)
+            {
+                string temp = Path.Combine(TestDrive.NewTempFolder(), Path.GetFileName(song));
+                MediaDrive.WriteSong(temp, Path.GetFileNameWithoutExtension(song), "Day", "Band E", "Pop");
+                File.Copy(temp, song);
+            }
+            // A copy's end tells the cache the file is whole, but Mono's watcher may hand it on
+            // before the creation; a later change does it again.
+            Thread.Sleep(500);
+            foreach (string song in songs) File.SetLastWriteTime(song, DateTime.Now);
+            Player player = new Player();
+            using (ListOnForm music = new ListOnForm((l, m) => new MusicListViewController("Music", l, m)))
+            {
+                try
+                {
+                    music.Panel.NotifyColleagues("treeViewSelectionChanged", new DirectoryInfo(MediaDrive.Music));
+                    Assert.True(music.Includes(ViewItemColumnKey.Name, "morning.mp3", "noon.mp3"), string.Join(",", music.Names()));
+
+                    music.Select("morning.mp3");
+                    music.App.NotifyColleagues("URDRIVE_MP3PLAYER_START_PLAYING_A_SONG_FROM_VISIBLE_PLAYLIST", null);
+                    string morning = player.Song;
+                    ListOnForm.AnsweringYes(() => music.Key(Keys.Delete));
+                    Assert.False(File.Exists(morning));
+                    Assert.Equal(Mp3PlayBtnStatus.Playing, player.Status);
+                    Assert.NotEqual(morning, player.Song);
+                    Assert.True(File.Exists(player.Song));
+
+                    music.Select("noon.mp3");
+                    music.App.NotifyColleagues("URDRIVE_MP3PLAYER_START_PLAYING_A_SONG_FROM_VISIBLE_PLAYLIST", null);
+                    string noon = player.Song;
+                    player.Status = Mp3PlayBtnStatus.Paused;
+                    ListOnForm.AnsweringYes(() => music.Key(Keys.Delete));
+                    Assert.False(File.Exists(noon));
+                    Assert.Equal(Mp3PlayBtnStatus.Stop, player.Status);
+                    Assert.Equal(noon, player.Song);
+                }
+                finally
+                {
+                    player.On = false;
+                    foreach (string song in songs) File.Delete(song);
+                }
+            }
+        }
+
         [Fact]
         public void PastingIntoAPlaylistHandsOnOnlyItsSongs()
         {

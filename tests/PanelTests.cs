@@ -355,6 +355,8 @@ namespace urDrive.Tests
                 LocalizationWrapper.InitialUrDrive();
                 UPanelHomePage home = new UPanelHomePage();
                 Screens.Listener settings = new Screens.Listener("URDRIVE_APPSETTING_ROLLBACK");
+                _UPanelSettings settingsScreen = new _UPanelSettings();
+                settingsScreen.Init(AppCommon.mAppLevelMessenger);
                 using (Form form = Screens.Show(home))
                 {
                     UdRollOver rollOver = null;
@@ -366,7 +368,12 @@ namespace urDrive.Tests
                     Assert.False(rollOver.Visible);
                     Assert.Equal("False", AppCommon.DataPool.AppConfigData.RollOverSetting);
                     Assert.Equal(false, ((object[])settings.Heard.Single().Value)[0]);
+                    Assert.False(Screens.Find<CheckBox>(settingsScreen, "_chkRollOver").Checked);
                 }
+                // The Settings screen saved the choice: the next start reads it back.
+                AppCommon.DataPool.AppConfigData.RollOverSetting = "True";
+                XMLHelper.InitialUrDriveByConfig();
+                Assert.Equal("False", AppCommon.DataPool.AppConfigData.RollOverSetting);
             }, TestDrive.Config("AppConfig.xml"));
         }
 

@@ -1647,8 +1647,8 @@ namespace urDrive.Components
             try
             {
                 // Deleting the song that is loaded in the player needs care. When the player is
-                // paused, the next unselected song is looked up before it is stopped and before
-                // the base deletion removes the files, and it is played afterwards. When playing,
+                // playing, the next unselected song is looked up before it is stopped and before
+                // the base deletion removes the files, and it is played afterwards. When paused,
                 // the player is only stopped, so PlaySong below receives null. While loading,
                 // nothing happens.
                 MusicPlaybackRequiredInput IfNextSongIsUnselected = null;
@@ -1662,12 +1662,12 @@ namespace urDrive.Components
                     {
                         case Mp3PlayBtnStatus.Loading:
                             break;
-                        case Mp3PlayBtnStatus.Paused:
+                        case Mp3PlayBtnStatus.Playing:
                             IfNextSongIsUnselected =
                                 ListViewControllerBase.MusicPlaybackManager.GetNextUnselectedSong(urDrive.Utility.Mp3PlayerInfo.GetInstance().CurrentSongFullPath);
                             ListViewControllerBase.MusicPlaybackManager.StopMp3Player();
                             break;
-                        case Mp3PlayBtnStatus.Playing:
+                        case Mp3PlayBtnStatus.Paused:
                             ListViewControllerBase.MusicPlaybackManager.StopMp3Player();
                             break;
                         default:

@@ -216,6 +216,9 @@ namespace urDrive.Components
             switch (message)
             {
                 case CrossModuleMessages.URDRIVE_APPSETTING_ROLLBACK:
+                    XMLHelper.SaveAppConfigByNodeName(Constants.ROLLOVER_SETTINGS, AppCommon.DataPool.AppConfigData.RollOverSetting);
+                    FillSettings();
+                    break;
                 case CrossModuleMessages.URDRIVE_CHANGEDLANGUAGECODE:
                     {
                         FillSettings();

@@ -186,9 +186,7 @@ namespace urDrive.Utility
                                 AppCommon.DataPool.AppConfigData.AvatarIco = node.InnerText;
                                 break;
                             case "RollOverSetting":
-                                // This setting is always loaded as "True", whatever text the file
-                                // holds.
-                                AppCommon.DataPool.AppConfigData.RollOverSetting = "True";
+                                AppCommon.DataPool.AppConfigData.RollOverSetting = node.InnerText;
                                 break;
                             case "PreviewWindowSetting":
                                 AppCommon.DataPool.AppConfigData.PreviewWindowSetting = node.InnerText;

@@ -1059,6 +1059,10 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 lstCurrentImageFullPathList.RemoveAt(CurrentIndex);
                 CurrentIndex--;
                 ShowNextImage(Direction.Next);
+                if (isNeedPlay)
+                {
+                    Play();
+                }
             }
             catch (Exception)
             {
