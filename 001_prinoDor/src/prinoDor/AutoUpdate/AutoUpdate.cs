@@ -527,6 +527,7 @@ namespace prinoDor.AutoUpdate
         int processbarValue;
 
         bool isStartedInstalling = false;
+        volatile bool installCancelled = false;
 
         FileWatcher.FileWatcherManager fwManager;
 
@@ -542,6 +543,11 @@ namespace prinoDor.AutoUpdate
             {
                 foreach (updateFileInfo updateFile in FilesNeedToChangeList)
                 {
+                    if (installCancelled)
+                    {
+                        state = AutoUpdateStatus.FILE_REPLACE_ERR;
+                        break;
+                    }
                     String sourceFileName = TemptprinoDor + "urNew" + updateFile.filePath;
                     String targetFile = drive + updateFile.filePath;
 
@@ -1191,6 +1197,18 @@ namespace prinoDor.AutoUpdate
             {
                 try
                 {
+                    // The install thread stops at the next file and ends before its changes are
+                    // rolled back.
+                    installCancelled = true;
+                    if (isStartedInstalling)
+                    {
+                        butCancel.Enabled = false;
+                        while (t != null && !t.Join(50))
+                        {
+                            Application.DoEvents();
+                        }
+                    }
+
                     updateLogFileWriter.Close();
 
                     if (isStartedInstalling)
