@@ -151,6 +151,7 @@ namespace prinoDor.AutoUpdate
                 dialog2.Msg = updateErr;
                 dialog2.ShowDialog();
                 Application.Exit();
+                return;
             }
 
             // The update starts from the timer tick rather than directly in Load.
