@@ -268,7 +268,7 @@ namespace urDrive.Utility
                         streamWriter.Close();
                     }
                 }
-                // Any exception anywhere leaves the method silently and skips these closes.
+                // An exception leaves the method, to the caller, and skips these closes.
                 if (s != null)
                     s.Close();
             }
@@ -350,7 +350,7 @@ namespace urDrive.Utility
                         }
                         if (Directory.Exists(dir)) //如果存在这个文件夹删除之
                         {
-                            Directory.Delete(dir, true);
+                            Directory.Delete(files[i], true);
                         }
                     }
                 }

@@ -73,9 +73,8 @@ namespace prinoDor.prinoDorBLL
         }
 
         /// <summary>
-        /// Empties dir and swallows every exception, so a partial clear is silent. dir is
-        /// reassigned to each subfolder in turn, so later Exists checks test that subfolder rather
-        /// than the original folder.
+        /// Empties dir and swallows every exception, so a partial clear is silent. Each
+        /// subfolder is cleared and then removed; dir itself is kept.
         /// </summary>
         public static void ClearDirectory(string dir)
         {
@@ -97,12 +96,11 @@ namespace prinoDor.prinoDorBLL
                         }
                         else
                         {
-                            dir = entry;
-                            ClearDirectory(dir);
+                            ClearDirectory(entry);
                         }
-                        if (Directory.Exists(dir))
+                        if (Directory.Exists(entry))
                         {
-                            Directory.Delete(dir, true);
+                            Directory.Delete(entry, true);
                         }
                     }
                 }
@@ -377,7 +375,7 @@ namespace prinoDor.prinoDorBLL
                 FileInfo info = new FileInfo(files[i].FullName);
                 if ((info.Attributes & FileAttributes.Hidden) == 0)
                 {
-                    table.Add(info.Name.Replace(info.Extension, string.Empty), info.FullName);
+                    table.Add(info.Extension.Length == 0 ? info.Name : info.Name.Replace(info.Extension, string.Empty), info.FullName);
                 }
             }
             return table;
@@ -478,8 +476,8 @@ namespace prinoDor.prinoDorBLL
             {
             }
             List<string> list = new List<string>();
-            // CurrentPath is added here and again as the first item in the loop, so it appears
-            // twice at the end unless it equals the root.
+            // CurrentPath is added here; the loop then adds each parent up to and including the
+            // root.
             list.Add(CurrentPath);
             if (RootPath.Equals(CurrentPath))
             {
@@ -487,10 +485,13 @@ namespace prinoDor.prinoDorBLL
             }
             while (!RootPath.Equals(CurrentPath) && CurrentPath != null)
             {
-                list.Add(CurrentPath);
                 // GetDirectoryName returns null above the drive root, which ends the loop when
                 // CurrentPath lies outside RootPath.
                 CurrentPath = Path.GetDirectoryName(CurrentPath);
+                if (CurrentPath != null)
+                {
+                    list.Add(CurrentPath);
+                }
             }
             list.Reverse();
             return list;
