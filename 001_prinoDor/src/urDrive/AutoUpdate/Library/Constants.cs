@@ -141,7 +141,7 @@ namespace prinoDor.AutoUpdate.Library
         /// The codes above are lower-case, like the code MyResourceManager lower-cases to build a
         /// file name. For example, "zh-chs" maps to Resource_zh-chs.resources in the config folder.
         /// </summary>
-        public static string[] strLanguageName = new string[] { "English", "Chinese - Simplified", "Chinese - Traditional", "French", "Italian", "German", "Spanish", "Portuguese", "Polish", "Russian", "Turkish", "Japanese", "Russian" };
+        public static string[] strLanguageName = new string[] { "English", "Chinese - Simplified", "Chinese - Traditional", "French", "Italian", "German", "Spanish", "Portuguese", "Polish", "Russian", "Turkish", "Japanese", "Thai" };
         /// <summary>
         /// Entries use a "VID/PID" form with a slash between the two parts.
         /// </summary>
