@@ -90,14 +90,21 @@ namespace urDrive.Components
 		}
 		/// <summary>
 		/// Sources load in a fixed order: game list, games folder, then downloaded apps. They share
-		/// _nListViewItemCounter, so UI refreshes keep counting across all three. One catch wraps
-		/// all three, so an exception in an earlier source skips the later ones.
+		/// _nListViewItemCounter, so UI refreshes keep counting across all three. A failure reading
+		/// the game list is written to the console and the folder sources still load.
 		/// </summary>
 		protected override void RecursiveBulkInitListViewFromFileSystem(object startingPoint, int nUIUpdateFrequency, bool bRecurse, BackgroundWorkerParam backgroundWorkerParam)
         {
 			try
             {
-                RecursiveListViewFromGameList(nUIUpdateFrequency, bRecurse, backgroundWorkerParam);
+                try
+                {
+                    RecursiveListViewFromGameList(nUIUpdateFrequency, bRecurse, backgroundWorkerParam);
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine("Exception: " + ex.Message);
+                }
                 RecursiveListViewFromGamesFolder(Constants.strurDriveGamesFullPath, nUIUpdateFrequency, bRecurse, backgroundWorkerParam);
                 RecursiveListViewFromAppsFolder(Constants.strurDriveMyAppsFullPath, nUIUpdateFrequency, bRecurse, backgroundWorkerParam);
             }
@@ -302,7 +309,7 @@ namespace urDrive.Components
         /// Reads the game list XML into a DataSet and adds one GameList item per row of the first
         /// table. DTD processing is prohibited and no resolver is set, so the file cannot pull in
         /// declarations or external entities. A missing or malformed file throws out of this
-        /// method, and the caller then skips the games and apps folders too.
+        /// method to the caller.
         /// </summary>
         protected void RecursiveListViewFromGameList(int nUIUpdateFrequency, bool bRecurse, BackgroundWorkerParam backgroundWorkerParam)
         {
