@@ -505,7 +505,7 @@ namespace urDrive.Components
                             switch (lvctrlType)
                             {
                                 case ListViewControllerType.MyFiles:
-                                    filesList = this.ListFilesFromDirectory(sRootDirectory, null);
+                                    filesList = this.ListFilesFromDirectory(foldDialog.SelectedPath, null);
                                     break;
                                 case ListViewControllerType.MyPhotos:
                                     // The dictionaries serve as sets of lowercase extensions with
@@ -518,7 +518,7 @@ namespace urDrive.Components
                                     {
                                         supportedExtensions.Add(sSupportedExtensions[i], sSupportedExtensions[i]);
                                     }
-                                    filesList = this.ListFilesFromDirectory(sRootDirectory, supportedExtensions);
+                                    filesList = this.ListFilesFromDirectory(foldDialog.SelectedPath, supportedExtensions);
                                     break;
                                 case ListViewControllerType.MyMusic:
                                     Dictionary<string, string> musicSupportedExtensions = new Dictionary<string, string>();
@@ -527,7 +527,7 @@ namespace urDrive.Components
                                     {
                                         musicSupportedExtensions.Add(sMusicSupportedExtensions[i], sMusicSupportedExtensions[i]);
                                     }
-                                    filesList = this.ListFilesFromDirectory(sRootDirectory, musicSupportedExtensions);
+                                    filesList = this.ListFilesFromDirectory(foldDialog.SelectedPath, musicSupportedExtensions);
                                     break;
                                 case ListViewControllerType.MyVideos:
                                     Dictionary<string, string> videoSupportedExtensions = new Dictionary<string, string>();
@@ -536,7 +536,7 @@ namespace urDrive.Components
                                     {
                                         videoSupportedExtensions.Add(sVideoSupportedExtensions[i], sVideoSupportedExtensions[i]);
                                     }
-                                    filesList = this.ListFilesFromDirectory(sRootDirectory, videoSupportedExtensions);
+                                    filesList = this.ListFilesFromDirectory(foldDialog.SelectedPath, videoSupportedExtensions);
                                     break;
                             }
                             // A folder with no matching files imports nothing.
@@ -851,10 +851,11 @@ namespace urDrive.Components
                                     // Not empty
                                     if (searchText != "")
                                     {
-                                        _dataSource.Clear();
-
                                         // Search Type
                                         SearchType searchType = (SearchType)((object[])args)[1];
+
+                                        if (searchType == SearchType.Image || searchType == SearchType.Video || searchType == SearchType.Music || searchType == SearchType.File)
+                                            _dataSource.Clear();
 
                                         // Filter Data
                                         if (_dataSource != null)
@@ -2534,6 +2535,7 @@ namespace urDrive.Components
                 catch
                 {
                     AppCommon.NewFolderFullPath = string.Empty;
+                    throw;
                 }
                 finally
                 {
