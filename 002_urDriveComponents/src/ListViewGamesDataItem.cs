@@ -55,7 +55,7 @@ namespace urDrive.Components
             {
                 // Replace removes every occurrence of the extension, not only the last one. For
                 // example, "my.exe.tool.exe" becomes "my.tool".
-                return base.GetName().Replace(_fileInfo.Extension, "");
+                return _fileInfo.Extension.Length == 0 ? base.GetName() : base.GetName().Replace(_fileInfo.Extension, "");
             }
         }
 
@@ -105,7 +105,7 @@ namespace urDrive.Components
             if (GameType == GamesType.online || GameType == GamesType.jar)
             {
                 tmpname = GetName();
-                str = _row["ImageName"] as string;
+                str = _row != null ? _row["ImageName"] as string : null;
                 if (str != string.Empty && str != null)
                 {
                     return GetImageByImageName(str);
