@@ -1005,7 +1005,7 @@ namespace urDrive.Components
                             _nListViewItemCounter++;
                             try
                             {
-                                if (!DoListViewPopulationPermissionKeysMatch(backgroundWorkerParam.ListViewPopulationPermissionKey))
+                                if (backgroundWorkerParam != null && !DoListViewPopulationPermissionKeysMatch(backgroundWorkerParam.ListViewPopulationPermissionKey))
                                     break;
                                 DataItemBase item = GetListViewPopulationStrategy().CreateListViewFileDataItem(fi, mediaMetaData);
                                 this.GetDataSource().Add(item);
@@ -1065,7 +1065,7 @@ namespace urDrive.Components
                             }
                             try
                             {
-                                if (!DoListViewPopulationPermissionKeysMatch(backgroundWorkerParam.ListViewPopulationPermissionKey))
+                                if (backgroundWorkerParam != null && !DoListViewPopulationPermissionKeysMatch(backgroundWorkerParam.ListViewPopulationPermissionKey))
                                     break;
                                 PlayListItem playListItem = null;
                                 // Library groups are not tied to a playlist, so no playlist is
@@ -1112,7 +1112,7 @@ namespace urDrive.Components
                                 {
                                     try
                                     {
-                                        if (!DoListViewPopulationPermissionKeysMatch(backgroundWorkerParam.ListViewPopulationPermissionKey))
+                                        if (backgroundWorkerParam != null && !DoListViewPopulationPermissionKeysMatch(backgroundWorkerParam.ListViewPopulationPermissionKey))
                                             break;
                                         DataItemBase item = GetListViewPopulationStrategy().CreateListViewFileDataItem(fi, mediaMetaData);
                                         this.GetDataSource().Add(item);
@@ -1451,7 +1451,7 @@ namespace urDrive.Components
                             }
                             try
                             {
-                                if (!DoListViewPopulationPermissionKeysMatch(backgroundWorkerParam.ListViewPopulationPermissionKey))
+                                if (backgroundWorkerParam != null && !DoListViewPopulationPermissionKeysMatch(backgroundWorkerParam.ListViewPopulationPermissionKey))
                                     break;
                                 DataItemBase item = GetListViewPopulationStrategy().CreateListViewFolderDataItem(strName, _playListItem);
                                 if (item != null)
@@ -1561,8 +1561,8 @@ namespace urDrive.Components
             // Dropped files are added to a playlist only while one is loaded.
             if (_playListItem != null)
             {
-                // Null when the drop holds no file list.
-                String[] sourceFiles = _DragEventArgs.Data.GetData(DataFormats.FileDrop, false) as String[];
+                // Empty when the drop holds no file list.
+                String[] sourceFiles = (_DragEventArgs.Data.GetData(DataFormats.FileDrop, false) as String[]) ?? new String[0];
                 Hashtable initload = new Hashtable();
                 initload.Add("PlayList", _playListItem);
                 initload.Add("sourceFiles", sourceFiles);
