@@ -111,7 +111,7 @@ namespace urDrive.Components
 
             // A pending filter flag makes activation reload the initial directory when a
             // TreeNodeData node is selected. The flag is cleared either way, so this runs once.
-            if (GetListViewController().GetDataSource().FilterDataSource == true && GetTreeView().SelectedNode != null)
+            if (GetListViewController() != null && GetListViewController().GetDataSource().FilterDataSource == true && GetTreeView().SelectedNode != null)
             {
                 if (GetTreeView().SelectedNode.Tag is TreeNodeData)
                 {
