@@ -348,10 +348,23 @@ namespace urDrive.Components
             {
                 ThumbnailCreator tc = new ThumbnailCreator();
                 // Each call adds its creator to the static holder, so the creator stays referenced
-                // after the call returns. No code in this class removes entries.
-                ThumbnailCreatorHolder.Add(tc, "a");
-                Bitmap bmp = tc.GetThumbnail(_filePath);
-                return bmp;
+                // while the thumbnail is created. The entry is removed when the call ends.
+                lock (ThumbnailCreatorHolder)
+                {
+                    ThumbnailCreatorHolder.Add(tc, "a");
+                }
+                try
+                {
+                    Bitmap bmp = tc.GetThumbnail(_filePath);
+                    return bmp;
+                }
+                finally
+                {
+                    lock (ThumbnailCreatorHolder)
+                    {
+                        ThumbnailCreatorHolder.Remove(tc);
+                    }
+                }
             }
             catch
             {
