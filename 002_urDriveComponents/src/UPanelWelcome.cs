@@ -66,6 +66,7 @@ namespace urDrive.Components
                         if (ct is UPreviewItem)
                                 ct.Click += new EventHandler(ct_Click);
 			}
+			Win32API.LockWindowUpdate( IntPtr.Zero );
 		}
 
 		/// <summary>
