@@ -110,7 +110,7 @@ namespace urDrive.AutoUpdate
 
                     hash = this.Request(this.getSoft_url(get_soft_id_url, session_id, ucc.Client_soft_id));
                     ucc.LastRequest = hash;
-                    if (hash["client_url"].ToString() != string.Empty && hash["status"].ToString() == "ok")
+                    if (Convert.ToString(hash["client_url"]) != string.Empty && Convert.ToString(hash["status"]) == "ok")
                     {
                         string size = hash["file_size"].ToString();
                         int iSize = Convert.ToInt32(Convert.ToDouble(size));   
