@@ -138,7 +138,7 @@ namespace urDrive.UI
             // null path concatenates as empty, so it matches FullPath=''.
             DataRow[] InitRow = dtInit.Select("FullPath='" + (FullPath == null ? null : FullPath.Replace("'", "''")) + "'");
 
-            if (InitRow != null && InitRow.Length > 0) return ((int)InitRow[0]["Index"]);
+            if (InitRow != null && InitRow.Length > 0) return Convert.ToInt32(InitRow[0]["Index"]);
 
             // -1 means no entry has that FullPath.
             return -1;
@@ -189,7 +189,7 @@ namespace urDrive.UI
                 }
                 catch
                 {
-
+                    return false;
                 }
                 return true;
             }
@@ -582,6 +582,7 @@ namespace urDrive.UI
                 try
                 {
                     form.Dock = DockStyle.Fill;
+                    form.Activated += new EventHandler(f_GotFocus);
 
                     form.Show();
                     form.Select();
