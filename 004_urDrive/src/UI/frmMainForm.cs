@@ -705,7 +705,7 @@ namespace urDrive.UI
             FileInfo info = new FileInfo(FullPath);
             try
             {
-                if ((info.Attributes & FileAttributes.Directory) == 0)
+                if (flg && (info.Attributes & FileAttributes.Directory) == 0)
                 {
                     return;
                 }
@@ -2155,7 +2155,7 @@ namespace urDrive.UI
                     if (!FileManager.FileExists(toFullPath))
                     {
                         file = new FileInfo(sf);
-                        file.MoveTo(toFullPath);
+                        file.CopyTo(toFullPath);
                     }
                 }
             }
@@ -2887,6 +2887,7 @@ namespace urDrive.UI
                             #region *** Create New urAppZone...
 
                             frmName = (frmurAppZoneMain)CreateUserControlInstance(treeNodObjAttach);
+                            if (frmName == null) return;
                             frmName.urAppZoneHistory = urAppZoneHistory;
                             frmName.MyurAppZoneItemClicked += new OnurAppZoneEventHandler(frmurAppZone_MyurAppZoneItemClicked);
                             frmName.MyCategoriesClicked += new OnCategoriesEventHandler(frmurAppZone_MyCategoriesClicked);
