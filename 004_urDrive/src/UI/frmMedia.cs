@@ -153,7 +153,7 @@ namespace urDrive.UI
                     BackgroundImage = null;
                     this.BackColor = Color.Gray;
 
-                    playerState = false;
+                    playerState = true;
 
 
                     playButton.Visible = false;
