@@ -56,8 +56,18 @@ namespace urDrive
             this.Activated += new EventHandler(frmSignUp_Activated);
         }
 
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            UrDriveCommon.urDriveWebClient.UrDriveSignUpCompleted -= new UrDriveUrFoozClient.UrDriveSignUpCompletedHandler(urDriveWebClient_UrFoozSignUpCompleted);
+            base.OnFormClosed(e);
+        }
+
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                UrDriveCommon.urDriveWebClient.UrDriveSignUpCompleted -= new UrDriveUrFoozClient.UrDriveSignUpCompletedHandler(urDriveWebClient_UrFoozSignUpCompleted);
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
@@ -575,8 +585,8 @@ namespace urDrive
                     UrDriveCommon.urDriveWebClient.UrFoozLoginCompleted -= new UrDriveUrFoozClient.UrFoozLoginCompletedHandler(urDriveWebClient_UrFoozLoginCompleted);
                     UrDriveCommon.urDriveWebClient.UrFoozLoginCompleted += new UrDriveUrFoozClient.UrFoozLoginCompletedHandler(urDriveWebClient_UrFoozLoginCompleted);
                     UrDriveCommon.urDriveWebClient.UrFoozLogin(_strEmail, _strPassword);
-                    // The sign-up handler is dropped only on success. After a failure it stays
-                    // attached until the next click replaces it or Cancel removes it.
+                    // The sign-up handler is dropped here on success. After a failure it stays
+                    // attached until the next click replaces it or the form closes.
                     UrDriveCommon.urDriveWebClient.UrDriveSignUpCompleted -= new UrDriveUrFoozClient.UrDriveSignUpCompletedHandler(urDriveWebClient_UrFoozSignUpCompleted);
                 }
                 catch { }
