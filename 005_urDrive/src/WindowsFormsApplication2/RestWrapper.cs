@@ -53,16 +53,6 @@ namespace WindowsFormsApplication2
                 req.Method = "POST";
 
                 req.BeginGetRequestStream(new AsyncCallback(endRequest), req);
-
-                Stream newStream = req.GetRequestStream();
-                StreamWriter stream = new StreamWriter(newStream);
-                stream.Write(_josondata);
-
-                req.BeginGetResponse(new AsyncCallback(endResponse), req);
-                if (newStream != null)
-                {
-                    newStream.Close();
-                }
             }
             catch
             {
