@@ -141,8 +141,11 @@ namespace urDrive.Business
         /// <returns>true or false depending on the existence of the thumbnail path</returns>
         public bool ContainsKey(Tkey key)
         {
-            // Reads take no lock, so a result can be stale by the time the caller acts on it.
-            return base.ContainsKey(key);
+            // A result can be stale by the time the caller acts on it.
+            lock (CacheMetaManager.ScreenMediaThumb4MyFileProviderLocker)
+            {
+                return base.ContainsKey(key);
+            }
         }
 
 
