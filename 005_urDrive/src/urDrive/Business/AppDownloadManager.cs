@@ -236,7 +236,7 @@ namespace urDrive.Business
                 string strNodePath = "//download-info[@Name='" + AppName + "']";
                 XmlNode node = null;
                 node = root.SelectSingleNode(strNodePath);
-                sString = Path.GetFileName(node.Attributes["Image"].Value);
+                sString = Path.GetFileName(node.Attributes["ImageName"].Value);
 
                 string GetName = Path.GetFileName(strImageURL);
                 return sString != GetName;
@@ -502,7 +502,7 @@ namespace urDrive.Business
                     XmlDocument doc = this.GetXMLDoc();
                     XmlNode root = doc.DocumentElement;
                     XmlNode node = root.SelectSingleNode(strNodePath);
-                    node.Attributes["ISFinishedDownload"].Value = true.ToString();
+                    ((XmlElement)node).SetAttribute("ISFinishedDownload", true.ToString());
                     doc.Save(strDMPath);
                     if (AppCommon.DMDataSource != null)
                     {
@@ -641,6 +641,8 @@ namespace urDrive.Business
                     if (theEntry.IsFile)
                     {
                         strAppPath += theName;
+                        if (!Path.GetFullPath(strAppPath).StartsWith(Path.GetFullPath(Constants.strurDriveMyAppsFullPath + "\\" + name + "\\"), StringComparison.OrdinalIgnoreCase))
+                            continue;
                         FileStream streamWriter = File.Create(strAppPath);
                         int size = 2048;
                         byte[] data = new byte[2048];
@@ -653,7 +655,7 @@ namespace urDrive.Business
                                 {
                                     streamWriter.Write(data, 0, size);
                                 }
-                                catch { }
+                                catch { streamWriter.Close(); throw; }
                             }
                             else
                                 break;
