@@ -22,7 +22,7 @@ namespace urDrive.Business
 		   public void send(string folderPath)
 		   {
 			   this.sendPool.WaitOne();
-			   this.queue.Enqueue(folderPath);
+			   lock (this.queue) { this.queue.Enqueue(folderPath); }
 			   this.receivePool.Release();
             
 		   }
@@ -30,8 +30,10 @@ namespace urDrive.Business
 		   public string receive()
 		   {
 			   this.receivePool.WaitOne();
+			   string item;
+			   lock (this.queue) { item = this.queue.Dequeue(); }
 			   this.sendPool.Release();
-			   return this.queue.Dequeue();
+			   return item;
 		   }
 	}
 }
