@@ -22,7 +22,7 @@ namespace urDrive.Business
 		   public void send(string folderPath)
 		   {
 			   this.sendPool.WaitOne();
-			   this.stack.Push(folderPath);
+			   lock (this.stack) { this.stack.Push(folderPath); }
 			   this.receivePool.Release();
             
 		   }
@@ -30,7 +30,8 @@ namespace urDrive.Business
 		   public string receive()
 		   {
 			   this.receivePool.WaitOne();
-			   string result = this.stack.Pop();
+			   string result;
+			   lock (this.stack) { result = this.stack.Pop(); }
 			   this.sendPool.Release();
 			   return result;
 		   }
