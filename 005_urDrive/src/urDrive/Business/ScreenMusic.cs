@@ -247,10 +247,9 @@ namespace urDrive.Business
                 else
                 {
                     music = new Dictionary<Tkey, Tvalue>();
-                    // Calls Add directly rather than AddGenrenoSignal, so the genre is inserted
-                    // without taking GenreWarehouseLocker. Only GenreMusicWarehouseLocker is held
-                    // here.
-                    Add(genreName, music);
+                    // Calls AddGenrenoSignal, so the genre is inserted under GenreWarehouseLocker,
+                    // taken after GenreMusicWarehouseLocker.
+                    AddGenrenoSignal(genreName, music);
                     music.Add(musicPathnoDrvLt, musicWrapper);
                 }
             }
@@ -513,9 +512,9 @@ namespace urDrive.Business
                 else
                 {
                     music = new Dictionary<Tkey, Tvalue>();
-                    // The album is inserted without AlbumWarehouseLocker. Only
-                    // AlbumMusicWarehouseLocker is held here.
-                    Add(albumName, music);
+                    // The album is inserted under AlbumWarehouseLocker, taken after
+                    // AlbumMusicWarehouseLocker.
+                    AddAlbumnoSignal(albumName, music);
                     music.Add(musicPathnoDrvLt, musicWrapper);
                 }
             }
@@ -779,9 +778,9 @@ namespace urDrive.Business
                 else
                 {
                     music = new Dictionary<Tkey, Tvalue>();
-                    // The artist is inserted without ArtistWarehouseLocker. Only
-                    // ArtistMusicWarehouseLocker is held here.
-                    Add(artistName, music);
+                    // The artist is inserted under ArtistWarehouseLocker, taken after
+                    // ArtistMusicWarehouseLocker.
+                    AddArtistnoSignal(artistName, music);
                     music.Add(musicPathnoDrvLt, musicWrapper);
                 }
             }
