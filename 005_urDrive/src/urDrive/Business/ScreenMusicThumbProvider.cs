@@ -90,14 +90,17 @@ namespace urDrive.Business
             }
         }
         /// <summary>
-        /// Adds without an event, keeping any existing value. This method takes no lock.
+        /// Adds without an event, keeping any existing value. This method takes the provider lock.
         /// </summary>
         public void AddFilewithoutNotification(Tkey key, Tvalue value)
         {
+            lock (CacheMetaManager.ScreenMusicThumbnailProviderLocker)
+            {
                 if (!this.ContainsKey(key))
                 {
                     base.Add(key, value);
                 }
+            }
         }
 
         /// <summary>
