@@ -102,7 +102,7 @@ namespace prinoDor.urAppZone
         public void ChangedCarousel(object obj)
         {
             // obj is expected to be the boxed item count passed from BindEntriesToCarousel; a
-            // non-numeric value throws before the try block and ends the thread.
+            // non-numeric value throws before the try block.
             int index = (int)int.Parse(obj.ToString()) ;
             try
             {
@@ -342,6 +342,7 @@ namespace prinoDor.urAppZone
             string strDestFullName = string.Empty;
             Image img;
             
+            this.fileCarousel.Items.Clear();
             foreach (urAppDownLoadItem item in entries)
             {
                 // This first element and the font and colour set on it are replaced on the next
@@ -394,12 +395,12 @@ namespace prinoDor.urAppZone
                 //添加item
                 this.fileCarousel.Items.Add(element);
             }
-            //启动线程的图片滚动过程
+            //图片滚动过程
             CheckForIllegalCrossThreadCalls = false;
-            // The carousel layout is applied on a new thread started with the entry count;
+            // The carousel layout is applied with the entry count;
             // ChangedCarousel parses that count back from the boxed int, so any count above 7
             // falls to the default path.
-            new Thread(new ParameterizedThreadStart(ChangedCarousel)).Start(entries.Count);
+            this.ChangedCarousel(entries.Count);
         }
 
         #region === _Item_DoubleClick 双击定位执行===
@@ -414,7 +415,7 @@ namespace prinoDor.urAppZone
             //取得值
             string itemFullName = (string)EvaluatePropertyValue(item.Tag, "ItemName");
             this.FindRowByCellValue(itemFullName);
-            this.FullPathExecute(itemFullName);
+            this.FullPathExecute((string)EvaluatePropertyValue(item.Tag, "ItemFullPath"));
         }
         #endregion
 
@@ -842,9 +843,9 @@ namespace prinoDor.urAppZone
                 {
                     point = this.FileTreeListView.PointToClient(Cursor.Position);
                     item = this.FileTreeListView.GetItemAt(point.X, point.Y);
-                    // The fifth subitem is read as the drop target; any failure, such as dropping
+                    // The row's stored path is read as the drop target; any failure, such as dropping
                     // on empty space, falls back to the current folder, then to FilePath.
-                    fullPath = item.SubItems[4].Text.Trim();
+                    fullPath = ((TreeViewFolderData)item.Tag).FullPath.Trim();
                     TreeManager.CurrentFolderPath = fullPath;
                 }
                 catch
