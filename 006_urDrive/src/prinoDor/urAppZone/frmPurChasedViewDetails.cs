@@ -301,7 +301,7 @@ namespace prinoDor.urAppZone
                 {
                     System.Drawing.Point pt = this.FileTreeListView.PointToClient(System.Windows.Forms.Cursor.Position);
                     ListViewItem dragToItem = this.FileTreeListView.GetItemAt(pt.X, pt.Y);
-                    parentFullPath = dragToItem.SubItems[4].Text.Trim();
+                    parentFullPath = ((TreeViewFolderData)dragToItem.Tag).FullPath.Trim();
                     TreeManager.CurrentFolderPath = parentFullPath;
                 }
                 catch
