@@ -219,7 +219,7 @@ namespace urDrive.urAppZone
                 {
                     return;
                 }
-                string desc = this.fileGridControl.Rows[rowIndex].Cells[3].Value as string;
+                string desc = this.fileGridControl.Rows[rowIndex].Cells[4].Value as string;
                 CustomProductCell _cell = e.CellElement as CustomProductCell;
                 _cell.AssignContentToLable(productName, desc);
                 _cell.Size = e.CellElement.Size;
@@ -550,11 +550,13 @@ namespace urDrive.urAppZone
                 bool result = false;
                 bool extractResult = FileManager.UnZipFile(statusPairKind, ref result);
 
-                //if the exeption is caused by not done the compress. Sleep 0.2s. Call decompress again.
-                if (!extractResult && !result)
+                //if the exeption is caused by not done the compress. Sleep 0.2s. Try the unzip again.
+                while (!extractResult && !result)
                 {
                     System.Threading.Thread.Sleep(200);
-                    Decompression(statusPairKind);
+                    SystemInfo.urDriveDM.ChangetheDownItemStatusByJobID(statusPairKind.jobID, downloadStatus.DManagement_T_DECOMPRESSING);
+                    result = false;
+                    extractResult = FileManager.UnZipFile(statusPairKind, ref result);
                 }
             }
             catch
