@@ -226,15 +226,17 @@ namespace urDrive.urAppZone
         }
 
         /// <summary>
-        /// Probes the URL with a HEAD request. On any exception, including an HTTP error status
-        /// thrown by GetResponse, strURL becomes the local not-found page.
+        /// Probes an HTTP URL with a HEAD request; other URLs, such as local pages, are left as they
+        /// are. On any exception, including an HTTP error status thrown by GetResponse, strURL
+        /// becomes the local not-found page.
         /// </summary>
         private void CheckURL(ref string strURL)
         {
             bool blnURLError = false;
             try
             {
-                HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(strURL);
+                HttpWebRequest httpWebRequest = WebRequest.Create(strURL) as HttpWebRequest;
+                if (httpWebRequest == null) return;
                 httpWebRequest.Timeout = 10000;
                 httpWebRequest.Method = "HEAD";
                 // The response is disposed unread; only whether the request succeeds matters.
@@ -473,6 +475,10 @@ namespace urDrive.urAppZone
                     SystemInfo.SysInformation(SystemInfo.MyResManager.GetString("DownLoadNotEnoughSpace", SystemInfo.MyCulture));
                 }
             }
+            catch (Exception)
+            {
+                //ignore
+            }
 
         }
 
@@ -622,7 +628,7 @@ namespace urDrive.urAppZone
 
         private void frmurAppZoneMain_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (this.webBrowser1.Url != null)
+            if (this.webBrowser1.Url != null && !this.webBrowser1.Url.IsFile)
             {
                 string strCurrentPath = this.webBrowser1.Url.ToString();
                 if (!string.IsNullOrEmpty(strCurrentPath))
