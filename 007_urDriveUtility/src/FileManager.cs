@@ -274,6 +274,7 @@ namespace urDrive.Utility
             }
             catch
             {
+                throw;
             }
         }
 
@@ -342,13 +343,11 @@ namespace urDrive.Utility
                         }
                         else //是文件夹
                         {
-                            // Reassigning dir makes the check below delete the subfolder just
-                            // cleared; for files it rechecks the folder set by the last subfolder
-                            // or the root.
-                            dir = files[i];
-                            ClearDirectory(dir);
+                            // The check below deletes the subfolder just cleared; for files it
+                            // finds nothing, since the file is already gone.
+                            ClearDirectory(files[i]);
                         }
-                        if (Directory.Exists(dir)) //如果存在这个文件夹删除之
+                        if (Directory.Exists(files[i])) //如果存在这个文件夹删除之
                         {
                             Directory.Delete(files[i], true);
                         }
