@@ -63,8 +63,17 @@ namespace urDrive.Utility
                 // Availability of the watched path is checked every 2000 ms.
                 info.MonitorPathInterval = 2000;
 
-                // Each call replaces the watcher reference without stopping the previous one, so
-                // any earlier watcher keeps running.
+                // Each call releases the previous watcher before replacing the watcher reference.
+                if (fileWatcher != null)
+                {
+                    fileWatcher.EventPathAvailability -= fileWatcher_EventPathAvailability;
+                    IDisposable previousWatcher = fileWatcher as IDisposable;
+                    if (previousWatcher != null)
+                    {
+                        previousWatcher.Dispose();
+                    }
+                    fileWatcher = null;
+                }
                 fileWatcher = new WatcherEx(info);
                 fileWatcher.EventPathAvailability += new WatcherExEventHandler(fileWatcher_EventPathAvailability);
                 fileWatcher.Start();
