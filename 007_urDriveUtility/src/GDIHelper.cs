@@ -181,7 +181,7 @@ namespace urDrive.Utility
             viewPathTopLeft.AddLine(x + width - radius * 2, y + height, x + radius, y + height);
             viewPathTopLeft.AddArc(x, y + height - radius * 2, radius * 2, radius * 2, 90, 90);
 
-            viewPathTopLeft.AddLine(x, y + (height / 2) - radius * 2, x, startY);
+            viewPathTopLeft.AddLine(x, y + height - radius * 2, x, startY);
             viewPathTopLeft.CloseFigure();
             return viewPathTopLeft;
         }
@@ -219,12 +219,12 @@ namespace urDrive.Utility
             int height = rect.Height;
 
             GraphicsPath viewPathTopLeft = new GraphicsPath();
-            viewPathTopLeft.AddLine(x + radius, y, x + width / 2 - radius * 2, y);
+            viewPathTopLeft.AddLine(x + width / 2, y, x + width - radius * 2, y);
             viewPathTopLeft.AddArc(x + width - radius * 2, y, radius * 2, radius * 2, 270, 90);
 
             viewPathTopLeft.AddLine(x + width, y + radius, x + width, y + height - radius * 2);
             viewPathTopLeft.AddArc(x + width - radius * 2, y + height - radius * 2, radius * 2, radius * 2, 0, 90);
-            viewPathTopLeft.AddLine(x + width / 2, y, x + width / 2, y + height);
+            viewPathTopLeft.AddLine(x + width / 2, y + height, x + width / 2, y);
             viewPathTopLeft.CloseFigure();
 
             return viewPathTopLeft;
