@@ -21,9 +21,11 @@ namespace urDrive.Utility
 
         public string FormatRequestString()
         {
-            // Values are inserted without URL encoding. An email or return_url containing & or =
-            // would split into extra parameters.
-            return string.Format(DataTemplate, SessionKey, Constants.URDRIVE_API_KEY, EmailAddress,Return_url);
+            // The email and return_url values are URL encoded so that characters such as & or =
+            // stay part of their own parameter.
+            return string.Format(DataTemplate, SessionKey, Constants.URDRIVE_API_KEY,
+                System.Uri.EscapeDataString(EmailAddress ?? string.Empty),
+                System.Uri.EscapeDataString(Return_url ?? string.Empty));
         }
     }
 }
