@@ -82,6 +82,7 @@ namespace urDrive.WindowsFormsControlLibrary
 
         public void play(int selectNum)
         {
+            this.strMp3FullPath = this.playList[selectNum];
             this.myPlayer.URL = this.playList[selectNum];
             this.currentPlay = selectNum;
             if (myPlayer != null)
