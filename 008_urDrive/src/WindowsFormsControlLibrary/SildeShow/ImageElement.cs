@@ -143,8 +143,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
             bool result = false;
             try
             {
-                // The mutex is acquired but not released here, so a second call from another
-                // thread waits.
+                // The mutex is held for the rotation and released in the finally block.
                 accessLock.WaitOne();
                 if (ImageDriver.GetInstance().CurrentImageInstance.Backimage != null)
                 {
@@ -182,6 +181,10 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
             {
 
                 result = false;
+            }
+            finally
+            {
+                accessLock.ReleaseMutex();
             }
 
             return result;
@@ -331,6 +334,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 {
                     if (isNeedRotate)
                     {
+                        targetImage.Save(SourceFilePath + ".temp", iFormat);
                         if (File.Exists(SourceFilePath))
                         {
                             if (fs != null)
@@ -343,7 +347,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                             File.Delete(SourceFilePath);
                         }
 
-                        targetImage.Save(SourceFilePath, iFormat);
+                        File.Move(SourceFilePath + ".temp", SourceFilePath);
                         Console.WriteLine(targetImage.Size);
                         // After the pixels on disk are rotated, the pending rotation is cleared so
                         // a second Save does not rotate them again.
@@ -463,6 +467,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                         // The original is replaced only after the temporary copy has been fully
                         // written. A failure before this point leaves the source file untouched.
                         File.Move(ImgExt, FileName);
+                        RotateS = RotateStatus.Normal;
                     }
                     catch (Exception )
                     {
@@ -488,8 +493,8 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
 
         ImageFormat GetImageFormat()
         {
-            // The match is case sensitive, so ".JPG" falls through to the default case.
-            switch (SourceFileExtension)
+            // The extension is lowercased first, so ".JPG" matches as well.
+            switch (SourceFileExtension.ToLower())
             {
                 case ".jpeg":
                 case ".jpg":
