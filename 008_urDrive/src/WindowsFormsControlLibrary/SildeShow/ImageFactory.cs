@@ -42,6 +42,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
             _myWorkingThread = new Thread(ProduceImage);
                 _myWorkingThread.IsBackground=true;
                 _myImageList = new List<ImageElement>();
+                _loadingNextThreeImageThread = new List<Thread> { new Thread(ProduceImage), new Thread(ProduceImage), new Thread(ProduceImage) };
                 _Lock = new Mutex();
         }
         #endregion
@@ -82,8 +83,8 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 int indexOfCurrentlyShown = 0;
                 try
                 {
-                    // IndexOf gives -1 when currentImg is not in the list, which takes neither
-                    // branch below on a next click and neither branch on a back click.
+                    // IndexOf gives -1 when currentImg is not in the list; a next click then
+                    // appends the fresh element, and a back click takes neither branch.
                     indexOfCurrentlyShown = _myImageList.IndexOf(currentImg);
                 }
                 catch (System.Exception e)
@@ -121,7 +122,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                        
                        // Not at the tail means the following image was buffered by an earlier back
                        // step, so it is reused.
-                       if ( indexOfCurrentlyShown!=_myImageList.Count-1)
+                       if (indexOfCurrentlyShown >= 0 && indexOfCurrentlyShown!=_myImageList.Count-1)
                         {
                         nextShowImg.Dispose();
                         nextShowImg = _myImageList[indexOfCurrentlyShown + 1];
@@ -317,7 +318,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
             }
             catch(Exception e)
             {
-                OnImageProduceTaskCompleted(this, new ImageCompletedEventArgs((ImageElement)workObj,  ProduceTaskResultStatus.TASK_FAILED));             
+                OnImageProduceTaskCompleted(this, new ImageCompletedEventArgs(workObj as ImageElement,  ProduceTaskResultStatus.TASK_FAILED));             
 
             }
             finally
@@ -343,9 +344,9 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                         _loadingNextThreeImageThread[i].Abort();
                     }
                     _loadingNextThreeImageThread[i] = new Thread(ProduceImage);
-                    // ProduceImage casts its argument to ImageElement, so a string path reaches
-                    // the cast and fails, raising TASK_FAILED.
-                    _loadingNextThreeImageThread[i].Start(imgList[i]);
+                    // ProduceImage casts its argument to ImageElement, so each path is wrapped in
+                    // an element before the thread starts.
+                    _loadingNextThreeImageThread[i].Start(new ImageElement(imgList[i]));
                     // Success is only reported once the third thread has been started.
                     if (i > 1)
                     {
