@@ -668,13 +668,21 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
         {
             try
             {
-                // A null image returns here, so the current background is left unchanged.
+                // A null image clears and releases the current background.
                 if (img == null)
+                {
+                    p_EvDispose(null, null);
                     return;
+                }
                 // A null thumbnail makes Clone throw. The exception is swallowed and the previous
                 // background stays in place.
-                Image newimg = (Image)Thumbnail(img).Clone();
+                Image thumb = Thumbnail(img);
+                Image newimg = (Image)thumb.Clone();
+                thumb.Dispose();
+                Image oldimg = this.BackgroundImage;
                 this.BackgroundImage = newimg;
+                if (oldimg != null)
+                    oldimg.Dispose();
             }
             catch(Exception) 
             {
