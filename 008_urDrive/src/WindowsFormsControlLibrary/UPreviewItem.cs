@@ -31,7 +31,7 @@ namespace urDrive.WindowsFormsControlLibrary
         public AppPanel AppPanel
         {
             get { return _appPanel; }
-            set { _appPanel = value; }
+            set { _appPanel = value; LoadImagebyModule(); }
         }
 
         /// <summary>
