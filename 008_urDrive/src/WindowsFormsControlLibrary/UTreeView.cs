@@ -269,7 +269,7 @@ namespace urDrive.WindowsFormsControlLibrary
         private void udTreeView_DragEnter(object sender, DragEventArgs e)
         {
             TreeNode node = this.udTreeView.GetNodeAt(this.udTreeView.PointToClient(new Point(e.X, e.Y)));
-            if (node == null)
+            if (node == null || node.Tag == null)
             {
                 return;
             }
@@ -389,7 +389,7 @@ namespace urDrive.WindowsFormsControlLibrary
         {
             TreeNode node = this.udTreeView.GetNodeAt(this.udTreeView.PointToClient(new Point(e.X, e.Y)));
 
-            if (node == null)
+            if (node == null || node.Tag == null)
             {
                 e.Effect = DragDropEffects.None;
                 return;
