@@ -139,8 +139,8 @@ namespace urDrive.WindowsFormsControlLibrary
                 }
                 else if ((pictureBox_mid.Width - mySize.Width) > 10)
                 {
-                    // Returns to the 106 px default, not to the text width.
-                    this.Width = 106;
+                    // Returns to the 106 px default, or to the text width plus the caps if that is wider.
+                    this.Width = Math.Max(106, mySize.Width + 12 + 20);
                 }
 
                 this.pictureBox_mid.stringW = mySize.Width;
