@@ -71,7 +71,8 @@ namespace urDrive.WindowsFormsControlLibrary
                     if (value.Length > 0 && myComboBoxTitle1 != null)
                     {
                         lstDetail.SelectedItem = value;
-                        myComboBoxTitle1.Title = lstDetail.SelectedItem.ToString();
+                        if (lstDetail.SelectedItem != null)
+                            myComboBoxTitle1.Title = lstDetail.SelectedItem.ToString();
                     }
                 }
             }
