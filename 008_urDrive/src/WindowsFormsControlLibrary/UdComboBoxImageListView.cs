@@ -57,7 +57,7 @@ namespace urDrive.WindowsFormsControlLibrary
 
         /// <summary>
         /// Shows the list when hidden and hides it when shown. The list is rebuilt only while the
-        /// music store is available and not yet listed, and no line here ever sets that flag.
+        /// music store is available and not yet listed, and the flag is set once it is rebuilt.
         /// </summary>
         private void UdComboBoxImageListView_Click(object sender, EventArgs e)
         {
@@ -68,6 +68,7 @@ namespace urDrive.WindowsFormsControlLibrary
                     // Clear first so that rebinding does not add every entry a second time.
                     Items.clearAll();
                     DataBind();
+                    is_Musicstore_Onlist = true;
                 }
                 this.Items.Visible = true;
                 if (this.Items.Visible)
