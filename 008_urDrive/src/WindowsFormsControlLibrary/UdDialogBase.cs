@@ -50,7 +50,7 @@ namespace urDrive.WindowsFormsControlLibrary
 		/// <summary>
 		/// set the Alaph for this form
 		/// </summary>
-		[DefaultValue(typeof(double),"0.8"),Description("set the Alaph for this form")]
+		[DefaultValue(typeof(double),"1"),Description("set the Alaph for this form")]
 		public double Alaph
 		{
 			get{return alaph;}
@@ -81,7 +81,7 @@ namespace urDrive.WindowsFormsControlLibrary
 		/// <summary>
 		/// is show middle line setting
 		/// </summary>
-		[DefaultValue(typeof(bool),"true"),Description("is show middle line setting")]
+		[DefaultValue(typeof(bool),"false"),Description("is show middle line setting")]
 		public bool ShowMiddleLine
 		{
 			get{return this.showMiddleLine;}
@@ -92,7 +92,7 @@ namespace urDrive.WindowsFormsControlLibrary
 		/// <summary>
 		/// Feedback Line on show
 		/// </summary>
-		[Description("Feedback Line on show"),DefaultValue(typeof(bool),"true")]
+		[Description("Feedback Line on show"),DefaultValue(typeof(bool),"false")]
 		public bool FeedbackLine
 		{
 			get{return this.feedbackLine;}
@@ -134,6 +134,7 @@ namespace urDrive.WindowsFormsControlLibrary
 		/// </summary>
 		protected override void OnResize(EventArgs e)
 		{
+			base.OnResize(e);
 			Invalidate();
 		}
 
@@ -142,6 +143,7 @@ namespace urDrive.WindowsFormsControlLibrary
 			_timer.Interval = 50;
 			_timer.Tick += new EventHandler(_timer_Tick);
 			this.CenterToParent();
+			base.OnLoad(e);
 		}
 
 		protected override void OnPaint(PaintEventArgs e)
