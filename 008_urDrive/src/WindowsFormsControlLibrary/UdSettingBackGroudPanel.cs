@@ -174,6 +174,7 @@ namespace urDrive.WindowsFormsControlLibrary
                 // Both gradient ends are the same colour, so the fill is a uniform translucent
                 // black. A new brush is created on every paint and replaces the one stored in this
                 // field.
+                if (this._semiGradientBrushHeaderBottomHalf != null) this._semiGradientBrushHeaderBottomHalf.Dispose();
                 this._semiGradientBrushHeaderBottomHalf = new LinearGradientBrush(
                     new Rectangle(0, 0, this.Width, this.Height),
                     Color.FromArgb(100, 0x0, 0x0, 0x0),
@@ -191,6 +192,7 @@ namespace urDrive.WindowsFormsControlLibrary
                     iTop + this.HEADER_HEIGHT + 1,
                     iRight,
                     iTop + this.HEADER_HEIGHT + 1);
+                semiPenTopHalfBottomBorder.Dispose();
 
                 Pen roundPen = new Pen(Color.FromArgb(100, 0x0, 20, 38), 1F);
 
@@ -217,6 +219,7 @@ namespace urDrive.WindowsFormsControlLibrary
 
                 // Right border
                 g.DrawLine(roundPen, iRight, iVerticalTop, iRight, iVerticalBottom + radius);
+                roundPen.Dispose();
             }
             catch
             {
