@@ -246,7 +246,7 @@ namespace urDrive.WindowsFormsControlLibrary
             this.ResumeLayout(false);
             this.PerformLayout();
             this.TabIndex = 0;
-            this.PassworChar = '*'; 
+            this.PassworChar = '\0'; 
         }
 
         #endregion
