@@ -63,9 +63,8 @@ namespace urDrive.WindowsFormsControlLibrary
             gp.AddArc(x, y, radius * 2, radius * 2, 180, 90);
             gp.CloseFigure();
 
-            // The gradient spans the clip bounds, not the path, so a partial repaint spreads the
-            // full gradient over the invalid area only.
-            LinearGradientBrush linearGradientBrush = new LinearGradientBrush(g.ClipBounds, _linearGradientStartingColor,
+            // The gradient spans the rounded rectangle, so a partial repaint matches the full one.
+            LinearGradientBrush linearGradientBrush = new LinearGradientBrush(new RectangleF(x, y, width, height), _linearGradientStartingColor,
              _linearGradientEndColor, LinearGradientMode.Vertical);
 
 
