@@ -873,6 +873,9 @@ namespace urDrive.WindowsFormsControlLibrary
             {
                 //Re-order all items in the sorteddictionary
                 List<ViewItemBase> lstItems = new List<ViewItemBase>();
+                int nOldPrimarySortKey = _comparer.PrimarySortKey;
+                bool bOldAscending = _comparer.Ascending;
+                Exception sortException = null;
                 lock (_sortedDictionary)
                 {
                     foreach (KeyValuePair<DataItemBase, ViewItemBase> pair in _sortedDictionary)                    
@@ -889,12 +892,32 @@ namespace urDrive.WindowsFormsControlLibrary
                     // placed under the new key and direction.
                     _comparer.PrimarySortKey = nPrimarySortKey;
                     _comparer.Ascending = bAscending;
-                    foreach (ViewItemBase viewItem in lstItems)
+                    try
                     {
-                        // Items that compare equal under the new key make Add throw. Sort has no
-                        // catch, so that exception reaches the caller.
-                        _sortedDictionary.Add(viewItem.DataItem, viewItem);
+                        foreach (ViewItemBase viewItem in lstItems)
+                        {
+                            // Items that compare equal under the new key make Add throw. The
+                            // previous key and direction are then restored (after a column click
+                            // the comparer already holds the new key, so they read the same) and
+                            // every item is put back, of items that still compare equal only the
+                            // first; the list is reset and that exception reaches the caller.
+                            _sortedDictionary.Add(viewItem.DataItem, viewItem);
 
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        sortException = ex;
+                        _sortedDictionary.Clear();
+                        _comparer.PrimarySortKey = nOldPrimarySortKey;
+                        _comparer.Ascending = bOldAscending;
+                        foreach (ViewItemBase viewItem in lstItems)
+                        {
+                            if (!_sortedDictionary.ContainsKey(viewItem.DataItem))
+                            {
+                                _sortedDictionary.Add(viewItem.DataItem, viewItem);
+                            }
+                        }
                     }
                     //Update live order
                     int i = 0;
@@ -911,6 +934,10 @@ namespace urDrive.WindowsFormsControlLibrary
                 // A re-sort is announced as "Reset" with no item, since every position may have
                 // moved.
                 RaiseCollectionChangedEvent("Reset", null);
+                if (sortException != null)
+                {
+                    throw sortException;
+                }
                 return true;
             }
             return false;
