@@ -566,7 +566,7 @@ namespace urDrive.WindowsFormsControlLibrary
 			// This returns -1 when x falls in no column. The last column extends to nWidth,
 			// matching how it is painted.
 			int nReturn = -1;
-			int nLeft = 0;
+			int nLeft = -ExtendedProperties.LeftLogicalPixel;
 
 			/*
 			 * Is the mouse hovering in the column header?
