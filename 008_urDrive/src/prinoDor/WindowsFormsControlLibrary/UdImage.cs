@@ -80,9 +80,12 @@ namespace urDrive.WindowsFormsControlLibrary
 			try
 			{
 				File = new FileInfo(filename);
-				fs = File.Open(FileMode.Open);
+				fs = File.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 
-				this._Img = Image.FromStream(fs);
+				using (Image loaded = Image.FromStream(fs))
+				{
+					this._Img = new Bitmap(loaded);
+				}
 				this.Tag = tag;
 
 				fs.Close();
@@ -122,6 +125,7 @@ namespace urDrive.WindowsFormsControlLibrary
 					Image img = Image.FromStream(fs);
 					// Decoded photos are downscaled right away with ScaleByPercent at 20%.
 					this._Img = ScaleByPercent((Image)img, 20);
+					img.Dispose();
 					fs.Close();
 					fs.Dispose();
 				}
@@ -213,14 +217,7 @@ namespace urDrive.WindowsFormsControlLibrary
 		/// </summary>
 		public void Dispose()
 		{
-			if (_Img != null)
-			{
-				_Img.Dispose();
-			}
-			if (background_PreviewImage != null)
-			{
-				background_PreviewImage.Dispose();
-			}
+			base.Dispose();
 		}
 
 		#endregion
@@ -418,6 +415,14 @@ namespace urDrive.WindowsFormsControlLibrary
                 {
                     components.Dispose();
                 }
+				if (_Img != null)
+				{
+					_Img.Dispose();
+				}
+				if (background_PreviewImage != null)
+				{
+					background_PreviewImage.Dispose();
+				}
 			}
 			base.Dispose(disposing);
 		}
