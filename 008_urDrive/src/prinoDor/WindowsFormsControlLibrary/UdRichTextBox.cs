@@ -19,7 +19,7 @@ namespace urDrive.WindowsFormsControlLibrary
         [DllImport("user32", CharSet = CharSet.Auto)]
         private static extern int SendMessage(HandleRef hWnd, int msg, int wParam, ref PARAFORMAT lp);
 
-        private const int EM_SETEVENTMASK = 0x0400 + 49;
+        private const int EM_SETEVENTMASK = 0x0400 + 69;
         private const int EM_GETPARAFORMAT = 0x0400 + 61;
         private const int EM_SETPARAFORMAT = 0x0400 + 71;
         private const int EM_SETTYPOGRAPHYOPTIONS = 0x0400 + 202;
@@ -88,6 +88,7 @@ namespace urDrive.WindowsFormsControlLibrary
                 return;
             SendMessage(new HandleRef(this, Handle), WM_SETREDRAW, 1, 0);
             SendMessage(new HandleRef(this, Handle), EM_SETEVENTMASK, 0, oldEventMask);
+            this.Invalidate();
         }
 
         /// <summary>
