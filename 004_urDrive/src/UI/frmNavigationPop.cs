@@ -135,14 +135,14 @@ namespace urDrive.UI
 
                                 // The download section lists only files that have an entry in the
                                 // download manager XML. Any other file is skipped.
-                                XmlNode mynode = DMManager.GetAppNodeByAppName(ds[i].Name.Replace(ds[i].ExtensionName, string.Empty));
+                                XmlNode mynode = DMManager.GetAppNodeByAppName(string.IsNullOrEmpty(ds[i].ExtensionName) ? ds[i].Name : ds[i].Name.Replace(ds[i].ExtensionName, string.Empty));
                                 if (mynode == null)
                                     continue;
 
                                 string strAppName = mynode.Attributes["Name"].Value;
                                 // The lookup result is used only when its Name attribute matches
                                 // the file name without its extension, ignoring case.
-                                if (ds[i].Name.ToLower().Replace(ds[i].ExtensionName, string.Empty) != strAppName.ToLower())
+                                if ((string.IsNullOrEmpty(ds[i].ExtensionName) ? ds[i].Name.ToLower() : ds[i].Name.ToLower().Replace(ds[i].ExtensionName, string.Empty)) != strAppName.ToLower())
                                     continue;
 
                                 string strImageName = Constants.strResources_DMImages_FullPath + mynode.Attributes["ImageName"].Value;

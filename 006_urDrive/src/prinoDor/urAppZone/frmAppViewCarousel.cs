@@ -749,7 +749,7 @@ namespace prinoDor.urAppZone
                     item = new TreeListViewItem("");
                     this.imagelist.Images.Add(data.SmallIcon);
                     item.ImageIndex = this.imagelist.Images.Count - 1;
-                    ListViewItem.ListViewSubItem subItemName = new ListViewItem.ListViewSubItem(item, data.Name.Replace(data.ExtensionName, string.Empty));
+                    ListViewItem.ListViewSubItem subItemName = new ListViewItem.ListViewSubItem(item, string.IsNullOrEmpty(data.ExtensionName) ? data.Name : data.Name.Replace(data.ExtensionName, string.Empty));
                     ListViewItem.ListViewSubItem subItemFullName = new ListViewItem.ListViewSubItem(item, data.Name);
                     ListViewItem.ListViewSubItem subItemType = new ListViewItem.ListViewSubItem(item, data.Type);
                     item.SubItems.Add(subItemName);
