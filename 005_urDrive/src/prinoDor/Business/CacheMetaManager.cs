@@ -1172,7 +1172,10 @@ namespace urDrive.Business
                 ImageWrapper4MyFile outputWrapper = null;
                 if (WatchingMedia4FileThumbnail.ContainsKey(_mediaPathLow))
                 {
-                    WatchingMedia4FileThumbnail.TryGetValue(_mediaPathLow, out outputWrapper);
+                    lock (ScreenMediaThumb4MyFileProviderLocker)
+                    {
+                        WatchingMedia4FileThumbnail.TryGetValue(_mediaPathLow, out outputWrapper);
+                    }
                     if (outputWrapper != null)
                     {
                         return outputWrapper;

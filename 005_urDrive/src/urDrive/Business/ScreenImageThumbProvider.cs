@@ -131,11 +131,14 @@ namespace urDrive.Business
         }
 
         /// <summary>
-        /// Plain lookup. It takes no lock.
+        /// Plain lookup under the provider lock.
         /// </summary>
         public new bool ContainsKey(Tkey key)
         {
-            return base.ContainsKey(key);
+            lock (CacheMetaManager.ScreenImageThumbnailProviderLocker)
+            {
+                return base.ContainsKey(key);
+            }
         }
 
         private void NotifyPropertyChanged(Tkey key, Tvalue value)

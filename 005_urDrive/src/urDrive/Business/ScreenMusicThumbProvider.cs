@@ -104,11 +104,14 @@ namespace urDrive.Business
         }
 
         /// <summary>
-        /// Plain lookup, without locking.
+        /// Plain lookup under the provider lock.
         /// </summary>
         public new bool ContainsKey(Tkey key)
         {
-            return base.ContainsKey(key);
+            lock (CacheMetaManager.ScreenMusicThumbnailProviderLocker)
+            {
+                return base.ContainsKey(key);
+            }
         }
 
         private void NotifyPropertyChanged(Tkey key, Tvalue value)

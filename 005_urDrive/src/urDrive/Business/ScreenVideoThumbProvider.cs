@@ -105,11 +105,14 @@ namespace urDrive.Business
                 }
         }
         /// <summary>
-        /// Plain lookup, taken without the lock.
+        /// Plain lookup under the provider lock.
         /// </summary>
         public new bool ContainsKey(Tkey key)
         {
-            return base.ContainsKey(key);
+            lock (CacheMetaManager.ScreenVideoThumbnailProviderLocker)
+            {
+                return base.ContainsKey(key);
+            }
         }
 
         private void NotifyPropertyChanged(Tkey key, Tvalue value)
