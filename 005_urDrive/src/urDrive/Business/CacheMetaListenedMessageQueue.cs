@@ -80,7 +80,7 @@ namespace urDrive.Business
         public void send(string IconPath)
         {
             this.sendPool.WaitOne();
-            this.queue.Enqueue(IconPath);
+            lock (this.queue) { this.queue.Enqueue(IconPath); }
             this.receivePool.Release();
 
         }
@@ -88,8 +88,10 @@ namespace urDrive.Business
         public string receive()
         {
             this.receivePool.WaitOne();
+            string item;
+            lock (this.queue) { item = this.queue.Dequeue(); }
             this.sendPool.Release();
-            return this.queue.Dequeue();
+            return item;
         }
     }
 }
