@@ -629,7 +629,10 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                             }
                             else
                             {
-                                SildeShowControl.Instance.BackgroundImage = (Image)Thumbnail(tmpImage).Clone();
+                                Image thumb = Thumbnail(tmpImage);
+                                SildeShowControl.Instance.BackgroundImage = (Image)thumb.Clone();
+                                thumb.Dispose();
+                                tmpImage.Dispose();
                             }
 
                             // The shown element gets its own copy of the bitmap. Rotation and
@@ -949,7 +952,10 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 }
                 else
                 {
-                    SildeShowControl.Instance.BackgroundImage = (Image)Thumbnail(tmpImage).Clone();
+                    Image thumb = Thumbnail(tmpImage);
+                    SildeShowControl.Instance.BackgroundImage = (Image)thumb.Clone();
+                    thumb.Dispose();
+                    tmpImage.Dispose();
                 }
             }
             catch
