@@ -167,6 +167,29 @@ namespace urDrive.Tests
         }
 
         [Fact]
+        public void AScrolledHeaderSortsByTheColumnUnderTheClickAndASortKeepsItsItems()
+        {
+            ViewSourceBase view;
+            UListView list = NewList(out view);
+            list.Size = new Size(250, 400);
+            using (Form form = Ui.Show(new Size(250, 400), list))
+            {
+                UListViewPanel panel = list.GetUListViewPanel();
+                // Scrolled 50 pixels right, the Size header (200 to 300) starts at 150 on screen.
+                list.ExtendedProperties.LeftLogicalPixel = 50;
+                Ui.Click(panel, new Point(180, 8));
+                Assert.Equal(new[] { "eve.bmp", "city.png", "alps.jpg", "dogs.jpg", "beach.jpg" }, Names(view.GetAllItems()));
+
+                // Sorted by size, a second Alps that differs only in case is held beside the first;
+                // by name the two compare equal, so only one of them can stay.
+                view.Add(new ViewItemBase(File("Alps.jpg", 301)));
+                Assert.Equal(6, view.GetAllItems().Count);
+                Record.Exception(() => Ui.Click(panel, new Point(50, 8)));
+                Assert.Equal(new[] { "alps.jpg", "beach.jpg", "city.png", "dogs.jpg", "eve.bmp" }, Names(view.GetAllItems()));
+            }
+        }
+
+        [Fact]
         public void AClickSelectsOneItemAndALassoSelectsTheItemsItCrosses()
         {
             ViewSourceBase view;

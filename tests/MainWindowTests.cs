@@ -162,6 +162,10 @@ namespace urDrive.Tests
                 Assert.Equal(DialogResult.OK, SignUp("Bob", "bob@example.com", "s3cret", false).DialogResult);
                 Assert.Empty(server.EmailUpdates);
                 Assert.Equal(DialogResult.Cancel, SignUp("Bob", "bob@example.com", "other1", false).DialogResult);
+                // Closed without its Cancel button, the refused dialog leaves no handler on the
+                // shared client, which a later sign-up's reply would reach.
+                Assert.Null(typeof(urDrive.Business.UrDriveUrFoozClient).GetField("UrDriveSignUpCompleted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .GetValue(urDrive.Business.UrDriveCommon.urDriveWebClient));
                 Offline(() => SignUp("Ann", "ann@example.com", "s3cret", false));
                 Assert.Equal(new[] { "This e-mail address has an account already.", LocalizationWrapper.GetLocalizationText("DISABLED_INTERNET_CONNECTION") }, informations);
             });

@@ -154,6 +154,32 @@ namespace urDrive.Tests
                 }
             }, TestDrive.Config("AppConfig.xml"));
         }
+
+        [Fact]
+        public void WithABrokenGamesListTheGamesFolderIsStillListed()
+        {
+            Directory.CreateDirectory(Constants.strurDriveGamesFullPath);
+            string kite = Path.GetFullPath(Constants.strurDriveGamesFullPath + "Kite.exe");
+            TestDrive.Keeping(() =>
+            {
+                File.WriteAllText(TestDrive.Config("GamesList.xml"), "<games");
+                File.WriteAllBytes(kite, new byte[] { 1 });
+                try
+                {
+                    LocalizationWrapper.InitialUrDrive();
+                    UPanelGames games = new UPanelGames();
+                    using (Form form = Screens.Show(games))
+                    {
+                        UListView list = Screens.Find<UListView>(games, "_uListView");
+                        Assert.True(TestDrive.WaitFor(() => { Application.DoEvents(); return Screens.Item(list, "Kite") != null; }, 30000));
+                    }
+                }
+                finally
+                {
+                    File.Delete(kite);
+                }
+            }, TestDrive.Config("AppConfig.xml"), TestDrive.Config("GamesList.xml"));
+        }
     }
 
     public class SettingsScreenTests

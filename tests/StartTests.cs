@@ -238,6 +238,26 @@ namespace urDrive.Tests
         }
 
         [Fact]
+        public void WithTheMusicStoreTheChosenSearchTypeStaysWhenTheListOpensAgain()
+        {
+            MainWindow.Home();
+            UdComboBoxImageListView types = MainWindow.Find<UdComboBoxImageListView>("SearchButton");
+            AppCommon.IsMusicStoreAvaiable = true;
+            try
+            {
+                MainWindow.On(() => Ui.Click(types, new Point(3, 3)));
+                MainWindow.On(() => Ui.Click(types.items.Controls.OfType<ImageItem>().Single(i => (SearchType)i.Tag == SearchType.MyPhotos), new Point(3, 3)));
+                MainWindow.On(() => Ui.Click(types, new Point(3, 3)));
+                Assert.Equal(SearchType.MyPhotos, types.SearchType);
+            }
+            finally
+            {
+                AppCommon.IsMusicStoreAvaiable = false;
+                MainWindow.On(() => types.items.Visible = false);
+            }
+        }
+
+        [Fact]
         public void AHelpSearchListsTheTopicsWhosePagesHoldTheWords()
         {
             MainWindow.Home();
