@@ -268,12 +268,13 @@ namespace urDrive.Utility
                         streamWriter.Close();
                     }
                 }
-                // Any exception anywhere leaves the method silently and skips these closes.
+                // An exception leaves the method, to the caller, and skips these closes.
                 if (s != null)
                     s.Close();
             }
             catch
             {
+                throw;
             }
         }
 
@@ -342,15 +343,13 @@ namespace urDrive.Utility
                         }
                         else //是文件夹
                         {
-                            // Reassigning dir makes the check below delete the subfolder just
-                            // cleared; for files it rechecks the folder set by the last subfolder
-                            // or the root.
-                            dir = files[i];
-                            ClearDirectory(dir);
+                            // The check below deletes the subfolder just cleared; for files it
+                            // finds nothing, since the file is already gone.
+                            ClearDirectory(files[i]);
                         }
-                        if (Directory.Exists(dir)) //如果存在这个文件夹删除之
+                        if (Directory.Exists(files[i])) //如果存在这个文件夹删除之
                         {
-                            Directory.Delete(dir, true);
+                            Directory.Delete(files[i], true);
                         }
                     }
                 }

@@ -90,22 +90,28 @@ namespace urDrive.Business
             }
         }
         /// <summary>
-        /// Adds without an event, keeping any existing value. This method takes no lock.
+        /// Adds without an event, keeping any existing value. This method takes the provider lock.
         /// </summary>
         public void AddFilewithoutNotification(Tkey key, Tvalue value)
         {
+            lock (CacheMetaManager.ScreenMusicThumbnailProviderLocker)
+            {
                 if (!this.ContainsKey(key))
                 {
                     base.Add(key, value);
                 }
+            }
         }
 
         /// <summary>
-        /// Plain lookup, without locking.
+        /// Plain lookup under the provider lock.
         /// </summary>
         public new bool ContainsKey(Tkey key)
         {
-            return base.ContainsKey(key);
+            lock (CacheMetaManager.ScreenMusicThumbnailProviderLocker)
+            {
+                return base.ContainsKey(key);
+            }
         }
 
         private void NotifyPropertyChanged(Tkey key, Tvalue value)
