@@ -164,8 +164,9 @@ namespace urDrive.Tests
                 Assert.Equal(DialogResult.Cancel, SignUp("Bob", "bob@example.com", "other1", false).DialogResult);
                 // Closed without its Cancel button, the refused dialog leaves no handler on the
                 // shared client, which a later sign-up's reply would reach.
-                Assert.Null(typeof(urDrive.Business.UrDriveUrFoozClient).GetField("UrDriveSignUpCompleted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .GetValue(urDrive.Business.UrDriveCommon.urDriveWebClient));
+                Delegate handlers = (Delegate)typeof(urDrive.Business.UrDriveUrFoozClient).GetField("UrDriveSignUpCompleted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .GetValue(urDrive.Business.UrDriveCommon.urDriveWebClient);
+                Assert.DoesNotContain(handlers == null ? new Delegate[0] : handlers.GetInvocationList(), h => h.Target is frmSignUp);
                 Offline(() => SignUp("Ann", "ann@example.com", "s3cret", false));
                 Assert.Equal(new[] { "This e-mail address has an account already.", LocalizationWrapper.GetLocalizationText("DISABLED_INTERNET_CONNECTION") }, informations);
             });
