@@ -13,7 +13,7 @@ namespace urDrive.Components
         }
 
         /// <summary>
-        /// Ignores which path was deleted. Instead it rechecks every item whose property 5 names a
+        /// Ignores which path was deleted. Instead it rechecks every item whose Str_FullPath names a
         /// file that no longer exists.
         /// </summary>
         public override void ProcessEvent(FileSystemWatcherDeletedEvent bufferedEvent)
@@ -21,27 +21,27 @@ namespace urDrive.Components
             try
             {
                 IList<DataItemBase> datas = _listViewController.GetDataSource().GetAllItems();
-                List<string> exe = new List<string>();
+                List<string> removedAppNames = new List<string>();
                 string fullpath;
                 foreach (DataItemBase data in datas)
                 {
                         if (data != null)
                         {
-                            fullpath=data.GetProperty(5);
-                            // Items with an empty property 5 are always kept.
+                            fullpath=data.GetProperty((int)ViewItemColumnKey.Str_FullPath);
+                            // Items with an empty Str_FullPath are always kept.
                             if (!string.IsNullOrEmpty(fullpath) && !File.Exists(fullpath))
                             {
                                 _listViewController.GetDataSource().Remove(data);
-                                exe.Add(data.GetProperty(1));
+                                removedAppNames.Add(data.GetProperty((int)ViewItemColumnKey.Name));
                             }
                         }
                     }
-                // All collected property 1 values go to AppDownloadManager in a single call.
+                // All collected Name values go to AppDownloadManager in a single call.
                 // Nothing is called when no item was removed.
-                if (exe != null && exe.Count > 0)
+                if (removedAppNames != null && removedAppNames.Count > 0)
                 {
                     AppDownloadManager appDownloadManager = new AppDownloadManager();
-                    appDownloadManager.DeleteAppByAppName(exe);
+                    appDownloadManager.DeleteAppByAppName(removedAppNames);
                 }
                 
             }

@@ -173,7 +173,7 @@ namespace urDrive.Components {
                     if (data is ListViewDataItem)
                     {
                         ListViewDataItem listViewDataItem = (ListViewDataItem)data;
-                        listViewDataItem.SetProperty(36, playlistEventArgs.music);
+                        listViewDataItem.SetProperty((int)ViewItemColumnKey.Obj_MediaMetaData, playlistEventArgs.music);
                     }
                 }
             }

@@ -307,8 +307,8 @@ namespace urDrive.Components
             {
                 ListViewDownloadingDataItem item = e.Argument as ListViewDownloadingDataItem;
 
-                string strDocSize = string.Empty;
-                int nProgress = item.GetDownloadPercentage(ref strDocSize);
+                string strStatus = string.Empty;
+                int nProgress = item.GetDownloadPercentage(ref strStatus);
 
                 if (nProgress <= 100)
                 {
@@ -341,12 +341,12 @@ namespace urDrive.Components
 
                     // Jobs whose AppID has no item in the data source are skipped.
                     ListViewDownloadingDataItem dataItem = GetDataSource().Get(item.AppID) as ListViewDownloadingDataItem;
-                    string strDocSize = string.Empty;
+                    string strStatus = string.Empty;
 
 
                     if (dataItem != null)
                     {
-                        int n = (int)dataItem.GetDownloadPercentage(ref strDocSize);
+                        int n = dataItem.GetDownloadPercentage(ref strStatus);
                         dataItem.SetDownloadPercentage(n);
 
                         // A percentage above 100 marks a finished job. It is removed only from the

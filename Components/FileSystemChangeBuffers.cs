@@ -26,7 +26,7 @@ namespace urDrive.Components
         protected UListView _listView;
         protected ListViewControllerBase _listViewController;
         protected DataSourceBase _listViewDataSource;
-        protected ListViewPopulationStrategyBase _dataSourceProxy;
+        protected ListViewPopulationStrategyBase _populationStrategy;
         protected ViewSourceBase _listViewViewSource;
        #endregion
 
@@ -43,21 +43,21 @@ namespace urDrive.Components
 
         #region Protected Methods
 
-        protected ListViewPopulationStrategyBase GetDataSourceProxy()
+        protected ListViewPopulationStrategyBase GetPopulationStrategy()
         {
-            return _dataSourceProxy;
+            return _populationStrategy;
         }
 
         #endregion
 
         #region Constructors and Helper Methods
 
-        public FileSystemChangeBuffers(UListView listView, ListViewControllerBase listViewController, DataSourceBase listViewDataSource, ViewSourceBase listViewViewSource, ListViewPopulationStrategyBase dataSourceProxy)
+        public FileSystemChangeBuffers(UListView listView, ListViewControllerBase listViewController, DataSourceBase listViewDataSource, ViewSourceBase listViewViewSource, ListViewPopulationStrategyBase populationStrategy)
         {
             _listView = listView;
             _listViewController = listViewController;
             _listViewDataSource = listViewDataSource;
-            _dataSourceProxy = dataSourceProxy;
+            _populationStrategy = populationStrategy;
             _listViewViewSource = listViewViewSource;
         }
 
@@ -91,7 +91,7 @@ namespace urDrive.Components
 
             try
             {
-                buffer = new ChangeBuffer(_listView, _listViewController, _listViewDataSource, _listViewViewSource, this, _dataSourceProxy);
+                buffer = new ChangeBuffer(_listView, _listViewController, _listViewDataSource, _listViewViewSource, this, _populationStrategy);
                 buffer.AllChangesCommittedEvent += new ChangeBufferCommittedEventHandler(Buffer_AllChangesCommittedEvent);
             
                 lock (_fileSystemBuffers)
@@ -110,7 +110,7 @@ namespace urDrive.Components
 
             try
             {
-                buffer = new ChangeBuffer(_listView, _listViewController, _listViewDataSource, _listViewViewSource, this, _dataSourceProxy);
+                buffer = new ChangeBuffer(_listView, _listViewController, _listViewDataSource, _listViewViewSource, this, _populationStrategy);
                 buffer.AllChangesCommittedEvent += new ChangeBufferCommittedEventHandler(Buffer_AllChangesCommittedEvent);
             
                 lock (_cacheSystemBuffers)
@@ -721,12 +721,12 @@ namespace urDrive.Components
 
             #region Constructor and Helper Methods
 
-            public ChangeBuffer(UListView listView, ListViewControllerBase listViewController, DataSourceBase listViewDataSource, ViewSourceBase listViewViewSource, FileSystemChangeBuffers container, ListViewPopulationStrategyBase dataSourceProxy)
+            public ChangeBuffer(UListView listView, ListViewControllerBase listViewController, DataSourceBase listViewDataSource, ViewSourceBase listViewViewSource, FileSystemChangeBuffers container, ListViewPopulationStrategyBase populationStrategy)
             {
                 _listView               = listView;
                 _listViewController     = listViewController;
                 _listViewDataSource     = listViewDataSource;
-                _populationStrategy    = dataSourceProxy;
+                _populationStrategy    = populationStrategy;
                 _listViewViewSource = listViewViewSource;
                 _container              = container;
                 _bAcceptingMoreWork     = true;
@@ -900,8 +900,8 @@ namespace urDrive.Components
                                    {
                                        // Genre items are keyed by musicPathorGenreName, not by
                                        // PropertyName as album and artist items are.
-                                       DataItemBase artistItem = GetListViewPopulationStrategy().CreateListViewFolderDataItem(typedUpdate.musicPathorGenreName, upd);
-                                       _listViewDataSource.Add(artistItem);
+                                       DataItemBase genreItem = GetListViewPopulationStrategy().CreateListViewFolderDataItem(typedUpdate.musicPathorGenreName, upd);
+                                       _listViewDataSource.Add(genreItem);
                                    }
                                }
                            }
@@ -1112,10 +1112,10 @@ namespace urDrive.Components
                                                 // first dropped or pasted item that finds it set is
                                                 // scrolled into view; later items are only selected
                                                 // until the flag is set again.
-                                                bool bInsert = GetListViewPopulationStrategy().GetMakeFirstDroppedOrPastedItemVisible();
+                                                bool bMakeFirstItemVisible = GetListViewPopulationStrategy().GetMakeFirstDroppedOrPastedItemVisible();
                                                 GetListViewPopulationStrategy().SetMakeFirstDroppedOrPastedItemVisible(false);
                                                 
-                                                if (bInsert)
+                                                if (bMakeFirstItemVisible)
                                                 {
                                                     _listView.MakeItemVisible(aDataItem, false);
                                                 }
@@ -1176,10 +1176,10 @@ namespace urDrive.Components
                                        {   
                                            aViewItem.Selected = true;
 
-                                           bool bInsert = GetListViewPopulationStrategy().GetMakeFirstDroppedOrPastedItemVisible();
+                                           bool bMakeFirstItemVisible = GetListViewPopulationStrategy().GetMakeFirstDroppedOrPastedItemVisible();
                                            GetListViewPopulationStrategy().SetMakeFirstDroppedOrPastedItemVisible(false);
 
-                                           if (bInsert)
+                                           if (bMakeFirstItemVisible)
                                            {
                                                _listView.MakeItemVisible(aDataItem, false);
                                            }

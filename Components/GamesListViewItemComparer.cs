@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using urDrive.Utility;
 using urDrive.WindowsFormsControlLibrary;
 
 namespace urDrive.Components
@@ -25,7 +26,7 @@ namespace urDrive.Components
         /// Games sort before tags in either direction. Items of one kind compare by the primary key
         /// and then by the item key, both negated for descending. Unlike the base class, there is
         /// no folder grouping, no number-aware comparison and no use of the first listed key. The
-        /// bool property 39 marks an item as a tag.
+        /// Bool_FeaturedGame marks an item as a tag.
         /// </summary>
         public override int CompareNewWay(DataItemBase x, DataItemBase y)
         {
@@ -45,8 +46,8 @@ namespace urDrive.Components
                 // just in the event of tags we will make sure tags are at the bottom
                 // and games are at the top - we will use the sort orders
                 //
-                bool bXIsTag = x.GetBoolProperty(39);
-                bool bYIsTag = y.GetBoolProperty(39);
+                bool bXIsTag = x.GetBoolProperty((int)ViewItemColumnKey.Bool_FeaturedGame);
+                bool bYIsTag = y.GetBoolProperty((int)ViewItemColumnKey.Bool_FeaturedGame);
                 if (bXIsTag)
                 {
                     if (!bYIsTag)

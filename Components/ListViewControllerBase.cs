@@ -204,26 +204,25 @@ namespace urDrive.Components
         {
             try
             {
-                // KeyValue holds the Keys code. 0x2e is Delete, 0x71 is F2, 0x74 is F5, 33 to 40
-                // are the paging and arrow keys, and 65, 67, 86 and 88 are A, C, V and X.
+                // KeyValue holds the Keys code.
                 int nKeyValue = e.KeyValue;
                 switch (nKeyValue)
                 {
                     // Delete
-                    case 0x2e:
+                    case (int)Keys.Delete:
                         {
                             DeleteSelectedItems();
                             break;
                         }
                     // Home
-                    case 36:
+                    case (int)Keys.Home:
                         {
                             GetListView().SelectFirstItem();
                             break;
                         }
 
                     // End
-                    case 35:
+                    case (int)Keys.End:
                         {
                             GetListView().SelectLastItem();
                             break;
@@ -231,63 +230,63 @@ namespace urDrive.Components
 
                     //     arrows   - we need to handle these to circumvent the inavailablility of item-level selection-change events in our implementation
                     // Left arrow
-                    case 37:
+                    case (int)Keys.Left:
                         {
                             GetListView().SelectItemToTheLeft();
                             break;
                         }
 
                     // Right arrow
-                    case 39:
+                    case (int)Keys.Right:
                         {
                             GetListView().SelectItemToTheRight();
                             break;
                         }
 
                     // Up arrow
-                    case 38:
+                    case (int)Keys.Up:
                         {
                             GetListView().SelectItemAbove();
                             break;
                         }
 
                     // Down arrow
-                    case 40:
+                    case (int)Keys.Down:
                         {
                             GetListView().SelectItemBelow();
                             break;
                         }
 
                     // Page Up
-                    case 33:
+                    case (int)Keys.PageUp:
                         {
                             GetListView().PageUp();
                             break;
                         }
 
                     // Page Down
-                    case 34:
+                    case (int)Keys.PageDown:
                         {
                             GetListView().PageDown();
                             break;
                         }
 
                     // F2 (In Place Edit TextBox)
-                    case 0x71:
+                    case (int)Keys.F2:
                         {
                             ActivateRenameTextBox(null);
                             break;
                         }
 
                     // F5 (Refresh)
-                    case 0x74:
+                    case (int)Keys.F5:
                         {
                             HandleRefresh();
                             break;
                         }
 
                     // Ctrl+A
-                    case 65:
+                    case (int)Keys.A:
                         {
                             // Letters act only with Ctrl held; a bare A, C, V or X does nothing
                             // here.
@@ -299,7 +298,7 @@ namespace urDrive.Components
                         }
 
                     // Ctrl+C
-                    case 67:
+                    case (int)Keys.C:
                         {
                             if ((Control.ModifierKeys & Keys.Control) != 0)
                             {
@@ -309,7 +308,7 @@ namespace urDrive.Components
                         }
 
                     // Ctrl+V 
-                    case 86:
+                    case (int)Keys.V:
                         {
                             if ((Control.ModifierKeys & Keys.Control) != 0)
                             {
@@ -319,7 +318,7 @@ namespace urDrive.Components
                         }
 
                     // Ctrl+X
-                    case 88:
+                    case (int)Keys.X:
                         {
                             if ((Control.ModifierKeys & Keys.Control) != 0)
                             {
@@ -328,7 +327,7 @@ namespace urDrive.Components
                             break;
                         }
 
-                    case 13:
+                    case (int)Keys.Enter:
                     case 41: //)
                     case 42: //*
                     case 43: //+
@@ -692,7 +691,7 @@ namespace urDrive.Components
                 switch (nKeyValue)
                 {
                     // Enter
-                    case 13:
+                    case (int)Keys.Enter:
                         {
                             _listView.FocusToListViewPanel();
                             // Moving focus to the panel is what commits the rename through
@@ -703,7 +702,7 @@ namespace urDrive.Components
                         }
 
                     // Esc
-                    case 27:
+                    case (int)Keys.Escape:
                         {
                             _textBoxInPlaceEdit.CausesValidation = false; // cancel our TextBox's Validating event
                             _textBoxInPlaceEdit.Visible = false;
@@ -1153,7 +1152,7 @@ namespace urDrive.Components
                 this.CreateViewSource();
                 _viewSource.Init(_viewItemComparer);
                 _dataSourceController.SetViewSource(_viewSource);
-                _listView.ViewSource = (ViewSourceBase)(_viewSource);
+                _listView.ViewSource = _viewSource;
             }
             catch
             {
@@ -1368,7 +1367,7 @@ namespace urDrive.Components
                 // CreateViewSource's own Init().
                 _viewSource.Init(_viewItemComparer);
                 _dataSourceController.SetViewSource(_viewSource);
-                _listView.ViewSource = (ViewSourceBase)(_viewSource);
+                _listView.ViewSource = _viewSource;
                 _listView.ViewItemComparer = _viewItemComparer;
 
                 CreateListViewColumns();
@@ -1541,13 +1540,13 @@ namespace urDrive.Components
             try
             {
                 List<int> columnIndices = new List<int>();
-                columnIndices.Add(1); // Name column
-                columnIndices.Add(7); // Modified date column
-                columnIndices.Add(8); // Type column
-                columnIndices.Add(9); // Size column
+                columnIndices.Add((int)ViewItemColumnKey.Name); // Name column
+                columnIndices.Add((int)ViewItemColumnKey.Str_DateModified); // Modified date column
+                columnIndices.Add((int)ViewItemColumnKey.Size); // Size column
+                columnIndices.Add((int)ViewItemColumnKey.Kind); // Type column
                 // Sortable columns by index are 1, 7, 8 and 9, and the list starts sorted on
                 // column 1.
-                _viewItemComparer = new ViewItemComparer(columnIndices, 1); // initially sorted on Name column
+                _viewItemComparer = new ViewItemComparer(columnIndices, (int)ViewItemColumnKey.Name); // initially sorted on Name column
             }
             catch
             {
@@ -1667,10 +1666,10 @@ namespace urDrive.Components
         {            
             if (startingPoint is string)
             {
-                string sStartPingPoint = (string)startingPoint;
-                if (sStartPingPoint.ToLower().Contains(Constants.strurDriveMyPhotoFullPath.ToLower())
-                    || sStartPingPoint.ToLower().Contains(Constants.strurDriveMyMusicFullPath.ToLower())
-                    || sStartPingPoint.ToLower().Contains(Constants.strurDriveMyVideosFullPath.ToLower()))
+                string sStartingPoint = (string)startingPoint;
+                if (sStartingPoint.ToLower().Contains(Constants.strurDriveMyPhotoFullPath.ToLower())
+                    || sStartingPoint.ToLower().Contains(Constants.strurDriveMyMusicFullPath.ToLower())
+                    || sStartingPoint.ToLower().Contains(Constants.strurDriveMyVideosFullPath.ToLower()))
                     return true;
             }
 
@@ -2412,8 +2411,8 @@ namespace urDrive.Components
                 // default branch, nothing is pasted and null is returned. The clipboard may hand
                 // back the very stream the cut or copy wrote, so it is read from its start.
                 mStream.Position = 0;
-                int from = mStream.ReadByte();
-                switch (from)
+                int nDropEffect = mStream.ReadByte();
+                switch (nDropEffect)
                 {
                     case 2:// Cut
                     case 5:// Copy
@@ -2428,10 +2427,10 @@ namespace urDrive.Components
                             // (int).
                             Hashtable objs = new Hashtable();
                             objs.Add(0, sourceDropFilePaths);
-                            objs.Add(1, from);
+                            objs.Add(1, nDropEffect);
                             objs.Add(2, AppCommon.GetMainForm().Handle);
                             t.Start(objs);
-                            bool bCut = ((from == 2) ? true : false);
+                            bool bCut = ((nDropEffect == 2) ? true : false);
                             if (bCut)
                             {
                                 // A cut is cleared from the clipboard right after the move starts,
@@ -2462,8 +2461,8 @@ namespace urDrive.Components
 
                 Hashtable objs = ob as Hashtable;
                 string[] sourceDropFilePaths = objs[0] as string[];
-                int from = (int)objs[1];
-                bool cut = (from == 2);//Cut
+                int nDropEffect = (int)objs[1];
+                bool cut = (nDropEffect == 2);//Cut
                 IntPtr handle = (IntPtr)objs[2];
 
                 #region use shell dll to do copy&paste

@@ -15,8 +15,7 @@ namespace urDrive.Components
 
         public override ViewItemBase CreateNewViewItem(DataItemBase dataItem)
         {
-			ListViewViewItem vi = new ListViewViewItem(dataItem);
-            return vi;
+			return new ListViewViewItem(dataItem);
         } 
 
 		/// <summary>

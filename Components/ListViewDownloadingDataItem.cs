@@ -366,9 +366,9 @@ namespace urDrive.Components
                                 strStatus = "Extracting"; 
                                 break;
                             }
-                            // Status value 19 counts as finished. Setting the shared entry to 101
+                            // extractFinished (19) counts as finished. Setting the shared entry to 101
                             // as well keeps other readers of the same status list in agreement.
-                            if ((Melrito.downloadStatus)19 == item.status)
+                            if (Melrito.downloadStatus.extractFinished == item.status)
                             {
                                 _nDownloadPercentage = 101;
                                 item.nPercent = 101;

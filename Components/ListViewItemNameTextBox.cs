@@ -208,11 +208,11 @@ namespace urDrive.Components
 				{
 					// Enter moves focus to the panel, which raises Validating and commits the
 					// rename.
-					case 13:
+					case (int)Keys.Enter:
 						GetListView().FocusToListViewPanel();
 						e.SuppressKeyPress = true;
 						break;
-					case 27:
+					case (int)Keys.Escape:
 						// Escape turns validation off before hiding, so hiding cannot commit the
 						// rename.
 						_textBoxInPlaceEdit.CausesValidation = false;

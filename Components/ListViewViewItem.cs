@@ -313,8 +313,7 @@ namespace urDrive.Components
                 //Reset if mouse clicked outside the stars
                 if (!bChanged)
                 {
-                    bool bReturn = ResetUncommittedData();
-                    return bReturn;
+                    return ResetUncommittedData();
                 }
             }
             catch { }

@@ -17,15 +17,15 @@ namespace urDrive.Components
                 
 
         /// <summary>
-        /// sGenre holds the category value for any subclass. MusicArtistDataItem passes the artist
-        /// name.
+        /// sCategoryInstanceMember holds the category value for any subclass. MusicArtistDataItem
+        /// passes the artist name.
         /// </summary>
-        public MusicCategoryDataItem(string sGenre, PlayListItem playList)
+        public MusicCategoryDataItem(string sCategoryInstanceMember, PlayListItem playList)
             : base()
         {
             try
             {
-                this._sCategoryInstanceMember = sGenre;
+                this._sCategoryInstanceMember = sCategoryInstanceMember;
                 this._playList = playList;
             }
             catch

@@ -108,12 +108,12 @@ namespace urDrive.Components
             if (GetListView() != null)
             {
                 string sEmptyHeaderText = string.Empty;
-                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(sEmptyHeaderText, 30, 13, false, false));
-                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.UrDriveName, 190, 30, -1));
-                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.UrDriveAttribute, 90, 10, -1));
-                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.UrDriveCreationTime, 90, 11, -1));
-                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.UrDriveModifyTime, 90, 29, -1));
-                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.UrDriveFullPath, 90, 18, -1));
+                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(sEmptyHeaderText, 30, (int)ViewItemColumnKey.Image, false, false));
+                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.UrDriveName, 190, (int)ViewItemColumnKey.Str_Title, -1));
+                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.UrDriveAttribute, 90, (int)ViewItemColumnKey.Artist, -1));
+                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.UrDriveCreationTime, 90, (int)ViewItemColumnKey.Str_Album, -1));
+                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.UrDriveModifyTime, 90, (int)ViewItemColumnKey.Str_Time, -1));
+                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.UrDriveFullPath, 90, (int)ViewItemColumnKey.Genre, -1));
             }
         }
 
@@ -248,19 +248,19 @@ namespace urDrive.Components
                     break;
                 case "URDRIVE_PLAYLIST_ADDINGMP3":
                     {
-                        Hashtable lstItiems = args as Hashtable;
-                        PlayListItem playList = lstItiems["PlayList"] as PlayListItem;
+                        Hashtable addingArgs = args as Hashtable;
+                        PlayListItem playList = addingArgs["PlayList"] as PlayListItem;
                         // Remembered for playlistsender_PropertyChanged, which may fire after this
                         // case has finished.
                         processingPlayList = playList;
-                        String[] sourceFiles = lstItiems["sourceFiles"] as String[];
+                        String[] sourceFiles = addingArgs["sourceFiles"] as String[];
                         bool blnUpdateTreeViewSelection = true;
                         try
                         {
                             // The flag is optional and defaults to true. A value that is not a
                             // bool throws in the cast, and that is caught, keeping true.
-                            if (lstItiems["bUpdateTreeViewSelection"] != null)
-                                blnUpdateTreeViewSelection = (bool)lstItiems["bUpdateTreeViewSelection"];
+                            if (addingArgs["bUpdateTreeViewSelection"] != null)
+                                blnUpdateTreeViewSelection = (bool)addingArgs["bUpdateTreeViewSelection"];
                         }
                         catch { 
                         }
@@ -321,11 +321,11 @@ namespace urDrive.Components
                                 foreach (DictionaryEntry song in lstAddPlayListItemResult)
                                 {
                                     bool lstExistFlag = false;
-                                    foreach (DictionaryEntry exitsong in lstExist)
+                                    foreach (DictionaryEntry existingSong in lstExist)
                                     {
                                         // Duplicate detection compares absolute paths without
                                         // regard to case.
-                                        if (song.Key.ToString().ToLower() == exitsong.Key.ToString().ToLower())
+                                        if (song.Key.ToString().ToLower() == existingSong.Key.ToString().ToLower())
                                         {
                                             lstExistFlag = true;
                                             break;
@@ -458,10 +458,10 @@ namespace urDrive.Components
         {
             try
             {
-                DirectoryInfo myMusicRootSymLink = new DirectoryInfo(Constants.strurDriveMyMusicFullPath);
-                if (!myMusicRootSymLink.Exists) { return; }
+                DirectoryInfo myMusicRootDir = new DirectoryInfo(Constants.strurDriveMyMusicFullPath);
+                if (!myMusicRootDir.Exists) { return; }
 
-                if (myMusicRootSymLink == null || !myMusicRootSymLink.Exists) { return; }
+                if (myMusicRootDir == null || !myMusicRootDir.Exists) { return; }
 
                 // The test is on the exact type, so only a PlayListItem itself switches to
                 // playlist mode. A null args throws here and the whole call is silently skipped.
@@ -480,12 +480,12 @@ namespace urDrive.Components
 
                 // Apps or Downloads still update the mode fields above, but the list is not
                 // repopulated for them.
-                if (myMusicRootSymLink != null && (IsAppsOrDownloadsTreeNodeSelected(args) == false))
+                if (myMusicRootDir != null && (IsAppsOrDownloadsTreeNodeSelected(args) == false))
                 {
-                    currentFilePath = myMusicRootSymLink.FullName;
+                    currentFilePath = myMusicRootDir.FullName;
                     // Population always starts from the music root. What it shows is decided by
                     // _isLoadPlayList and _playListItem, which are set just above.
-                    StartBulkInitListView(new StartBulkInitListViewParam(myMusicRootSymLink.FullName, true,
+                    StartBulkInitListView(new StartBulkInitListViewParam(myMusicRootDir.FullName, true,
                                                                          bDirectoryRenamed));
                 }
             }
@@ -704,12 +704,12 @@ namespace urDrive.Components
                         if (viewItem != null)
                         {
                             ViewItemBase viewItemRetrieved = this.GetViewSource().GetPreviousItem(viewItem, true);
-                            ListViewViewItem nextViewItem = viewItemRetrieved as ListViewViewItem;
-                            if (nextViewItem != null)
+                            ListViewViewItem previousViewItem = viewItemRetrieved as ListViewViewItem;
+                            if (previousViewItem != null)
                             {
-                                this.GetListView().SelectItem(nextViewItem.DataItem, true, true);
-                                this.GetListView().MakeItemVisible(nextViewItem.DataItem, true);
-                                input = ListViewControllerBase.MusicPlaybackManager.GenerateMp3PlayerRequiredInput(nextViewItem);
+                                this.GetListView().SelectItem(previousViewItem.DataItem, true, true);
+                                this.GetListView().MakeItemVisible(previousViewItem.DataItem, true);
+                                input = ListViewControllerBase.MusicPlaybackManager.GenerateMp3PlayerRequiredInput(previousViewItem);
                             }
                         }
                     }
@@ -735,7 +735,7 @@ namespace urDrive.Components
                 {
                     if (viewItem.DataItem is MusicCategoryDataItem)
                     {
-                        List<MusicItem> lst = MusicContentProvider.GetMusicInCategory(_playListItem, viewItem.DataItem, viewItem.GetProperty(1));
+                        List<MusicItem> lst = MusicContentProvider.GetMusicInCategory(_playListItem, viewItem.DataItem, viewItem.GetProperty((int)ViewItemColumnKey.Name));
                         foreach (MusicItem item in lst)
                         {
                             PlayListManager.GetInstance().DeleteMusicFromPlayList(_playListItem, item);
@@ -1047,13 +1047,13 @@ namespace urDrive.Components
                         switch (_currentMusicFilter)
                         {
                             case MusicFilterMode.Album:
-                                categories = ((List<String>)ListViewControllerBase._cacheManager.getAlbumNames());
+                                categories = ListViewControllerBase._cacheManager.getAlbumNames();
                                 break;
                             case MusicFilterMode.Artist:
-                                categories = ((List<String>)ListViewControllerBase._cacheManager.getArtistNames());
+                                categories = ListViewControllerBase._cacheManager.getArtistNames();
                                 break;
                             case MusicFilterMode.Genre:
-                                categories = ((List<String>)ListViewControllerBase._cacheManager.getGenreNames());
+                                categories = ListViewControllerBase._cacheManager.getGenreNames();
                                 break;
                         }
                         foreach (string strName in categories)
@@ -1318,8 +1318,8 @@ namespace urDrive.Components
                 DeactivateRenameTextBox();
                 if (args is MusicGenreMusicAddedEventArgs)
                 {
-                    MusicGenreMusicAddedEventArgs MusicGenreMusicAddedEventArgs = (MusicGenreMusicAddedEventArgs)args;
-                    if (MusicGenreMusicAddedEventArgs.isGenreName && (((MyMusicPopulationStrategy)
+                    MusicGenreMusicAddedEventArgs musicGenreMusicAddedEventArgs = (MusicGenreMusicAddedEventArgs)args;
+                    if (musicGenreMusicAddedEventArgs.isGenreName && (((MyMusicPopulationStrategy)
                                         (this.GetListViewPopulationStrategy())).CurrentMusicFilter == MusicFilterMode.Genre))
                     {
                         GetFileSystemChangeBuffers().BufferMusicCategoryUpdates(args);
@@ -1351,12 +1351,12 @@ namespace urDrive.Components
         {
             try
             {
-                List<int> systemDirectories = new List<int>();
-                systemDirectories.Add(30);
-                systemDirectories.Add(7);
-                systemDirectories.Add(8);
-                systemDirectories.Add(9);
-                _viewItemComparer = new ViewItemComparer(systemDirectories, 30);
+                List<int> listPropertyKeys = new List<int>();
+                listPropertyKeys.Add((int)ViewItemColumnKey.Str_Title);
+                listPropertyKeys.Add((int)ViewItemColumnKey.Str_DateModified);
+                listPropertyKeys.Add((int)ViewItemColumnKey.Size);
+                listPropertyKeys.Add((int)ViewItemColumnKey.Kind);
+                _viewItemComparer = new ViewItemComparer(listPropertyKeys, (int)ViewItemColumnKey.Str_Title);
             }
             catch
             {
@@ -1563,12 +1563,12 @@ namespace urDrive.Components
             {
                 // Empty when the drop holds no file list.
                 String[] sourceFiles = (_DragEventArgs.Data.GetData(DataFormats.FileDrop, false) as String[]) ?? new String[0];
-                Hashtable initload = new Hashtable();
-                initload.Add("PlayList", _playListItem);
-                initload.Add("sourceFiles", sourceFiles);
+                Hashtable playlistAddingArgs = new Hashtable();
+                playlistAddingArgs.Add("PlayList", _playListItem);
+                playlistAddingArgs.Add("sourceFiles", sourceFiles);
                 bool blnUpdateTreeViewSelection = true;
-                initload.Add("bUpdateTreeViewSelection", blnUpdateTreeViewSelection);
-                AppCommon.mAppLevelMessenger.NotifyColleagues("URDRIVE_PLAYLIST_ADDINGMP3", initload);
+                playlistAddingArgs.Add("bUpdateTreeViewSelection", blnUpdateTreeViewSelection);
+                AppCommon.mAppLevelMessenger.NotifyColleagues("URDRIVE_PLAYLIST_ADDINGMP3", playlistAddingArgs);
                 OnTreeViewSelectionChanged(_playListItem);
 
             }
@@ -1589,17 +1589,17 @@ namespace urDrive.Components
                 }
 
                 {
-                    Hashtable initload;
+                    Hashtable playlistAddingArgs;
                     // The pasted music files are forwarded to the playlist add handler, only
                     // when a playlist is loaded.
                     if (_playListItem != null)
                     {
-                        initload = new Hashtable();
-                        initload.Add("PlayList", _playListItem);
-                        initload.Add("sourceFiles", valfiles.ToArray());
+                        playlistAddingArgs = new Hashtable();
+                        playlistAddingArgs.Add("PlayList", _playListItem);
+                        playlistAddingArgs.Add("sourceFiles", valfiles.ToArray());
                         bool blnUpdateTreeViewSelection = true;
-                        initload.Add("bUpdateTreeViewSelection", blnUpdateTreeViewSelection);
-                        AppCommon.mAppLevelMessenger.NotifyColleagues("URDRIVE_PLAYLIST_ADDINGMP3", initload);
+                        playlistAddingArgs.Add("bUpdateTreeViewSelection", blnUpdateTreeViewSelection);
+                        AppCommon.mAppLevelMessenger.NotifyColleagues("URDRIVE_PLAYLIST_ADDINGMP3", playlistAddingArgs);
                     }
                 }
             }
@@ -1651,7 +1651,7 @@ namespace urDrive.Components
                 // the base deletion removes the files, and it is played afterwards. When paused,
                 // the player is only stopped, so PlaySong below receives null. While loading,
                 // nothing happens.
-                MusicPlaybackRequiredInput IfNextSongIsUnselected = null;
+                MusicPlaybackRequiredInput nextUnselectedSong = null;
                 // This runs before IsCurrentSongInSelection and the CurrentStatus switch below,
                 // which both read the player state.
                 MusicPlaybackManager.GetInstance().QueryMp3PlayerControlStatus();
@@ -1663,7 +1663,7 @@ namespace urDrive.Components
                         case Mp3PlayBtnStatus.Loading:
                             break;
                         case Mp3PlayBtnStatus.Playing:
-                            IfNextSongIsUnselected =
+                            nextUnselectedSong =
                                 ListViewControllerBase.MusicPlaybackManager.GetNextUnselectedSong(urDrive.Utility.Mp3PlayerInfo.GetInstance().CurrentSongFullPath);
                             ListViewControllerBase.MusicPlaybackManager.StopMp3Player();
                             break;
@@ -1677,7 +1677,7 @@ namespace urDrive.Components
                 // This must run after the player is stopped, so the player never holds a file that
                 // is being deleted.
                 base.DeleteSelectedItems(selectedItems);
-                ListViewControllerBase.MusicPlaybackManager.PlaySong(IfNextSongIsUnselected);
+                ListViewControllerBase.MusicPlaybackManager.PlaySong(nextUnselectedSong);
             }
             catch
             { 
@@ -1818,15 +1818,15 @@ namespace urDrive.Components
                 _submenuAddToPlayList.MenuItems.Clear();
                 PlayListManager.GetInstance().GetPlayListEntry();
                 MenuItem tmp = null;
-                foreach (PlayListItem str in PlayListManager.GetInstance().GetPlayListEntry())
+                foreach (PlayListItem playListItem in PlayListManager.GetInstance().GetPlayListEntry())
                 {
                     // Index -1 marks the All Songs playlist.
-                    if (str.PlayListIndex == -1)
+                    if (playListItem.PlayListIndex == -1)
                         continue; // don't list the All Songs playlist
 
                     tmp = new MenuItem();
-                    tmp.Text = str.PlayListName;
-                    tmp.Tag = str;
+                    tmp.Text = playListItem.PlayListName;
+                    tmp.Tag = playListItem;
                     tmp.Click += (new EventHandler(this.mnuItem_Click));
 
                     _submenuAddToPlayList.MenuItems.Add(tmp);
@@ -1895,11 +1895,11 @@ namespace urDrive.Components
                         // bool property is set and the object property holds a List<String>.
                         if (iBase.DataItem is MusicFileDataItem)
                         {
-                            sourceFiles.Add(iBase.GetProperty(5));
+                            sourceFiles.Add(iBase.GetProperty((int)ViewItemColumnKey.Str_FullPath));
                         }
-                        else if (iBase.DataItem is MusicCategoryDataItem && iBase.GetBoolProperty(34))
+                        else if (iBase.DataItem is MusicCategoryDataItem && iBase.GetBoolProperty((int)ViewItemColumnKey.Bool_IsVirtualFolder))
                         {
-                            Object tmp = iBase.GetObjectProperty(35);
+                            Object tmp = iBase.GetObjectProperty((int)ViewItemColumnKey.Obj_VirtualFolderFilesList);
                             if (tmp is List<String>)
                             {
                                 List<String> tmpLst = (List<String>)tmp;
@@ -1916,14 +1916,14 @@ namespace urDrive.Components
                         }
                     }
 
-                    Hashtable initload = new Hashtable();
-                    initload.Add("PlayList", playListItem);
-                    initload.Add("sourceFiles", sourceFiles.ToArray());
+                    Hashtable playlistAddingArgs = new Hashtable();
+                    playlistAddingArgs.Add("PlayList", playListItem);
+                    playlistAddingArgs.Add("sourceFiles", sourceFiles.ToArray());
                     // Adding from the context menu leaves the tree selection and the current view
                     // unchanged.
                     bool blnUpdateTreeViewSelection = false;
-                    initload.Add("bUpdateTreeViewSelection", blnUpdateTreeViewSelection);
-                    AppCommon.mAppLevelMessenger.NotifyColleagues("URDRIVE_PLAYLIST_ADDINGMP3", initload);
+                    playlistAddingArgs.Add("bUpdateTreeViewSelection", blnUpdateTreeViewSelection);
+                    AppCommon.mAppLevelMessenger.NotifyColleagues("URDRIVE_PLAYLIST_ADDINGMP3", playlistAddingArgs);
                 }
             }
             catch

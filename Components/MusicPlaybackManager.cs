@@ -99,7 +99,7 @@ namespace urDrive.Components
             {
                 // Property 5 is the value used throughout as the song's full path. The argument
                 // order must match the Mp3PlayerInput constructor.
-                mp3PlayerInput = new Mp3PlayerInput(musicViewItem.GetProperty(5), musicViewItem.GetProperty(30), musicViewItem.GetProperty(10), musicViewItem.GetProperty(11), musicViewItem.GetProperty(29));
+                mp3PlayerInput = new Mp3PlayerInput(musicViewItem.GetProperty((int)ViewItemColumnKey.Str_FullPath), musicViewItem.GetProperty((int)ViewItemColumnKey.Str_Title), musicViewItem.GetProperty((int)ViewItemColumnKey.Artist), musicViewItem.GetProperty((int)ViewItemColumnKey.Str_Album), musicViewItem.GetProperty((int)ViewItemColumnKey.Str_Time));
             }
             catch
             {
@@ -139,10 +139,10 @@ namespace urDrive.Components
         {
             try
             {
-                ViewSourceBase plST = GetPlayListData(_sActivePlaylistName);
-                if (plST != null)
+                ViewSourceBase playlist = GetPlayListData(_sActivePlaylistName);
+                if (playlist != null)
                 {
-                    plST.ClearAllSelectStatus();
+                    playlist.ClearAllSelectStatus();
                 }
             }
             catch
@@ -153,10 +153,10 @@ namespace urDrive.Components
         {
             try
             {
-                ViewSourceBase plST = GetPlayListData(_sActivePlaylistName);
-                if (plST != null)
+                ViewSourceBase playlist = GetPlayListData(_sActivePlaylistName);
+                if (playlist != null)
                 {
-                    plST.ClearAllSelectStatusExcept(exceptionItem, bExceptionItemStatus);
+                    playlist.ClearAllSelectStatusExcept(exceptionItem, bExceptionItemStatus);
                 }
             }
             catch
@@ -169,20 +169,20 @@ namespace urDrive.Components
             MusicPlaybackRequiredInput musicPlaybackRequiredInput = null;
             try
             {
-                ViewSourceBase plST = GetPlayListData(_sVisiblePlaylist);
-                if (plST != null)
+                ViewSourceBase playlist = GetPlayListData(_sVisiblePlaylist);
+                if (playlist != null)
                 {
                     // Starts from the first selected item, or the first item when nothing is
                     // selected. For an empty list the result still wraps the list, with a null
                     // item.
-                    ViewItemBase selectedMusicViewItem = plST.GetFirstSelectedItem();
+                    ViewItemBase selectedMusicViewItem = playlist.GetFirstSelectedItem();
 
                     if (selectedMusicViewItem == null)
                     {
-                        selectedMusicViewItem = plST.GetFirstItem();
+                        selectedMusicViewItem = playlist.GetFirstItem();
                     }
 
-                    musicPlaybackRequiredInput = new MusicPlaybackRequiredInput(plST, selectedMusicViewItem);
+                    musicPlaybackRequiredInput = new MusicPlaybackRequiredInput(playlist, selectedMusicViewItem);
                 }
             }
             catch
@@ -201,11 +201,11 @@ namespace urDrive.Components
         {
             try
             {
-                ViewSourceBase plST = GetPlayListData(_sActivePlaylistName);
+                ViewSourceBase playlist = GetPlayListData(_sActivePlaylistName);
 
-                if (plST != null && !string.IsNullOrEmpty(sCurrentPlayingSongFullPath))
+                if (playlist != null && !string.IsNullOrEmpty(sCurrentPlayingSongFullPath))
                 {
-                    int nAttributeIndex = 5;
+                    int nAttributeIndex = (int)ViewItemColumnKey.Str_FullPath;
                     ViewItemBase pickedViewItem = null;
                     List<ViewItemBase> playedOnceUnexistedButSelectedItems = new List<ViewItemBase>();
 
@@ -217,17 +217,17 @@ namespace urDrive.Components
                     if (Mp3PlayerInfo.GetInstance().GetShuffle())
                     {
                         bLoop = true;
-                        pickedViewItem = plST.GetRandomItem(sCurrentPlayingSongFullPath, nAttributeIndex);
+                        pickedViewItem = playlist.GetRandomItem(sCurrentPlayingSongFullPath, nAttributeIndex);
                     }
                     else if (Mp3PlayerInfo.GetInstance().GetLoopingMode() == Mp3LoopingMode.LoopSong && !bForceNextSong)
                     {
                         // A repeated song is returned without checking that its file still exists.
                         bNeedFileExistanceChecking = false;
-                        pickedViewItem = plST.GetItem(sCurrentPlayingSongFullPath, nAttributeIndex);
+                        pickedViewItem = playlist.GetItem(sCurrentPlayingSongFullPath, nAttributeIndex);
                     }
                     else
                     {
-                        pickedViewItem = plST.GetPreviousItem(sCurrentPlayingSongFullPath, nAttributeIndex, bLoop);
+                        pickedViewItem = playlist.GetPreviousItem(sCurrentPlayingSongFullPath, nAttributeIndex, bLoop);
                     }
 
                     if (bNeedFileExistanceChecking)
@@ -248,11 +248,11 @@ namespace urDrive.Components
                             // Steps on from the missing item's own path, so each pass moves one
                             // further. In shuffle mode this step is an ordinary wrapping
                             // previous-item step, not another random pick.
-                            pickedViewItem = plST.GetPreviousItem(pickedViewItem.GetProperty(nAttributeIndex), nAttributeIndex, bLoop);
+                            pickedViewItem = playlist.GetPreviousItem(pickedViewItem.GetProperty(nAttributeIndex), nAttributeIndex, bLoop);
                         }
                     }
 
-                    return new MusicPlaybackRequiredInput(plST, pickedViewItem);
+                    return new MusicPlaybackRequiredInput(playlist, pickedViewItem);
                 }
             }
             catch
@@ -267,11 +267,11 @@ namespace urDrive.Components
         {
             try
             {
-                ViewSourceBase plST = GetPlayListData(_sActivePlaylistName);
+                ViewSourceBase playlist = GetPlayListData(_sActivePlaylistName);
 
-                if (plST != null && !string.IsNullOrEmpty(sCurrentPlayingSongFullPath))
+                if (playlist != null && !string.IsNullOrEmpty(sCurrentPlayingSongFullPath))
                 {
-                    int nAttributeIndex = 5;
+                    int nAttributeIndex = (int)ViewItemColumnKey.Str_FullPath;
                     ViewItemBase pickedViewItem = null;
                     List<ViewItemBase> playedOnceUnexistedButSelectedItems = new List<ViewItemBase>();
                     bool bLoop = Mp3PlayerInfo.GetInstance().GetLoopingMode() == Mp3LoopingMode.LoopSingPlaylist;
@@ -280,16 +280,16 @@ namespace urDrive.Components
                     if (Mp3PlayerInfo.GetInstance().GetShuffle())
                     {
                         bLoop = true;
-                        pickedViewItem = plST.GetRandomItem(sCurrentPlayingSongFullPath, nAttributeIndex);
+                        pickedViewItem = playlist.GetRandomItem(sCurrentPlayingSongFullPath, nAttributeIndex);
                     }
                     else if (Mp3PlayerInfo.GetInstance().GetLoopingMode() == Mp3LoopingMode.LoopSong && !bForceNextSong)
                     {
                         bNeedFileExistanceChecking = false;
-                        pickedViewItem = plST.GetItem(sCurrentPlayingSongFullPath, nAttributeIndex);
+                        pickedViewItem = playlist.GetItem(sCurrentPlayingSongFullPath, nAttributeIndex);
                     }
                     else
                     {
-                        pickedViewItem = plST.GetNextItem(sCurrentPlayingSongFullPath, nAttributeIndex, bLoop);
+                        pickedViewItem = playlist.GetNextItem(sCurrentPlayingSongFullPath, nAttributeIndex, bLoop);
                     }
 
                     if (bNeedFileExistanceChecking)
@@ -305,11 +305,11 @@ namespace urDrive.Components
 
                             // Steps on from the missing item's own path. In shuffle mode this is
                             // an ordinary wrapping next-item step, not another random pick.
-                            pickedViewItem = plST.GetNextItem(pickedViewItem.GetProperty(nAttributeIndex), nAttributeIndex, bLoop);
+                            pickedViewItem = playlist.GetNextItem(pickedViewItem.GetProperty(nAttributeIndex), nAttributeIndex, bLoop);
                         }
                     }
 
-                    return new MusicPlaybackRequiredInput(plST, pickedViewItem);
+                    return new MusicPlaybackRequiredInput(playlist, pickedViewItem);
                 }
             }
             catch
@@ -325,13 +325,13 @@ namespace urDrive.Components
         {
             try
             {
-                ViewSourceBase plST = GetPlayListData(_sActivePlaylistName);
+                ViewSourceBase playlist = GetPlayListData(_sActivePlaylistName);
 
-                if (plST != null && !string.IsNullOrEmpty(sCurrentSongFullPath))
+                if (playlist != null && !string.IsNullOrEmpty(sCurrentSongFullPath))
                 {
                     List<ViewItemBase> playedOnceUnexistedButUnselectedItems = new List<ViewItemBase>();
-                    int nAttributeIndex = 5;
-                    ViewItemBase pickedViewItem = plST.GetNextUnselectedItem(sCurrentSongFullPath, nAttributeIndex);
+                    int nAttributeIndex = (int)ViewItemColumnKey.Str_FullPath;
+                    ViewItemBase pickedViewItem = playlist.GetNextUnselectedItem(sCurrentSongFullPath, nAttributeIndex);
 
                     while (pickedViewItem != null && !File.Exists(pickedViewItem.GetProperty(nAttributeIndex)))
                     {
@@ -345,10 +345,10 @@ namespace urDrive.Components
 
                         playedOnceUnexistedButUnselectedItems.Add(pickedViewItem);
 
-                        pickedViewItem = plST.GetNextUnselectedItem(pickedViewItem.GetProperty(nAttributeIndex), nAttributeIndex);
+                        pickedViewItem = playlist.GetNextUnselectedItem(pickedViewItem.GetProperty(nAttributeIndex), nAttributeIndex);
                     }
 
-                    return new MusicPlaybackRequiredInput(plST, pickedViewItem);
+                    return new MusicPlaybackRequiredInput(playlist, pickedViewItem);
                 }
             }
             catch
@@ -365,10 +365,10 @@ namespace urDrive.Components
         {
             try
             {
-                ViewSourceBase plST = null;
-                if (_playlistsDictionary.TryGetValue(sPlaylistName, out plST) && plST != null)
+                ViewSourceBase playlist = null;
+                if (_playlistsDictionary.TryGetValue(sPlaylistName, out playlist) && playlist != null)
                 {
-                    return plST;
+                    return playlist;
                 }
             }
             catch
@@ -432,10 +432,10 @@ namespace urDrive.Components
             {
                 if (item != null)
                 {
-                    ViewSourceBase plST = GetPlayListData(sPlayListName);
-                    if (plST != null)
+                    ViewSourceBase playlist = GetPlayListData(sPlayListName);
+                    if (playlist != null)
                     {
-                        ViewItemBase vi = plST.Get(item);
+                        ViewItemBase vi = playlist.Get(item);
                         if (vi != null)
                         {
                             return vi.Selected;
@@ -450,7 +450,7 @@ namespace urDrive.Components
         }
 
         /// <summary>
-        /// True when the player's current song matches property 5 of any given item, ignoring case.
+        /// True when the player's current song matches the Str_FullPath of any given item, ignoring case.
         /// False when there is no current song; a null list throws and also yields false.
         /// </summary>
         public bool IsCurrentSongInSelection(List<ViewItemBase> selectedItems, bool bQueryMp3Player = true)
@@ -465,7 +465,7 @@ namespace urDrive.Components
                 {
                     foreach (ViewItemBase vi in selectedItems)
                     {
-                        string sViewItemFullPath = vi.GetProperty(5);
+                        string sViewItemFullPath = vi.GetProperty((int)ViewItemColumnKey.Str_FullPath);
                         if (string.Compare(Mp3PlayerInfo.GetInstance().CurrentSongFullPath, sViewItemFullPath,true) == 0)
                         {
                             return true;

@@ -10,7 +10,6 @@ using urDrive.WindowsFormsControlLibrary;
 
 namespace urDrive.Components
 {
-    //LVS-3362
     public class MyFilesListViewController : ListViewControllerBase
     {
         /// <summary>
@@ -50,7 +49,7 @@ namespace urDrive.Components
                 GetIntraPanelMessenger().Register(this,
                 new[]
                 {
-                    "treeViewSelectionChanged", // LVS-3405
+                    "treeViewSelectionChanged",
                 });
             }
 
@@ -62,7 +61,7 @@ namespace urDrive.Components
                 {
                     "CreateNewFolderInMyFile",
 
-                    "MYFILESUPDATELISTVIEWRELOADINGDATA", //LVS-3357 LVS-3359
+                    "MYFILESUPDATELISTVIEWRELOADINGDATA",
                     "ImportFilesToMyFiles",
                     "ImportFolderToMyFiles"
                 });
@@ -80,12 +79,12 @@ namespace urDrive.Components
                 if (null != GetListView())
                 {
                     string sTitle = string.Empty;
-                    GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(sTitle, 30, 13, false, false));
-                    GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.Name, 180, 1, 2));
-                    GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.Size, 70, 8, -1));
-                    GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.LastWriteTime, 105, 6, -1));
-                    GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.LastAccessTime, 105, 7, -1));
-                    GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.CreationTime, 70, 9, -1));
+                    GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(sTitle, 30, (int)ViewItemColumnKey.Image, false, false));
+                    GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.Name, 180, (int)ViewItemColumnKey.Name, (int)ViewItemColumnKey.Str_TempName));
+                    GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.Size, 70, (int)ViewItemColumnKey.Size, -1));
+                    GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.LastWriteTime, 105, (int)ViewItemColumnKey.Str_DateCreated, -1));
+                    GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.LastAccessTime, 105, (int)ViewItemColumnKey.Str_DateModified, -1));
+                    GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.CreationTime, 70, (int)ViewItemColumnKey.Kind, -1));
                 }
             }
             catch
@@ -111,7 +110,7 @@ namespace urDrive.Components
             bool bRes = true;
             try
             {
-                if (0 != (fi.Attributes & FileAttributes.Hidden) || !IsProtectedFile(fi.FullName))
+                if (0 != (fi.Attributes & FileAttributes.Hidden) || !IsNotProtectedFile(fi.FullName))
                 {
                     bRes = false;
                 }
@@ -127,7 +126,7 @@ namespace urDrive.Components
         /// Returns false for the app's own files, so a true result means the file may be shown. The
         /// comparison ignores case.
         /// </summary>
-        private bool IsProtectedFile(string strFileFullPath)
+        private bool IsNotProtectedFile(string strFileFullPath)
         {
             if (   (strFileFullPath.ToLower() == Constants.strunInstallurDrive.ToLower())
                 || (strFileFullPath.ToLower() == Constants.strurDriveShortCut.ToLower())
@@ -144,19 +143,18 @@ namespace urDrive.Components
             return base.GetPopulateListViewInBackgroundWorkerThread();
         }
 
-        //LVS-3381
         public override void OnMessageNotification(string message, object args)
         {
             switch (message)
             {
                 // Each import stops the search thread and its header animation first.
                 case "ImportFilesToMyFiles":
-                    CacheMetaManager.killThread(CacheMetaManager.THREAD_SEARCH_ALL_FILES);// LVS-3822 LVS-3815
+                    CacheMetaManager.killThread(CacheMetaManager.THREAD_SEARCH_ALL_FILES);
                     StopSearchInProgressIndicator();
                     ImportFilesToUSB();
                     break;
                 case "ImportFolderToMyFiles":
-                    CacheMetaManager.killThread(CacheMetaManager.THREAD_SEARCH_ALL_FILES);// LVS-3822 LVS-3815
+                    CacheMetaManager.killThread(CacheMetaManager.THREAD_SEARCH_ALL_FILES);
                     StopSearchInProgressIndicator();
                     ImportFoldersToUSB();
                     break;
@@ -168,7 +166,7 @@ namespace urDrive.Components
                     {
                         try
                         {
-                            CacheMetaManager.killThread(CacheMetaManager.THREAD_SEARCH_ALL_FILES);// LVS-3822 LVS-3815
+                            CacheMetaManager.killThread(CacheMetaManager.THREAD_SEARCH_ALL_FILES);
                             StopSearchInProgressIndicator();
                             ExecuteCreateNewFolder(args, true);
                         }
@@ -188,7 +186,6 @@ namespace urDrive.Components
             }
         }
 
-        //LVS-3381
         public override void OnTreeViewSelectionRenamed(object args)
         {
             HandleTreeViewSelectionChangedOrRenamed(args, true);
@@ -197,7 +194,7 @@ namespace urDrive.Components
         {
             try
             {
-                CacheMetaManager.killThread(CacheMetaManager.THREAD_SEARCH_ALL_FILES);// LVS-3822 LVS-3815
+                CacheMetaManager.killThread(CacheMetaManager.THREAD_SEARCH_ALL_FILES);
                 StopSearchInProgressIndicator(false); //no need to recover text, since it will be in "HandleTreeViewSelectionChanged".
                 HandleTreeViewSelectionChangedOrRenamed(args, false);
             }
@@ -299,7 +296,6 @@ namespace urDrive.Components
             }
         }
 
-        //LVS-2146
         protected override void DeleteSelectedItems(List<ViewItemBase> selectedItems)
         {
             try
@@ -393,7 +389,7 @@ namespace urDrive.Components
                 }
 
                 // File-system events are turned off while the search runs.
-                if (null != _fileSystemWatcher)//LVS-3822 LVS-3815
+                if (null != _fileSystemWatcher)
                 {
                     _fileSystemWatcher.EnableRaisingEvents = false;
                 }

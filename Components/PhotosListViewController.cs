@@ -138,13 +138,13 @@ namespace urDrive.Components
             if (GetListView() != null)
             {
                 String columnHeader = string.Empty;
-                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(columnHeader, 30, 13, false, false));
-                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor((UrDriveVariablesSelectorEnum)1, 160, 3, 4));
+                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(columnHeader, 30, (int)ViewItemColumnKey.Image, false, false));
+                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(UrDriveVariablesSelectorEnum.GridHeader_Name_Caption, 160, (int)ViewItemColumnKey.Str_NameWithoutExtension, (int)ViewItemColumnKey.Str_TempNameWithoutExtension));
                 
-                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor((UrDriveVariablesSelectorEnum)7, 100, 11, -1));
-                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor((UrDriveVariablesSelectorEnum)10, 100, 7, -1));
-                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor((UrDriveVariablesSelectorEnum)3, 100, 8, -1));
-                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor((UrDriveVariablesSelectorEnum)4, 100, 9, -1));
+                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(UrDriveVariablesSelectorEnum.GridHeader_Album_Caption, 100, (int)ViewItemColumnKey.Str_Album, -1));
+                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(UrDriveVariablesSelectorEnum.GridHeader_DateModified_Caption, 100, (int)ViewItemColumnKey.Str_DateModified, -1));
+                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(UrDriveVariablesSelectorEnum.GridHeader_Size_Caption, 100, (int)ViewItemColumnKey.Size, -1));
+                GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(UrDriveVariablesSelectorEnum.GridHeader_Kind_Caption, 100, (int)ViewItemColumnKey.Kind, -1));
             }
         }
 
@@ -376,12 +376,12 @@ namespace urDrive.Components
                 // These are the same values, in the same order, as the third arguments of the
                 // column descriptors added in CreateListViewColumns.
                 List<int> list = new List<int>();
-                list.Add(3);
-                list.Add(11);
-                list.Add(7);
-                list.Add(8);
-                list.Add(9);
-                _viewItemComparer = new ViewItemComparer(list, 3);
+                list.Add((int)ViewItemColumnKey.Str_NameWithoutExtension);
+                list.Add((int)ViewItemColumnKey.Str_Album);
+                list.Add((int)ViewItemColumnKey.Str_DateModified);
+                list.Add((int)ViewItemColumnKey.Size);
+                list.Add((int)ViewItemColumnKey.Kind);
+                _viewItemComparer = new ViewItemComparer(list, (int)ViewItemColumnKey.Str_NameWithoutExtension);
             }
             catch
             { }
@@ -671,13 +671,13 @@ namespace urDrive.Components
                     {
                         if (item.DataItem is MusicFileDataItem)
                         {
-                            files.Add(item.GetProperty(5));
+                            files.Add(item.GetProperty((int)ViewItemColumnKey.Str_FullPath));
                         }
                         else if (item.DataItem is MusicCategoryDataItem)
                         {
-                            if (item.GetBoolProperty(34))
+                            if (item.GetBoolProperty((int)ViewItemColumnKey.Bool_IsVirtualFolder))
                             {
-                                object tunes = item.GetObjectProperty(35);
+                                object tunes = item.GetObjectProperty((int)ViewItemColumnKey.Obj_VirtualFolderFilesList);
                                 if (tunes is List<string>)
                                 {
                                     List<string> items = (List<string>)tunes;

@@ -23,9 +23,9 @@ namespace urDrive.Components {
                 // These keys are the same numbers given to the Name, DateAccessed, Size and
                 // Location columns in CreateListViewColumns. Key 6 (DateModified) is not among
                 // them. If construction fails, the previous comparer stays in place.
-                List<int> columnKeys = new List<int> { 1, 7, 8, 9 };
+                List<int> columnKeys = new List<int> { (int)ViewItemColumnKey.Name, (int)ViewItemColumnKey.Str_DateModified, (int)ViewItemColumnKey.Size, (int)ViewItemColumnKey.Kind };
 
-                this._viewItemComparer = new PopupListViewItemComparer(columnKeys, 1);
+                this._viewItemComparer = new PopupListViewItemComparer(columnKeys, (int)ViewItemColumnKey.Name);
             }
             catch { }
         }
@@ -64,7 +64,7 @@ namespace urDrive.Components {
             // The limit is judged on the raw file count, before hidden and excluded files are
             // dropped. With 17 files of which one is hidden, the 16th visible file becomes "more".
             // With exactly 16 files, all 16 are listed and no "more" is added.
-            bool isSixteen = files.Length <= 16;
+            bool bAtMostSixteen = files.Length <= 16;
             // Process the list of files found in the directory.
             foreach (string fileName in files) {
                 // Cancellation ends only the file loop. Subfolders are still added when bRecurse
@@ -81,7 +81,7 @@ namespace urDrive.Components {
                     _nListViewItemCounter++;
                     // The sixteenth shown entry becomes "more" instead of the file, and the loop
                     // stops. Example: 20 files give 15 files plus "more", and FileCount is 16.
-                    if (_nListViewItemCounter == 16 && !isSixteen) {
+                    if (_nListViewItemCounter == 16 && !bAtMostSixteen) {
                         // The add stops once the load's permission key no longer matches, so a
                         // superseded load stops adding.
                         if (!DoListViewPopulationPermissionKeysMatch(backgroundWorkerParam.ListViewPopulationPermissionKey)) {
@@ -170,7 +170,7 @@ namespace urDrive.Components {
                 SerializableDictionary<string, imageMetaData> dicdata = _cacheManager.getImagesinFolder(strFolder);
                 // As with folders, the limit counts every cache entry, including those
                 // ShowThisFile later drops.
-                bool isSixteen = dicdata.Values.Count <= 16;
+                bool bAtMostSixteen = dicdata.Values.Count <= 16;
                 foreach (imageMetaData imetadata in dicdata.Values) {
                     string fullpath = imetadata.getPropertyString("fullpath");
                     if (backgroundWorkerParam != null && backgroundWorkerParam.BackgroundWorker.CancellationPending) {
@@ -181,7 +181,7 @@ namespace urDrive.Components {
                     FileInfo fi = new FileInfo(fullpath);
                     if (ShowThisFile(fi)) {
                         _nListViewItemCounter++;
-                        if (_nListViewItemCounter == 16 && !isSixteen) {
+                        if (_nListViewItemCounter == 16 && !bAtMostSixteen) {
                             if (!DoListViewPopulationPermissionKeysMatch(backgroundWorkerParam.ListViewPopulationPermissionKey)) {
                                 break;
                             }
@@ -228,7 +228,7 @@ namespace urDrive.Components {
 
             if (!ShowFolderOnly()) {
                 SerializableDictionary<string, musicMetaData> dicdata = _cacheManager.getMusicinFolders(strFolder);
-                bool isSixteen = dicdata.Values.Count <= 16;
+                bool bAtMostSixteen = dicdata.Values.Count <= 16;
                 foreach (musicMetaData imetadata in dicdata.Values) {
                     string fullpath = imetadata.getPropertyString("fullpath");
                     if (backgroundWorkerParam != null && backgroundWorkerParam.BackgroundWorker.CancellationPending) {
@@ -239,7 +239,7 @@ namespace urDrive.Components {
                     FileInfo fi = new FileInfo(fullpath);
                     if (ShowThisFile(fi)) {
                         _nListViewItemCounter++;
-                        if (_nListViewItemCounter == 16 && !isSixteen) {
+                        if (_nListViewItemCounter == 16 && !bAtMostSixteen) {
                             if (!DoListViewPopulationPermissionKeysMatch(backgroundWorkerParam.ListViewPopulationPermissionKey)) {
                                 break;
                             }
@@ -285,7 +285,7 @@ namespace urDrive.Components {
 
             if (!ShowFolderOnly()) {
                 SerializableDictionary<string, videoMetaData> dicdata = _cacheManager.getVideoinFolder(strFolder);
-                bool isSixteen = dicdata.Values.Count <= 16;
+                bool bAtMostSixteen = dicdata.Values.Count <= 16;
                 foreach (videoMetaData imetadata in dicdata.Values) {
                     string fullpath = imetadata.getPropertyString("fullpath");
                     if (backgroundWorkerParam != null && backgroundWorkerParam.BackgroundWorker.CancellationPending) {
@@ -296,7 +296,7 @@ namespace urDrive.Components {
                     FileInfo fi = new FileInfo(fullpath);
                     if (ShowThisFile(fi)) {
                         _nListViewItemCounter++;
-                        if (_nListViewItemCounter == 16 && !isSixteen) {
+                        if (_nListViewItemCounter == 16 && !bAtMostSixteen) {
                             if (!DoListViewPopulationPermissionKeysMatch(backgroundWorkerParam.ListViewPopulationPermissionKey)) {
                                 break;
                             }
@@ -334,13 +334,13 @@ namespace urDrive.Components {
                 string str = string.Empty;
                 // This column has an empty header and width 30. Together with the five named
                 // columns the widths add to 560.
-                this.GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(str, 30,13, false, false));
+                this.GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(str, 30,(int)ViewItemColumnKey.Image, false, false));
 
-                this.GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.Name, 180, 1, -1));
-                this.GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.Size, 70, 8, -1));
-                this.GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.DateModified, 105, 6, -1));
-                this.GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.DateAccessed, 105, 7, -1));
-                this.GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.Location, 70, 9, -1));
+                this.GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.Name, 180, (int)ViewItemColumnKey.Name, -1));
+                this.GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.Size, 70, (int)ViewItemColumnKey.Size, -1));
+                this.GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.DateModified, 105, (int)ViewItemColumnKey.Str_DateCreated, -1));
+                this.GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.DateAccessed, 105, (int)ViewItemColumnKey.Str_DateModified, -1));
+                this.GetListView().ExtendedProperties.ColumnDescriptors.Add(new UListViewColumnDescriptor(DataPoolsWrapper.UrDriveVariablesSelectorEnum.Location, 70, (int)ViewItemColumnKey.Kind, -1));
             }
             }
             catch { }

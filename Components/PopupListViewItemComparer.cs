@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
+using urDrive.Utility;
 using urDrive.WindowsFormsControlLibrary;
 
 namespace urDrive.Components
@@ -29,20 +30,20 @@ namespace urDrive.Components
                     return 0;
                 }
 
-                bool bxType = x.IsDirectory();      // Check both x and y should be a folder or file
-                bool byType = y.IsDirectory();
+                bool bxIsDirectory = x.IsDirectory();      // Check both x and y should be a folder or file
+                bool byIsDirectory = y.IsDirectory();
 
                 // Folders go before files regardless of Ascending. Only same-type comparisons are
                 // flipped.
-                if (bxType == byType)
+                if (bxIsDirectory == byIsDirectory)
                 {
-                    // An item with property 27 set goes after its peer. This is checked before the
+                    // An item with Bool_LastItemWhenSorting set goes after its peer. This is checked before the
                     // sort key and is not flipped by Ascending.
-                    if (x.GetBoolProperty(27))
+                    if (x.GetBoolProperty((int)ViewItemColumnKey.Bool_LastItemWhenSorting))
                     {
                         n = 1;
                     }
-                    else if (y.GetBoolProperty(27))
+                    else if (y.GetBoolProperty((int)ViewItemColumnKey.Bool_LastItemWhenSorting))
                     {
                         n = -1;
                     }
@@ -85,7 +86,7 @@ namespace urDrive.Components
                         }
                     }
                 }
-                else if (bxType)
+                else if (bxIsDirectory)
                 {
                     n = -1;
                 }

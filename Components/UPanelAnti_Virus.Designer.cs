@@ -101,9 +101,9 @@ namespace urDrive.Components
 
             foreach (HtmlElement theDocumentElement in theDocumentHTMLElements)
             {
-                string url = theDocumentElement.GetAttribute("id");
+                string elementId = theDocumentElement.GetAttribute("id");
 
-                if (url == "startNowTout")
+                if (elementId == "startNowTout")
                 {
                     theDocumentElement.Click -= new HtmlElementEventHandler(htmlMagicDiscElement_Click);
                     theDocumentElement.Click += new HtmlElementEventHandler(htmlMagicDiscElement_Click);

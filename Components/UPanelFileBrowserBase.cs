@@ -158,8 +158,8 @@ namespace urDrive.Components
                         {
                             try
                             {
-                                TreeManager sTreeMgr = new TreeManager();
-                                sTreeMgr.SetupDataByModule(GetTreeView(), _appPanel);
+                                TreeManager treeMgr = new TreeManager();
+                                treeMgr.SetupDataByModule(GetTreeView(), _appPanel);
                             }
                             catch
                             {
@@ -245,17 +245,17 @@ namespace urDrive.Components
             {
                 string[] sDirArray = Directory.GetDirectories(sParentDirectory);
                 DirectoryInfo diInfo = null;
-                TreeNode tnVirtualDummy = null;
+                TreeNode tnChild = null;
                 foreach (string sDir in sDirArray)
                 {
                     diInfo = new DirectoryInfo(sDir);
                     if (diInfo != null && diInfo.Exists && ((diInfo.Attributes & FileAttributes.Hidden) == 0))
                     {
-                        tnVirtualDummy = tnParent.Nodes.Add(diInfo.Name);
-                        tnVirtualDummy.Name = diInfo.Name;
-                        tnVirtualDummy.Tag = diInfo;
+                        tnChild = tnParent.Nodes.Add(diInfo.Name);
+                        tnChild.Name = diInfo.Name;
+                        tnChild.Tag = diInfo;
 
-                        RecursiveInitTreeView(sDir, tnVirtualDummy);
+                        RecursiveInitTreeView(sDir, tnChild);
                     }
                 }
             }

@@ -99,7 +99,7 @@ namespace urDrive.Components
         #region udAreaMenu Event method
 
 
-        private void udNavigationAntiVirus_UNavigationItemMouseLeave(object sender, NavigationEventArgs e)
+        private void udNavigation_UNavigationItemMouseLeave(object sender, NavigationEventArgs e)
         {
             Cursor = Cursors.Default;
         }
@@ -117,7 +117,7 @@ namespace urDrive.Components
 
             if (this._UdRollOver != null)
             {
-                this._UdRollOver.setBalloonPosition(this.ParentForm, (Control)e.AppButton);
+                this._UdRollOver.setBalloonPosition(this.ParentForm, e.AppButton);
                 this._UdRollOver.Show();
                 this._UdRollOver.Width = this.ParentForm.Width;
                 this._UdRollOver.Activate();
@@ -384,8 +384,7 @@ namespace urDrive.Components
 
         public bool TakeFocus()
         {
-            bool innerRes = this.Focus();
-            return innerRes;
+            return this.Focus();
         }
 
         #endregion
@@ -789,7 +788,7 @@ namespace urDrive.Components
             this.udNavigationAntiVirus.Size = new System.Drawing.Size(117, 145);
             this.udNavigationAntiVirus.TabIndex = 12;
             this.udNavigationAntiVirus.UNavigationItemMouseHover += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseHover);
-            this.udNavigationAntiVirus.UNavigationItemMouseLeave += new urDrive.Utility.NavigationItemEventHandler(this.udNavigationAntiVirus_UNavigationItemMouseLeave);
+            this.udNavigationAntiVirus.UNavigationItemMouseLeave += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseLeave);
             this.udNavigationAntiVirus.UNavigationItemMouseClicked += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseClicked);
             // 
             // udNavigationBrowser
@@ -805,7 +804,7 @@ namespace urDrive.Components
             this.udNavigationBrowser.Size = new System.Drawing.Size(117, 145);
             this.udNavigationBrowser.TabIndex = 12;
             this.udNavigationBrowser.UNavigationItemMouseHover += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseHover);
-            this.udNavigationBrowser.UNavigationItemMouseLeave += new urDrive.Utility.NavigationItemEventHandler(this.udNavigationAntiVirus_UNavigationItemMouseLeave);
+            this.udNavigationBrowser.UNavigationItemMouseLeave += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseLeave);
             this.udNavigationBrowser.UNavigationItemMouseClicked += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseClicked);
             // 
             // udNavigationBackUp
@@ -821,7 +820,7 @@ namespace urDrive.Components
             this.udNavigationBackUp.Size = new System.Drawing.Size(117, 145);
             this.udNavigationBackUp.TabIndex = 16;
             this.udNavigationBackUp.UNavigationItemMouseHover += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseHover);
-            this.udNavigationBackUp.UNavigationItemMouseLeave += new urDrive.Utility.NavigationItemEventHandler(this.udNavigationAntiVirus_UNavigationItemMouseLeave);
+            this.udNavigationBackUp.UNavigationItemMouseLeave += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseLeave);
             this.udNavigationBackUp.UNavigationItemMouseClicked += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseClicked);
             // 
             // udNavigationFoozKids
@@ -837,7 +836,7 @@ namespace urDrive.Components
             this.udNavigationFoozKids.Size = new System.Drawing.Size(117, 145);
             this.udNavigationFoozKids.TabIndex = 15;
             this.udNavigationFoozKids.UNavigationItemMouseHover += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseHover);
-            this.udNavigationFoozKids.UNavigationItemMouseLeave += new urDrive.Utility.NavigationItemEventHandler(this.udNavigationAntiVirus_UNavigationItemMouseLeave);
+            this.udNavigationFoozKids.UNavigationItemMouseLeave += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseLeave);
             this.udNavigationFoozKids.UNavigationItemMouseClicked += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseClicked);
             // 
             // udNavigationStore
@@ -853,7 +852,7 @@ namespace urDrive.Components
             this.udNavigationStore.Size = new System.Drawing.Size(117, 145);
             this.udNavigationStore.TabIndex = 15;
             this.udNavigationStore.UNavigationItemMouseHover += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseHover);
-            this.udNavigationStore.UNavigationItemMouseLeave += new urDrive.Utility.NavigationItemEventHandler(this.udNavigationAntiVirus_UNavigationItemMouseLeave);
+            this.udNavigationStore.UNavigationItemMouseLeave += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseLeave);
             this.udNavigationStore.UNavigationItemMouseClicked += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseClicked);
             // 
             // udNavigationGames
@@ -869,7 +868,7 @@ namespace urDrive.Components
             this.udNavigationGames.Size = new System.Drawing.Size(117, 145);
             this.udNavigationGames.TabIndex = 13;
             this.udNavigationGames.UNavigationItemMouseHover += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseHover);
-            this.udNavigationGames.UNavigationItemMouseLeave += new urDrive.Utility.NavigationItemEventHandler(this.udNavigationAntiVirus_UNavigationItemMouseLeave);
+            this.udNavigationGames.UNavigationItemMouseLeave += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseLeave);
             this.udNavigationGames.UNavigationItemMouseClicked += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseClicked);
             // 
             // udNavigationMusic
@@ -886,7 +885,7 @@ namespace urDrive.Components
             this.udNavigationMusic.TabIndex = 14;
             this.udNavigationMusic.Visible = false;
             this.udNavigationMusic.UNavigationItemMouseHover += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseHover);
-            this.udNavigationMusic.UNavigationItemMouseLeave += new urDrive.Utility.NavigationItemEventHandler(this.udNavigationAntiVirus_UNavigationItemMouseLeave);
+            this.udNavigationMusic.UNavigationItemMouseLeave += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseLeave);
             this.udNavigationMusic.UNavigationItemMouseClicked += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseClicked);
             // 
             // udNavigationPanelFacebook
@@ -902,7 +901,7 @@ namespace urDrive.Components
             this.udNavigationPanelFacebook.Size = new System.Drawing.Size(117, 145);
             this.udNavigationPanelFacebook.TabIndex = 45;
             this.udNavigationPanelFacebook.UNavigationItemMouseHover += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseHover);
-            this.udNavigationPanelFacebook.UNavigationItemMouseLeave += new urDrive.Utility.NavigationItemEventHandler(this.udNavigationAntiVirus_UNavigationItemMouseLeave);
+            this.udNavigationPanelFacebook.UNavigationItemMouseLeave += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseLeave);
             this.udNavigationPanelFacebook.UNavigationItemMouseClicked += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseClicked);
             // 
             // udNavigationPanelYoutube
@@ -918,7 +917,7 @@ namespace urDrive.Components
             this.udNavigationPanelYoutube.Size = new System.Drawing.Size(117, 145);
             this.udNavigationPanelYoutube.TabIndex = 46;
             this.udNavigationPanelYoutube.UNavigationItemMouseHover += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseHover);
-            this.udNavigationPanelYoutube.UNavigationItemMouseLeave += new urDrive.Utility.NavigationItemEventHandler(this.udNavigationAntiVirus_UNavigationItemMouseLeave);
+            this.udNavigationPanelYoutube.UNavigationItemMouseLeave += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseLeave);
             this.udNavigationPanelYoutube.UNavigationItemMouseClicked += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseClicked);
             // 
             // udNavigationPanelTwitter
@@ -934,7 +933,7 @@ namespace urDrive.Components
             this.udNavigationPanelTwitter.Size = new System.Drawing.Size(117, 145);
             this.udNavigationPanelTwitter.TabIndex = 47;
             this.udNavigationPanelTwitter.UNavigationItemMouseHover += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseHover);
-            this.udNavigationPanelTwitter.UNavigationItemMouseLeave += new urDrive.Utility.NavigationItemEventHandler(this.udNavigationAntiVirus_UNavigationItemMouseLeave);
+            this.udNavigationPanelTwitter.UNavigationItemMouseLeave += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseLeave);
             this.udNavigationPanelTwitter.UNavigationItemMouseClicked += new urDrive.Utility.NavigationItemEventHandler(this.udNavigation_UNavigationItemMouseClicked);
             // 
             // uFavorites1

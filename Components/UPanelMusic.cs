@@ -355,8 +355,7 @@ namespace urDrive.Components
                 }
                 try
                 {
-                    Bitmap bmp = tc.GetThumbnail(_filePath);
-                    return bmp;
+                    return tc.GetThumbnail(_filePath);
                 }
                 finally
                 {
@@ -479,11 +478,11 @@ namespace urDrive.Components
                 {
                     if (nodeName.Equals("AppStore"))
                     {
-                        RecordHistroy(AppPanel.UPanelUWBApp);
+                        RecordHistory(AppPanel.UPanelUWBApp);
                     }
                     else if (nodeName.Equals("MusicStore"))
                     {
-                        RecordHistroy(AppPanel.UPanelTwmusic);
+                        RecordHistory(AppPanel.UPanelTwmusic);
                     }
                 }
                 // Store, app and download nodes have no subtitle view mode or file import, so both
@@ -625,7 +624,7 @@ namespace urDrive.Components
             }
         }
 
-        private void RecordHistroy(AppPanel appanel)
+        private void RecordHistory(AppPanel appanel)
         {
             switch (appanel)
             {
@@ -660,7 +659,7 @@ namespace urDrive.Components
             TreeNode curNode = e.Node;
             this.HasHistoryBeenWritten = true;
             // Root nodes and the two store nodes write no node-only history here. Store visits are
-            // recorded with their URL through RecordHistroy.
+            // recorded with their URL through RecordHistory.
             if (curNode.Level != 0 && curNode.Name != "AppStore" && curNode.Name != "MusicStore")
             {
                 WriteHistory(_appPanel, new object[] { curNode });
@@ -751,7 +750,7 @@ namespace urDrive.Components
 
                 if (childPanel == "AppStore")
                 {
-                    RecordHistroy(AppPanel.UPanelUWBApp);
+                    RecordHistory(AppPanel.UPanelUWBApp);
                     //App Store Panel
                     uMusicStore1.Visible = false;
                     uAppStore1.Focus();
@@ -763,7 +762,7 @@ namespace urDrive.Components
                 }
                 else
                 {
-                    RecordHistroy(AppPanel.UPanelTwmusic);
+                    RecordHistory(AppPanel.UPanelTwmusic);
                     //Music Store Panel
                     uAppStore1.Visible = false;
                     uMusicStore1.Focus();
@@ -774,7 +773,7 @@ namespace urDrive.Components
             }
             else if (childPanel == "MusicStore")
             {
-                RecordHistroy(AppPanel.UPanelTwmusic);
+                RecordHistory(AppPanel.UPanelTwmusic);
 
                 uHeaderPanelMyMusic.Visible = false;
                 uHeaderPanelMyMusic.Enabled = false;
@@ -913,7 +912,7 @@ namespace urDrive.Components
                     // Playback is requested whether the file exists or was just removed from the
                     // playlist.
                     IMp3PlayerInput input = new Mp3PlayerInput(listViewViewItem.GetFullName(),
-                        listViewViewItem.GetProperty(30), listViewViewItem.GetProperty(10), listViewViewItem.GetProperty(11), listViewViewItem.GetProperty(29));
+                        listViewViewItem.GetProperty((int)ViewItemColumnKey.Str_Title), listViewViewItem.GetProperty((int)ViewItemColumnKey.Artist), listViewViewItem.GetProperty((int)ViewItemColumnKey.Str_Album), listViewViewItem.GetProperty((int)ViewItemColumnKey.Str_Time));
                     MusicPlaybackManager.GetInstance().VisiblePlaylistPlayed(listViewViewItem.GetFullName());
                     GetAppLevelMessenger().NotifyColleagues("URDRIVE_NOTIFY_MP3PLAYER", input);
                 }

@@ -277,7 +277,7 @@ namespace urDrive.Components
                 {
 
                     // A value of 0 means the list has no items, so the play button is hidden.
-                    bool blnAllEmpty = (((UListViewPropertyChangedEventArgs)args).GetPropertyValue()) == (int)0;
+                    bool blnAllEmpty = (((UListViewPropertyChangedEventArgs)args).GetPropertyValue()) == 0;
                     if (blnAllEmpty)
                     {
                         GetListView().ShowSlideShowPlayButton(false);
@@ -285,8 +285,8 @@ namespace urDrive.Components
                     else
                     {
                         ViewSourceBase vsb = GetListViewController().GetViewSource();
-                        bool isAnyDirectoryLeft = vsb.IsQualifiedItemFound(37, true);
-                        if (isAnyDirectoryLeft)
+                        bool isAnyFileLeft = vsb.IsQualifiedItemFound((int)ViewItemColumnKey.Bool_IsFileItem, true);
+                        if (isAnyFileLeft)
                         {
                             GetListView().ShowSlideShowPlayButton(true);
                         }

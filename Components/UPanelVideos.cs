@@ -413,19 +413,19 @@ namespace urDrive.Components
                 {
                     // Searches the whole tree and uses only the first node keyed
                     // "VideoCollections" as the root for the folder lookup.
-                    TreeNode[] noteadimages = this._uTreeView.GetTreeView().Nodes.Find("VideoCollections", true);
-                    if (noteadimages != null && noteadimages.Length > 0)
+                    TreeNode[] collectionNodes = this._uTreeView.GetTreeView().Nodes.Find("VideoCollections", true);
+                    if (collectionNodes != null && collectionNodes.Length > 0)
                     {
                         // Reset so this lookup does not return a node found by an earlier one.
                         targetNode = null;
-                        TreeNode tNod = this.FindTreeNodeByName(fInfo.Name, strFullName, noteadimages[0]);
+                        TreeNode tNod = this.FindTreeNodeByName(fInfo.Name, strFullName, collectionNodes[0]);
                         // The parent is expanded before the node is focused, so the node is
                         // visible when it gets selected.
-                        TreeNode prtntNode = tNod == null ? null : tNod.Parent;
+                        TreeNode parentNode = tNod == null ? null : tNod.Parent;
 
-                        if (prtntNode != null)
+                        if (parentNode != null)
                         {
-                            prtntNode.Expand();
+                            parentNode.Expand();
                         }
                         // Cleared again so the next search starts empty.
                         targetNode = null;
@@ -485,14 +485,14 @@ namespace urDrive.Components
             try
             {
                 base.LoadPanelSettings();
-                int iExptDisplayMode = 0;
+                int iDisplayMode = 0;
 
-                iExptDisplayMode = AppCommon.DataPool.AppConfigData.MyVideosListViewDisplayMode;
+                iDisplayMode = AppCommon.DataPool.AppConfigData.MyVideosListViewDisplayMode;
                 // Any stored value other than Details or ThumbnailView falls back to Details.
-                if (iExptDisplayMode != (int)UListViewDisplayMode.Details && iExptDisplayMode != (int)UListViewDisplayMode.ThumbnailView)
-                    iExptDisplayMode = (int)UListViewDisplayMode.Details;
+                if (iDisplayMode != (int)UListViewDisplayMode.Details && iDisplayMode != (int)UListViewDisplayMode.ThumbnailView)
+                    iDisplayMode = (int)UListViewDisplayMode.Details;
 
-                this._uListView.DisplayMode = (UListViewDisplayMode)iExptDisplayMode;
+                this._uListView.DisplayMode = (UListViewDisplayMode)iDisplayMode;
             }
             catch
             {

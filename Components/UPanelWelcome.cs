@@ -119,9 +119,9 @@ namespace urDrive.Components
 
 			// The configured LanguageCode must be a key of InstalledLangages. The Hashtable
 			// indexer returns null for a missing key, and ToString would then throw.
-			string sThumbs = LocalizationWrapper.InstalledLangages[AppCommon.DataPool.AppConfigData.LanguageCode].ToString( );
+			string sCurrentLanguageName = LocalizationWrapper.InstalledLangages[AppCommon.DataPool.AppConfigData.LanguageCode].ToString( );
 
-			udLanagelist.Text = sThumbs;
+			udLanagelist.Text = sCurrentLanguageName;
 
             lbLearnMore.Text = LocalizationWrapper.GetLocalizationText("WELCOME_MORE");
             lbFeaturesChange.Text = LocalizationWrapper.GetLocalizationText("URDRIVE_WELCOMEPANEL_FEATURESCAHNGEDWITHOUTNOTIC");
@@ -131,8 +131,8 @@ namespace urDrive.Components
 		void lstDetail_SelectedValueChanged( object sender, EventArgs e )
 		{
 			Hashtable langages = LocalizationWrapper.InstalledLangages;
-			string fontTheme = AppCommon.DataPool.AppConfigData.LanguageCode;
-			string strSelect = langages[fontTheme].ToString( );
+			string sLanguageCode = AppCommon.DataPool.AppConfigData.LanguageCode;
+			string strSelect = langages[sLanguageCode].ToString( );
 			string strSelectList = udLanagelist.Text;
 			// Acts only when the shown name differs from the current language's name, so setting
 			// the same text again changes nothing.
@@ -144,13 +144,13 @@ namespace urDrive.Components
 				{
 					if ( langages[menuKey].ToString( ) == strSelectList )
 					{
-						fontTheme = menuKey.ToString( );
+						sLanguageCode = menuKey.ToString( );
 						break;
 					}
 				}
 				// The texts below are re-read only after the new code is stored and the resource
 				// manager is re-initialised.
-				AppCommon.DataPool.AppConfigData.LanguageCode = fontTheme;
+				AppCommon.DataPool.AppConfigData.LanguageCode = sLanguageCode;
 				LocalizationWrapper.InitResManagerByLocLanguageCode( false );
 				this.uPreviewContent1.butStarted.Text = LocalizationWrapper.GetLocalizationText("WELCOME_STARTE");
 
@@ -276,8 +276,7 @@ namespace urDrive.Components
 		{
 			try
 			{
-				string str = "http://www.vendor.example/flash/urdrive/default.asp";
-				Process.Start(str);
+				Process.Start("http://www.vendor.example/flash/urdrive/default.asp");
 			}
 			catch
 			{

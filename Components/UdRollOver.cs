@@ -37,7 +37,7 @@ namespace urDrive.Components
         private URollOverPic uRollOverPic1;
         private Image rollOverImage;
 
-        private static UdRollOver _UdRollOverBase =null ;
+        private static UdRollOver _instance =null ;
 
         /// <summary>
         /// Releases the designer container along with the form's own resources.
@@ -206,152 +206,152 @@ namespace urDrive.Components
             mut.WaitOne();
             // Fonts, colours, tail side and placement are set only once. Later calls change only
             // the content.
-            if(_UdRollOverBase ==null)
+            if(_instance ==null)
             {
-                _UdRollOverBase = new UdRollOver();
-                _UdRollOverBase.RoundCorner = false;
-                _UdRollOverBase.MainTitleFont = new System.Drawing.Font("Arial", 18.5f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                _UdRollOverBase.SubTitleFont = new System.Drawing.Font("Arial", 9.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-                _UdRollOverBase.SubTitleFontColor = System.Drawing.ColorTranslator.FromHtml("#c0c1c0");
-                _UdRollOverBase.tailSide = UdBalloonBase.sdSide.sdBottom;
-                _UdRollOverBase.FixBalloonLocation = true;                
-                _UdRollOverBase.TopMost = false;
+                _instance = new UdRollOver();
+                _instance.RoundCorner = false;
+                _instance.MainTitleFont = new System.Drawing.Font("Arial", 18.5f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                _instance.SubTitleFont = new System.Drawing.Font("Arial", 9.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+                _instance.SubTitleFontColor = System.Drawing.ColorTranslator.FromHtml("#c0c1c0");
+                _instance.tailSide = UdBalloonBase.sdSide.sdBottom;
+                _instance.FixBalloonLocation = true;                
+                _instance.TopMost = false;
             }
             // The close text is fetched again on every call, so it follows the localization in
             // effect at that moment.
-            _UdRollOverBase.CloseText = LocalizationWrapper.GetLocalizationText("ROLLOVER_CLOSE_TEXT");
+            _instance.CloseText = LocalizationWrapper.GetLocalizationText("ROLLOVER_CLOSE_TEXT");
 
             switch(NavigationItem)
             {
                 case AppPanel.AntiVirusArea:
                 {
-                    _UdRollOverBase.RollOverImage = urDrive.Components.Properties.Resources.rollover_banner_AntiVirus;
-                    _UdRollOverBase.MainTitleFontColor = System.Drawing.Color.FromArgb(255, 193, 34);
-                    _UdRollOverBase.MainTitle = LocalizationWrapper.GetLocalizationText("ROLLVOER_ANTI_VIRUS_CAPTION");
-                    _UdRollOverBase.SubTitle1 = LocalizationWrapper.GetLocalizationText("ROLLVOER_ANTI_VIRUS_DESCRITPTION1");
-                    _UdRollOverBase.SubTitle2 = LocalizationWrapper.GetLocalizationText("ROLLVOER_ANTI_VIRUS_DESCRITPTION2");
-                    _UdRollOverBase.SubTitle3 = LocalizationWrapper.GetLocalizationText("ROLLVOER_ANTI_VIRUS_DESCRITPTION3");
-                    _UdRollOverBase.SubTitle4 = LocalizationWrapper.GetLocalizationText("ROLLVOER_ANTI_VIRUS_DESCRITPTION4");
-                    _UdRollOverBase.SubTitleforNorton = LocalizationWrapper.GetLocalizationText("ROLLVOER_ANTI_VIRUS_FOR_PCSCAN");
-                    _UdRollOverBase.SubTitleforBrowse = "";    
+                    _instance.RollOverImage = urDrive.Components.Properties.Resources.rollover_banner_AntiVirus;
+                    _instance.MainTitleFontColor = System.Drawing.Color.FromArgb(255, 193, 34);
+                    _instance.MainTitle = LocalizationWrapper.GetLocalizationText("ROLLVOER_ANTI_VIRUS_CAPTION");
+                    _instance.SubTitle1 = LocalizationWrapper.GetLocalizationText("ROLLVOER_ANTI_VIRUS_DESCRITPTION1");
+                    _instance.SubTitle2 = LocalizationWrapper.GetLocalizationText("ROLLVOER_ANTI_VIRUS_DESCRITPTION2");
+                    _instance.SubTitle3 = LocalizationWrapper.GetLocalizationText("ROLLVOER_ANTI_VIRUS_DESCRITPTION3");
+                    _instance.SubTitle4 = LocalizationWrapper.GetLocalizationText("ROLLVOER_ANTI_VIRUS_DESCRITPTION4");
+                    _instance.SubTitleforNorton = LocalizationWrapper.GetLocalizationText("ROLLVOER_ANTI_VIRUS_FOR_PCSCAN");
+                    _instance.SubTitleforBrowse = "";    
                 }
                     break;
                 case AppPanel.Browser:
                 {
-                    _UdRollOverBase.RollOverImage = urDrive.Components.Properties.Resources.rollover_banner_Search ;
-                    _UdRollOverBase.MainTitleFontColor = System.Drawing.ColorTranslator.FromHtml("#206bae");
-                    _UdRollOverBase.MainTitle = LocalizationWrapper.GetLocalizationText("ROLLVOER_BROWSE_CAPTION");
-                    _UdRollOverBase.SubTitle1 = LocalizationWrapper.GetLocalizationText("ROLLVOER_BROWSE_DESCRITPTION1");
-                    _UdRollOverBase.SubTitle2 = LocalizationWrapper.GetLocalizationText("ROLLVOER_BROWSE_DESCRITPTION2");
-                    _UdRollOverBase.SubTitle3 = LocalizationWrapper.GetLocalizationText("ROLLVOER_BROWSE_DESCRITPTION3");
-                    _UdRollOverBase.SubTitle4 = "";
-                    _UdRollOverBase.SubTitleforNorton = LocalizationWrapper.GetLocalizationText("ROLLVOER_BROWSE_DESCRITPTION4");
-                    _UdRollOverBase.SubTitleforBrowse = "";
+                    _instance.RollOverImage = urDrive.Components.Properties.Resources.rollover_banner_Search ;
+                    _instance.MainTitleFontColor = System.Drawing.ColorTranslator.FromHtml("#206bae");
+                    _instance.MainTitle = LocalizationWrapper.GetLocalizationText("ROLLVOER_BROWSE_CAPTION");
+                    _instance.SubTitle1 = LocalizationWrapper.GetLocalizationText("ROLLVOER_BROWSE_DESCRITPTION1");
+                    _instance.SubTitle2 = LocalizationWrapper.GetLocalizationText("ROLLVOER_BROWSE_DESCRITPTION2");
+                    _instance.SubTitle3 = LocalizationWrapper.GetLocalizationText("ROLLVOER_BROWSE_DESCRITPTION3");
+                    _instance.SubTitle4 = "";
+                    _instance.SubTitleforNorton = LocalizationWrapper.GetLocalizationText("ROLLVOER_BROWSE_DESCRITPTION4");
+                    _instance.SubTitleforBrowse = "";
                 }
                     break;
                 case AppPanel.BackupArea:
                 {
-                    _UdRollOverBase.RollOverImage = urDrive.Components.Properties.Resources.rollover_banner_BackUp;
-                    _UdRollOverBase.MainTitleFontColor = System.Drawing.ColorTranslator.FromHtml("#c63f0f");
-                    _UdRollOverBase.MainTitle = LocalizationWrapper.GetLocalizationText("ROLLVOER_BACKUP_CAPTION");
-                    _UdRollOverBase.SubTitle1 = LocalizationWrapper.GetLocalizationText("ROLLVOER_BACKUP_DESCRITPTION1");
-                    _UdRollOverBase.SubTitle2 = LocalizationWrapper.GetLocalizationText("ROLLVOER_BACKUP_DESCRITPTION2");
-                    _UdRollOverBase.SubTitle3 = LocalizationWrapper.GetLocalizationText("ROLLVOER_BACKUP_DESCRITPTION3");
-                    _UdRollOverBase.SubTitle4 = ""; 
-                    _UdRollOverBase.SubTitleforNorton = LocalizationWrapper.GetLocalizationText("ROLLVOER_ANTI_VIRUS_FOR_PCSCAN");
-                    _UdRollOverBase.SubTitleforBrowse = LocalizationWrapper.GetLocalizationText("ROLLVOER_BROWSE_DESCRITPTION4");
+                    _instance.RollOverImage = urDrive.Components.Properties.Resources.rollover_banner_BackUp;
+                    _instance.MainTitleFontColor = System.Drawing.ColorTranslator.FromHtml("#c63f0f");
+                    _instance.MainTitle = LocalizationWrapper.GetLocalizationText("ROLLVOER_BACKUP_CAPTION");
+                    _instance.SubTitle1 = LocalizationWrapper.GetLocalizationText("ROLLVOER_BACKUP_DESCRITPTION1");
+                    _instance.SubTitle2 = LocalizationWrapper.GetLocalizationText("ROLLVOER_BACKUP_DESCRITPTION2");
+                    _instance.SubTitle3 = LocalizationWrapper.GetLocalizationText("ROLLVOER_BACKUP_DESCRITPTION3");
+                    _instance.SubTitle4 = ""; 
+                    _instance.SubTitleforNorton = LocalizationWrapper.GetLocalizationText("ROLLVOER_ANTI_VIRUS_FOR_PCSCAN");
+                    _instance.SubTitleforBrowse = LocalizationWrapper.GetLocalizationText("ROLLVOER_BROWSE_DESCRITPTION4");
                 }
                     break;
                 case AppPanel.Games:
                 {
-                    _UdRollOverBase.RollOverImage = urDrive.Components.Properties.Resources.rollover_banner_Games;
-                    _UdRollOverBase.MainTitleFontColor = System.Drawing.ColorTranslator.FromHtml("#9a35ff");
-                    _UdRollOverBase.MainTitle = LocalizationWrapper.GetLocalizationText("ROLLVOER_GAMES_CAPTION");
-                    _UdRollOverBase.SubTitle1 = LocalizationWrapper.GetLocalizationText("ROLLVOER_GAMES_DESCRITPTION1");
-                    _UdRollOverBase.SubTitle2 = LocalizationWrapper.GetLocalizationText("ROLLVOER_GAMES_DESCRITPTION2");
-                    _UdRollOverBase.SubTitle3 = LocalizationWrapper.GetLocalizationText("ROLLVOER_GAMES_DESCRITPTION3");
-                    _UdRollOverBase.SubTitle4 = "";
-                    _UdRollOverBase.SubTitleforNorton = "";
-                    _UdRollOverBase.SubTitleforBrowse = "";    
+                    _instance.RollOverImage = urDrive.Components.Properties.Resources.rollover_banner_Games;
+                    _instance.MainTitleFontColor = System.Drawing.ColorTranslator.FromHtml("#9a35ff");
+                    _instance.MainTitle = LocalizationWrapper.GetLocalizationText("ROLLVOER_GAMES_CAPTION");
+                    _instance.SubTitle1 = LocalizationWrapper.GetLocalizationText("ROLLVOER_GAMES_DESCRITPTION1");
+                    _instance.SubTitle2 = LocalizationWrapper.GetLocalizationText("ROLLVOER_GAMES_DESCRITPTION2");
+                    _instance.SubTitle3 = LocalizationWrapper.GetLocalizationText("ROLLVOER_GAMES_DESCRITPTION3");
+                    _instance.SubTitle4 = "";
+                    _instance.SubTitleforNorton = "";
+                    _instance.SubTitleforBrowse = "";    
                 }
                     break;
                 case AppPanel.Music:
                 {
-                    _UdRollOverBase.RollOverImage = urDrive.Components.Properties.Resources.rollover_banner_Music;
-                    _UdRollOverBase.MainTitle = LocalizationWrapper.GetLocalizationText("ROLLVOER_MUSIC_CAPTION");
-                    _UdRollOverBase.MainTitleFontColor = System.Drawing.ColorTranslator.FromHtml("#8eac00");
-                    _UdRollOverBase.SubTitle1 = LocalizationWrapper.GetLocalizationText("ROLLVOER_MUSIC_DESCRITPTION1");
-                    _UdRollOverBase.SubTitle2 = LocalizationWrapper.GetLocalizationText("ROLLVOER_MUSIC_DESCRITPTION2");
-                    _UdRollOverBase.SubTitle3 = LocalizationWrapper.GetLocalizationText("ROLLVOER_MUSIC_DESCRITPTION3");
-                    _UdRollOverBase.SubTitle4 = "";
-                    _UdRollOverBase.SubTitleforNorton = "";
-                    _UdRollOverBase.SubTitleforBrowse = "";    
+                    _instance.RollOverImage = urDrive.Components.Properties.Resources.rollover_banner_Music;
+                    _instance.MainTitle = LocalizationWrapper.GetLocalizationText("ROLLVOER_MUSIC_CAPTION");
+                    _instance.MainTitleFontColor = System.Drawing.ColorTranslator.FromHtml("#8eac00");
+                    _instance.SubTitle1 = LocalizationWrapper.GetLocalizationText("ROLLVOER_MUSIC_DESCRITPTION1");
+                    _instance.SubTitle2 = LocalizationWrapper.GetLocalizationText("ROLLVOER_MUSIC_DESCRITPTION2");
+                    _instance.SubTitle3 = LocalizationWrapper.GetLocalizationText("ROLLVOER_MUSIC_DESCRITPTION3");
+                    _instance.SubTitle4 = "";
+                    _instance.SubTitleforNorton = "";
+                    _instance.SubTitleforBrowse = "";    
                 }
                     break;
                 case AppPanel.Store:
                 {
-                    _UdRollOverBase.RollOverImage = urDrive.Components.Properties.Resources.rollover_banner_Store;
-                    _UdRollOverBase.MainTitleFontColor = System.Drawing.ColorTranslator.FromHtml("#c6232a");
-                    _UdRollOverBase.MainTitle = LocalizationWrapper.GetLocalizationText("ROLLVOER_APPSTORE_CAPTION");
-                    _UdRollOverBase.SubTitle1 = LocalizationWrapper.GetLocalizationText("ROLLVOER_APPSTORE_DESCRITPTION1");
-                    _UdRollOverBase.SubTitle2 = LocalizationWrapper.GetLocalizationText("ROLLVOER_APPSTORE_DESCRITPTION2");
-                    _UdRollOverBase.SubTitle3 = LocalizationWrapper.GetLocalizationText("ROLLVOER_APPSTORE_DESCRITPTION3");
-                    _UdRollOverBase.SubTitle4 = "";
-                    _UdRollOverBase.SubTitleforNorton = LocalizationWrapper.GetLocalizationText("ROLLVOER_BROWSE_DESCRITPTION4");;
-                    _UdRollOverBase.SubTitleforBrowse = "";    
+                    _instance.RollOverImage = urDrive.Components.Properties.Resources.rollover_banner_Store;
+                    _instance.MainTitleFontColor = System.Drawing.ColorTranslator.FromHtml("#c6232a");
+                    _instance.MainTitle = LocalizationWrapper.GetLocalizationText("ROLLVOER_APPSTORE_CAPTION");
+                    _instance.SubTitle1 = LocalizationWrapper.GetLocalizationText("ROLLVOER_APPSTORE_DESCRITPTION1");
+                    _instance.SubTitle2 = LocalizationWrapper.GetLocalizationText("ROLLVOER_APPSTORE_DESCRITPTION2");
+                    _instance.SubTitle3 = LocalizationWrapper.GetLocalizationText("ROLLVOER_APPSTORE_DESCRITPTION3");
+                    _instance.SubTitle4 = "";
+                    _instance.SubTitleforNorton = LocalizationWrapper.GetLocalizationText("ROLLVOER_BROWSE_DESCRITPTION4");;
+                    _instance.SubTitleforBrowse = "";    
                 }
                     break;
                 case AppPanel.Foozkids:
                 {
-                    _UdRollOverBase.RollOverImage = urDrive.Components.Properties.Resources.rollover_banner_FoozKids;
-                    _UdRollOverBase.MainTitleFontColor = System.Drawing.ColorTranslator.FromHtml("#c6232a");
-                    _UdRollOverBase.MainTitle = LocalizationWrapper.GetLocalizationText("ROLLVOER_FOOZKIDS_CAPTION");
-                    _UdRollOverBase.SubTitle1 = LocalizationWrapper.GetLocalizationText("ROLLVOER_FOOZKIDS_DESCRITPTION1");
-                    _UdRollOverBase.SubTitle2 = LocalizationWrapper.GetLocalizationText("ROLLVOER_FOOZKIDS_DESCRITPTION2");
-                    _UdRollOverBase.SubTitle3 = LocalizationWrapper.GetLocalizationText("ROLLVOER_FOOZKIDS_DESCRITPTION3");
-                    _UdRollOverBase.SubTitle4 = "";
-                    _UdRollOverBase.SubTitleforNorton = LocalizationWrapper.GetLocalizationText("ROLLVOER_ANTI_VIRUS_FOR_PCSCAN");
-                    _UdRollOverBase.SubTitleforBrowse = "";    
+                    _instance.RollOverImage = urDrive.Components.Properties.Resources.rollover_banner_FoozKids;
+                    _instance.MainTitleFontColor = System.Drawing.ColorTranslator.FromHtml("#c6232a");
+                    _instance.MainTitle = LocalizationWrapper.GetLocalizationText("ROLLVOER_FOOZKIDS_CAPTION");
+                    _instance.SubTitle1 = LocalizationWrapper.GetLocalizationText("ROLLVOER_FOOZKIDS_DESCRITPTION1");
+                    _instance.SubTitle2 = LocalizationWrapper.GetLocalizationText("ROLLVOER_FOOZKIDS_DESCRITPTION2");
+                    _instance.SubTitle3 = LocalizationWrapper.GetLocalizationText("ROLLVOER_FOOZKIDS_DESCRITPTION3");
+                    _instance.SubTitle4 = "";
+                    _instance.SubTitleforNorton = LocalizationWrapper.GetLocalizationText("ROLLVOER_ANTI_VIRUS_FOR_PCSCAN");
+                    _instance.SubTitleforBrowse = "";    
                 }
                     break;
 
                 case AppPanel.Facebook:
                     {
-                        _UdRollOverBase.RollOverImage = urDrive.Components.Properties.Resources.rollover_banner_Facebook;
-                        _UdRollOverBase.MainTitleFontColor = System.Drawing.ColorTranslator.FromHtml("#3b5998");
-                        _UdRollOverBase.MainTitle = LocalizationWrapper.GetLocalizationText("ROLLVOER_FACEBOOK_CAPTION");
-                        _UdRollOverBase.SubTitle1 = LocalizationWrapper.GetLocalizationText("ROLLVOER_FACEBOOK_DESCRITPTION1");
-                        _UdRollOverBase.SubTitle2 = LocalizationWrapper.GetLocalizationText("ROLLVOER_FACEBOOK_DESCRITPTION2");
-                        _UdRollOverBase.SubTitle3 = LocalizationWrapper.GetLocalizationText("ROLLVOER_FACEBOOK_DESCRITPTION3");
-                        _UdRollOverBase.SubTitle4 = "";
-                        _UdRollOverBase.SubTitleforNorton = LocalizationWrapper.GetLocalizationText("ROLLVOER_BROWSE_DESCRITPTION4");;
-                        _UdRollOverBase.SubTitleforBrowse = "";    
+                        _instance.RollOverImage = urDrive.Components.Properties.Resources.rollover_banner_Facebook;
+                        _instance.MainTitleFontColor = System.Drawing.ColorTranslator.FromHtml("#3b5998");
+                        _instance.MainTitle = LocalizationWrapper.GetLocalizationText("ROLLVOER_FACEBOOK_CAPTION");
+                        _instance.SubTitle1 = LocalizationWrapper.GetLocalizationText("ROLLVOER_FACEBOOK_DESCRITPTION1");
+                        _instance.SubTitle2 = LocalizationWrapper.GetLocalizationText("ROLLVOER_FACEBOOK_DESCRITPTION2");
+                        _instance.SubTitle3 = LocalizationWrapper.GetLocalizationText("ROLLVOER_FACEBOOK_DESCRITPTION3");
+                        _instance.SubTitle4 = "";
+                        _instance.SubTitleforNorton = LocalizationWrapper.GetLocalizationText("ROLLVOER_BROWSE_DESCRITPTION4");;
+                        _instance.SubTitleforBrowse = "";    
                     }
                     break;
                 case AppPanel.Twitter:
                     {
-                        _UdRollOverBase.RollOverImage = urDrive.Components.Properties.Resources.rollover_banner_Twitter;
-                        _UdRollOverBase.MainTitleFontColor = System.Drawing.ColorTranslator.FromHtml("#28d7ff");
-                        _UdRollOverBase.MainTitle = LocalizationWrapper.GetLocalizationText("ROLLVOER_TWITTER_CAPTION");
-                        _UdRollOverBase.SubTitle1 = LocalizationWrapper.GetLocalizationText("ROLLVOER_TWITTER_DESCRITPTION1");
-                        _UdRollOverBase.SubTitle2 = LocalizationWrapper.GetLocalizationText("ROLLVOER_TWITTER_DESCRITPTION2");
-                        _UdRollOverBase.SubTitle3 = LocalizationWrapper.GetLocalizationText("ROLLVOER_TWITTER_DESCRITPTION3");
-                        _UdRollOverBase.SubTitle4 = "";
-                        _UdRollOverBase.SubTitleforNorton = LocalizationWrapper.GetLocalizationText("ROLLVOER_BROWSE_DESCRITPTION4"); ;
-                        _UdRollOverBase.SubTitleforBrowse = "";
+                        _instance.RollOverImage = urDrive.Components.Properties.Resources.rollover_banner_Twitter;
+                        _instance.MainTitleFontColor = System.Drawing.ColorTranslator.FromHtml("#28d7ff");
+                        _instance.MainTitle = LocalizationWrapper.GetLocalizationText("ROLLVOER_TWITTER_CAPTION");
+                        _instance.SubTitle1 = LocalizationWrapper.GetLocalizationText("ROLLVOER_TWITTER_DESCRITPTION1");
+                        _instance.SubTitle2 = LocalizationWrapper.GetLocalizationText("ROLLVOER_TWITTER_DESCRITPTION2");
+                        _instance.SubTitle3 = LocalizationWrapper.GetLocalizationText("ROLLVOER_TWITTER_DESCRITPTION3");
+                        _instance.SubTitle4 = "";
+                        _instance.SubTitleforNorton = LocalizationWrapper.GetLocalizationText("ROLLVOER_BROWSE_DESCRITPTION4"); ;
+                        _instance.SubTitleforBrowse = "";
                     }
                     break;
                 case AppPanel.Youtube:
                     {
-                        _UdRollOverBase.RollOverImage = urDrive.Components.Properties.Resources.rollover_banner_Youtube;
-                        _UdRollOverBase.MainTitleFontColor = System.Drawing.ColorTranslator.FromHtml("White");
-                        _UdRollOverBase.MainTitle = LocalizationWrapper.GetLocalizationText("ROLLVOER_YOUTUBE_CAPTION");
-                        _UdRollOverBase.SubTitle1 = LocalizationWrapper.GetLocalizationText("ROLLVOER_YOUTUBE_DESCRITPTION1");
-                        _UdRollOverBase.SubTitle2 = LocalizationWrapper.GetLocalizationText("ROLLVOER_YOUTUBE_DESCRITPTION2");
-                        _UdRollOverBase.SubTitle3 = LocalizationWrapper.GetLocalizationText("ROLLVOER_YOUTUBE_DESCRITPTION3");
-                        _UdRollOverBase.SubTitle4 = "";
-                        _UdRollOverBase.SubTitleforNorton = LocalizationWrapper.GetLocalizationText("ROLLVOER_BROWSE_DESCRITPTION4"); ;
-                        _UdRollOverBase.SubTitleforBrowse = "";
+                        _instance.RollOverImage = urDrive.Components.Properties.Resources.rollover_banner_Youtube;
+                        _instance.MainTitleFontColor = System.Drawing.ColorTranslator.FromHtml("White");
+                        _instance.MainTitle = LocalizationWrapper.GetLocalizationText("ROLLVOER_YOUTUBE_CAPTION");
+                        _instance.SubTitle1 = LocalizationWrapper.GetLocalizationText("ROLLVOER_YOUTUBE_DESCRITPTION1");
+                        _instance.SubTitle2 = LocalizationWrapper.GetLocalizationText("ROLLVOER_YOUTUBE_DESCRITPTION2");
+                        _instance.SubTitle3 = LocalizationWrapper.GetLocalizationText("ROLLVOER_YOUTUBE_DESCRITPTION3");
+                        _instance.SubTitle4 = "";
+                        _instance.SubTitleforNorton = LocalizationWrapper.GetLocalizationText("ROLLVOER_BROWSE_DESCRITPTION4"); ;
+                        _instance.SubTitleforBrowse = "";
                     }
                     break;
                 // An unlisted value leaves the previous section's content in place. It is still
@@ -362,10 +362,10 @@ namespace urDrive.Components
 
             // Must run after the texts and fonts are set, because the widths are measured from the
             // current text.
-            _UdRollOverBase.LabelLayout();
+            _instance.LabelLayout();
 
             mut.Close();
-            return _UdRollOverBase;
+            return _instance;
         }
 
         private void getRollOverContent()
@@ -555,20 +555,20 @@ namespace urDrive.Components
             int leftSpace = 90;
 
             int newWidth = FindMaxLabelSize() + 50 ;
-            int bLayoutWidth = 224 + newWidth;
+            int nLayoutWidth = 224 + newWidth;
 
             
             // Three width rules. Example with a form width of 720 and longest text of 300:
-            // newWidth is 350 and bLayoutWidth is 574. Since 574 + 60 < 718, the panel stays at
+            // newWidth is 350 and nLayoutWidth is 574. Since 574 + 60 < 718, the panel stays at
             // 718 with Left = (720 - 718) / 2 = 1.
-            if (bLayoutWidth + rightSpace < 718)
+            if (nLayoutWidth + rightSpace < 718)
             {
                 palBackground.Width = 718;
                 palBackground.Left = (this.Width - palBackground.Width) / 2;
             }
-            else if (bLayoutWidth + rightSpace + leftSpace < this.Width)
+            else if (nLayoutWidth + rightSpace + leftSpace < this.Width)
             {
-                palBackground.Width = bLayoutWidth + rightSpace;
+                palBackground.Width = nLayoutWidth + rightSpace;
                 palBackground.Left = (this.Width - palBackground.Width) / 2;
             }
             else

@@ -238,8 +238,7 @@ namespace urDrive.Components
          {
             if (_bIsGamesButton == true)
             {
-               Bitmap bitmap = Components.Properties.Resources.icon_Games;
-               return bitmap;
+               return Components.Properties.Resources.icon_Games;
             }
          }
          catch
@@ -258,8 +257,7 @@ namespace urDrive.Components
             // constructor.
             if (viewColumn == ViewItemColumnKey.Bool_LastItemWhenSorting)
             {
-               bool b = _bLastItemWhenSorting;
-               return b;
+               return _bLastItemWhenSorting;
             }
          }
          catch
@@ -278,8 +276,7 @@ namespace urDrive.Components
             // one-argument constructor.
             if (viewColumn == ViewItemColumnKey.Long_Target_Application_Panel)
             {
-               long l = _lTargetApplicationPanel;
-               return l;
+               return _lTargetApplicationPanel;
             }
          }
          catch

@@ -20,7 +20,7 @@ namespace urDrive.Components
         private System.Windows.Forms.Label lblInstruction;
         private Rectangle rec;
         private GraphicsPath round;
-        private Pen brush;
+        private Pen borderPen;
 
         /// <summary>
         /// Clean up any resources being used.
@@ -103,7 +103,7 @@ namespace urDrive.Components
         {
             InitializeComponent();
             // One-pixel black outline traced along the rounded path in OnPaint.
-            brush = new Pen(new SolidBrush(Color.Black), 1);
+            borderPen = new Pen(new SolidBrush(Color.Black), 1);
             DoubleBuffered = true;
             try
             {
@@ -142,7 +142,7 @@ namespace urDrive.Components
                     this.rec = new Rectangle(0, 0, this.Width, this.Height);
                     this.round = GDIHelper.CreateGraphicsPath(rec, 5);
                     e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
-                    e.Graphics.DrawPath(this.brush, this.round);
+                    e.Graphics.DrawPath(this.borderPen, this.round);
                     // Clips the window to the rounded path so the area outside the corners is
                     // dropped; this is rebuilt on every paint.
                     this.Region = new Region(round);

@@ -79,7 +79,7 @@ namespace urDrive.Components
         {
             try
             {
-                //LVS-3217 --DISPOSING the controls before closing.
+                // Dispose the controls before closing.
                 this.Hide();
                 if (null != uBrowser1.DocumentStream)
                 {
@@ -103,7 +103,6 @@ namespace urDrive.Components
                     // The browser is disposed here, then the form itself.
                     uBrowser1.Dispose();
 
-                    //LVS-3217 
                     base.Dispose();
                 }
                 catch
