@@ -188,7 +188,7 @@ namespace urDrive.Business
                 XmlNode node = null;
                 node = root.SelectSingleNode(strNodePath);
                 if (node != null)
-                    return node.Attributes["ImageName"].Value == null ? string.Empty : node.Attributes["ImageName"].Value.ToString();
+                    return node.Attributes["ImageName"].Value == null ? string.Empty : node.Attributes["ImageName"].Value;
                 else
                     return string.Empty;
             }
@@ -227,7 +227,7 @@ namespace urDrive.Business
         /// <param name="strImageURL"></param>
         public bool IsNeedUpdateImageByAppName(string AppName, string strImageURL)
         {
-            string sString = string.Empty;
+            string sStoredImageName = string.Empty;
             Monitor.Enter(GetXMLDoc());
             try
             {
@@ -236,10 +236,10 @@ namespace urDrive.Business
                 string strNodePath = "//download-info[@Name='" + AppName + "']";
                 XmlNode node = null;
                 node = root.SelectSingleNode(strNodePath);
-                sString = Path.GetFileName(node.Attributes["ImageName"].Value);
+                sStoredImageName = Path.GetFileName(node.Attributes["ImageName"].Value);
 
-                string GetName = Path.GetFileName(strImageURL);
-                return sString != GetName;
+                string sNewImageName = Path.GetFileName(strImageURL);
+                return sStoredImageName != sNewImageName;
             }
             catch
             {
@@ -379,14 +379,14 @@ namespace urDrive.Business
                     if (AppCommon.DMDataSource != null)
                     {
                         DataRow dr = null;
-                        bool b = false;
+                        bool bRowExists = false;
                         if (AppCommon.DMDataSource.Select("ID='" + strID + "'").Length == 0)
                         {
                             dr = AppCommon.DMDataSource.NewRow();
                         }
                         else
                         {
-                            b = true;
+                            bRowExists = true;
                             dr = AppCommon.DMDataSource.Select("ID='" + strID + "'")[0];
                         }
                         dr["ID"] = strID;
@@ -399,7 +399,7 @@ namespace urDrive.Business
                         dr["Rating"] = strRating;
                         dr["DecompressFinished"] = DecompressFinished;
                         dr["IsFinishedDownloadImage"] = IsFinishedDownloadImage;
-                        if (!b)
+                        if (!bRowExists)
                         {
                             AppCommon.DMDataSource.Rows.Add(dr);
                         }

@@ -413,7 +413,7 @@ namespace urDrive.Business
 
             lock (ImageWarehouseAccessLocker)
             {
-                List<string> files_to_be_removed_from_warehouse_Collection = new List<string>();
+                List<string> files_still_on_disk_Collection = new List<string>();
 
                 if (ImageMetaDataWarehouse.ContainsKey(images_path))
                 {
@@ -422,7 +422,7 @@ namespace urDrive.Business
                         if (allfiles_Collection.ContainsKey(file_path_in_warehouse))
                         {
                             //File is still there
-                            files_to_be_removed_from_warehouse_Collection.Add(file_path_in_warehouse);
+                            files_still_on_disk_Collection.Add(file_path_in_warehouse);
                         }
                         else
                         {
@@ -434,7 +434,7 @@ namespace urDrive.Business
                         }
                     }
                 }
-                foreach (string file_still_in_warehouse_path in files_to_be_removed_from_warehouse_Collection)
+                foreach (string file_still_in_warehouse_path in files_still_on_disk_Collection)
                 {
                     BeforeRefreshData.AddLocked(file_still_in_warehouse_path, false);
                 }
@@ -456,13 +456,13 @@ namespace urDrive.Business
             string music_path = music_pathOrge.ToLower();
 
             string FolderPath = music_Pathdrvlt.ToLower();
-            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strurDriveMyMusicFullPath);
+            string mymusic_Path = AppCommon.TrimDriveLetter(Constants.strurDriveMyMusicFullPath);
 
             string metaDataFilePath = FolderPath + "\\" + musicMetadataLogName.ToLower();
 
             Trashcan4Logs.send(metaDataFilePath);
 
-            if (AppCommon.IsSubFolderRecursive(music_path, myphoto_Path))
+            if (AppCommon.IsSubFolderRecursive(music_path, mymusic_Path))
             {
                 lock (MusicWarehouseAccessLocker)
                 {
@@ -478,7 +478,7 @@ namespace urDrive.Business
             string music_path = music_pathOrge.ToLower();
 
             string FolderPath = music_Pathdrvlt.ToLower();
-            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strurDriveMyMusicFullPath);
+            string mymusic_Path = AppCommon.TrimDriveLetter(Constants.strurDriveMyMusicFullPath);
 
             string metaDataFilePath = FolderPath + "\\" + musicMetadataLogName.ToLower();
 
@@ -499,14 +499,14 @@ namespace urDrive.Business
 
             lock (MusicWarehouseAccessLocker)
             {
-                List<string> files_to_be_removed_from_warehouse_Collection = new List<string>();
+                List<string> files_still_on_disk_Collection = new List<string>();
                 if (MusicMetaDataWarehouse.ContainsKey(music_path))
                 {
                     foreach (string file_path_in_warehouse in new List<string>(MusicMetaDataWarehouse[music_path].Keys))
                     {
                         if (allfiles_Collection.ContainsKey(file_path_in_warehouse))
                         {
-                            files_to_be_removed_from_warehouse_Collection.Add(file_path_in_warehouse);
+                            files_still_on_disk_Collection.Add(file_path_in_warehouse);
                         }
                         else
                         {
@@ -522,7 +522,7 @@ namespace urDrive.Business
                         }
                     }
                 }
-                foreach (string file_still_in_warehouse_path in files_to_be_removed_from_warehouse_Collection)
+                foreach (string file_still_in_warehouse_path in files_still_on_disk_Collection)
                 {
                     BeforeRefreshData.AddLocked(file_still_in_warehouse_path, false);
                 }
@@ -544,13 +544,13 @@ namespace urDrive.Business
             string video_path = video_pathOrge.ToLower();
 
             string FolderPath = video_Pathdrvlt.ToLower();
-            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strurDriveMyVideosFullPath);
+            string myvideo_Path = AppCommon.TrimDriveLetter(Constants.strurDriveMyVideosFullPath);
 
             string metaDataFilePath = FolderPath + "\\" + videoMetadataLogName.ToLower();
 
             Trashcan4Logs.send(metaDataFilePath);
 
-            if (AppCommon.IsSubFolderRecursive(video_path, myphoto_Path))
+            if (AppCommon.IsSubFolderRecursive(video_path, myvideo_Path))
             {
                 lock (VideoWarehouseAccessLocker)
                 {
@@ -566,7 +566,7 @@ namespace urDrive.Business
             string video_path = video_pathOrge.ToLower();
 
             string FolderPath = video_Pathdrvlt.ToLower();
-            string myphoto_Path = AppCommon.TrimDriveLetter(Constants.strurDriveMyVideosFullPath);
+            string myvideo_Path = AppCommon.TrimDriveLetter(Constants.strurDriveMyVideosFullPath);
 
             string metaDataFilePath = FolderPath + "\\" + videoMetadataLogName.ToLower();
 
@@ -585,14 +585,14 @@ namespace urDrive.Business
 
             lock (VideoWarehouseAccessLocker)
             {
-                List<string> files_to_be_removed_from_warehouse_Collection = new List<string>();
+                List<string> files_still_on_disk_Collection = new List<string>();
                 if (VideoMetaDataWarehouse.ContainsKey(video_path))
                 {
                     foreach (string file_path_in_warehouse in new List<string>(VideoMetaDataWarehouse[video_path].Keys))
                     {
                         if (allfiles_Collection.ContainsKey(file_path_in_warehouse))
                         {
-                            files_to_be_removed_from_warehouse_Collection.Add(file_path_in_warehouse);
+                            files_still_on_disk_Collection.Add(file_path_in_warehouse);
                         }
                         else
                         {
@@ -604,7 +604,7 @@ namespace urDrive.Business
                         }
                     }
                 }
-                foreach (string file_still_in_warehouse_path in files_to_be_removed_from_warehouse_Collection)
+                foreach (string file_still_in_warehouse_path in files_still_on_disk_Collection)
                 {
                     BeforeRefreshData.AddLocked(file_still_in_warehouse_path, false);
                 }
@@ -619,26 +619,26 @@ namespace urDrive.Business
             {
                 lock (VideoWarehouseAccessLocker)
                 {
-                    SerializableDictionary<string, videoMetaData> louts = new SerializableDictionary<string, videoMetaData>();
+                    SerializableDictionary<string, videoMetaData> output = new SerializableDictionary<string, videoMetaData>();
                     VideoFolderOnScreen = "Video";
 
                     if (VideoMetaDataWarehouse.Count == 0)
                         loadBasicVideoFolders(Constants.strurDriveMyVideosFullPath);
 
-                    if (louts != null)
-                        louts.Clear();
+                    if (output != null)
+                        output.Clear();
 
                     foreach (string eachFolder_path in VideoMetaDataWarehouse.Keys)
                     {
                         foreach (string eachfile_path in VideoMetaDataWarehouse[eachFolder_path].Keys)
                         {
-                            if (!(louts.ContainsKey(eachfile_path)))
+                            if (!(output.ContainsKey(eachfile_path)))
                             {
-                                louts.Add(eachfile_path, VideoMetaDataWarehouse[eachFolder_path][eachfile_path]);
+                                output.Add(eachfile_path, VideoMetaDataWarehouse[eachFolder_path][eachfile_path]);
                             }
                         }
                     }
-                    return louts;
+                    return output;
                 }
             }
             catch (Exception e){return new SerializableDictionary<string, videoMetaData>();}
@@ -650,26 +650,26 @@ namespace urDrive.Business
             {
                 lock (ImageWarehouseAccessLocker)
                 {
-                    SerializableDictionary<string, imageMetaData> louts = new SerializableDictionary<string, imageMetaData>();
+                    SerializableDictionary<string, imageMetaData> output = new SerializableDictionary<string, imageMetaData>();
                     ImageFolderOnScreen = "Photo";
 
                     if (ImageMetaDataWarehouse.Count == 0)
                         loadBasicImageFolders(Constants.strurDriveMyPhotoFullPath);
 
-                    if (louts != null)
-                        louts.Clear();
+                    if (output != null)
+                        output.Clear();
 
                     foreach (string eachFolder_path in ImageMetaDataWarehouse.Keys)
                     {
                         foreach (string eachfile_path in ImageMetaDataWarehouse[eachFolder_path].Keys)
                         {
-                            if (!(louts.ContainsKey(eachfile_path)))
+                            if (!(output.ContainsKey(eachfile_path)))
                             {
-                                louts.Add(eachfile_path, ImageMetaDataWarehouse[eachFolder_path][eachfile_path]);
+                                output.Add(eachfile_path, ImageMetaDataWarehouse[eachFolder_path][eachfile_path]);
                             }
                         }
                     }
-                    return louts;
+                    return output;
                 }
             }
             catch (Exception e){return new SerializableDictionary<string, imageMetaData>();}
@@ -681,26 +681,26 @@ namespace urDrive.Business
             {
                 lock (MusicWarehouseAccessLocker)
                 {
-                    SerializableDictionary<string, musicMetaData> louts = new SerializableDictionary<string, musicMetaData>();
+                    SerializableDictionary<string, musicMetaData> output = new SerializableDictionary<string, musicMetaData>();
                     MusicFolderOnScreen = "Music";
 
                     if (MusicMetaDataWarehouse.Count == 0)
                         loadBasicMusicFolders(Constants.strurDriveMyMusicFullPath);
 
-                    if (louts != null)
-                        louts.Clear();
+                    if (output != null)
+                        output.Clear();
 
                     foreach (string eachFolder_path in MusicMetaDataWarehouse.Keys)
                     {
                         foreach (string eachfile_path in MusicMetaDataWarehouse[eachFolder_path].Keys)
                         {
-                            if (!(louts.ContainsKey(eachfile_path)))
+                            if (!(output.ContainsKey(eachfile_path)))
                             {
-                                louts.Add(eachfile_path, MusicMetaDataWarehouse[eachFolder_path][eachfile_path]);
+                                output.Add(eachfile_path, MusicMetaDataWarehouse[eachFolder_path][eachfile_path]);
                             }
                         }
                     }
-                    return louts;
+                    return output;
                 }
             }
             catch (Exception e){return new SerializableDictionary<string, musicMetaData>();}
@@ -710,7 +710,7 @@ namespace urDrive.Business
         {
             try
             {
-                SerializableDictionary<string, imageMetaData> louts = new SerializableDictionary<string, imageMetaData>();
+                SerializableDictionary<string, imageMetaData> output = new SerializableDictionary<string, imageMetaData>();
                 folderPathLow = folderPathLow.ToLower();
                 string folderPathDrvLt = AppCommon.AddDriveLetter(folderPathLow);
                 string folderPathnoDrvLt = AppCommon.TrimDriveLetter(folderPathLow);
@@ -722,8 +722,8 @@ namespace urDrive.Business
                     if (ImageMetaDataWarehouse.Count == 0)
                         loadBasicImageFolders(Constants.strurDriveMyPhotoFullPath);
 
-                    if (louts != null)
-                        louts.Clear();
+                    if (output != null)
+                        output.Clear();
 
                     ImageFolderOnScreen = folderPathnoDrvLt;
                     if (!ImageMetaDataWarehouse.ContainsKey(folderPathnoDrvLt))
@@ -732,12 +732,12 @@ namespace urDrive.Business
                     }
                     foreach (string eachfile_path in ImageMetaDataWarehouse[folderPathnoDrvLt].Keys)
                     {
-                        if (!(louts.ContainsKey(eachfile_path)))
+                        if (!(output.ContainsKey(eachfile_path)))
                         {
-                            louts.Add(eachfile_path, ImageMetaDataWarehouse[folderPathnoDrvLt][eachfile_path]);
+                            output.Add(eachfile_path, ImageMetaDataWarehouse[folderPathnoDrvLt][eachfile_path]);
                         }
                     }
-                    return louts;
+                    return output;
                 }
             }
             catch (Exception e){return new SerializableDictionary<string, imageMetaData>();}
@@ -747,7 +747,7 @@ namespace urDrive.Business
         {
             try
             {
-                SerializableDictionary<string, videoMetaData> louts = new SerializableDictionary<string, videoMetaData>();
+                SerializableDictionary<string, videoMetaData> output = new SerializableDictionary<string, videoMetaData>();
                 folderPathLow = folderPathLow.ToLower();
                 string folderPathDrvLt = AppCommon.AddDriveLetter(folderPathLow);
                 string folderPathnoDrvLt = AppCommon.TrimDriveLetter(folderPathLow);
@@ -760,8 +760,8 @@ namespace urDrive.Business
 
                     if (VideoMetaDataWarehouse.Count == 0)
                         loadBasicVideoFolders(Constants.strurDriveMyVideosFullPath);
-                    if (louts != null)
-                        louts.Clear();
+                    if (output != null)
+                        output.Clear();
 
                     if (!VideoMetaDataWarehouse.ContainsKey(folderPathnoDrvLt))
                     {
@@ -769,12 +769,12 @@ namespace urDrive.Business
                     }
                     foreach (string eachfile_path in VideoMetaDataWarehouse[folderPathnoDrvLt].Keys)
                     {
-                        if (!(louts.ContainsKey(eachfile_path)))
+                        if (!(output.ContainsKey(eachfile_path)))
                         {
-                            louts.Add(eachfile_path, VideoMetaDataWarehouse[folderPathnoDrvLt][eachfile_path]);
+                            output.Add(eachfile_path, VideoMetaDataWarehouse[folderPathnoDrvLt][eachfile_path]);
                         }
                     }
-                    return louts;
+                    return output;
                 }
             }catch (Exception e){return new SerializableDictionary<string, videoMetaData>();}
         }
@@ -783,7 +783,7 @@ namespace urDrive.Business
         {
             try
             {
-                SerializableDictionary<string, musicMetaData> louts = new SerializableDictionary<string, musicMetaData>();
+                SerializableDictionary<string, musicMetaData> output = new SerializableDictionary<string, musicMetaData>();
                 folderPathLow = folderPathLow.ToLower();
                 string folderPathDrvLt = AppCommon.AddDriveLetter(folderPathLow);
                 string folderPathnoDrvLt = AppCommon.TrimDriveLetter(folderPathLow);
@@ -795,8 +795,8 @@ namespace urDrive.Business
                     if (MusicMetaDataWarehouse.Count == 0)
                         loadBasicMusicFolders(Constants.strurDriveMyMusicFullPath);
 
-                    if (louts != null)
-                        louts.Clear();
+                    if (output != null)
+                        output.Clear();
 
                     MusicFolderOnScreen = folderPathnoDrvLt;
                     if (!MusicMetaDataWarehouse.ContainsKey(folderPathnoDrvLt))
@@ -805,12 +805,12 @@ namespace urDrive.Business
                     }
                     foreach (string eachfile_path in MusicMetaDataWarehouse[folderPathnoDrvLt].Keys)
                     {
-                        if ((!louts.ContainsKey(eachfile_path)))
+                        if ((!output.ContainsKey(eachfile_path)))
                         {
-                            louts.Add(eachfile_path, MusicMetaDataWarehouse[folderPathnoDrvLt][eachfile_path]);
+                            output.Add(eachfile_path, MusicMetaDataWarehouse[folderPathnoDrvLt][eachfile_path]);
                         }
                     }
-                    return louts;
+                    return output;
                 }
             }
             catch (Exception e){return new SerializableDictionary<string, musicMetaData>();}
@@ -992,9 +992,9 @@ namespace urDrive.Business
                 {
                     lock (ArtistWarehouseLocker)
                     {
-                        foreach (string eacharist in WarehouseWatchingMusicbyArtist.Keys)
+                        foreach (string eachArtist in WarehouseWatchingMusicbyArtist.Keys)
                         {
-                            outPut.Add(eacharist);
+                            outPut.Add(eachArtist);
                         }
                     }
                 }
@@ -1372,154 +1372,154 @@ namespace urDrive.Business
 
         private void startMessageReceiverThreads()
         {
-            Thread oneThread = new Thread(new ThreadStart(removeLogs));
-            oneThread.IsBackground = true;
-            oneThread.Name = "TRemoveLogs";
-            ThreadList4Cache.Add(oneThread);
-            oneThread.Start();
+            Thread removeLogsThread = new Thread(new ThreadStart(removeLogs));
+            removeLogsThread.IsBackground = true;
+            removeLogsThread.Name = "TRemoveLogs";
+            ThreadList4Cache.Add(removeLogsThread);
+            removeLogsThread.Start();
 
-            Thread twoThread = new Thread(new ThreadStart(dealListenedFolderChange));
-            twoThread.IsBackground = true;
-            twoThread.Name = "TListenedFolderChange";
-            twoThread.Priority = ThreadPriority.BelowNormal;
-            ThreadList4Cache.Add(twoThread);
-            twoThread.Start();
+            Thread listenedFolderChangeThread = new Thread(new ThreadStart(dealListenedFolderChange));
+            listenedFolderChangeThread.IsBackground = true;
+            listenedFolderChangeThread.Name = "TListenedFolderChange";
+            listenedFolderChangeThread.Priority = ThreadPriority.BelowNormal;
+            ThreadList4Cache.Add(listenedFolderChangeThread);
+            listenedFolderChangeThread.Start();
 
-            Thread threeThread = new Thread(new ThreadStart(dealUpdateSearchResult));
-            threeThread.IsBackground = true;
-            threeThread.Name = "TUpdateSearchResult";
-            threeThread.Priority = ThreadPriority.BelowNormal;
-            ThreadList4Cache.Add(threeThread);
-            threeThread.Start();
+            Thread updateSearchResultThread = new Thread(new ThreadStart(dealUpdateSearchResult));
+            updateSearchResultThread.IsBackground = true;
+            updateSearchResultThread.Name = "TUpdateSearchResult";
+            updateSearchResultThread.Priority = ThreadPriority.BelowNormal;
+            ThreadList4Cache.Add(updateSearchResultThread);
+            updateSearchResultThread.Start();
 
-            Thread fourthThread = new Thread(new ThreadStart(provideMediaThum4FileCreate));
-            fourthThread.IsBackground = true;
-            fourthThread.Name = "TprovideMediaThum4FileCreate";
-            ThreadList4Cache.Add(fourthThread);
-            fourthThread.Start();
+            Thread provideMediaThum4FileCreateThread = new Thread(new ThreadStart(provideMediaThum4FileCreate));
+            provideMediaThum4FileCreateThread.IsBackground = true;
+            provideMediaThum4FileCreateThread.Name = "TprovideMediaThum4FileCreate";
+            ThreadList4Cache.Add(provideMediaThum4FileCreateThread);
+            provideMediaThum4FileCreateThread.Start();
 
-            Thread fifthThread = new Thread(new ThreadStart(provideScreenImageMetadata));
-            fifthThread.IsBackground = true;
-            fifthThread.Name = "TprovideScreenImageMetadata";
-            fifthThread.Priority = ThreadPriority.BelowNormal;
-            ThreadList4Cache.Add(fifthThread);
-            fifthThread.Start();
+            Thread provideScreenImageMetadataThread = new Thread(new ThreadStart(provideScreenImageMetadata));
+            provideScreenImageMetadataThread.IsBackground = true;
+            provideScreenImageMetadataThread.Name = "TprovideScreenImageMetadata";
+            provideScreenImageMetadataThread.Priority = ThreadPriority.BelowNormal;
+            ThreadList4Cache.Add(provideScreenImageMetadataThread);
+            provideScreenImageMetadataThread.Start();
 
-            Thread sixththThread = new Thread(new ThreadStart(provideScreenImageRefreshedMetadata));
-            sixththThread.IsBackground = true;
-            sixththThread.Name = "TprovideScreenImageRefreshedMetadata";
-            sixththThread.Priority = ThreadPriority.BelowNormal;
-            ThreadList4Cache.Add(sixththThread);
-            sixththThread.Start();
+            Thread provideScreenImageRefreshedMetadataThread = new Thread(new ThreadStart(provideScreenImageRefreshedMetadata));
+            provideScreenImageRefreshedMetadataThread.IsBackground = true;
+            provideScreenImageRefreshedMetadataThread.Name = "TprovideScreenImageRefreshedMetadata";
+            provideScreenImageRefreshedMetadataThread.Priority = ThreadPriority.BelowNormal;
+            ThreadList4Cache.Add(provideScreenImageRefreshedMetadataThread);
+            provideScreenImageRefreshedMetadataThread.Start();
 
-            Thread seventhThread = new Thread(new ThreadStart(provideImageThumbnailsCreate));
-            seventhThread.IsBackground = true;
-            seventhThread.Name = "TprovideImageThumbnailsCreate";
-            ThreadList4Cache.Add(seventhThread);
-            seventhThread.Start();
+            Thread provideImageThumbnailsCreateThread = new Thread(new ThreadStart(provideImageThumbnailsCreate));
+            provideImageThumbnailsCreateThread.IsBackground = true;
+            provideImageThumbnailsCreateThread.Name = "TprovideImageThumbnailsCreate";
+            ThreadList4Cache.Add(provideImageThumbnailsCreateThread);
+            provideImageThumbnailsCreateThread.Start();
 
-            Thread eighthThread = new Thread(new ThreadStart(ImageFolderSerialize));
-            eighthThread.IsBackground = true;
-            eighthThread.Name = "TImageSerialize";
-            eighthThread.Priority = ThreadPriority.Lowest;
-            ThreadList4Cache.Add(eighthThread);
-            eighthThread.Start();
+            Thread imageSerializeThread = new Thread(new ThreadStart(ImageFolderSerialize));
+            imageSerializeThread.IsBackground = true;
+            imageSerializeThread.Name = "TImageSerialize";
+            imageSerializeThread.Priority = ThreadPriority.Lowest;
+            ThreadList4Cache.Add(imageSerializeThread);
+            imageSerializeThread.Start();
 
-            Thread ninethThread = new Thread(new ThreadStart(dealListenedImageChange));
-            ninethThread.IsBackground = true;
-            ninethThread.Name = "TListenedImageChange";
-            ninethThread.Priority = ThreadPriority.BelowNormal;
-            ThreadList4Cache.Add(ninethThread);
-            ninethThread.Start();
+            Thread listenedImageChangeThread = new Thread(new ThreadStart(dealListenedImageChange));
+            listenedImageChangeThread.IsBackground = true;
+            listenedImageChangeThread.Name = "TListenedImageChange";
+            listenedImageChangeThread.Priority = ThreadPriority.BelowNormal;
+            ThreadList4Cache.Add(listenedImageChangeThread);
+            listenedImageChangeThread.Start();
 
-            Thread tenthThread = new Thread(new ThreadStart(scanListenedImageOvertime));
-            tenthThread.IsBackground = true;
-            tenthThread.Name = "TListenedImageOvertime";
-            tenthThread.Priority = ThreadPriority.BelowNormal;
-            ThreadList4Cache.Add(tenthThread);
-            tenthThread.Start();
+            Thread listenedImageOvertimeThread = new Thread(new ThreadStart(scanListenedImageOvertime));
+            listenedImageOvertimeThread.IsBackground = true;
+            listenedImageOvertimeThread.Name = "TListenedImageOvertime";
+            listenedImageOvertimeThread.Priority = ThreadPriority.BelowNormal;
+            ThreadList4Cache.Add(listenedImageOvertimeThread);
+            listenedImageOvertimeThread.Start();
 
-            Thread eleventhThread = new Thread(new ThreadStart(provideScreenVideoMetadata));
-            eleventhThread.IsBackground = true;
-            eleventhThread.Name = "TprovideScreenVideoMetadata";
-            eleventhThread.Priority = ThreadPriority.BelowNormal;
-            ThreadList4Cache.Add(eleventhThread);
-            eleventhThread.Start();
+            Thread provideScreenVideoMetadataThread = new Thread(new ThreadStart(provideScreenVideoMetadata));
+            provideScreenVideoMetadataThread.IsBackground = true;
+            provideScreenVideoMetadataThread.Name = "TprovideScreenVideoMetadata";
+            provideScreenVideoMetadataThread.Priority = ThreadPriority.BelowNormal;
+            ThreadList4Cache.Add(provideScreenVideoMetadataThread);
+            provideScreenVideoMetadataThread.Start();
 
-            Thread twelvethThread = new Thread(new ThreadStart(provideScreenVideoRefreshedMetadata));
-            twelvethThread.IsBackground = true;
-            twelvethThread.Name = "TprovideScreenVideoRefreshedMetadata";
-            twelvethThread.Priority = ThreadPriority.BelowNormal;
-            ThreadList4Cache.Add(twelvethThread);
-            twelvethThread.Start();
+            Thread provideScreenVideoRefreshedMetadataThread = new Thread(new ThreadStart(provideScreenVideoRefreshedMetadata));
+            provideScreenVideoRefreshedMetadataThread.IsBackground = true;
+            provideScreenVideoRefreshedMetadataThread.Name = "TprovideScreenVideoRefreshedMetadata";
+            provideScreenVideoRefreshedMetadataThread.Priority = ThreadPriority.BelowNormal;
+            ThreadList4Cache.Add(provideScreenVideoRefreshedMetadataThread);
+            provideScreenVideoRefreshedMetadataThread.Start();
 
-            Thread thirteenthThread = new Thread(new ThreadStart(provideVideoThumbnailsCreate));
-            thirteenthThread.IsBackground = true;
-            thirteenthThread.Name = "TprovideVideoThumbnailsCreate";
-            ThreadList4Cache.Add(thirteenthThread);
-            thirteenthThread.Start();
+            Thread provideVideoThumbnailsCreateThread = new Thread(new ThreadStart(provideVideoThumbnailsCreate));
+            provideVideoThumbnailsCreateThread.IsBackground = true;
+            provideVideoThumbnailsCreateThread.Name = "TprovideVideoThumbnailsCreate";
+            ThreadList4Cache.Add(provideVideoThumbnailsCreateThread);
+            provideVideoThumbnailsCreateThread.Start();
 
-            Thread fourteenthThread = new Thread(new ThreadStart(VideoFolderSerialize));
-            fourteenthThread.IsBackground = true;
-            fourteenthThread.Name = "TVideoSerialize";
-            fourteenthThread.Priority = ThreadPriority.Lowest;
-            ThreadList4Cache.Add(fourteenthThread);
-            fourteenthThread.Start();
+            Thread videoSerializeThread = new Thread(new ThreadStart(VideoFolderSerialize));
+            videoSerializeThread.IsBackground = true;
+            videoSerializeThread.Name = "TVideoSerialize";
+            videoSerializeThread.Priority = ThreadPriority.Lowest;
+            ThreadList4Cache.Add(videoSerializeThread);
+            videoSerializeThread.Start();
 
-            Thread fifteenthThread = new Thread(new ThreadStart(dealListenedVideoChange));
-            fifteenthThread.IsBackground = true;
-            fifteenthThread.Name = "TListenedVideoChange";
-            fifteenthThread.Priority = ThreadPriority.BelowNormal;
-            ThreadList4Cache.Add(fifteenthThread);
-            fifteenthThread.Start();
+            Thread listenedVideoChangeThread = new Thread(new ThreadStart(dealListenedVideoChange));
+            listenedVideoChangeThread.IsBackground = true;
+            listenedVideoChangeThread.Name = "TListenedVideoChange";
+            listenedVideoChangeThread.Priority = ThreadPriority.BelowNormal;
+            ThreadList4Cache.Add(listenedVideoChangeThread);
+            listenedVideoChangeThread.Start();
 
-            Thread sixteenthThread = new Thread(new ThreadStart(scanListenedVideoOvertime));
-            sixteenthThread.IsBackground = true;
-            sixteenthThread.Name = "TListenedVideoOvertime";
-            sixteenthThread.Priority = ThreadPriority.BelowNormal;
-            ThreadList4Cache.Add(sixteenthThread);
-            sixteenthThread.Start();
+            Thread listenedVideoOvertimeThread = new Thread(new ThreadStart(scanListenedVideoOvertime));
+            listenedVideoOvertimeThread.IsBackground = true;
+            listenedVideoOvertimeThread.Name = "TListenedVideoOvertime";
+            listenedVideoOvertimeThread.Priority = ThreadPriority.BelowNormal;
+            ThreadList4Cache.Add(listenedVideoOvertimeThread);
+            listenedVideoOvertimeThread.Start();
 
-            Thread seventeenthThread = new Thread(new ThreadStart(provideScreenMusicMetadata));
-            seventeenthThread.IsBackground = true;
-            seventeenthThread.Name = "TprovideScreenMusicMetadata";
-            seventeenthThread.Priority = ThreadPriority.BelowNormal;
-            ThreadList4Cache.Add(seventeenthThread);
-            seventeenthThread.Start();
+            Thread provideScreenMusicMetadataThread = new Thread(new ThreadStart(provideScreenMusicMetadata));
+            provideScreenMusicMetadataThread.IsBackground = true;
+            provideScreenMusicMetadataThread.Name = "TprovideScreenMusicMetadata";
+            provideScreenMusicMetadataThread.Priority = ThreadPriority.BelowNormal;
+            ThreadList4Cache.Add(provideScreenMusicMetadataThread);
+            provideScreenMusicMetadataThread.Start();
 
-            Thread eighteenthThread = new Thread(new ThreadStart(provideScreenMusicRefreshedMetadata));
-            eighteenthThread.IsBackground = true;
-            eighteenthThread.Name = "TprovideScreenMusicRefreshedMetadata";
-            eighteenthThread.Priority = ThreadPriority.BelowNormal;
-            ThreadList4Cache.Add(eighteenthThread);
-            eighteenthThread.Start();
+            Thread provideScreenMusicRefreshedMetadataThread = new Thread(new ThreadStart(provideScreenMusicRefreshedMetadata));
+            provideScreenMusicRefreshedMetadataThread.IsBackground = true;
+            provideScreenMusicRefreshedMetadataThread.Name = "TprovideScreenMusicRefreshedMetadata";
+            provideScreenMusicRefreshedMetadataThread.Priority = ThreadPriority.BelowNormal;
+            ThreadList4Cache.Add(provideScreenMusicRefreshedMetadataThread);
+            provideScreenMusicRefreshedMetadataThread.Start();
 
-            Thread ninteenthThread = new Thread(new ThreadStart(provideMusicThumbnailsCreate));
-            ninteenthThread.IsBackground = true;
-            ninteenthThread.Name = "TprovideMusicThumbnailsCreate";
-            ThreadList4Cache.Add(ninteenthThread);
-            ninteenthThread.Start();
+            Thread provideMusicThumbnailsCreateThread = new Thread(new ThreadStart(provideMusicThumbnailsCreate));
+            provideMusicThumbnailsCreateThread.IsBackground = true;
+            provideMusicThumbnailsCreateThread.Name = "TprovideMusicThumbnailsCreate";
+            ThreadList4Cache.Add(provideMusicThumbnailsCreateThread);
+            provideMusicThumbnailsCreateThread.Start();
 
-            Thread twentyThread = new Thread(new ThreadStart(MusicFolderSerialize));
-            twentyThread.IsBackground = true;
-            twentyThread.Name = "TMusicSerialize";
-            twentyThread.Priority = ThreadPriority.Lowest;
-            ThreadList4Cache.Add(twentyThread);
-            twentyThread.Start();
+            Thread musicSerializeThread = new Thread(new ThreadStart(MusicFolderSerialize));
+            musicSerializeThread.IsBackground = true;
+            musicSerializeThread.Name = "TMusicSerialize";
+            musicSerializeThread.Priority = ThreadPriority.Lowest;
+            ThreadList4Cache.Add(musicSerializeThread);
+            musicSerializeThread.Start();
 
-            Thread twentyfisrtThread = new Thread(new ThreadStart(dealListenedMusicChange));
-            twentyfisrtThread.IsBackground = true;
-            twentyfisrtThread.Name = "TListenedMusicChange";
-            twentyfisrtThread.Priority = ThreadPriority.BelowNormal;
-            ThreadList4Cache.Add(twentyfisrtThread);
-            twentyfisrtThread.Start();
+            Thread listenedMusicChangeThread = new Thread(new ThreadStart(dealListenedMusicChange));
+            listenedMusicChangeThread.IsBackground = true;
+            listenedMusicChangeThread.Name = "TListenedMusicChange";
+            listenedMusicChangeThread.Priority = ThreadPriority.BelowNormal;
+            ThreadList4Cache.Add(listenedMusicChangeThread);
+            listenedMusicChangeThread.Start();
 
-            Thread twentysecondThread = new Thread(new ThreadStart(scanListenedMusicOvertime));
-            twentysecondThread.IsBackground = true;
-            twentysecondThread.Name = "TListenedMusicOvertime";
-            twentysecondThread.Priority = ThreadPriority.BelowNormal;
-            ThreadList4Cache.Add(twentysecondThread);
-            twentysecondThread.Start();
+            Thread listenedMusicOvertimeThread = new Thread(new ThreadStart(scanListenedMusicOvertime));
+            listenedMusicOvertimeThread.IsBackground = true;
+            listenedMusicOvertimeThread.Name = "TListenedMusicOvertime";
+            listenedMusicOvertimeThread.Priority = ThreadPriority.BelowNormal;
+            ThreadList4Cache.Add(listenedMusicOvertimeThread);
+            listenedMusicOvertimeThread.Start();
         }
 
         private void loadImageMetadataController()
@@ -2299,7 +2299,7 @@ namespace urDrive.Business
 
         private void updatePartialVideobyLog(string _folderPathnoDrvLt, SerializableDictionary<string, videoMetaData> from, SerializableDictionary<string, videoMetaData> to)
         {
-            int coutSkipping = 0;
+            int nMatchedEntries = 0;
             foreach (string metakey in from.Keys)
             {
                 try
@@ -2309,12 +2309,12 @@ namespace urDrive.Business
                         videoMetaData logMeta = from[metakey];
                         videoMetaData currentmeta = to[metakey];
                         currentmeta.videoMetaCopyOnce(logMeta);
-                        coutSkipping++;
+                        nMatchedEntries++;
                     }
                 }
                 catch (Exception e) { }
             }
-            if ((from.Count - coutSkipping) > 100)
+            if ((from.Count - nMatchedEntries) > 100)
             {
                 string filePathDrvLt = _folderPathnoDrvLt + "\\" + videoMetadataLogName;
                 Trashcan4Logs.send(filePathDrvLt);
@@ -2327,10 +2327,10 @@ namespace urDrive.Business
             {
                 try
                 {
-                    string imagePathLowDrvLt = AppCommon.AddDriveLetter(eachFile);
+                    string videoPathLowDrvLt = AppCommon.AddDriveLetter(eachFile);
                     if (to.ContainsKey(eachFile))
                     {
-                        FileInfo filemeta = new FileInfo(imagePathLowDrvLt);
+                        FileInfo filemeta = new FileInfo(videoPathLowDrvLt);
                         if (!filemeta.Exists)
                             continue;
                         videoMetaData eachmeta = to[eachFile];
@@ -2420,7 +2420,7 @@ namespace urDrive.Business
 
         private void updatePartialImagebyLog(string _folderPathnoDrvLtLow, SerializableDictionary<string, imageMetaData> from, SerializableDictionary<string, imageMetaData> to)
         {
-            int coutSkipping = 0;
+            int nMatchedEntries = 0;
             foreach (string metakey in from.Keys)
             {
                 try
@@ -2430,12 +2430,12 @@ namespace urDrive.Business
                         imageMetaData logMeta = from[metakey];
                         imageMetaData currentmeta = to[metakey];
                         currentmeta.imageMetaCopyOnce(logMeta);
-                        coutSkipping++;
+                        nMatchedEntries++;
                     }
                 }
                 catch (Exception e) { }
             }
-            if ((from.Count - coutSkipping) > 100)
+            if ((from.Count - nMatchedEntries) > 100)
             {
                 string filePathDrvLt = _folderPathnoDrvLtLow + "\\" + imageMetadataLogName;
                 Trashcan4Logs.send(filePathDrvLt);
@@ -3494,20 +3494,20 @@ namespace urDrive.Business
                         {
                             toBeRemovedKeys.Add(eachkey);
                         }
-                        foreach (string eacthfile in toBeRemovedKeys)
+                        foreach (string eachFile in toBeRemovedKeys)
                         {
-                            DateTime eachTime = ListenedImageTimeGapCollection[eacthfile].time;
+                            DateTime eachTime = ListenedImageTimeGapCollection[eachFile].time;
                             TimeSpan deltatime = now - eachTime;
                             TimeSpan basetime = new TimeSpan(0, 0, 15);
                             if (deltatime > basetime)
                             {
-                                var newPath = eacthfile.ToLower();
+                                var newPath = eachFile.ToLower();
                                 var newPathDrvLt = AppCommon.AddDriveLetter(newPath);
                                 var filename = AppCommon.getFileNamefromThis(newPathDrvLt);
                                 var filePath = AppCommon.getDirPathfromThis(newPathDrvLt);
                                 string filePath_PathnoDrvLetter = AppCommon.TrimDriveLetter(filePath).ToLower();
                                 FileInfo fileInfo = new FileInfo(newPathDrvLt);
-                                imageMetaData newMetaData = new imageMetaData(newPath, eacthfile);
+                                imageMetaData newMetaData = new imageMetaData(newPath, eachFile);
                                 newMetaData.updateProperties(fileInfo);
 
                                 lock (ImageWarehouseAccessLocker)
@@ -3530,8 +3530,8 @@ namespace urDrive.Business
                                         }
                                     }
                                 }
-                                ListenedImageSender.NotifyPropertyChanged(newPath, newMetaData, ListenedImageTimeGapCollection[eacthfile].eventArgs);
-                                ListenedImageTimeGapCollection.Remove(eacthfile);
+                                ListenedImageSender.NotifyPropertyChanged(newPath, newMetaData, ListenedImageTimeGapCollection[eachFile].eventArgs);
+                                ListenedImageTimeGapCollection.Remove(eachFile);
                             }
                         }
                     }
@@ -4282,7 +4282,7 @@ namespace urDrive.Business
 
         private void updatePartialMusicbyLog(string _folderPathnoDrvLt, SerializableDictionary<string, musicMetaData> from, SerializableDictionary<string, musicMetaData> to)
         {
-            int coutSkipping = 0;
+            int nMatchedEntries = 0;
             foreach (string metakey in from.Keys)
             {
                 try
@@ -4292,12 +4292,12 @@ namespace urDrive.Business
                         musicMetaData logMeta = from[metakey];
                         musicMetaData currentmeta = to[metakey];
                         currentmeta.musicMetaCopyOnce(logMeta);
-                        coutSkipping++;
+                        nMatchedEntries++;
                     }
                 }
                 catch (Exception e) { }
             }
-            if ((from.Count - coutSkipping) > 100)
+            if ((from.Count - nMatchedEntries) > 100)
             {
                 string filePathDrvLt = _folderPathnoDrvLt + "\\" + musicMetadataLogName;
                 Trashcan4Logs.send(filePathDrvLt);
@@ -4310,10 +4310,10 @@ namespace urDrive.Business
             {
                 try
                 {
-                    string imagePathLowDrvLt = AppCommon.AddDriveLetter(eachFile);
+                    string musicPathLowDrvLt = AppCommon.AddDriveLetter(eachFile);
                     if (to.ContainsKey(eachFile))
                     {
-                        FileInfo filemeta = new FileInfo(imagePathLowDrvLt);
+                        FileInfo filemeta = new FileInfo(musicPathLowDrvLt);
                         if (!filemeta.Exists)
                             continue;
                         musicMetaData eachmeta = to[eachFile];
@@ -4537,15 +4537,15 @@ namespace urDrive.Business
         {
             try
             {
-                Thread yoyoThread = null;
+                Thread foundThread = null;
                 lock (ThreadList4Cache)
                 {
                     foreach (Thread oneThread in ThreadList4Cache)
                     {
                         if (oneThread.Name.Equals(_threadName))
                         {
-                            yoyoThread = oneThread;
-                            ThreadList4Cache.Remove(yoyoThread);
+                            foundThread = oneThread;
+                            ThreadList4Cache.Remove(foundThread);
                             break;
                         }
                     }
@@ -4556,7 +4556,7 @@ namespace urDrive.Business
 
         public static void killThread(string _threadName)
         {
-            Thread yoyoThread = null;
+            Thread foundThread = null;
             try
             {
                 lock (ThreadList4Cache)
@@ -4565,22 +4565,22 @@ namespace urDrive.Business
                     {
                         if (oneThread.Name.Equals(_threadName))
                         {
-                            yoyoThread = oneThread;
+                            foundThread = oneThread;
                             break;
                         }
                     }
                 }
-                if (yoyoThread != null)
-                    yoyoThread.Abort();
+                if (foundThread != null)
+                    foundThread.Abort();
             }
             catch { }
             try
             {
-                if (yoyoThread != null)
+                if (foundThread != null)
                 {
                     lock (ThreadList4Cache)
                     {
-                        ThreadList4Cache.Remove(yoyoThread);
+                        ThreadList4Cache.Remove(foundThread);
                     }
                 }
             }

@@ -62,8 +62,7 @@ namespace urDrive.Business
 					break;
 
 				case FileProperties.CreationTime:
-					DateTime temptime = getCreationTime();
-					str = temptime.ToString();
+					str = getCreationTime().ToString();
 					break;
 
 				case FileProperties.LastWriteTime:
@@ -89,8 +88,7 @@ namespace urDrive.Business
 					break;
 
 				case FileProperties.CreationTime:
-					DateTime temptime = getCreationTime();
-					lval = temptime.Ticks;
+					lval = getCreationTime().Ticks;
 					break;
 
 				case FileProperties.LastWriteTime:

@@ -362,7 +362,7 @@ namespace urDrive.Business
             string absPath = AppCommon.getDirPathfromThis(absFname);
             // The new path is lowered after trimming; only its extension matters for the type
             // check below.
-            string newAbsPath = AppCommon.TrimDriveLetter(_e.FullPath).ToLower();
+            string newFullName = AppCommon.TrimDriveLetter(_e.FullPath).ToLower();
 
             if (!AppCommon.MightBePathDrvLtbyLength(absPath))
             {
@@ -382,7 +382,7 @@ namespace urDrive.Business
                 return;
             }
 
-            if (AppCommon.IsSpecificType(newAbsPath, AppPanel.MusicPanel))
+            if (AppCommon.IsSpecificType(newFullName, AppPanel.MusicPanel))
             {
                 ListenedEventsContainer.send(e);
             }
@@ -673,8 +673,7 @@ namespace urDrive.Business
                 if (!System.IO.File.Exists(videoPathDrvLtLow))
                     return null;
                 // Grabs the frame at 0.2 in the video's timeline rather than at zero.
-                Image firstFrame = FrameGrabber.GetFrameFromVideo(videoPathDrvLtLow, .2);
-                return firstFrame;
+                return FrameGrabber.GetFrameFromVideo(videoPathDrvLtLow, .2);
             }
             catch
             {
@@ -803,15 +802,15 @@ namespace urDrive.Business
                return "";
            int h = 0;//hour
            int m = 0;//minute
-           int s = 0;//sencond
-           string hour, minute, sencond, timeString;
+           int s = 0;//second
+           string hour, minute, second, timeString;
            // The fraction is cut at the first '.' or ',', whichever separator the culture
            // produced.
            if (_seconds.Contains('.') || _seconds.Contains(','))
            {
-               int locationDian = _seconds.IndexOfAny(new char[] { '.', ',' });
+               int nSeparatorIndex = _seconds.IndexOfAny(new char[] { '.', ',' });
 
-               _seconds = _seconds.Substring(0, locationDian);
+               _seconds = _seconds.Substring(0, nSeparatorIndex);
            }
            int ss = int.Parse(_seconds);
            h = ss / 3600;
@@ -821,13 +820,13 @@ namespace urDrive.Business
            minute = m.ToString();
            ss -= m * 60;
            s = ss;
-           sencond = s.ToString();
+           second = s.ToString();
            if (m < 10) minute = "0" + m.ToString();
-           if (s < 10) sencond = "0" + s.ToString();
+           if (s < 10) second = "0" + s.ToString();
            // Hours are padded to two digits but not capped, so 100 hours or more give three
            // digits.
            if (h < 10) hour = "0" + h.ToString();
-           timeString = hour + ":" + minute +":"+ sencond;
+           timeString = hour + ":" + minute +":"+ second;
            return timeString;
        }
     }

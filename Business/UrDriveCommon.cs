@@ -65,16 +65,16 @@ namespace urDrive.Business
                 // The key joins tag, type and ad ID, so each app, type and ad combination keeps
                 // its own counter. For example, app value 2, type "view" and ad "7" give key
                 // "3view7".
-                if (htUsageTracking[strBannerTag.ToString() + type + AdsID] == null)
+                if (htUsageTracking[strBannerTag + type + AdsID] == null)
                 {
                     // The first showing stores "tag\tID=adID&type=1". With the example above that
                     // is "3\tID=7&view=1".
-                    htUsageTracking[strBannerTag.ToString() + type + AdsID]
-                        = strBannerTag.ToString() + "\tID=" + AdsID + "&" + type + "=1";
+                    htUsageTracking[strBannerTag + type + AdsID]
+                        = strBannerTag + "\tID=" + AdsID + "&" + type + "=1";
                 }
                 else
                 {
-                    string tmpBanner = htUsageTracking[strBannerTag.ToString() + type + AdsID] as string;
+                    string tmpBanner = htUsageTracking[strBannerTag + type + AdsID] as string;
                     // The count is the third piece after splitting on '='. This holds only while
                     // neither the ad ID nor the type contains '='. Otherwise the wrong piece is
                     // read, or parsing fails and the catch drops this showing.
@@ -82,7 +82,7 @@ namespace urDrive.Business
 
                     // Rewrites the whole entry with the count raised by one. For example,
                     // "3\tID=7&view=4" becomes "3\tID=7&view=5".
-                    htUsageTracking[strBannerTag.ToString() + type + AdsID] = strBannerTag.ToString() + "\tID=" + AdsID + "&" + type + "=" + ((int.Parse(tmpDisplay) + 1).ToString());
+                    htUsageTracking[strBannerTag + type + AdsID] = strBannerTag + "\tID=" + AdsID + "&" + type + "=" + ((int.Parse(tmpDisplay) + 1).ToString());
                 }
             }
             catch

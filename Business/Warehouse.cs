@@ -65,7 +65,7 @@ namespace urDrive.Business
         /// The file metadata and FileInfo are stored as given, and either may be null.
         /// </summary>
         public SearchNotifyEventArgs(String _filePathnoDrvLtLow, FileMetaData _file, FileInfo _fileinfo)
-            : base((String)_filePathnoDrvLtLow)
+            : base(_filePathnoDrvLtLow)
         {
             this.file = _file;
             this.fileinfo = _fileinfo;

@@ -177,9 +177,7 @@ namespace urDrive.Business
 
 			if (screenImageThumbProvider.ContainsKey(_imagePathnoDrvLtLow))
 			{
-				Image thumb = screenImageThumbProvider[_imagePathnoDrvLtLow];
-
-				return thumb;
+				return screenImageThumbProvider[_imagePathnoDrvLtLow];
 			}
 			else
 			{
@@ -279,8 +277,7 @@ namespace urDrive.Business
 					break;
 
 				case "creationtime":
-					DateTime temptime = getCreationTime();
-					str = temptime.ToString();
+					str = getCreationTime().ToString();
 					break;
 
 				case "lastwritetime":
@@ -312,8 +309,7 @@ namespace urDrive.Business
 					break;
 
 				case "creationtime":
-					DateTime temptime = getCreationTime();
-					lval = temptime.Ticks;
+					lval = getCreationTime().Ticks;
 					break;
 
 				case "lastwritetime":
@@ -363,13 +359,13 @@ namespace urDrive.Business
 		/// </summary>
 		public string getAlbum()
 		{
-			string album = AppCommon.AddDriveLetter(AppCommon.getDirPathfromThis(filePathnoDrvLtOrgC));
+			string sDirectory = AppCommon.AddDriveLetter(AppCommon.getDirPathfromThis(filePathnoDrvLtOrgC));
 
-			String[] t = album.Split('\\');
+			String[] parts = sDirectory.Split('\\');
 
-			String album1 = t[t.Length - 1];
+			String album = parts[parts.Length - 1];
 
-			return album1;
+			return album;
 		}
 
 		public string getStrtype()

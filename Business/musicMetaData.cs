@@ -124,15 +124,15 @@ namespace urDrive.Business
 
 					// Album artists take priority; track artists are used only when no album
 					// artist is tagged.
-					string[] del = file.Tag.AlbumArtists;
+					string[] artistNames = file.Tag.AlbumArtists;
 					artists = "";
 
-					if (del.Length == 0)
+					if (artistNames.Length == 0)
 					{
-						del = file.Tag.Artists;
+						artistNames = file.Tag.Artists;
 					}
 
-					foreach (string artist in del)
+					foreach (string artist in artistNames)
 					{
 						artists += (artist + " ");
 					}
@@ -241,15 +241,15 @@ namespace urDrive.Business
 
 				time = file.Properties.Duration.ToString();
 
-				string[] del = file.Tag.AlbumArtists;
+				string[] artistNames = file.Tag.AlbumArtists;
 				artists = "";
 
-				if (del.Length == 0)
+				if (artistNames.Length == 0)
 				{
-					del = file.Tag.Artists;
+					artistNames = file.Tag.Artists;
 				}
 
-				foreach (string artist in del)
+				foreach (string artist in artistNames)
 				{
 					artists += (artist + " ");
 
@@ -404,9 +404,7 @@ namespace urDrive.Business
 
 			if (screenMusicThumbProvider.ContainsKey(musicPathnoDrvLtLow))
 			{
-				Image thumb = screenMusicThumbProvider[musicPathnoDrvLtLow];
-
-				return thumb;
+				return screenMusicThumbProvider[musicPathnoDrvLtLow];
 			}
 			else
 			{
@@ -531,8 +529,7 @@ namespace urDrive.Business
 					break;
 
 				case "creationtime":
-					DateTime temptime = getCreationTime();
-					str = temptime.ToString();
+					str = getCreationTime().ToString();
 					break;
 
 				case "lastwritetime":
@@ -563,9 +560,8 @@ namespace urDrive.Business
 					break;
 
 				case "creationtime":
-					DateTime temptime = getCreationTime();
 					// Ticks let dates sort as plain numbers; 1 tick is 100 ns.
-					lval = temptime.Ticks;
+					lval = getCreationTime().Ticks;
 					break;
 
 				case "lastwritetime":

@@ -175,9 +175,7 @@ namespace urDrive.Business
 
 			if (screenVideoThumbProvider.ContainsKey(_videoPathnoDrvLtLow))
 			{
-				Image thumb = screenVideoThumbProvider[_videoPathnoDrvLtLow];
-
-				return thumb;
+				return screenVideoThumbProvider[_videoPathnoDrvLtLow];
 
 			}
 			else
@@ -266,8 +264,7 @@ namespace urDrive.Business
 					break;
 
 				case "creationtime":
-					DateTime temptime = getCreationTime();
-					str = temptime.ToString();
+					str = getCreationTime().ToString();
 					break;
 
 				case "lastwritetime":
@@ -301,8 +298,7 @@ namespace urDrive.Business
 					break;
 
 				case "creationtime":
-					DateTime temptime = getCreationTime();
-					lval = temptime.Ticks;
+					lval = getCreationTime().Ticks;
 					break;
 
 				case "lastwritetime":

@@ -100,17 +100,16 @@ namespace urDrive.Utility
                 string[] sourcefiles = (hashtable[1] as string[]);
                 IntPtr phandle = (IntPtr)hashtable[2];
                 ShellFileOperation fileOp = new ShellFileOperation();
-                string[] r1 = sourcefiles;//原文件列表
-                string[] r2 = new string[sourcefiles.Length];//目标文件列表
+                string[] destFiles = new string[sourcefiles.Length];//目标文件列表
                 for (int i = 0; i < sourcefiles.Length; i++)
                 {
                     // Example: destination "D:\out\" and source "C:\a\b.txt" give "D:\out\b.txt";
                     // trimming keeps a single separator.
-                    r2[i] = destfullpath.TrimEnd(new char[] { '\\' }) + "\\" + Path.GetFileName(sourcefiles[i]);
+                    destFiles[i] = destfullpath.TrimEnd(new char[] { '\\' }) + "\\" + Path.GetFileName(sourcefiles[i]);
                 }
                 fileOp.OwnerWindow = phandle;
-                fileOp.SourceFiles = r1;
-                fileOp.DestFiles = r2;
+                fileOp.SourceFiles = sourcefiles;
+                fileOp.DestFiles = destFiles;
                 fileOp.Operation = ShellFileOperation.FileOperations.FO_COPY;
                 fileOp.DoOperation(true);
             }
@@ -139,8 +138,7 @@ namespace urDrive.Utility
                 // in the substrings.
                 sourceFullPath = sourceFullPath.ToLower();
                 ShellFileOperation fileOp = new ShellFileOperation();
-                string[] r1 = sourcefiles;//原文件列表
-                string[] r2 = new string[sourcefiles.Length];//目标文件列表
+                string[] destFiles = new string[sourcefiles.Length];//目标文件列表
                 for (int i = 0; i < sourcefiles.Length; i++)
                 {
                     int index = sourcefiles[i].LastIndexOf('\\');
@@ -162,11 +160,11 @@ namespace urDrive.Utility
                     // Keeps the path relative to the root, so "C:\src\x\f.txt" becomes
                     // "<dest>\x\f.txt"; sources not under the root give a wrong or throwing
                     // substring.
-                    r2[i] = destfullpath.TrimEnd(new char[] { '\\' }) + "\\" + sourcefiles[i].Substring(sourceFullPath.Length + 1, sourcefiles[i].Length - sourceFullPath.Length - 1);
+                    destFiles[i] = destfullpath.TrimEnd(new char[] { '\\' }) + "\\" + sourcefiles[i].Substring(sourceFullPath.Length + 1, sourcefiles[i].Length - sourceFullPath.Length - 1);
                 }
                 fileOp.OwnerWindow = phandle;
-                fileOp.SourceFiles = r1;
-                fileOp.DestFiles = r2;
+                fileOp.SourceFiles = sourcefiles;
+                fileOp.DestFiles = destFiles;
                 fileOp.Operation = ShellFileOperation.FileOperations.FO_COPY;
                 fileOp.DoOperation(true);
             }

@@ -324,7 +324,7 @@ namespace urDrive.Utility
                 //change the language code
                 if (!string.IsNullOrEmpty(LocalizationWrapper.LocalizationLanguageCode))
                 {
-                    string MachineCultureExtension = MachineCultureInfo.ToString().ToLower();
+                    string machineCultureName = MachineCultureInfo.ToString().ToLower();
 
                     if (!string.IsNullOrEmpty(LocalizationWrapper.LocalizationLanguageCode))
                     {
@@ -332,55 +332,55 @@ namespace urDrive.Utility
                         // "de-AT" becomes "de", "zh-TW" becomes "zh-cht" and "zh-CN" becomes
                         // "zh-chs". Any other name, such as "zh-hk", stays as it is and is only
                         // kept if ArrLanguageCodes lists it.
-                        if (MachineCultureExtension.StartsWith("ja-") || MachineCultureExtension.Equals("ja"))
+                        if (machineCultureName.StartsWith("ja-") || machineCultureName.Equals("ja"))
                         {
                             LocalizationWrapper.LocalizationLanguageCode = "ja";
                         }
-                        else if (MachineCultureExtension.StartsWith("es-") || MachineCultureExtension.Equals("es"))
+                        else if (machineCultureName.StartsWith("es-") || machineCultureName.Equals("es"))
                         {
                             LocalizationWrapper.LocalizationLanguageCode = "es";
                         }
-                        else if (MachineCultureExtension.StartsWith("zh-tw"))
+                        else if (machineCultureName.StartsWith("zh-tw"))
                         {
                             LocalizationWrapper.LocalizationLanguageCode = "zh-cht";
                         }
-                        else if (MachineCultureExtension.StartsWith("zh-cn"))
+                        else if (machineCultureName.StartsWith("zh-cn"))
                         {
                             LocalizationWrapper.LocalizationLanguageCode = "zh-chs";
                         }
-                        else if (MachineCultureExtension.StartsWith("fr-") || MachineCultureExtension.Equals("fr"))
+                        else if (machineCultureName.StartsWith("fr-") || machineCultureName.Equals("fr"))
                         {
                             LocalizationWrapper.LocalizationLanguageCode = "fr";
                         }
-                        else if (MachineCultureExtension.StartsWith("it-") || MachineCultureExtension.Equals("it"))
+                        else if (machineCultureName.StartsWith("it-") || machineCultureName.Equals("it"))
                         {
                             LocalizationWrapper.LocalizationLanguageCode = "it";
                         }
-                        else if (MachineCultureExtension.StartsWith("de-") || MachineCultureExtension.Equals("de"))
+                        else if (machineCultureName.StartsWith("de-") || machineCultureName.Equals("de"))
                         {
                             LocalizationWrapper.LocalizationLanguageCode = "de";
                         }
-                        else if (MachineCultureExtension.StartsWith("pt-") || MachineCultureExtension.Equals("pt"))
+                        else if (machineCultureName.StartsWith("pt-") || machineCultureName.Equals("pt"))
                         {
                             LocalizationWrapper.LocalizationLanguageCode = "pt";
                         }
-                        else if (MachineCultureExtension.StartsWith("en-") || MachineCultureExtension.Equals("en"))
+                        else if (machineCultureName.StartsWith("en-") || machineCultureName.Equals("en"))
                         {
                             LocalizationWrapper.LocalizationLanguageCode = "en";
                         }
-                        else if (MachineCultureExtension.StartsWith("pl-") || MachineCultureExtension.Equals("pl"))
+                        else if (machineCultureName.StartsWith("pl-") || machineCultureName.Equals("pl"))
                         {
                             LocalizationWrapper.LocalizationLanguageCode = "pl";
                         }
-                        else if (MachineCultureExtension.StartsWith("tr-") || MachineCultureExtension.Equals("tr"))
+                        else if (machineCultureName.StartsWith("tr-") || machineCultureName.Equals("tr"))
                         {
                             LocalizationWrapper.LocalizationLanguageCode = "tr";
                         }
-                        else if (MachineCultureExtension.StartsWith("ru-") || MachineCultureExtension.Equals("ru"))
+                        else if (machineCultureName.StartsWith("ru-") || machineCultureName.Equals("ru"))
                         {
                             LocalizationWrapper.LocalizationLanguageCode = "ru";
                         }
-                        else if (MachineCultureExtension.StartsWith("th-") || MachineCultureExtension.Equals("th"))
+                        else if (machineCultureName.StartsWith("th-") || machineCultureName.Equals("th"))
                         {
                             LocalizationWrapper.LocalizationLanguageCode = "th";
                         }

@@ -110,7 +110,7 @@ namespace urDrive.Utility
                     {
                         if (node.Attributes["PlayListIndex"].Value == Item.PlayListIndex.ToString())
                         {
-                            foreach (XmlNode metchildNode in node.ChildNodes)
+                            foreach (XmlNode musicNode in node.ChildNodes)
                             {
 
                                 MusicItem item = new MusicItem();
@@ -119,40 +119,40 @@ namespace urDrive.Utility
                                 // read.
                                 try
                                 {
-                                    item.MusicName = metchildNode.Attributes["MusicName"].Value;
+                                    item.MusicName = musicNode.Attributes["MusicName"].Value;
                                 }
 
                                 catch { }
 
                                 try
                                 {
-                                    item.FullPath = metchildNode.Attributes["FullPath"].Value;
+                                    item.FullPath = musicNode.Attributes["FullPath"].Value;
                                 }
                                 catch { }
                                 try
                                 {
-                                    item.Title = metchildNode.Attributes["Title"].Value;
+                                    item.Title = musicNode.Attributes["Title"].Value;
                                 }
                                 catch { }
                                 try
                                 {
-                                    item.Artist = metchildNode.Attributes["Artist"].Value;
+                                    item.Artist = musicNode.Attributes["Artist"].Value;
                                 }
                                 catch { }
                                 try
                                 {
-                                    item.Album = metchildNode.Attributes["Album"].Value;
+                                    item.Album = musicNode.Attributes["Album"].Value;
                                 }
                                 catch { }
 
                                 try
                                 {
-                                    item.Time = metchildNode.Attributes["Time"].Value;
+                                    item.Time = musicNode.Attributes["Time"].Value;
                                 }
                                 catch { }
                                 try
                                 {
-                                    item.Genre = metchildNode.Attributes["Genre"].Value;
+                                    item.Genre = musicNode.Attributes["Genre"].Value;
                                 }
                                 catch { }
 

@@ -1473,16 +1473,16 @@ namespace urDrive.Utility
             XmlDocument document = new XmlDocument();
             document.Load(rdr);
 
-            XmlNode node = document.DocumentElement;
-            XmlNode nodeRoot = node.SelectSingleNode(strNodePath);
+            XmlNode rootNode = document.DocumentElement;
+            XmlNode selectedNode = rootNode.SelectSingleNode(strNodePath);
 
-            if (nodeRoot != null && nodeRoot.Attributes.Count > 0)
+            if (selectedNode != null && selectedNode.Attributes.Count > 0)
             {
-                nodeValue = nodeRoot.Attributes[strNodeAttributes].Value;
+                nodeValue = selectedNode.Attributes[strNodeAttributes].Value;
             }
             else
             {
-                nodeValue = nodeRoot.InnerText;
+                nodeValue = selectedNode.InnerText;
             }
             // The reader is closed only on this path. An exception earlier leaves the file handle
             // to the garbage collector.

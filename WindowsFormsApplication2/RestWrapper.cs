@@ -14,11 +14,11 @@ namespace WindowsFormsApplication2
         // The event we publish
         public event WebPostCompletedHandler PostDataCompleted;
 
-        private string _josondata;
+        private string _jsonData;
         public string JsonData
         {
-            get { return _josondata; }
-            set { _josondata = value; }
+            get { return _jsonData; }
+            set { _jsonData = value; }
         }
         private string _postURL = string.Empty;
         public string PostURL
@@ -68,7 +68,7 @@ namespace WindowsFormsApplication2
             string result = string.Empty;
             try
             {
-                HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create(_postURL + _josondata);
+                HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create(_postURL + _jsonData);
                 req.Timeout = 10000;
                 req.ContentType = "application/json";
                 req.Headers.Add("APIKey", "YOUR_API_KEY");
@@ -77,8 +77,8 @@ namespace WindowsFormsApplication2
                 WebResponse response = req.GetResponse();
                 if (response != null)
                 {
-                    StreamReader webresonse = new StreamReader(response.GetResponseStream());
-                    result = webresonse.ReadToEnd();
+                    StreamReader reader = new StreamReader(response.GetResponseStream());
+                    result = reader.ReadToEnd();
                 }
 
             }
@@ -96,7 +96,7 @@ namespace WindowsFormsApplication2
                 using (Stream newStream = req.EndGetRequestStream(iar))
                 {
                     StreamWriter stream = new StreamWriter(newStream);
-                    stream.Write(_josondata);
+                    stream.Write(_jsonData);
                     // Flush is needed so the buffered JSON reaches the request stream before the
                     // response is requested.
                     stream.Flush();

@@ -34,9 +34,7 @@ namespace urDrive.Business.Wrapper
             Stream newStream = req.GetRequestStream();
             newStream.Write(data, 0, data.Length);
             newStream.Close();
-            WebResponse response = req.GetResponse();
-
-            return response;
+            return req.GetResponse();
         }
 
 
@@ -84,9 +82,9 @@ namespace urDrive.Business.Wrapper
             if (response != null)
             {
                 // Closing the reader gives the connection back for the next request.
-                using (StreamReader webresonse = new StreamReader(response.GetResponseStream()))
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
                 {
-                    return webresonse.ReadToEnd();
+                    return reader.ReadToEnd();
                 }
             }
             return string.Empty;
