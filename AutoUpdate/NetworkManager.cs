@@ -20,8 +20,7 @@ namespace urDrive.AutoUpdate
         public bool IsConnected()
         {
             int connectionDescription = 0;
-            bool isConnected = InternetGetConnectedState(out connectionDescription, 0);
-            return isConnected;
+            return InternetGetConnectedState(out connectionDescription, 0);
         }
     }
 }

@@ -330,8 +330,7 @@ namespace prinoDor.AutoUpdate
 
             int esPSec = (int)(FileSize / downloadSpeed);
             TimeSpan esTimeSpan = new TimeSpan(0, 0, esPSec);
-            double totoalSizeByte__ = (double)FileSize;
-            double totoalSizeByte_ = (totoalSizeByte__) / 1024 / 1024;
+            double totoalSizeByte_ = ((double)FileSize) / 1024 / 1024;
             totoalSizeString = Math.Round(totoalSizeByte_, 2).ToString("0.00") + " MB";
 
             label_time_estimated_2.Text = esTimeSpan.ToString();
@@ -472,27 +471,26 @@ namespace prinoDor.AutoUpdate
                         //write the currentTime attribute after the field tag
                         DateTime myTime = new DateTime();
                         myTime = System.DateTime.Now;
-                        String currentTime = myTime.ToString();
-                        writeOneLineInLogFile("<currentTime>" + currentTime);
+                        writeOneLineInLogFile("<currentTime>" + myTime.ToString());
                         break;
 
                     case AutoUpdateLogFileFieldTag.WRITE_LOG_LOADCONFIG:
                         //set processbar
                         String ConfigPaht = TemptprinoDor + "urNew\\prinoDor\\update.Config";
-                        int temp = 0;
+                        int configLineCount = 0;
                         using (StreamReader configFileReader = new StreamReader(ConfigPaht))
                         {
                             string configLine;
                             while ((configLine = configFileReader.ReadLine()) != null)
                             {
                                 FilesNeedToChangeList.Add(new updateFileInfo(ref configLine));
-                                temp = temp + 1;
+                                configLineCount = configLineCount + 1;
                             }
 
                             DownLoadprogressBar.Value = FileSize + FileSize / 2;
                             totalProcessInsBarCount = FileSize * 2;
                             currentProcessInsBarCount = FileSize + FileSize / 2;
-                            double d = (totalProcessInsBarCount - currentProcessInsBarCount) / temp;
+                            double d = (totalProcessInsBarCount - currentProcessInsBarCount) / configLineCount;
                             processbarCount = (int)Math.Round(new decimal(d));
                         }
                         break;
@@ -611,22 +609,22 @@ namespace prinoDor.AutoUpdate
                 using (StreamReader logFileReader = new StreamReader(Library.Constants.strUpdateLogFilePath))
                 {
                     string logLine;
-                    bool has_not_find_tag_in_log = false;
+                    bool inChangeFilesSection = false;
 
                     while ((logLine = logFileReader.ReadLine()) != null)
                     {
-                        if (!has_not_find_tag_in_log)
+                        if (!inChangeFilesSection)
                         {
                             if (logLine.Equals(">>install step one : change files"))
                             {
-                                has_not_find_tag_in_log = true;
+                                inChangeFilesSection = true;
                             }
                         }
                         else
                         {
                             if (logLine.Equals(">>install step two : delete files"))
                             {
-                                has_not_find_tag_in_log = false;
+                                inChangeFilesSection = false;
                                 break;
                             }
 
@@ -890,8 +888,7 @@ namespace prinoDor.AutoUpdate
         public bool IsConnected()
         {
             int connectionDescription;
-            bool returnValue = InternetGetConnectedState(out connectionDescription, 0);
-            return returnValue;
+            return InternetGetConnectedState(out connectionDescription, 0);
         }
 
         private delegate void timerStatusChage(bool isStart);

@@ -73,9 +73,9 @@ namespace prinoDor.AutoUpdate
             string letter = Constants.strurDriveRoot;
             DriveInfo drive = new DriveInfo(letter);
 
-            // 10485760 is 10 × 1024 × 1024, so at least 10 MB must be free even when the download
-            // itself is smaller.
-            if (drive.AvailableFreeSpace < downloadFileSize || drive.AvailableFreeSpace < 10485760)
+            // Constants.urDriveSaftySpace is 10 MB (10 × 1024 × 1024 bytes), so at least 10 MB must be
+            // free even when the download itself is smaller.
+            if (drive.AvailableFreeSpace < downloadFileSize || drive.AvailableFreeSpace < Constants.urDriveSaftySpace)
             {
                 flag = AutoUpdateStatus.NOT_ENOUGH_SPACE;
                 return flag;
@@ -158,13 +158,13 @@ namespace prinoDor.AutoUpdate
             timer1.Start();
         }
 
-        private bool ProcessurDirvece()
+        private bool KillurDriveProcesses()
         {
             bool flag = false;
-            Process[] localByName = Process.GetProcesses();
+            Process[] processes = Process.GetProcesses();
             int iKillProcessMaxTimes = 0;
 
-            foreach (Process p_prinodor in localByName)
+            foreach (Process p_prinodor in processes)
             {
                 // Process names are compared case-insensitively against both names.
                 string name = ProcessManager.GetProgramName(p_prinodor).ToLower().Trim();
@@ -218,7 +218,7 @@ namespace prinoDor.AutoUpdate
             }
 
             // The running client is closed before the new version is downloaded and installed.
-            ProcessurDirvece();
+            KillurDriveProcesses();
 
 
             // When the id is zero or negative, nothing is started and the form keeps its designer

@@ -204,8 +204,7 @@ namespace prinoDor.prinoDorBLL
                 {
                     try
                     {
-                        string newFolder = path + folderName;
-                        Directory.CreateDirectory(newFolder);
+                        Directory.CreateDirectory(path + folderName);
                     }
                     catch (Exception)
                     {
@@ -464,8 +463,7 @@ namespace prinoDor.prinoDorBLL
             {
                 if (!RootPath.EndsWith(":"))
                 {
-                    string fullRoot = Path.GetFullPath(RootPath);
-                    RootPath = fullRoot;
+                    RootPath = Path.GetFullPath(RootPath);
                 }
                 else
                 {

@@ -188,10 +188,7 @@ namespace prinoDor.AutoUpdate.Library
         public const string STR_Update_LOG_INSTALLSETP2_FIELD_DELETE_OLD_LOG = "deleting old log file";
         public const string STR_Update_LOG_INSTALLSETP2_FIELD_DELETE_TEMP_FILE = "deleting download temp files";
         public const string STR_Update_LOG_FINISHUPDATE_FIELD = ">>update complete";
-        /// <summary>
-        /// The member name contains a full-width "Ｈ", so references must use that exact character.
-        /// </summary>
-        public const string STR_Update_LOG_FIELD_VALUE_FINISＨTIME = "<finishTime>";
+        public const string STR_Update_LOG_FIELD_VALUE_FINISHTIME = "<finishTime>";
         /// <summary>
         /// "=&gt;" marks a file that replaced an existing one. "=&lt;" marks a file newly copied
         /// in.

@@ -18,16 +18,16 @@ namespace prinoDor.AutoUpdate.Library
         {
             ResourceManager resManager = null;
             CultureInfo culture = null;
-            string temp = Constants.strConfigFullPath;
-            string path = "Resource_" + SystemInfo.DefaultLanguage.ToLower();
+            string configFolder = Constants.strConfigFullPath;
+            string baseName = "Resource_" + SystemInfo.DefaultLanguage.ToLower();
 
-            if (!File.Exists(temp + path + ".resources"))
+            if (!File.Exists(configFolder + baseName + ".resources"))
             {
                 // Without a file for the code, English is used and "en" is written back to
                 // AppConfig.xml, so the fallback persists.
-                path = "Resource_" + "EN";
+                baseName = "Resource_" + "EN";
                 //获取资源文件
-                resManager = System.Resources.ResourceManager.CreateFileBasedResourceManager(path, temp, null);
+                resManager = System.Resources.ResourceManager.CreateFileBasedResourceManager(baseName, configFolder, null);
                 //捕获语言，英语做为默认语言
                 culture = new CultureInfo("en");
                 SystemInfo.MyResManager = resManager;
@@ -37,7 +37,7 @@ namespace prinoDor.AutoUpdate.Library
                 return;
             }
             //获取资源文件
-            resManager = System.Resources.ResourceManager.CreateFileBasedResourceManager(path, temp, null);
+            resManager = System.Resources.ResourceManager.CreateFileBasedResourceManager(baseName, configFolder, null);
 
             //捕获语言
 

@@ -22,7 +22,7 @@ namespace prinoDor.AutoUpdate.Library
         [STAThread]
         static void Main(string[] args)
         {
-            #region aklkshlg
+            #region Start arguments
             // Starting with no arguments exits at once; the helper is meant to be started by the
             // client.
             if (args != null && args.Length > 0)
@@ -56,15 +56,15 @@ namespace prinoDor.AutoUpdate.Library
                     case "recover_failed":
                         killprinoDorProcess();
 
-                        string path3 = Path.Combine(Application.StartupPath, "urDrive.exe");
+                        string clientPath = Path.Combine(Application.StartupPath, "urDrive.exe");
 
                         // A second failure shows an error instead of restarting, so the two
                         // processes cannot keep restarting each other.
                         if (recoverFile(true))
                         {
-                            if (File.Exists(path3))
+                            if (File.Exists(clientPath))
                             {
-                                System.Diagnostics.Process.Start(path3, "recover");
+                                System.Diagnostics.Process.Start(clientPath, "recover");
                             }
                             Application.ExitThread();
                         }

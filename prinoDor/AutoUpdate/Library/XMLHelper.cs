@@ -158,12 +158,12 @@ namespace prinoDor.AutoUpdate.Library
             XmlNode mynode;
             // Second-level modules are tried first; a matching first-level node is used only when
             // none is found there.
-            string parser = "//TreeMannger/FirstLevelNode/SecondLevelNode[@ModuleName=" + XPathLiteral(strPropertyName) + "]";
-            mynode = rootNode.SelectSingleNode(parser);
+            string xpath = "//TreeMannger/FirstLevelNode/SecondLevelNode[@ModuleName=" + XPathLiteral(strPropertyName) + "]";
+            mynode = rootNode.SelectSingleNode(xpath);
             if (mynode == null)
             {
-                parser = "//TreeMannger/FirstLevelNode[@ModuleName=" + XPathLiteral(strPropertyName) + "]";
-                mynode = rootNode.SelectSingleNode(parser);
+                xpath = "//TreeMannger/FirstLevelNode[@ModuleName=" + XPathLiteral(strPropertyName) + "]";
+                mynode = rootNode.SelectSingleNode(xpath);
             }
 
             string strValue = string.Empty;
