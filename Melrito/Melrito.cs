@@ -483,8 +483,8 @@ namespace Melrito
                 string tFileName;
                 string dFileName;
 
-                bool errorFlag=false;
-                bool stepFlag=false;
+                bool signalled=false;
+                bool responseReceived=false;
                 byte[] buffer = new byte[threadParams.iBufferSize];
                 ptr = 0;
                 Int64 StartTicks, EndTicks, duringTicks = 0;
@@ -493,8 +493,8 @@ namespace Melrito
                 FileStream fStream = null;
                 BinaryWriter bWriter = null;
                 WebRequest webReq = null;
-                WebResponse webReqStream = null;
-                Stream reqStream = null;
+                WebResponse webResponse = null;
+                Stream respStream = null;
                 threadParams.status = downloadStatus.init;
 
 
@@ -510,16 +510,16 @@ namespace Melrito
                     #region Step 1 : Interactive with Controller ...
                     // WaitOne with a zero timeout polls without blocking. An AutoResetEvent resets
                     // when it is observed, so each Set is consumed by exactly one poll.
-                    errorFlag = threadParams.hndEventResumeNotify.WaitOne(0, false);
-                    if (errorFlag)
+                    signalled = threadParams.hndEventResumeNotify.WaitOne(0, false);
+                    if (signalled)
                     {
                         threadParams.status = downloadStatus.downloading;
                         threadParams.hndEventResponse.Set();
                     }
                     // Quit is checked after resume, so when both are pending the quit status
                     // overwrites the resume status.
-                    errorFlag = threadParams.hndEventQuitNotify.WaitOne(0, false);
-                    if (errorFlag)
+                    signalled = threadParams.hndEventQuitNotify.WaitOne(0, false);
+                    if (signalled)
                     {
                         threadParams.status = downloadStatus.errUserForceStop;
                         threadParams.hndEventResponse.Set();
@@ -548,29 +548,29 @@ namespace Melrito
 
                             webReq = WebRequest.Create(threadParams.strURL);
                             webReq.Timeout = 60000;
-                            webReqStream = webReq.GetResponse();
+                            webResponse = webReq.GetResponse();
 
                             // ContentLength is -1 when the server sends no length, and the "< 10"
                             // test treats that the same as a missing file. The break leaves the
                             // outer job loop, so this status is never retried.
-                            threadParams.objectLength = webReqStream.ContentLength;
+                            threadParams.objectLength = webResponse.ContentLength;
                             if (threadParams.objectLength < 10)
                             {
                                 threadParams.status = downloadStatus.webFileNotExist;
                                 break;
                             }
 
-                            reqStream = webReqStream.GetResponseStream();
+                            respStream = webResponse.GetResponseStream();
 
                             // Marks that a response arrived. A WebException after this point is
                             // reported as a download error, and one before it as a request error.
-                            stepFlag = true;
+                            responseReceived = true;
                             threadParams.status = downloadStatus.downloading;
                             while (true)
                             {
                                 StartTicks = DateTime.Now.Ticks;
                               
-                                read = reqStream.Read(buffer, 0, threadParams.iBufferSize);
+                                read = respStream.Read(buffer, 0, threadParams.iBufferSize);
                                 bWriter.Write(buffer, 0, read);
 
                                 threadParams.progressPosition += read;
@@ -622,15 +622,15 @@ namespace Melrito
                                 {
                                     // Quit and suspend are polled once per buffer, so a request
                                     // takes effect after at most one more Read.
-                                    errorFlag = threadParams.hndEventQuitNotify.WaitOne(0, false);
-                                    if (errorFlag)
+                                    signalled = threadParams.hndEventQuitNotify.WaitOne(0, false);
+                                    if (signalled)
                                     {
                                         threadParams.status = downloadStatus.errUserForceStop;
                                         threadParams.hndEventResponse.Set();
                                         break;
                                     }
-                                    errorFlag = threadParams.hndEventSuspendNotify.WaitOne(0, false);
-                                    if (errorFlag)
+                                    signalled = threadParams.hndEventSuspendNotify.WaitOne(0, false);
+                                    if (signalled)
                                     {
                                         threadParams.status = downloadStatus.suspended;
                                         threadParams.hndEventResponse.Set();
@@ -665,7 +665,7 @@ namespace Melrito
                         }
                         catch (System.Net.WebException e)
                         {
-                            if (stepFlag == true)
+                            if (responseReceived == true)
                                 threadParams.status = downloadStatus.errWebOpDownload;
                             else
                                 threadParams.status = downloadStatus.errWebOpRequest;
@@ -684,8 +684,8 @@ namespace Melrito
                         // BinaryWriter.Close also closes fStream, so this second Close relies on
                         // repeated Close being allowed.
                         if (fStream != null) fStream.Close();
-                        if (reqStream != null) reqStream.Close();
-                        if (webReqStream != null) webReqStream.Close();
+                        if (respStream != null) respStream.Close();
+                        if (webResponse != null) webResponse.Close();
 
                         if (threadParams.status == downloadStatus.completed)
                         {
@@ -962,7 +962,7 @@ namespace Melrito
                 int pos;
                 string fname;
                 
-                bool fChanged = false;
+                bool foldersReady = false;
 
                 /* Creates a new DownloadProcess class instance */
                 DownloadProcess dwnObject = new DownloadProcess();
@@ -1017,7 +1017,7 @@ namespace Melrito
                 
                 // Stays true unless creating the folders or deleting stale files throws, in which
                 // case no thread is started.
-                fChanged = true;
+                foldersReady = true;
                 try
                 {
                     if (!Directory.Exists(dwnObject.threadParams.DestinationFolder))
@@ -1038,10 +1038,10 @@ namespace Melrito
                 }
                 catch (Exception e)
                 {
-                    fChanged = false;
+                    foldersReady = false;
                     String temp=String.Format("Error occured during Check the Specified path. Msg = {0} !", e.Message);
                 }
-                if (fChanged == true)
+                if (foldersReady == true)
                 {
                    
                         dwnObject.threadParams.dwnThread = new Thread(new ThreadStart(dwnObject.ProcessThread));
