@@ -18,7 +18,7 @@ namespace urDrive
         UdButton _butCancel;
         UdButton _butSignOut;
         private CheckBox checkBox1;
-        private bool isChecked;
+        private bool remindMeChecked;
 
         #endregion
         #region Win Form Designer Control
@@ -150,7 +150,7 @@ namespace urDrive
             userCurrentSelectionKey = currentUserSlectionKey;
 
             // This flag, not the checkbox, decides whether Yes stores the selection key.
-            isChecked = userCheckedRemindme;
+            remindMeChecked = userCheckedRemindme;
         }
 
         void InitLanguage()
@@ -184,7 +184,7 @@ namespace urDrive
         private void _butSignOut_Click(object sender, EventArgs e)
         {
             checkUserSelection();
-            if (isChecked)
+            if (remindMeChecked)
             {                
                 AppCommon.DataPool.AppConfigData.userUpdateChoose = userCurrentSelectionKey;
                 AppCommon.DataPool.AppConfigData.AutoUpdateLastModifyTime=DateTime.Now;

@@ -30,7 +30,7 @@ namespace urDrive
         private bool isShowCancelConfrim = true;
         private string userCurrentSelectionKey = "None";
 
-        private int mostRightX;
+        private int designerWidth;
 
         public AutoUpdateRequestDialog(String fileSize, String new_version, Boolean isFroceUpdate)
         {
@@ -39,7 +39,7 @@ namespace urDrive
             this.DoubleBuffered = true;
             uComboBox1.SelectedValueChanged += new EventHandler(uComboBox1_SelectedValueChanged);
             // Captures the designer width before any widths change.
-            mostRightX = Width;
+            designerWidth = Width;
             uComboBox1.Height = 22;
             uComboBox1.TitleHeight = 22;
 
@@ -88,9 +88,9 @@ namespace urDrive
 
             label_available_size_2.Text = Math.Round(Space,2).ToString("0.00") + " GB";
             // fileSize must parse as a number in the current culture, or construction throws.
-            double isNumeric = double.Parse(fileSize);
+            double fileSizeMB = double.Parse(fileSize);
             // Space needed is 2.5 times the download size. For example, 10 MB needs 25.00 MB.
-            label_donw_size_2.Text = Math.Round(isNumeric * 2.5, 2).ToString("0.00") + " MB";
+            label_donw_size_2.Text = Math.Round(fileSizeMB * 2.5, 2).ToString("0.00") + " MB";
             label_ver_2.Text = "urDrive " + new_version;
             label_size_2.Text = fileSize + " MB";
             int costDsl;
@@ -99,8 +99,8 @@ namespace urDrive
             // Estimated times are whole seconds at 0.008 MB/s for dial-up and 0.12 MB/s for DSL,
             // with the fraction dropped. For 10 MB, dial-up is 1250 s, shown as 00:20:50, and DSL
             // is 83 s, shown as 00:01:23.
-            costDialUp = (int)(isNumeric / 0.008);
-            costDsl = (int)(isNumeric / 0.12);
+            costDialUp = (int)(fileSizeMB / 0.008);
+            costDsl = (int)(fileSizeMB / 0.12);
 
             TimeSpan dsl = new TimeSpan(0, 0, costDsl);
             TimeSpan dialUp = new TimeSpan(0, 0, costDialUp);
@@ -146,7 +146,7 @@ namespace urDrive
 
             // Runs after the combo box is placed, so the form grows to keep it 20 pixels from the
             // right edge. It never shrinks below the designer width.
-            if (uComboBox1.Right + 20 > mostRightX) Width = uComboBox1.Right + 20;
+            if (uComboBox1.Right + 20 > designerWidth) Width = uComboBox1.Right + 20;
 
 
             string userChooseKey = DataPool.AppConfigData.userUpdateChoose;

@@ -41,7 +41,7 @@ namespace urDrive
         /// This is static, so every dialog instance shares it. It is reset before each send and set
         /// by the completion handler to release the wait in the submit handler.
         /// </summary>
-        private static ManualResetEvent SigninDone = new ManualResetEvent(false);
+        private static ManualResetEvent FeedbackDone = new ManualResetEvent(false);
 
         public delegate void FeedbackCompletedEventHandler(bool isSuccessful);
 
@@ -108,7 +108,7 @@ namespace urDrive
             _butSubmit.TabIndex = 13;
             _butSubmit.Text = "FEEDBACK_BUTTON_SUBMIT";
             _butSubmit.UseVisualStyleBackColor = true;
-            _butSubmit.Click += new EventHandler(_butSignUp_Click);
+            _butSubmit.Click += new EventHandler(_butSubmit_Click);
             // 
             // lblTile
             // 
@@ -374,7 +374,7 @@ namespace urDrive
             Close();
         }
 
-        private void _butSignUp_Click(object sender, EventArgs e)
+        private void _butSubmit_Click(object sender, EventArgs e)
         {
             // This is never cleared, so every later activation re-applies the e-mail error.
             needCheck = true;
@@ -408,7 +408,7 @@ namespace urDrive
                 string currentUserEmail = _txtEmail.Text.Trim();               
                 // Reset before sending, so a Set left over from an earlier submit cannot satisfy
                 // this wait.
-                SigninDone.Reset();
+                FeedbackDone.Reset();
                 //register delegate,prevent to raise multiple.
                 UrDriveCommon.urDriveWebClient.UrDriveFeedbackCompleted -= urDriveWebClient_FeedbackCompleted;
                 UrDriveCommon.urDriveWebClient.UrDriveFeedbackCompleted += urDriveWebClient_FeedbackCompleted;
@@ -416,7 +416,7 @@ namespace urDrive
                 
                 // This blocks the UI thread for up to 60 seconds. On timeout, Submit is
                 // re-enabled. On a reply, SetButtonStatus decides the button state.
-                if (!SigninDone.WaitOne(new TimeSpan(0, 0, 0, 60, 0), false))
+                if (!FeedbackDone.WaitOne(new TimeSpan(0, 0, 0, 60, 0), false))
                 {                    
                     showErrMsg("PRM_NETWORK_NOTRESPONDINGMESSAGE");
                     _butSubmit.Enabled = true;
@@ -437,7 +437,7 @@ namespace urDrive
         {
             // This must come before Invoke. The UI thread is blocked in WaitOne, so Invoke cannot
             // run until that wait ends.
-            SigninDone.Set();
+            FeedbackDone.Set();
             try
             {
                 // Exceptions are ignored here, for example when the dialog is already disposed by

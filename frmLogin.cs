@@ -400,7 +400,7 @@ namespace urDrive
             {
                 this.Cursor = Cursors.WaitCursor;
 
-                string strName = txtEmail.Text.Trim();
+                string strEmail = txtEmail.Text.Trim();
                 // Both fields are trimmed, so a whitespace-only entry counts as empty and the
                 // password is sent without leading or trailing spaces.
                 string strPassword = txtPwd.Text.Trim();
@@ -413,7 +413,7 @@ namespace urDrive
                 UrDriveCommon.urDriveWebClient.UrFoozLoginCompleted -= urDriveWebClient_UrFoozLoginCompleted;
                 UrDriveCommon.urDriveWebClient.UrFoozLoginCompleted += new UrDriveUrFoozClient.UrFoozLoginCompletedHandler(urDriveWebClient_UrFoozLoginCompleted);
 
-                UrDriveCommon.urDriveWebClient.UrFoozLogin(strName, strPassword);
+                UrDriveCommon.urDriveWebClient.UrFoozLogin(strEmail, strPassword);
 
                 // This waits on the UI thread for up to 30 seconds. A completion within that time
                 // restores the button and cursor in SetButtonStatus, so only the timeout path

@@ -418,21 +418,21 @@ namespace urDrive
         private void resetErrorProvider()
         {
             string emailError = this.errorProvider.GetError(this._txtEmail);
-            string firstName = this.errorProvider.GetError(this._txtFirstName);
-            string lastName = this.errorProvider.GetError(this._txtLastName);
+            string firstNameError = this.errorProvider.GetError(this._txtFirstName);
+            string lastNameError = this.errorProvider.GetError(this._txtLastName);
             string pwdError = this.errorProvider.GetError(this._txtPassword);
             this.errorProvider.Clear();
             if (!string.IsNullOrEmpty(emailError))
             {
                 this.errorProvider.SetError(this._txtEmail, emailError);
             }
-            if (!string.IsNullOrEmpty(firstName))
+            if (!string.IsNullOrEmpty(firstNameError))
             {
-                this.errorProvider.SetError(this._txtFirstName, firstName);
+                this.errorProvider.SetError(this._txtFirstName, firstNameError);
             }
-            if (!string.IsNullOrEmpty(lastName))
+            if (!string.IsNullOrEmpty(lastNameError))
             {
-                this.errorProvider.SetError(this._txtLastName, lastName);
+                this.errorProvider.SetError(this._txtLastName, lastNameError);
             }
             if (!string.IsNullOrEmpty(pwdError))
             {
@@ -665,20 +665,20 @@ namespace urDrive
         /// </summary>
         private bool HaveEmptyInputs()
         {
-            bool isOK = false;
+            bool hasInvalidInput = false;
             if (string.IsNullOrEmpty(_txtFirstName.Text.Trim()))
             {
                 this.errorProvider.SetError(this._txtFirstName, LocalizationWrapper.GetLocalizationText("SIGN_UP_ERR_FIRSTNAME"));
                 this._txtFirstName.BorderColor = Color.Red;
                 this._txtFirstName.Refresh();
-                isOK = true;
+                hasInvalidInput = true;
             }
             if (string.IsNullOrEmpty(_txtLastName.Text.Trim()))
             {
                 this.errorProvider.SetError(this._txtLastName, LocalizationWrapper.GetLocalizationText("SIGN_UP_ERR_LASTNAME"));
                 this._txtLastName.BorderColor = Color.Red;
                 this._txtLastName.Refresh();
-                isOK = true;
+                hasInvalidInput = true;
             }
 
             if (string.IsNullOrEmpty(_txtEmail.Text.Trim()))
@@ -686,14 +686,14 @@ namespace urDrive
                 this.errorProvider.SetError(this._txtEmail, LocalizationWrapper.GetLocalizationText("SIGN_UP_ERR_EMAIL"));
                 this._txtEmail.BorderColor = Color.Red;
                 this._txtEmail.Refresh();
-                isOK = true;
+                hasInvalidInput = true;
             }
             if (string.IsNullOrEmpty(_txtPassword.Text.Trim()))
             {
                 this.errorProvider.SetError(this._txtPassword, LocalizationWrapper.GetLocalizationText("SIGN_UP_ERR_Password"));
                 this._txtPassword.BorderColor = Color.Red;
                 this._txtPassword.Refresh();
-                isOK = true;
+                hasInvalidInput = true;
             }
             else
             {
@@ -704,14 +704,14 @@ namespace urDrive
                     this.errorProvider.SetError(this._txtPassword, LocalizationWrapper.GetLocalizationText("MyAccount_AccountInfo_NewPwd_Hint"));
                     this._txtPassword.BorderColor = Color.Red;
                     this._txtPassword.Refresh();
-                    isOK = true;
+                    hasInvalidInput = true;
                 }
             }
-            if (isOK)
+            if (hasInvalidInput)
             {
                 lbError.Visible = true;
             }
-            return isOK;
+            return hasInvalidInput;
         }
 
         private bool CheckUserTerm()
