@@ -725,12 +725,12 @@ namespace urDrive.WindowsFormsControlLibrary
       {
         // Moves the stored lasso start by however far the content has scrolled since mouse-down,
         // so the rectangle stays anchored to the item it began on while the end follows the mouse.
-        int num = _nVScrollValue - _externalVScrollBar.Value;
-        int num2 = _nHScrollValue - _externalHScrollBar.Value;
-        int num3 = _ptLassoStart.X + num2;
-        int num4 = _ptLassoStart.Y + num;
+        int vScrollDelta = _nVScrollValue - _externalVScrollBar.Value;
+        int hScrollDelta = _nHScrollValue - _externalHScrollBar.Value;
+        int startX = _ptLassoStart.X + hScrollDelta;
+        int startY = _ptLassoStart.Y + vScrollDelta;
         // Normalises to a positive width and height whichever direction the user dragged.
-        returnValue = new Rectangle((num3 < _ptLassoEnd.X) ? num3 : _ptLassoEnd.X, (num4 < _ptLassoEnd.Y) ? num4 : _ptLassoEnd.Y, Math.Abs(_ptLassoEnd.X - num3), Math.Abs(_ptLassoEnd.Y - num4));
+        returnValue = new Rectangle((startX < _ptLassoEnd.X) ? startX : _ptLassoEnd.X, (startY < _ptLassoEnd.Y) ? startY : _ptLassoEnd.Y, Math.Abs(_ptLassoEnd.X - startX), Math.Abs(_ptLassoEnd.Y - startY));
       }
       catch
       {
@@ -744,11 +744,11 @@ namespace urDrive.WindowsFormsControlLibrary
       try
       {
         Rectangle rectangle = GenerateLassoRect();
-        foreach (ViewItemBase base2 in _visibleItemsList)
+        foreach (ViewItemBase item in _visibleItemsList)
         {
           // Only items in _visibleItemsList are tested; items scrolled off keep their current
           // selection state.
-          base2.Selected = rectangle.IntersectsWith(base2.GetInvalidRect());
+          item.Selected = rectangle.IntersectsWith(item.GetInvalidRect());
         }
       }
       catch
@@ -767,45 +767,45 @@ namespace urDrive.WindowsFormsControlLibrary
       {
         // Thumbnail mode steps by the image height, not the item height, so one tick can scroll
         // less than a full row.
-        int num = (DisplayMode == UListViewDisplayMode.Thumbnails) ? ThumbnailsViewImageHeight : DetailsViewItemHeight;
-        int num2 = 20;
+        int scrollStep = (DisplayMode == UListViewDisplayMode.Thumbnails) ? ThumbnailsViewImageHeight : DetailsViewItemHeight;
+        int edgeBand = 20;
         // Auto-scroll zones are 20 px bands at each edge, measured inside the column header in
         // Details view and above the horizontal scroll bar. Checks run top, bottom, right, left,
         // and only the first matching band scrolls per tick.
-        if (_ptLassoEnd.Y <= (num2 + ((DisplayMode == UListViewDisplayMode.Details) ? _columnHeader.Height : 0)))
+        if (_ptLassoEnd.Y <= (edgeBand + ((DisplayMode == UListViewDisplayMode.Details) ? _columnHeader.Height : 0)))
         {
           if ((_externalVScrollBar.Visible && (_externalVScrollBar.Value > _externalVScrollBar.Minimum)))
           {
             // Steps one image or row height per 100 ms tick, clamped at 0 rather than at Minimum.
-            _externalVScrollBar.Value = (_externalVScrollBar.Value - num > 0) ? (_externalVScrollBar.Value - num) : 0;
+            _externalVScrollBar.Value = (_externalVScrollBar.Value - scrollStep > 0) ? (_externalVScrollBar.Value - scrollStep) : 0;
             LassoSelect();
             this.Refresh();
             return true;
           }
         }
-        else if (_ptLassoEnd.Y >= ((Height - num2) - (_externalHScrollBar.Visible ? _externalHScrollBar.Height : 0)))
+        else if (_ptLassoEnd.Y >= ((Height - edgeBand) - (_externalHScrollBar.Visible ? _externalHScrollBar.Height : 0)))
         {
           if ((_externalVScrollBar.Visible && (_externalVScrollBar.Value < _externalVScrollBar.Maximum)))
           {
-            _externalVScrollBar.Value = ((_externalVScrollBar.Value + num) > _externalVScrollBar.Maximum) ? _externalVScrollBar.Maximum : (_externalVScrollBar.Value + num);
+            _externalVScrollBar.Value = ((_externalVScrollBar.Value + scrollStep) > _externalVScrollBar.Maximum) ? _externalVScrollBar.Maximum : (_externalVScrollBar.Value + scrollStep);
             LassoSelect();
             this.Refresh();
             return true;
           }
         }
-        else if (_ptLassoEnd.X >= (GetAvailableWidth(false) - num2))
+        else if (_ptLassoEnd.X >= (GetAvailableWidth(false) - edgeBand))
         {
           if ((_externalHScrollBar.Visible && (_externalHScrollBar.Value < _externalHScrollBar.Maximum)))
           {
-            _externalHScrollBar.Value = ((_externalHScrollBar.Value + num) > _externalHScrollBar.Maximum) ? _externalHScrollBar.Maximum : (_externalHScrollBar.Value + num);
+            _externalHScrollBar.Value = ((_externalHScrollBar.Value + scrollStep) > _externalHScrollBar.Maximum) ? _externalHScrollBar.Maximum : (_externalHScrollBar.Value + scrollStep);
             LassoSelect();
             this.Refresh();
             return true;
           }
         }
-        else if (((_ptLassoEnd.X <= num2) && _externalHScrollBar.Visible) && (_externalHScrollBar.Value > _externalHScrollBar.Minimum))
+        else if (((_ptLassoEnd.X <= edgeBand) && _externalHScrollBar.Visible) && (_externalHScrollBar.Value > _externalHScrollBar.Minimum))
         {
-          _externalHScrollBar.Value = (_externalHScrollBar.Value - num > 0) ? (_externalHScrollBar.Value - num) : 0;
+          _externalHScrollBar.Value = (_externalHScrollBar.Value - scrollStep > 0) ? (_externalHScrollBar.Value - scrollStep) : 0;
           LassoSelect();
           this.Refresh();
           return true;
@@ -838,34 +838,34 @@ namespace urDrive.WindowsFormsControlLibrary
       Point point = new Point(-1, -1);
       try
       {
-        int num = ptMouse.Y + _nTopLogicalPixel;
+        int logicalY = ptMouse.Y + _nTopLogicalPixel;
         if (bStartPoint)
         {
           // The lasso start was recorded in client coordinates at the scroll value of mouse-down;
           // adding the scroll delta since then keeps the start anchored to content after
           // auto-scrolling.
-          int num2 = _nVScrollValue - _externalVScrollBar.Value;
-          num += num2;
+          int vScrollDelta = _nVScrollValue - _externalVScrollBar.Value;
+          logicalY += vScrollDelta;
         }
-        int num3 = ptMouse.X + ExtendedProperties.LeftLogicalPixel;
+        int logicalX = ptMouse.X + ExtendedProperties.LeftLogicalPixel;
         int itemImageHeight = GetRowHeight();
-        int num4 = 0;
-        if (num > 0)
+        int row = 0;
+        if (logicalY > 0)
         {
           // Ceiling division minus one, giving the zero-based row containing the pixel. Example:
           // height 100, y 250 gives 3 - 1 = 2; y 200 gives 2 - 1 = 1, so a pixel on a boundary
           // belongs to the row above.
-          num4 = (num / itemImageHeight) + ((num % itemImageHeight == 0) ? 0 : 1) - 1;
+          row = (logicalY / itemImageHeight) + ((logicalY % itemImageHeight == 0) ? 0 : 1) - 1;
         }
-        int num5 = 0;
-        if (num3 > 0)
+        int column = 0;
+        if (logicalX > 0)
         {
-          num5 = (num3 / ThumbnailsViewItemWidth) + ((num3 % ThumbnailsViewItemWidth == 0) ? 0 : 1) - 1;
+          column = (logicalX / ThumbnailsViewItemWidth) + ((logicalX % ThumbnailsViewItemWidth == 0) ? 0 : 1) - 1;
         }
         // X holds the row and Y the column, the reverse of the usual meaning; SelectRangeForLasso
         // receives them in that order.
-        point.X = num4;
-        point.Y = num5;
+        point.X = row;
+        point.Y = column;
       }
       catch
       {
@@ -1002,21 +1002,21 @@ namespace urDrive.WindowsFormsControlLibrary
       int returnValue = 0;
       try
       {
-        int num = GetItemsCount();
+        int itemCount = GetItemsCount();
         switch (displayMode)
         {
           case UListViewDisplayMode.Details:
-            returnValue = num;
+            returnValue = itemCount;
             break;
           case UListViewDisplayMode.Thumbnails:
           {
             // Items per row is zero when the panel is narrower than one thumbnail; the division
             // then throws and the catch returns 0 rows.
             int itemsPerRow = GetAvailableWidth(bIgnoreVerticalScrollBar) / ThumbnailsViewItemWidth;
-            int numberOfRows = num / itemsPerRow;
+            int numberOfRows = itemCount / itemsPerRow;
             // Ceiling of items over items per row, so a partly filled last row still counts.
             // Example: 10 items, 4 per row gives 3 rows.
-            returnValue = numberOfRows + ((num % itemsPerRow == 0) ? 0 : 1);
+            returnValue = numberOfRows + ((itemCount % itemsPerRow == 0) ? 0 : 1);
             break;
           }
           default:
@@ -1054,14 +1054,13 @@ namespace urDrive.WindowsFormsControlLibrary
             return viewItem.GetLiveOrder();
           case UListViewDisplayMode.Thumbnails:
           {
-            // Despite its name this is the one-based position; the ceiling division and the -1
-            // below turn it back into a zero-based row. Example: 4 per row, live order 4 gives
-            // position 5, ceiling 2, row 1.
-            int rowNumberZeroBased = viewItem.GetLiveOrder() + 1;
+            // One-based position; the ceiling division and the -1 below turn it into a zero-based
+            // row. Example: 4 per row, live order 4 gives position 5, ceiling 2, row 1.
+            int positionOneBased = viewItem.GetLiveOrder() + 1;
 
             int itemsPerRow = GetAvailableWidth(false) / ThumbnailsViewItemWidth;
-            int numberOfRows = rowNumberZeroBased / itemsPerRow;
-            if (rowNumberZeroBased % itemsPerRow != 0) {
+            int numberOfRows = positionOneBased / itemsPerRow;
+            if (positionOneBased % itemsPerRow != 0) {
               numberOfRows++;
             }
   
@@ -1091,17 +1090,17 @@ namespace urDrive.WindowsFormsControlLibrary
 
     public void PreSmoothScrollFactorChangeScrollBarValueConversion(int nNewFactor)
     {
-      float num = SmoothScrollFactor;
+      float oldFactor = SmoothScrollFactor;
       // Scales the scroll position by the ratio of new to old row height to keep the same row at
       // the top. Example: value 300 at height 30 moved to height 60 gives 600.
-      int num2 = (int)(_externalVScrollBar.Value * (nNewFactor / num));
-      ScrollToItem(num2, false);
+      int newValue = (int)(_externalVScrollBar.Value * (nNewFactor / oldFactor));
+      ScrollToItem(newValue, false);
       // Maximum is raised first because a Value above Maximum is rejected by the scroll bar.
-      if (_externalVScrollBar.Maximum < num2)
+      if (_externalVScrollBar.Maximum < newValue)
       {
-        _externalVScrollBar.Maximum = num2;
+        _externalVScrollBar.Maximum = newValue;
       }
-      _externalVScrollBar.Value = num2;
+      _externalVScrollBar.Value = newValue;
     }
 
     public void PreDisplayModeChangeScrollBarValueConversion()
@@ -1112,8 +1111,8 @@ namespace urDrive.WindowsFormsControlLibrary
         {
           case UListViewDisplayMode.Thumbnails:
           {
-            int numOfRows = GetLogicalHeight(UListViewDisplayMode.Details);
-            int max = numOfRows - GetAvailableHeight(UListViewDisplayMode.Details);
+            int logicalHeight = GetLogicalHeight(UListViewDisplayMode.Details);
+            int max = logicalHeight - GetAvailableHeight(UListViewDisplayMode.Details);
             // Keeps the same fractional position when switching modes; Thumbnails is the current
             // mode here, so the Details range is the new one, and the reverse in the next case.
             // Example: 50 of 100 with a new max of 800 gives 400.
@@ -1127,8 +1126,8 @@ namespace urDrive.WindowsFormsControlLibrary
           }
           case UListViewDisplayMode.Details:
           {
-            int numOfRows = GetLogicalHeight(UListViewDisplayMode.Thumbnails);
-            int max = numOfRows - GetAvailableHeight(UListViewDisplayMode.Thumbnails);
+            int logicalHeight = GetLogicalHeight(UListViewDisplayMode.Thumbnails);
+            int max = logicalHeight - GetAvailableHeight(UListViewDisplayMode.Thumbnails);
             int value = (int)((((double)_externalVScrollBar.Value) / ((double)_externalVScrollBar.Maximum)) * max);
             value = (value > max) ? max : value;
             _externalVScrollBar.Maximum = max;
@@ -1173,14 +1172,14 @@ namespace urDrive.WindowsFormsControlLibrary
         {
           case UListViewDisplayMode.Details:
           {
-            int num5 = GetLogicalHeight();
-            max = num5 - GetAvailableHeight(DisplayMode);
+            int logicalHeight = GetLogicalHeight();
+            max = logicalHeight - GetAvailableHeight(DisplayMode);
             break;
           }
           case UListViewDisplayMode.Thumbnails:
           {
-            int num6 = GetLogicalHeight();
-            max = num6 - GetAvailableHeight();
+            int logicalHeight = GetLogicalHeight();
+            max = logicalHeight - GetAvailableHeight();
             break;
           }
         }
@@ -1198,8 +1197,7 @@ namespace urDrive.WindowsFormsControlLibrary
         // Scroll bar properties must be set on the UI thread that owns the control; calls from
         // other threads are marshalled with Invoke, which blocks until done.
         if (BarsInvokeRequired()) {
-          ThreadCorrectVScrollBarRangeUpdate method = new ThreadCorrectVScrollBarRangeUpdate(UpdateVScrollBarRange);
-          Invoke(method, new object[] {min, max, largeChange, bResetValue});
+          Invoke(new ThreadCorrectVScrollBarRangeUpdate(UpdateVScrollBarRange), new object[] {min, max, largeChange, bResetValue});
         } else {
           UpdateVScrollBarRange(min, max, largeChange, bResetValue);
         }
@@ -1296,7 +1294,7 @@ namespace urDrive.WindowsFormsControlLibrary
     {
       // The bar is shown only when there is a range to scroll; AlwaysHideVScrollBar overrides
       // that.
-      bool boolVal = nMin != nMax;
+      bool hasRange = nMin != nMax;
       try
       {
         if (bResetValue)
@@ -1311,7 +1309,7 @@ namespace urDrive.WindowsFormsControlLibrary
         // logical pixels.
         _externalVScrollBar.LargeChange = nLargeChange * GetRowHeight();
         _externalVScrollBar.SmallChange = ScrollBarSmallChange * GetRowHeight();
-        _externalVScrollBar.Visible = AlwaysHideVScrollBar ? false : boolVal;
+        _externalVScrollBar.Visible = AlwaysHideVScrollBar ? false : hasRange;
         RaiseVScrollBarVisibilityChangedEvent();
       }
       catch
@@ -1341,15 +1339,15 @@ namespace urDrive.WindowsFormsControlLibrary
           GetFirstVisibleItemRowNumber();
           // True when the item is below the last visible row; the view then scrolls only far
           // enough to bring its bottom edge into view.
-          bool isAboveVisibleRange = rowNumberOfInterest > GetLastVisibleItemRowNumber();
+          bool isBelowVisibleRange = rowNumberOfInterest > GetLastVisibleItemRowNumber();
           int topPixel = rowNumberOfInterest * GetRowHeight();
           int bottomPixel = topPixel + GetRowHeight();
           // The item is fully visible only if its whole row lies between the top pixel and the top
           // plus the view height.
-          bool flag2 = (topPixel >= _nTopLogicalPixel) && (bottomPixel <= (_nTopLogicalPixel + GetAvailableHeight()));
-          if (!flag2)
+          bool isFullyVisible = (topPixel >= _nTopLogicalPixel) && (bottomPixel <= (_nTopLogicalPixel + GetAvailableHeight()));
+          if (!isFullyVisible)
           {
-            if (isAboveVisibleRange)
+            if (isBelowVisibleRange)
             {
               // Extra pixels needed to bring the row's bottom to the view's bottom. Example: top
               // 0, height 300, row bottom 330 gives 30.
@@ -1386,8 +1384,8 @@ namespace urDrive.WindowsFormsControlLibrary
           // Visible means strictly after the first full row and before the last full row; a partly
           // scrolled first row subtracts one from the page end. An item exactly on either boundary
           // counts as not visible and is scrolled to.
-          bool flag3 = (rowNumberOfInterest <= (_nTopLogicalPixel / SmoothScrollFactor)) ? false : ((rowNumberOfInterest >= (((_nTopLogicalPixel / SmoothScrollFactor) + GetNumberOfRowsInAPage()) - ((_nTopLogicalPixel % SmoothScrollFactor == 0) ? 0 : 1))) ? false : true);
-          if (!flag3)
+          bool isVisible = (rowNumberOfInterest <= (_nTopLogicalPixel / SmoothScrollFactor)) ? false : ((rowNumberOfInterest >= (((_nTopLogicalPixel / SmoothScrollFactor) + GetNumberOfRowsInAPage()) - ((_nTopLogicalPixel % SmoothScrollFactor == 0) ? 0 : 1))) ? false : true);
+          if (!isVisible)
           {
             ScrollToItem(viewItem, false, true);
           }
@@ -1403,7 +1401,7 @@ namespace urDrive.WindowsFormsControlLibrary
 
     public void ScrollToItem(ViewItemBase viewItem, bool bUpdateUI, bool bUpdateVScrollBarValue)
     {
-      int num = 0;
+      int topRow = 0;
       switch (DisplayMode)
       {
         case UListViewDisplayMode.Details:
@@ -1416,18 +1414,18 @@ namespace urDrive.WindowsFormsControlLibrary
           // space. Example: 20 rows, 5 per page, row 18 gives top row 15.
           if ((rowNo + numOfRowsInPage) > (numOfRows - 1))
           {
-            num = numOfRows - numOfRowsInPage;
+            topRow = numOfRows - numOfRowsInPage;
           }
           else
           {
-            num = rowNo;
+            topRow = rowNo;
           }
           // Row numbers become logical pixels by multiplying by SmoothScrollFactor, which is the
           // row height.
-          ScrollToItem(num * SmoothScrollFactor, bUpdateUI);
+          ScrollToItem(topRow * SmoothScrollFactor, bUpdateUI);
           if (bUpdateVScrollBarValue)
           {
-            _externalVScrollBar.Value = num * SmoothScrollFactor;
+            _externalVScrollBar.Value = topRow * SmoothScrollFactor;
           }
           break;
         }
@@ -1567,29 +1565,29 @@ namespace urDrive.WindowsFormsControlLibrary
       // the first row up proportionally. Example: factor 30, offsetY 15 gives -0.5, so a 30 px row
       // starts 15 px above the header bottom.
       float flMultiFactor = ((float)(-offsetY)) / ((float)(SmoothScrollFactor));
-      int detailsViewItemHeight = ((int)(DetailsViewItemHeight * flMultiFactor)) + GetStartingYPosition();
-      int num4 = 0;
-      for (int j = detailsViewItemHeight; j < availableHeight; j += DetailsViewItemHeight)
+      int firstRowTop = ((int)(DetailsViewItemHeight * flMultiFactor)) + GetStartingYPosition();
+      int index = 0;
+      for (int j = firstRowTop; j < availableHeight; j += DetailsViewItemHeight)
       {
-        if (num4 >= _visibleItemsList.Count)
+        if (index >= _visibleItemsList.Count)
         {
           break;
         }
-        ViewItemBase base2 = _visibleItemsList[num4];
-        if ((bMarkedOnly && base2.Marked) || !bMarkedOnly)
+        ViewItemBase item = _visibleItemsList[index];
+        if ((bMarkedOnly && item.Marked) || !bMarkedOnly)
         {
-          base2.Left = 0;
-          base2.Right = GetAvailableWidth(false);
-          base2.Top = j;
-          base2.Bottom = (j + DetailsViewItemHeight) - 1;
-          base2.Rendered = true;
+          item.Left = 0;
+          item.Right = GetAvailableWidth(false);
+          item.Top = j;
+          item.Bottom = (j + DetailsViewItemHeight) - 1;
+          item.Rendered = true;
         }
         if (bMarkedOnly)
         {
-          CommonInvalidate(new Rectangle(base2.Left, base2.Top, GetAvailableWidth(false), DetailsViewItemHeight));
+          CommonInvalidate(new Rectangle(item.Left, item.Top, GetAvailableWidth(false), DetailsViewItemHeight));
         }
         rowNo++;
-        num4++;
+        index++;
       }
       if (!bMarkedOnly)
       {
@@ -1608,12 +1606,12 @@ namespace urDrive.WindowsFormsControlLibrary
       int nItemsInARow = GetAvailableWidth(false) / ThumbnailsViewItemWidth;
       // Thumbnail rows are flattened into an item index for the view source: first visible row
       // times items per row. Example: top 250, row height 100, 4 per row gives start index 8.
-      int itemsInARow = (_nTopLogicalPixel / SmoothScrollFactor) * nItemsInARow;
-      int num4 = _nTopLogicalPixel % SmoothScrollFactor;
+      int firstItemIndex = (_nTopLogicalPixel / SmoothScrollFactor) * nItemsInARow;
+      int offsetY = _nTopLogicalPixel % SmoothScrollFactor;
       int availableHeight = Height + ThumbnailsViewItemHeight;
       // Fetches whole rows for the visible height plus one row, so the partly shown last row is
       // included.
-      _visibleItemsList = _viewSource.GetItems(itemsInARow, (availableHeight / ThumbnailsViewItemHeight) * nItemsInARow);
+      _visibleItemsList = _viewSource.GetItems(firstItemIndex, (availableHeight / ThumbnailsViewItemHeight) * nItemsInARow);
       // This limit is computed with DetailsViewItemHeight, not ThumbnailsViewItemHeight, so it
       // differs from the thumbnail row count.
       if ((viewItemAffected != null) && (viewItemAffected.GetLiveOrder() > (availableHeight / DetailsViewItemHeight)))
@@ -1623,11 +1621,11 @@ namespace urDrive.WindowsFormsControlLibrary
 
       int x = ThumbnailsViewItemHSpace;
       int y = ThumbnailsViewItemVSpace;
-      float flMultiFactor = ((float)(-num4)) / ((float)(SmoothScrollFactor));
-      int num6 = (int)(ThumbnailsViewItemHeight * flMultiFactor);
-      y = num6 + ThumbnailsViewItemVSpace;
-      int num7 = 0;
-      while (num7 < _visibleItemsList.Count)
+      float flMultiFactor = ((float)(-offsetY)) / ((float)(SmoothScrollFactor));
+      int firstRowOffset = (int)(ThumbnailsViewItemHeight * flMultiFactor);
+      y = firstRowOffset + ThumbnailsViewItemVSpace;
+      int index = 0;
+      while (index < _visibleItemsList.Count)
       {
         // Stops once a row would start below the panel; later items keep their previous positions
         // and Rendered flags.
@@ -1637,26 +1635,26 @@ namespace urDrive.WindowsFormsControlLibrary
         }
         for (int j = 0; j < nItemsInARow; j++)
         {
-          if (num7 >= _visibleItemsList.Count)
+          if (index >= _visibleItemsList.Count)
           {
             break;
           }
-          ViewItemBase base2 = _visibleItemsList[num7];
-          if ((bMarkedOnly && base2.Marked) || !bMarkedOnly)
+          ViewItemBase item = _visibleItemsList[index];
+          if ((bMarkedOnly && item.Marked) || !bMarkedOnly)
           {
-            base2.Left = x;
+            item.Left = x;
             x += ThumbnailsViewItemWidth;
-            base2.Right = base2.Left + ThumbnailsViewItemWidth;
-            base2.Top = y;
-            base2.Bottom = base2.Top + ThumbnailsViewItemHeight;
-            base2.ImageLeft = base2.Left + ((ThumbnailsViewItemWidth - ThumbnailsViewImageWidth) / 2);
-            base2.ImageTop = base2.Top + ThumbnailsViewItemImageTopPadding;
-            base2.ImageRight = base2.ImageLeft + ThumbnailsViewImageWidth;
-            base2.ImageBottom = base2.ImageTop + ThumbnailsViewImageHeight;
-            base2.Rendered = true;
-            CommonInvalidate(new Rectangle(base2.Left, base2.Top, ThumbnailsViewItemWidth, ThumbnailsViewItemHeight));
+            item.Right = item.Left + ThumbnailsViewItemWidth;
+            item.Top = y;
+            item.Bottom = item.Top + ThumbnailsViewItemHeight;
+            item.ImageLeft = item.Left + ((ThumbnailsViewItemWidth - ThumbnailsViewImageWidth) / 2);
+            item.ImageTop = item.Top + ThumbnailsViewItemImageTopPadding;
+            item.ImageRight = item.ImageLeft + ThumbnailsViewImageWidth;
+            item.ImageBottom = item.ImageTop + ThumbnailsViewImageHeight;
+            item.Rendered = true;
+            CommonInvalidate(new Rectangle(item.Left, item.Top, ThumbnailsViewItemWidth, ThumbnailsViewItemHeight));
           }
-          num7++;
+          index++;
         }
         // Later rows restart at 0, while the first row starts at ThumbnailsViewItemHSpace.
         x = 0;
@@ -1734,8 +1732,7 @@ namespace urDrive.WindowsFormsControlLibrary
       {
         if (InvokeRequired)
         {
-          ThreadSafeFocusDelegate method = new ThreadSafeFocusDelegate(Focus);
-          Invoke(method);
+          Invoke(new ThreadSafeFocusDelegate(Focus));
         }
         else
         {
@@ -1753,8 +1750,7 @@ namespace urDrive.WindowsFormsControlLibrary
       {
         if (InvokeRequired)
         {
-          ThreadSafeUpdateDelegate method = new ThreadSafeUpdateDelegate(Update);
-          Invoke(method);
+          Invoke(new ThreadSafeUpdateDelegate(Update));
         }
         else
         {
@@ -1925,13 +1921,13 @@ namespace urDrive.WindowsFormsControlLibrary
         {
           // Alternate rows use the cached order for shading, so stripes stay tied to items and do
           // not shift while scrolling.
-          bool flag = ((item.GetCachedOrder() % 2) == 0);
-          DrawItemBackgroundDetailsView_V2(g, item, flag);
+          bool bDarkRow = ((item.GetCachedOrder() % 2) == 0);
+          DrawItemBackgroundDetailsView_V2(g, item, bDarkRow);
           
           int top = item.Top + DetailsViewItemTopMargin; 
           try
           {
-            g.DrawImage((Image) item.GetDetailsViewItemImage(), (int) (5 - ExtendedProperties.LeftLogicalPixel), (int) top, (int) 20, (int) 20);
+            g.DrawImage(item.GetDetailsViewItemImage(), 5 - ExtendedProperties.LeftLogicalPixel, top, 20, 20);
             IncrementGarbageCollectCounter();
           }
           catch {}
@@ -1945,7 +1941,7 @@ namespace urDrive.WindowsFormsControlLibrary
             str = string.Empty;
             bool isLeftMostColumn = i == 0;
             bool isRightMostColumn = i == (ExtendedProperties.ColumnDescriptors.Count - 1);
-            bool flag4 = true;
+            bool bDrawText = true;
             if (ExtendedProperties.ColumnDescriptors[i].IsProgressColumn())
             {
               long longProperty = item.DataItem.GetLongProperty(((UListViewProgressColumnDescriptor) ExtendedProperties.ColumnDescriptors[i]).CurrentProgressRetrievalKey);
@@ -1957,7 +1953,7 @@ namespace urDrive.WindowsFormsControlLibrary
               }
               if (longProperty < 100L)
               {
-                flag4 = false;
+                bDrawText = false;
                 GraphicsPath path = null;
                 try
                 {
@@ -1979,14 +1975,14 @@ namespace urDrive.WindowsFormsControlLibrary
                   GraphicsPath path2 = null;
                   try
                   {
-                    double num2 = (longProperty > 100L ? 100L : longProperty) / 100.0;
+                    double fraction = (longProperty > 100L ? 100L : longProperty) / 100.0;
                     // From 98 percent the bar is drawn full so a nearly done item does not show a
                     // sliver of gap.
-                    if (num2 >= 0.98)
+                    if (fraction >= 0.98)
                     {
-                      num2 = 1.0;
+                      fraction = 1.0;
                     }
-                    path2 = urDrive.Utility.GDIHelper.CreateGraphicsPath(left + (isLeftMostColumn ? 0 : 10) + 1, item.Top + 7, (int) (((ExtendedProperties.ColumnDescriptors[i].Width - (isLeftMostColumn ? 30 : 10))) * num2) - 12, DetailsViewItemHeight - 14, 3);
+                    path2 = urDrive.Utility.GDIHelper.CreateGraphicsPath(left + (isLeftMostColumn ? 0 : 10) + 1, item.Top + 7, (int) (((ExtendedProperties.ColumnDescriptors[i].Width - (isLeftMostColumn ? 30 : 10))) * fraction) - 12, DetailsViewItemHeight - 14, 3);
                     g.FillPath(urDrive.Utility.Constants.MyAppsDownloadProgressBarForeBrush, path2);
                   }
                   catch
@@ -2007,7 +2003,7 @@ namespace urDrive.WindowsFormsControlLibrary
               else 
               {
                 if (item != null) {
-                  str = item.DataItem.GetProperty(17);
+                  str = item.DataItem.GetProperty((int)ViewItemColumnKey.Str_DownloadingStatusMessage);
                 }
                 if (string.IsNullOrEmpty(str))
                 {
@@ -2017,7 +2013,7 @@ namespace urDrive.WindowsFormsControlLibrary
             }
             else if (ExtendedProperties.ColumnDescriptors[i].IsRatingsColumn())
             {
-              flag4 = false;
+              bDrawText = false;
               long valueToDrawStarsFor = item.GetLongProperty(((UListViewRatingsColumnDescriptor) ExtendedProperties.ColumnDescriptors[i]).TmpRatingRetrievalKey);
               // -1 in the temporary key means no pending rating; the committed value is then used.
               if (valueToDrawStarsFor == -1L)
@@ -2157,7 +2153,7 @@ namespace urDrive.WindowsFormsControlLibrary
               }
             }
 
-            if (flag4)
+            if (bDrawText)
             {
               if (string.IsNullOrEmpty(str))
               {
@@ -2184,10 +2180,10 @@ namespace urDrive.WindowsFormsControlLibrary
         int nDividerDrawingStartX = -ExtendedProperties.LeftLogicalPixel;
         for (int j = 0; j < ExtendedProperties.ColumnDescriptors.Count; j++)
         {
-          bool flag7 = j == (ExtendedProperties.ColumnDescriptors.Count - 1);
+          bool isLastColumn = j == (ExtendedProperties.ColumnDescriptors.Count - 1);
           nDividerDrawingStartX += ExtendedProperties.ColumnDescriptors[j].Width;
           // No divider after the last column, since it stretches to the panel edge.
-          if (!flag7)
+          if (!isLastColumn)
           {
             g.DrawLine(GetColumnDividerDarkPen(), nDividerDrawingStartX, 0, nDividerDrawingStartX, bottomOfVisisbleItems);
             g.DrawLine(GetColumnDividerLightPen(), nDividerDrawingStartX + 1, 0, nDividerDrawingStartX + 1, bottomOfVisisbleItems);
@@ -2286,19 +2282,19 @@ namespace urDrive.WindowsFormsControlLibrary
 
       if (!string.IsNullOrEmpty(sPrimaryProperty))
       {
-        int num2 = 0;
+        int textHeight = 0;
         if (_thumbnailViewItemDisplayStyle == ThumbnailViewItemStyle.Popup)
         {
           // Popup style allows two lines of text; the other styles allow one.
-          num2 = _nThumbnailsViewItemTextHeight * 2;
+          textHeight = _nThumbnailsViewItemTextHeight * 2;
         }
         else
         {
-          num2 = _nThumbnailsViewItemTextHeight;
+          textHeight = _nThumbnailsViewItemTextHeight;
         }
         // Text sits below the image, offset by the style gap, and is inset by twice the side
         // padding on each side.
-        RectangleF layoutRectangle = new RectangleF((float) (item.Left + (_nThumbnailViewItemSidePadding * 2)), (float) (((item.Top + ThumbnailsViewItemImageTopPadding) + ThumbnailsViewImageHeight) + nGapBetweenThumbnailAndTextInThumbnailsView + 5), (float) (((item.Right - item.Left) - (_nThumbnailViewItemSidePadding * 4))), (float) num2);
+        RectangleF layoutRectangle = new RectangleF((float) (item.Left + (_nThumbnailViewItemSidePadding * 2)), (float) (((item.Top + ThumbnailsViewItemImageTopPadding) + ThumbnailsViewImageHeight) + nGapBetweenThumbnailAndTextInThumbnailsView + 5), (float) (((item.Right - item.Left) - (_nThumbnailViewItemSidePadding * 4))), (float) textHeight);
         if (_thumbnailViewItemDisplayStyle == ThumbnailViewItemStyle.Games)
         {
           RectangleF tf2 = RectangleF.Inflate(layoutRectangle, -10f, 3f);
@@ -2336,54 +2332,54 @@ namespace urDrive.WindowsFormsControlLibrary
           return;
         }
 
-        int num = (int) item.GetLongProperty(0x1f);
-        int num2 = (int) item.GetLongProperty(0x20);
+        int preferredWidth = (int) item.GetLongProperty((int)ViewItemColumnKey.Long_Preferred_ThumbnailsViewItemImage_Width);
+        int preferredHeight = (int) item.GetLongProperty((int)ViewItemColumnKey.Long_Preferred_ThumbnailsViewItemImage_Height);
 
         int width = thumbnailsViewItemImage.Width;
         int height = thumbnailsViewItemImage.Height;
         // Size priority: per-item property, then the preferred size, then the bitmap's own size;
         // -1 means not set at each level.
-        int num7 = (num != -1) ? num : ((PreferredThumbnailsViewImageWidth != -1) ? PreferredThumbnailsViewImageWidth : width);
-        int num8 = (num2 != -1) ? num2 : ((PreferredThumbnailsViewImageHeight != -1) ? PreferredThumbnailsViewImageHeight : height);
+        int targetWidth = (preferredWidth != -1) ? preferredWidth : ((PreferredThumbnailsViewImageWidth != -1) ? PreferredThumbnailsViewImageWidth : width);
+        int targetHeight = (preferredHeight != -1) ? preferredHeight : ((PreferredThumbnailsViewImageHeight != -1) ? PreferredThumbnailsViewImageHeight : height);
         // Unused space when the target is smaller than the cell, split evenly on both sides by
-        // num9/2 and num10/2 to centre the image; clamped at 0 so a larger target is never shifted
-        // left or up.
-        int num9 = ThumbnailsViewImageWidth - num7;
-        num9 = (num9 > 0) ? num9 : 0;
-        int num10 = ThumbnailsViewImageHeight - num8;
-        num10 = (num10 > 0) ? num10 : 0;
+        // spareWidth/2 and spareHeight/2 to centre the image; clamped at 0 so a larger target is
+        // never shifted left or up.
+        int spareWidth = ThumbnailsViewImageWidth - targetWidth;
+        spareWidth = (spareWidth > 0) ? spareWidth : 0;
+        int spareHeight = ThumbnailsViewImageHeight - targetHeight;
+        spareHeight = (spareHeight > 0) ? spareHeight : 0;
         int x = 0;
         int y = 0;
-        int num13 = 0;
-        int num14 = 0;
-        double num15 = ((double) num7) / ((double) num8);
-        double num16 = ((double) width) / ((double) height);
+        int srcWidth = 0;
+        int srcHeight = 0;
+        double targetAspect = ((double) targetWidth) / ((double) targetHeight);
+        double srcAspect = ((double) width) / ((double) height);
         // Crops the source to the aspect ratio of the target box before scaling. If the target is
         // relatively wider, the full width is kept and the height is trimmed evenly top and
         // bottom. Example: 200x200 source into 100x50 gives 200x100 starting at y 50.
-        if (num15 >= num16)
+        if (targetAspect >= srcAspect)
         {
-          num13 = width;
-          num14 = (num8 * width) / num7;
+          srcWidth = width;
+          srcHeight = (targetHeight * width) / targetWidth;
           x = 0;
-          y = (height - num14) / 2;
+          y = (height - srcHeight) / 2;
           y = (y < 0) ? 0 : y;
         }
         else
         {
-          num14 = height;
-          num13 = (num7 * height) / num8;
+          srcHeight = height;
+          srcWidth = (targetWidth * height) / targetHeight;
           y = 0;
-          x = (width - num13) / 2;
+          x = (width - srcWidth) / 2;
           x = (x < 0) ? 0 : x;
         }
-        Rectangle rectangle = new Rectangle(x, y, num13, num14);
+        Rectangle rectangle = new Rectangle(x, y, srcWidth, srcHeight);
         // Destination is capped at the cell's image size, so an oversized target is shrunk into
         // the cell rather than drawn past it.
-        Rectangle destRect = new Rectangle(item.ImageLeft + (num9 / 2), item.ImageTop + (num10 / 2), (num7 < ThumbnailsViewImageWidth) ? num7 : ThumbnailsViewImageWidth, (num8 < ThumbnailsViewImageHeight) ? num8 : ThumbnailsViewImageHeight);
+        Rectangle destRect = new Rectangle(item.ImageLeft + (spareWidth / 2), item.ImageTop + (spareHeight / 2), (targetWidth < ThumbnailsViewImageWidth) ? targetWidth : ThumbnailsViewImageWidth, (targetHeight < ThumbnailsViewImageHeight) ? targetHeight : ThumbnailsViewImageHeight);
         g.DrawImage(thumbnailsViewItemImage, destRect, rectangle, GraphicsUnit.Pixel);
         IncrementGarbageCollectCounter();
-        if (item.GetBoolProperty(0x26))
+        if (item.GetBoolProperty((int)ViewItemColumnKey.Bool_DrawChromeBorderAroundThumbnailsViewItemImage))
         {
           g.DrawImage(Resources._72_72_Silver_border_outside_shadow, destRect.Left - ((Resources._72_72_Silver_border_outside_shadow.Width - destRect.Width) / 2), destRect.Top - ((Resources._72_72_Silver_border_outside_shadow.Height - destRect.Height) / 2));
         }
@@ -2405,9 +2401,9 @@ namespace urDrive.WindowsFormsControlLibrary
 
     private void DrawItemBackgroundForThumbnailsView_NewViewSource(Graphics g, ViewItemBase item)
     {
-      Pen darkPen = new Pen(Color.FromArgb(80, 0x80, 0x80, 0x80));
-      Pen pen2 = new Pen(Color.FromArgb(0xb0, 0x40, 0x40, 0x40));
-      Pen pen3 = new Pen(Color.FromArgb(0xe4, 0x20, 0x20, 0x20));
+      Pen lightPen = new Pen(Color.FromArgb(80, 0x80, 0x80, 0x80));
+      Pen midPen = new Pen(Color.FromArgb(0xb0, 0x40, 0x40, 0x40));
+      Pen darkPen = new Pen(Color.FromArgb(0xe4, 0x20, 0x20, 0x20));
       Brush brush = null;
       try
       {
@@ -2415,12 +2411,12 @@ namespace urDrive.WindowsFormsControlLibrary
         {
           // The 3D look draws a lighter top-left edge and darker bottom-right edges around the
           // rounded cell, with bottom and right lines drawn after the fill so they stay on top.
-          g.DrawArc(darkPen, new Rectangle(item.Left + _nThumbnailViewItemSidePadding, item.Top + _nThumbnailViewItemTopPadding, GetItemCornerDiameter(), GetItemCornerDiameter()), 180f, 90f);
-          g.DrawArc(pen2, new Rectangle(item.Left + _nThumbnailViewItemSidePadding, (item.Bottom - _nThumbnailViewItemBottomPadding) - GetItemCornerDiameter(), GetItemCornerDiameter(), GetItemCornerDiameter()), 90f, 90f);
-          g.DrawArc(pen3, new Rectangle((item.Right - _nThumbnailViewItemSidePadding) - GetItemCornerDiameter(), (item.Bottom - _nThumbnailViewItemBottomPadding) - GetItemCornerDiameter(), GetItemCornerDiameter(), GetItemCornerDiameter()), 0f, 90f);
-          g.DrawArc(pen2, new Rectangle((item.Right - _nThumbnailViewItemSidePadding) - GetItemCornerDiameter(), item.Top + _nThumbnailViewItemTopPadding, GetItemCornerDiameter(), GetItemCornerDiameter()), 270f, 90f);
-          g.DrawLine(darkPen, item.Left + _nThumbnailViewItemSidePadding, (item.Top + _nThumbnailViewItemTopPadding) + GetItemCornerRadius(), item.Left + _nThumbnailViewItemSidePadding, (item.Bottom - _nThumbnailViewItemBottomPadding) - GetItemCornerRadius());
-          g.DrawLine(darkPen, (item.Left + _nThumbnailViewItemSidePadding) + GetItemCornerRadius(), item.Top + _nThumbnailViewItemTopPadding, (item.Right - _nThumbnailViewItemSidePadding) - GetItemCornerRadius(), item.Top + _nThumbnailViewItemTopPadding);
+          g.DrawArc(lightPen, new Rectangle(item.Left + _nThumbnailViewItemSidePadding, item.Top + _nThumbnailViewItemTopPadding, GetItemCornerDiameter(), GetItemCornerDiameter()), 180f, 90f);
+          g.DrawArc(midPen, new Rectangle(item.Left + _nThumbnailViewItemSidePadding, (item.Bottom - _nThumbnailViewItemBottomPadding) - GetItemCornerDiameter(), GetItemCornerDiameter(), GetItemCornerDiameter()), 90f, 90f);
+          g.DrawArc(darkPen, new Rectangle((item.Right - _nThumbnailViewItemSidePadding) - GetItemCornerDiameter(), (item.Bottom - _nThumbnailViewItemBottomPadding) - GetItemCornerDiameter(), GetItemCornerDiameter(), GetItemCornerDiameter()), 0f, 90f);
+          g.DrawArc(midPen, new Rectangle((item.Right - _nThumbnailViewItemSidePadding) - GetItemCornerDiameter(), item.Top + _nThumbnailViewItemTopPadding, GetItemCornerDiameter(), GetItemCornerDiameter()), 270f, 90f);
+          g.DrawLine(lightPen, item.Left + _nThumbnailViewItemSidePadding, (item.Top + _nThumbnailViewItemTopPadding) + GetItemCornerRadius(), item.Left + _nThumbnailViewItemSidePadding, (item.Bottom - _nThumbnailViewItemBottomPadding) - GetItemCornerRadius());
+          g.DrawLine(lightPen, (item.Left + _nThumbnailViewItemSidePadding) + GetItemCornerRadius(), item.Top + _nThumbnailViewItemTopPadding, (item.Right - _nThumbnailViewItemSidePadding) - GetItemCornerRadius(), item.Top + _nThumbnailViewItemTopPadding);
         }
         ThumbnailViewItemStyle thumbnailViewItemStyle = _thumbnailViewItemDisplayStyle;
         if (thumbnailViewItemStyle == ThumbnailViewItemStyle.Normal)
@@ -2450,8 +2446,8 @@ namespace urDrive.WindowsFormsControlLibrary
         }
         if (ThreeDViewItems)
         {
-          g.DrawLine(pen3, item.Right - _nThumbnailViewItemSidePadding, (item.Top + _nThumbnailViewItemTopPadding) + GetItemCornerRadius(), item.Right - _nThumbnailViewItemSidePadding, (item.Bottom - _nThumbnailViewItemBottomPadding) - GetItemCornerRadius());
-          g.DrawLine(pen3, (item.Left + _nThumbnailViewItemSidePadding) + GetItemCornerRadius(), item.Bottom - _nThumbnailViewItemBottomPadding, (item.Right - _nThumbnailViewItemSidePadding) - GetItemCornerRadius(), item.Bottom - _nThumbnailViewItemBottomPadding);
+          g.DrawLine(darkPen, item.Right - _nThumbnailViewItemSidePadding, (item.Top + _nThumbnailViewItemTopPadding) + GetItemCornerRadius(), item.Right - _nThumbnailViewItemSidePadding, (item.Bottom - _nThumbnailViewItemBottomPadding) - GetItemCornerRadius());
+          g.DrawLine(darkPen, (item.Left + _nThumbnailViewItemSidePadding) + GetItemCornerRadius(), item.Bottom - _nThumbnailViewItemBottomPadding, (item.Right - _nThumbnailViewItemSidePadding) - GetItemCornerRadius(), item.Bottom - _nThumbnailViewItemBottomPadding);
         }
       }
       catch
@@ -2464,14 +2460,14 @@ namespace urDrive.WindowsFormsControlLibrary
         if (brush != null) {
           brush.Dispose();
         }
+        if (lightPen != null) {
+          lightPen.Dispose();
+        }
+        if (midPen != null) {
+          midPen.Dispose();
+        }
         if (darkPen != null) {
           darkPen.Dispose();
-        }
-        if (pen2 != null) {
-          pen2.Dispose();
-        }
-        if (pen3 != null) {
-          pen3.Dispose();
         }
       }
     }
@@ -2485,33 +2481,33 @@ namespace urDrive.WindowsFormsControlLibrary
         {
           // One wheel notch is a delta of 120; dividing by -120 makes scrolling down move toward
           // larger pixels, one row per notch. Deltas below one notch give 0.
-          int num = e.Delta / -120;
-          int num2 = _nTopLogicalPixel + (num * SmoothScrollFactor);
+          int notches = e.Delta / -120;
+          int newTop = _nTopLogicalPixel + (notches * SmoothScrollFactor);
           // The new top is clamped to the bar's range before being applied to the view and the
           // bar.
-          if (num2 < 0)
+          if (newTop < 0)
           {
-            num2 = 0;
+            newTop = 0;
           }
-          else if (num2 > _externalVScrollBar.Maximum)
+          else if (newTop > _externalVScrollBar.Maximum)
           {
-            num2 = _externalVScrollBar.Maximum;
+            newTop = _externalVScrollBar.Maximum;
           }
           // The view and the bar are compared separately, so either one can be brought back into
           // line without redrawing the other.
-          bool flag = _nTopLogicalPixel != num2;
-          bool flag2 = _externalVScrollBar.Value != num2;
-          if ((flag || flag2))
+          bool viewMoves = _nTopLogicalPixel != newTop;
+          bool barMoves = _externalVScrollBar.Value != newTop;
+          if ((viewMoves || barMoves))
           {
             RaiseMouseWheelScrolledEvent();
           }
-          if (flag)
+          if (viewMoves)
           {
-            ScrollToItem(num2);
+            ScrollToItem(newTop);
           }
-          if (flag2)
+          if (barMoves)
           {
-            _externalVScrollBar.Value = num2;
+            _externalVScrollBar.Value = newTop;
           }
         }
       }
@@ -2569,8 +2565,7 @@ namespace urDrive.WindowsFormsControlLibrary
       {
         base.OnPreviewKeyDown(e);
         _eventsManager.StopToolTipTimer(true);
-        int keyValue = e.KeyValue;
-        if (keyValue == 13)
+        if (e.KeyValue == (int)Keys.Enter)
         {
           // Enter opens the first selected item as a double-click would.
           if ((SelectedItems == null) || (SelectedItems.Count == 0))
@@ -2587,14 +2582,14 @@ namespace urDrive.WindowsFormsControlLibrary
 
     protected void SelectItem(ViewItemBase item, MouseEventArgs e)
     {
-      bool flag = ((Control.ModifierKeys & Keys.Control) != 0);
-      bool flag2 = ((Control.ModifierKeys & Keys.Shift) != 0);
-      bool flag3 = e.Button == MouseButtons.Right;
-      if (!flag && !flag2)
+      bool ctrlDown = ((Control.ModifierKeys & Keys.Control) != 0);
+      bool shiftDown = ((Control.ModifierKeys & Keys.Shift) != 0);
+      bool rightButton = e.Button == MouseButtons.Right;
+      if (!ctrlDown && !shiftDown)
       {
         // A right-click on an already selected item keeps the multi-selection so the context menu
         // applies to all of it.
-        if (!flag3 || !item.Selected)
+        if (!rightButton || !item.Selected)
         {
           // A left-click on a selected item defers clearing the others until mouse-up, so dragging
           // a multi-selection still works; the drag clears this flag.
@@ -2611,12 +2606,12 @@ namespace urDrive.WindowsFormsControlLibrary
         item.Selected = true;
         _lastSelectedItem = item;
       }
-      else if (flag2)
+      else if (shiftDown)
       {
         // Shift extends from the last plain or Ctrl click and does not move that anchor.
         GetViewSource().SelectRange(_lastSelectedItem, item);
       }
-      else if (flag)
+      else if (ctrlDown)
       {
         item.Selected = !item.Selected;
         _lastSelectedItem = item;
@@ -2654,34 +2649,34 @@ namespace urDrive.WindowsFormsControlLibrary
           // Pending per-item edits are committed before selection changes.
           item.CommitUncommittedData();
         }
-        bool flag = false;
-        ViewItemBase item2 = null;
-        foreach (ViewItemBase item3 in _visibleItemsList)
+        bool pressedUnselected = false;
+        ViewItemBase hitItem = null;
+        foreach (ViewItemBase item in _visibleItemsList)
         {
-          if (item3.HitTest(e))
+          if (item.HitTest(e))
           {
-            if (!item3.Selected)
+            if (!item.Selected)
             {
-              flag = true;
+              pressedUnselected = true;
             }
-            item2 = item3;
-            SelectItem(item3, e);
+            hitItem = item;
+            SelectItem(item, e);
             break;
           }
         }
-        if (item2 == null)
+        if (hitItem == null)
         {
           DeselectAll(true);
-          flag = true;
+          pressedUnselected = true;
         }
         if (e.Button == MouseButtons.Left)
         {
           _ptDragStart = new Point(e.X, e.Y);
-          bool flag2 = ((Control.ModifierKeys & Keys.Control) != 0);
-          bool flag3 = ((Control.ModifierKeys & Keys.Shift) != 0);
+          bool ctrlDown = ((Control.ModifierKeys & Keys.Control) != 0);
+          bool shiftDown = ((Control.ModifierKeys & Keys.Shift) != 0);
           // Lasso starts only when the press hit empty space or a not yet selected item and no
           // modifier is held; pressing a selected item begins a drag instead.
-          if ((flag && !flag2) && !flag3)
+          if ((pressedUnselected && !ctrlDown) && !shiftDown)
           {
             _bStartDragging = false;
             _bStartLassoing = true;
@@ -2866,22 +2861,22 @@ namespace urDrive.WindowsFormsControlLibrary
             ViewItemBase itemUnderCursor = null;
             foreach (ViewItemBase item in _visibleItemsList)
             {
-              bool flag = false;
+              bool needsRepaint = false;
               if (item.HitTest(e))
               {
                 itemUnderCursor = item;
                 if (!item.MouseOver)
                 {
-                  flag = true;
+                  needsRepaint = true;
                   item.MouseOver = true;
                 }
                 // The intra-item test can mark a repaint on its own, e.g. when hovering changes a
                 // region inside the item.
                 if (item.IntraItemHitTest(e, ExtendedProperties.ColumnDescriptors))
                 {
-                  flag = true;
+                  needsRepaint = true;
                 }
-                if (flag)
+                if (needsRepaint)
                 {
                   CommonInvalidate(item.GetInvalidRect());
                 }
@@ -2890,14 +2885,14 @@ namespace urDrive.WindowsFormsControlLibrary
               {
                 if (item.MouseOver)
                 {
-                  flag = true;
+                  needsRepaint = true;
                   item.MouseOver = false;
                 }
                 if (item.ResetUncommittedData())
                 {
-                  flag = true;
+                  needsRepaint = true;
                 }
-                if (flag)
+                if (needsRepaint)
                 {
                   CommonInvalidate(item.GetInvalidRect());
                 }
@@ -2912,7 +2907,7 @@ namespace urDrive.WindowsFormsControlLibrary
             Point point = new Point(e.X, e.Y);
             // A drag starts only after the pointer moves more than ITEM_DRAG_THRESHOLD pixels on
             // either axis, so small jitters during a click do not start one.
-            if ((Math.Abs((int) (point.X - _ptDragStart.X)) > ITEM_DRAG_THRESHOLD) || (Math.Abs((int) (point.Y - _ptDragStart.Y)) > ITEM_DRAG_THRESHOLD))
+            if ((Math.Abs(point.X - _ptDragStart.X) > ITEM_DRAG_THRESHOLD) || (Math.Abs(point.Y - _ptDragStart.Y) > ITEM_DRAG_THRESHOLD))
             {
               _clearAllButThisItem = null;
               ShellItemCollection collectionDraggingContents = new ShellItemCollection();
@@ -2925,7 +2920,7 @@ namespace urDrive.WindowsFormsControlLibrary
                   try
                   {
                     // Items with children contribute each child path, with a drive letter added;
-                    // otherwise the path in property 5 is used.
+                    // otherwise the path in Str_FullPath is used.
                     List<string> listChildren = selectedItem.DataItem.GetChildren();
                     if (listChildren != null)
                     {
@@ -2942,15 +2937,15 @@ namespace urDrive.WindowsFormsControlLibrary
                     }
                     else
                     {
-                      string sProperty = selectedItem.GetProperty(5);
+                      string sProperty = selectedItem.GetProperty((int)ViewItemColumnKey.Str_FullPath);
                       if (!string.IsNullOrEmpty(sProperty))
                       {
-                        uint num3 = 0;
-                        ShellApi.SHParseDisplayName(sProperty, IntPtr.Zero, out pIdl, 0, out num3);
-                        StringBuilder builder2 = new StringBuilder(0x100);
-                        ShellApi.SHGetPathFromIDList(pIdl, builder2);
-                        ShellItem item2 = new ShellItem(sProperty);
-                        collectionDraggingContents.Add(item2);
+                        uint charsEaten = 0;
+                        ShellApi.SHParseDisplayName(sProperty, IntPtr.Zero, out pIdl, 0, out charsEaten);
+                        StringBuilder pathBuffer = new StringBuilder(0x100);
+                        ShellApi.SHGetPathFromIDList(pIdl, pathBuffer);
+                        ShellItem shellItem = new ShellItem(sProperty);
+                        collectionDraggingContents.Add(shellItem);
                       }
                     }
                   }
@@ -2964,9 +2959,9 @@ namespace urDrive.WindowsFormsControlLibrary
                   // accepted by the drop target.
                   _asyncDataObject = new AsyncDataObject("Shell IDList Array", collectionDraggingContents.BuildShellIDList());
                   StringCollection sImagefiles = new StringCollection();
-                  foreach (ShellItem item3 in collectionDraggingContents.content)
+                  foreach (ShellItem shellItem in collectionDraggingContents.content)
                   {
-                    sImagefiles.Add(item3._sPath);
+                    sImagefiles.Add(shellItem._sPath);
                   }
                   if (sImagefiles.Count > 0)
                   {
@@ -3111,11 +3106,11 @@ namespace urDrive.WindowsFormsControlLibrary
     {
       try
       {
-        bool flag = false;
+        bool changed = false;
         if (bDeselectOthers)
         {
           GetViewSource().ClearAllSelectStatus();
-          flag = true;
+          changed = true;
         }
         ViewItemBase item = GetViewSource().Get(key);
         // Repaints only when something changed; with others cleared the whole panel is repainted,
@@ -3123,10 +3118,10 @@ namespace urDrive.WindowsFormsControlLibrary
         if (!item.Selected)
         {
           item.Selected = true;
-          flag = true;
+          changed = true;
         }
           
-        if (flag && bUpdateImmediately)
+        if (changed && bUpdateImmediately)
         {
           if (bDeselectOthers)
           {
