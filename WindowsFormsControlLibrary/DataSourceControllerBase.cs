@@ -24,29 +24,29 @@ namespace urDrive.WindowsFormsControlLibrary
 
         protected void OnDataSourceCollectionChanged(object sender, System.ComponentModel.PropertyChangedEventArgs args)
         {
-            DataSourceBaseCollectionChangedEventArgs csl = args as DataSourceBaseCollectionChangedEventArgs;
-            if (csl != null)
+            DataSourceBaseCollectionChangedEventArgs collectionArgs = args as DataSourceBaseCollectionChangedEventArgs;
+            if (collectionArgs != null)
             {
                 if (args.PropertyName == "Add")
                 {
                     ViewItemBase item = null;
                     // A supplied view item is reused. Its old data item is removed from the view
                     // first, then the view item is pointed at the new one.
-                    if (csl.ViewItem != null)
+                    if (collectionArgs.ViewItem != null)
                     {
-                        _viewSource.Remove(csl.ViewItem.DataItem);
-                        csl.ViewItem.DataItem = csl.DataItem;
-                        item = csl.ViewItem;
+                        _viewSource.Remove(collectionArgs.ViewItem.DataItem);
+                        collectionArgs.ViewItem.DataItem = collectionArgs.DataItem;
+                        item = collectionArgs.ViewItem;
                     }
                     else
                     {
-                        item = CreateNewViewItem(csl.DataItem);
+                        item = CreateNewViewItem(collectionArgs.DataItem);
                     }
                     _viewSource.Add(item);
                 }
                 else if (args.PropertyName == "Remove")
                 {
-                    _viewSource.Remove(csl.DataItem);
+                    _viewSource.Remove(collectionArgs.DataItem);
                 }
                 else if (args.PropertyName == "Clear")
                 {

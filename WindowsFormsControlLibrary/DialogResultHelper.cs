@@ -23,8 +23,7 @@ namespace urDrive.WindowsFormsControlLibrary
                 // default.
                 dlg.TilteText = LocalizationWrapper.GetLocalizationText("POPUP_INFO_DEFAULT");
                 dlg.StartPosition = FormStartPosition.CenterParent;
-                DialogResult res = dlg.ShowDialog();
-                return res;
+                return dlg.ShowDialog();
             }
             catch
             {
@@ -43,8 +42,7 @@ namespace urDrive.WindowsFormsControlLibrary
                 frmSysInformation dlg = new frmSysInformation(strInfo);
                 dlg.StartPosition = FormStartPosition.CenterParent;
                 // With an owner given, CenterParent centres the dialog on h.
-                DialogResult res = dlg.ShowDialog(h);
-                return res;
+                return dlg.ShowDialog(h);
             }
             catch
             {
@@ -63,8 +61,7 @@ namespace urDrive.WindowsFormsControlLibrary
             {
                 frmSysInformation dlg = new frmSysInformation(strInfo, titleString);
                 dlg.StartPosition = FormStartPosition.CenterParent;
-                DialogResult res = dlg.ShowDialog();
-                return res;
+                return dlg.ShowDialog();
             }
             catch
             {
@@ -89,8 +86,7 @@ namespace urDrive.WindowsFormsControlLibrary
                 frmSysInformation dlg = new frmSysInformation(strInfo);
                 dlg.StartPosition = FormStartPosition.CenterParent;
                 dlg.blnNeedClose = true;
-                DialogResult res = dlg.ShowDialog();
-                return res;
+                return dlg.ShowDialog();
             }
             catch
             {
@@ -111,8 +107,7 @@ namespace urDrive.WindowsFormsControlLibrary
                 // No StartPosition is set here, so the form's own default applies.
                 frmSysQuestion dlg = new frmSysQuestion(strInfo);
                 dlg.MSGContent = strInfo;
-                DialogResult res = dlg.ShowDialog();
-                return res;
+                return dlg.ShowDialog();
             }
             catch
             {
@@ -130,8 +125,7 @@ namespace urDrive.WindowsFormsControlLibrary
             {
                 frmSysQuestion dlg = new frmSysQuestion(strInfo, titleText);
                 dlg.MSGContent = strInfo;
-                DialogResult res = dlg.ShowDialog();
-                return res;
+                return dlg.ShowDialog();
             }
             catch
             {
@@ -149,8 +143,7 @@ namespace urDrive.WindowsFormsControlLibrary
             {
 
                 frmConnectionError dlg = new frmConnectionError();
-                DialogResult res = dlg.ShowDialog();
-                return res;
+                return dlg.ShowDialog();
             }
             catch
             {
@@ -177,8 +170,7 @@ namespace urDrive.WindowsFormsControlLibrary
                  {
                 // For an optional update, the dialog's own result is returned.
                 AutoUpdateRequestDialog dlg = new AutoUpdateRequestDialog(fileSize, new_ver, isForceUpdate);
-                DialogResult res = dlg.ShowDialog();
-                return res;
+                return dlg.ShowDialog();
                  }
              }
              catch

@@ -115,12 +115,12 @@ namespace urDrive.WindowsFormsControlLibrary
         {
             // Only these two media player error codes are reported as a missing music file; any
             // other error is ignored.
-            int[] iarr = { -1072885353, -1072885294 };
+            int[] fileNotFoundErrorCodes = { -1072885353, -1072885294 };
 
             for (int i = 0; i < myPlayer.Error.errorCount; i++)
             {
                 int errorNo = myPlayer.Error[i].errorCode;
-                if (iarr[0] == errorNo || iarr[1] == errorNo)
+                if (fileNotFoundErrorCodes[0] == errorNo || fileNotFoundErrorCodes[1] == errorNo)
                 {
                     urDrive.Utility.MusicItem itemMusic = new MusicItem();
                     itemMusic.MusicName = Path.GetFileName(strMp3FullPath);

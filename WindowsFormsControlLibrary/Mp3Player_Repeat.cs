@@ -45,22 +45,22 @@ namespace urDrive.WindowsFormsControlLibrary {
             try {
                 base.OnMouseClick(e);
 
-                Mp3LoopingMode currentMode = Mp3LoopingMode.LoopingNone;
+                Mp3LoopingMode nextMode = Mp3LoopingMode.LoopingNone;
                 switch (Mp3PlayerInfo.GetInstance().GetLoopingMode()) {
                     case Mp3LoopingMode.LoopingNone:
-                        currentMode = Mp3LoopingMode.LoopingAll;
+                        nextMode = Mp3LoopingMode.LoopingAll;
                         break;
 
                     case Mp3LoopingMode.LoopingAll:
-                        currentMode = Mp3LoopingMode.LoopingOne;
+                        nextMode = Mp3LoopingMode.LoopingOne;
                         break;
 
                     case Mp3LoopingMode.LoopingOne:
-                        currentMode = Mp3LoopingMode.LoopingNone;
+                        nextMode = Mp3LoopingMode.LoopingNone;
                         break;
                 }
 
-                Mp3PlayerInfo.GetInstance().SetLoopingMode(currentMode);
+                Mp3PlayerInfo.GetInstance().SetLoopingMode(nextMode);
                 UpdateButtonImage();
             } catch {
             }

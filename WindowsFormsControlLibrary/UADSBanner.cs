@@ -19,7 +19,7 @@ namespace urDrive.WindowsFormsControlLibrary
         /// Static, so content loads are serialized across every banner instance, not only within
         /// one.
         /// </summary>
-        private static readonly Object _obj = new object();
+        private static readonly Object _bannerLoadLock = new object();
 
         public delegate void DelegateEnableTimer();
         protected Messenger mAppLevelMessenger;
@@ -161,7 +161,7 @@ namespace urDrive.WindowsFormsControlLibrary
             {
                 // lockTaken tells the finally block whether Exit is allowed, even if Enter is
                 // interrupted.
-                Monitor.Enter(UADSBanner._obj, ref lockTaken);
+                Monitor.Enter(UADSBanner._bannerLoadLock, ref lockTaken);
 
                 try
                 {
@@ -209,7 +209,7 @@ namespace urDrive.WindowsFormsControlLibrary
             }
             finally
             {
-                if (lockTaken) Monitor.Exit(UADSBanner._obj);
+                if (lockTaken) Monitor.Exit(UADSBanner._bannerLoadLock);
             }
         }
 
@@ -298,8 +298,7 @@ namespace urDrive.WindowsFormsControlLibrary
                         htBanners = this.bannerWrapper.LoadADSBannerContent();
                         if (htBanners != null && htBanners.Count > 1)
                         {
-                            DelegateEnableTimer delt = new DelegateEnableTimer(EnableTimer);
-                            this.Invoke(delt);
+                            this.Invoke(new DelegateEnableTimer(EnableTimer));
                         }
                         break;
                     }

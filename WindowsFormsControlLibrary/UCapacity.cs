@@ -117,12 +117,12 @@ namespace urDrive.WindowsFormsControlLibrary
                 double driveTotal = Convert.ToUInt64(drive.TotalSize) / byteToGb;
                 // The bar works in megabytes so Maximum and Value fit in an int. A 500 GB drive
                 // gives 512000, where bytes would overflow.
-                double driveUsed1 = Convert.ToDouble(drive.TotalSize - drive.AvailableFreeSpace) / 1024 / 1024;
-                double t = Convert.ToUInt64(drive.TotalSize) / 1024.0 / 1024.0;
+                double usedMB = Convert.ToDouble(drive.TotalSize - drive.AvailableFreeSpace) / 1024 / 1024;
+                double totalMB = Convert.ToUInt64(drive.TotalSize) / 1024.0 / 1024.0;
 
                 this.udCapacityBar.Minimum = 0;
-                this.udCapacityBar.Maximum = int.Parse(Math.Round(t).ToString());
-                this.udCapacityBar.Value = int.Parse(Math.Round(driveUsed1).ToString());
+                this.udCapacityBar.Maximum = int.Parse(Math.Round(totalMB).ToString());
+                this.udCapacityBar.Value = int.Parse(Math.Round(usedMB).ToString());
                 this.lbDetail.Text = "  " + Math.Round(driveUsed, 2).ToString("0.00") + " / " + Math.Round(driveTotal, 2).ToString("0.00") + " GB " + LocalizationWrapper.GetLocalizationText("URDRIVE_CAPACITY_USED");
 
 

@@ -301,8 +301,7 @@ namespace urDrive.WindowsFormsControlLibrary
             {
                 int nMidY = Height / 2 - 1;
                 Point p = new Point(0, nMidY);
-                Point pScreen = PointToScreen(p);
-                return pScreen;
+                return PointToScreen(p);
             }
             catch
             {

@@ -51,26 +51,26 @@ namespace urDrive.WindowsFormsControlLibrary
             e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
 
             Rectangle mainRent = this.ClientRectangle;
-            int inconst = 0;
+            int extraTabWidth = 0;
 
             // Some languages get a wider tab. "de", "ru", "ja" and "th" make the tab 130 wide, and
             // "tr" makes it 150.
             if (AppCommon.DataPool.AppConfigData.LanguageCode == "de" || AppCommon.DataPool.AppConfigData.LanguageCode == "ru" || AppCommon.DataPool.AppConfigData.LanguageCode == "ja" || AppCommon.DataPool.AppConfigData.LanguageCode == "th")
             {
-                inconst = 20;
+                extraTabWidth = 20;
             }
             else if (AppCommon.DataPool.AppConfigData.LanguageCode == "tr")
             {
-                inconst = 40;
+                extraTabWidth = 40;
             }
             else
             {
-                inconst = 0;
+                extraTabWidth = 0;
             }
 
             #region UI View Section
 
-            using (GraphicsPath titlePath = GDIHelper.CreateFavoritesGraphicsPath(mainRent, titleWidth + inconst, titleHeight, 10))
+            using (GraphicsPath titlePath = GDIHelper.CreateFavoritesGraphicsPath(mainRent, titleWidth + extraTabWidth, titleHeight, 10))
             {
                 // Clips the control to the rounded tab outline. It is rebuilt on each paint
                 // because the path follows the current size.
@@ -85,7 +85,7 @@ namespace urDrive.WindowsFormsControlLibrary
 
             // This rectangle is only set here, yet OnMouseDown hit-tests against it, so presses
             // before the first paint find it empty. With no extra width it is (5, 5, 100, 20).
-            titleRent = new Rectangle(mainRent.X + horiMargin, mainRent.Y + vertMargin + 1, titleRentWidth + inconst, titleRentHeight);
+            titleRent = new Rectangle(mainRent.X + horiMargin, mainRent.Y + vertMargin + 1, titleRentWidth + extraTabWidth, titleRentHeight);
             e.Graphics.FillPath(new SolidBrush(Color.FromArgb(150, 0, 0, 0)), GDIHelper.CreateGraphicsPath(titleRent, 5));
 
             e.Graphics.DrawImage(Resources.Favorite_tab_star, titleRent.X + 4, titleRent.Y + 2, 17, 15);

@@ -133,7 +133,7 @@ namespace urDrive.WindowsFormsControlLibrary
             linkLabelSignUp.Text = LocalizationWrapper.GetLocalizationText("LOGIN_SIGNIN");
             lbWelcome.Text = LocalizationWrapper.GetLocalizationText("URDRIVE_Head_Welcome");
 
-            //fix bug 0017887
+            // Places the welcome label so its right edge ends 3 pixels left of the head picture.
             lbWelcome.Left = picHead.Left - lbWelcome.Width - 3;
             lbWelcome.Height = 32;
             lbName.Height = 18;
@@ -226,7 +226,6 @@ namespace urDrive.WindowsFormsControlLibrary
         #region reset the mouse hand to default
         /// <summary>
         /// Change hand cursor to default if the cursor hovers over picbxHead
-        /// Bug 11307
         /// </summary>
         private void picHead_MouseEnter(object sender, EventArgs e)
         {

@@ -80,7 +80,7 @@ namespace urDrive.WindowsFormsControlLibrary
         }
         private int half_header_Y;
         private int half_header_heigh;
-        private int leftR = 7;
+        private int cornerRadius = 7;
 
         protected override void OnPaintBackground(PaintEventArgs e)
         {
@@ -100,7 +100,7 @@ namespace urDrive.WindowsFormsControlLibrary
                 _nHeaderLeft = -1;
                 nHeaderWidth += 1;
                 DrawHeaderBackground(e.Graphics, _nHeaderLeft,
-                        _nHeaderTop, nHeaderWidth, HEADER_HEIGHT, leftR,
+                        _nHeaderTop, nHeaderWidth, HEADER_HEIGHT, cornerRadius,
                         64);
 
                 DrawHeaderPanelOutline(e.Graphics, _nHeaderLeft,
@@ -179,30 +179,30 @@ namespace urDrive.WindowsFormsControlLibrary
             Pen p = null;
             Brush b2 = null;
             Pen p2 = null;
-            int leftSide1;
-            int leftSide2;
+            int topLineStartX;
+            int topLineEndX;
 
             try
             {
-                leftSide1 = x;
+                topLineStartX = x;
                 // The top edge stops where the corner arc begins, so the two meet without overlap.
-                leftSide2 = x + width - leftR;
+                topLineEndX = x + width - cornerRadius;
 
 
-                b = new LinearGradientBrush(new Point(leftSide1, y), new Point(leftSide2, y), Color.FromArgb(0x50, 0, 0, 0), Color.FromArgb(0x70, 0, 0, 0));
+                b = new LinearGradientBrush(new Point(topLineStartX, y), new Point(topLineEndX, y), Color.FromArgb(0x50, 0, 0, 0), Color.FromArgb(0x70, 0, 0, 0));
                 p = new Pen(b);
-                g.DrawLine(p, leftSide1, y, leftSide2, y);
+                g.DrawLine(p, topLineStartX, y, topLineEndX, y);
 
-                g.DrawArc(_semiPenHeaderBorderArc, new Rectangle(x + width - leftR * 2, y, leftR * 2, leftR * 2), 270, 90);
-                int leftSideOffset = y + leftR;
+                g.DrawArc(_semiPenHeaderBorderArc, new Rectangle(x + width - cornerRadius * 2, y, cornerRadius * 2, cornerRadius * 2), 270, 90);
+                int sideLineTopY = y + cornerRadius;
                 // The side lines fade from dark to fully transparent at a quarter of the control's
                 // Bottom.
-                int leftSide2Pos = this.Bottom / 4;
+                int sideLineBottomY = this.Bottom / 4;
 
-                b2 = new LinearGradientBrush(new Point(x, y), new Point(x, leftSide2Pos), Color.FromArgb(0x50, 0, 0, 0), Color.FromArgb(0, 0, 0, 0));
+                b2 = new LinearGradientBrush(new Point(x, y), new Point(x, sideLineBottomY), Color.FromArgb(0x50, 0, 0, 0), Color.FromArgb(0, 0, 0, 0));
                 p2 = new Pen(b2);
-                g.DrawLine(p2, x, leftSideOffset, x, leftSide2Pos);
-                g.DrawLine(p2, x + width, leftSideOffset, x + width, leftSide2Pos);
+                g.DrawLine(p2, x, sideLineTopY, x, sideLineBottomY);
+                g.DrawLine(p2, x + width, sideLineTopY, x + width, sideLineBottomY);
             }
             catch
             {

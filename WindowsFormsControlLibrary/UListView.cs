@@ -409,9 +409,7 @@ namespace urDrive.WindowsFormsControlLibrary
 			{
 				if (SildeShowPlay.InvokeRequired)
 				{
-					UpdateSlideShowPlayVisibilityDelegate dlgt = new UpdateSlideShowPlayVisibilityDelegate(
-						UpdateSlideShowPlayVisibility);
-					SildeShowPlay.Invoke(dlgt, new object[] { bVisible });
+					SildeShowPlay.Invoke(new UpdateSlideShowPlayVisibilityDelegate(UpdateSlideShowPlayVisibility), new object[] { bVisible });
 				}
 				else
 				{
@@ -880,7 +878,7 @@ namespace urDrive.WindowsFormsControlLibrary
 		{
 			try
 			{
-				_uListViewPanel.OnVScrollBar_Scroll((int)e.NewValue);
+				_uListViewPanel.OnVScrollBar_Scroll(e.NewValue);
 			}
 			catch
 			{ }
@@ -939,24 +937,24 @@ namespace urDrive.WindowsFormsControlLibrary
 				switch(DisplayMode)
 				{
 					case UListViewDisplayMode.Details:
-						int nLeft = _uLabelListViewTitle.Top + GetCornerRadius();
-						int nRight = _uListViewColumnHeader.Top + _uListViewColumnHeader.Height;
+						int nTop = _uLabelListViewTitle.Top + GetCornerRadius();
+						int nBottom = _uListViewColumnHeader.Top + _uListViewColumnHeader.Height;
 						g.DrawLine(_semiPenControlBorderArc,
-						           _uLabelListViewTitle.Left, nLeft,
-						           _uLabelListViewTitle.Left, nRight);
+						           _uLabelListViewTitle.Left, nTop,
+						           _uLabelListViewTitle.Left, nBottom);
 						g.DrawLine(_semiPenControlBorderArc,
-						           _uLabelListViewTitle.Left + _uLabelListViewTitle.Width - 1, nLeft,
-						           _uLabelListViewTitle.Left + _uLabelListViewTitle.Width - 1, nRight);
+						           _uLabelListViewTitle.Left + _uLabelListViewTitle.Width - 1, nTop,
+						           _uLabelListViewTitle.Left + _uLabelListViewTitle.Width - 1, nBottom);
 						break;
 					case UListViewDisplayMode.Thumbnails:
-						int nLeft2 = _uLabelListViewTitle.Top + GetCornerRadius();
-						int nRight2 = _uLabelListViewTitle.Bottom;
+						int nTop2 = _uLabelListViewTitle.Top + GetCornerRadius();
+						int nBottom2 = _uLabelListViewTitle.Bottom;
 						g.DrawLine(_semiPenControlBorderArc,
-						           _uLabelListViewTitle.Left, nLeft2,
-						           _uLabelListViewTitle.Left, nRight2);
+						           _uLabelListViewTitle.Left, nTop2,
+						           _uLabelListViewTitle.Left, nBottom2);
 						g.DrawLine(_semiPenControlBorderArc,
-						           _uLabelListViewTitle.Left + _uLabelListViewTitle.Width - 1, nLeft2,
-						           _uLabelListViewTitle.Left + _uLabelListViewTitle.Width - 1, nRight2);
+						           _uLabelListViewTitle.Left + _uLabelListViewTitle.Width - 1, nTop2,
+						           _uLabelListViewTitle.Left + _uLabelListViewTitle.Width - 1, nBottom2);
 						break;
 				}
 			}
@@ -999,27 +997,27 @@ namespace urDrive.WindowsFormsControlLibrary
 					// In Details the side lines run down to the bottom of the column header. The
 					// header sits directly under the title here.
 					case UListViewDisplayMode.Details:
-						int nLeft = _uLabelListViewTitle.Top;
-						int nLeftBound = _uLabelListViewTitle.Top + GetCornerRadius();
-						int nRight = _uListViewColumnHeader.Top + _uListViewColumnHeader.Height;
+						int nTop = _uLabelListViewTitle.Top;
+						int nTopBelowArc = _uLabelListViewTitle.Top + GetCornerRadius();
+						int nBottom = _uListViewColumnHeader.Top + _uListViewColumnHeader.Height;
 						g.DrawLine(_semiPenControlBorderArc,
-						           _uLabelListViewTitle.Left, nLeft,
-						           _uLabelListViewTitle.Left, nRight);
+						           _uLabelListViewTitle.Left, nTop,
+						           _uLabelListViewTitle.Left, nBottom);
 						g.DrawLine(_semiPenControlBorderArc,
-						           _uLabelListViewTitle.Left + _uLabelListViewTitle.Width - 1, nLeftBound,
-						           _uLabelListViewTitle.Left + _uLabelListViewTitle.Width - 1, nRight);
+						           _uLabelListViewTitle.Left + _uLabelListViewTitle.Width - 1, nTopBelowArc,
+						           _uLabelListViewTitle.Left + _uLabelListViewTitle.Width - 1, nBottom);
 						break;
 					// In Thumbnails the column header is hidden, so the side lines stop at the
 					// bottom of the title, starting one radius down from its top.
 					case UListViewDisplayMode.Thumbnails:
-						int nLeftThumbnails = _uLabelListViewTitle.Top + GetCornerRadius();
-						int nRightThumbnails = _uLabelListViewTitle.Bottom;
+						int nTopThumbnails = _uLabelListViewTitle.Top + GetCornerRadius();
+						int nBottomThumbnails = _uLabelListViewTitle.Bottom;
 						g.DrawLine(_semiPenControlBorderArc,
-						           _uLabelListViewTitle.Left, nLeftThumbnails,
-						           _uLabelListViewTitle.Left, nRightThumbnails);
+						           _uLabelListViewTitle.Left, nTopThumbnails,
+						           _uLabelListViewTitle.Left, nBottomThumbnails);
 						g.DrawLine(_semiPenControlBorderArc,
-						           _uLabelListViewTitle.Left + _uLabelListViewTitle.Width - 1, nLeftThumbnails,
-						           _uLabelListViewTitle.Left + _uLabelListViewTitle.Width - 1, nRightThumbnails);
+						           _uLabelListViewTitle.Left + _uLabelListViewTitle.Width - 1, nTopThumbnails,
+						           _uLabelListViewTitle.Left + _uLabelListViewTitle.Width - 1, nBottomThumbnails);
 						break;
 				}
 			}
@@ -1259,11 +1257,10 @@ namespace urDrive.WindowsFormsControlLibrary
 					// another thread blocks until it is done.
 					if (_uListViewPanel.InvokeRequired)
 					{
-						MethodInvoker mi = new MethodInvoker( () =>
+						_uListViewPanel.Invoke(new MethodInvoker( () =>
 						{
 							_uListViewPanel.ActivateItemRenameTextBox(tb, colDesc, sInitialText);
-						});
-						_uListViewPanel.Invoke(mi);
+						}));
 					}
 					else
 					{

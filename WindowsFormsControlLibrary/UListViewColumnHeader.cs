@@ -525,19 +525,19 @@ namespace urDrive.WindowsFormsControlLibrary
 							{
 								UListViewColumnDescriptor columnDescriptor = ExtendedProperties.ColumnDescriptors[i];
 
-								int nColumnWidth = nLeftWidths + columnDescriptor.Width;
+								int nColumnRight = nLeftWidths + columnDescriptor.Width;
 								
 								// The divider hit zone is 3 pixels wide, centered on the column's
 								// right edge.
 								if (columnDescriptor.Resizable &&
-									(e.X >= nColumnWidth - 1 && e.X <= nColumnWidth + 1))
+									(e.X >= nColumnRight - 1 && e.X <= nColumnRight + 1))
 								{
 									this.Cursor = Cursors.SizeWE;
 									_nResizedColumn = i;
 									break;
 								}
 
-								nLeftWidths = nColumnWidth;
+								nLeftWidths = nColumnRight;
 							}
 
 						}

@@ -254,16 +254,16 @@ namespace urDrive.WindowsFormsControlLibrary
 
                 // Example: ColorComponent_A = 200 gives an alpha of 120.
                 int nAlpha = (int)((double)ColorComponent_A * 0.6);
-                Brush bWhite = new SolidBrush(Color.FromArgb(nAlpha, 0, 0, 0));
-                g.FillPath(bWhite, outline);
+                Brush topBrush = new SolidBrush(Color.FromArgb(nAlpha, 0, 0, 0));
+                g.FillPath(topBrush, outline);
 
                 // The gradient runs at 90°, downward from alpha 96 to fully transparent. It starts
                 // one pixel above mid and spans the control's full Height.
-                using (Brush topHalfBrush = new LinearGradientBrush(new Rectangle(0, (int)mid - 1, this.Width, this.Height),
+                using (Brush bottomHalfBrush = new LinearGradientBrush(new Rectangle(0, (int)mid - 1, this.Width, this.Height),
                     Color.FromArgb(96, 0, 0, 0),
                     Color.FromArgb(0, 0, 0, 0),
                     90f))
-                    g.FillPath(topHalfBrush, outline2);
+                    g.FillPath(bottomHalfBrush, outline2);
             }
             catch { }
             finally

@@ -512,7 +512,7 @@ namespace urDrive.WindowsFormsControlLibrary
         }
 
 
-        private int _volumeLength = 50;
+        private int _volume = 50;
 
         /// <summary>
         /// Updates only the speaker control and its icon; call UpdateMp3PlayerVolume to apply the
@@ -520,11 +520,11 @@ namespace urDrive.WindowsFormsControlLibrary
         /// </summary>
         public int Volume
         {
-            get { return _volumeLength; }
+            get { return _volume; }
             set
             {
-                _volumeLength = value;
-                mp3Player_Speaker1.Volume = _volumeLength;
+                _volume = value;
+                mp3Player_Speaker1.Volume = _volume;
                 mp3Player_Speaker1.UpdateSpeakerImageByVolume(false);
             }
         }

@@ -126,8 +126,7 @@ namespace urDrive.WindowsFormsControlLibrary
 
 		public bool TakeFocus()
 		{
-			bool result=this.Focus();
-			return result;
+			return this.Focus();
 		}
 
 		#endregion

@@ -174,8 +174,8 @@ namespace urDrive.WindowsFormsControlLibrary
                     {
                         foreach (string fileName in fileList)
                         {
-                            DirectoryInfo destDirInfo = new DirectoryInfo(fileName);
-                            if (destDirInfo.Exists)
+                            DirectoryInfo droppedDirInfo = new DirectoryInfo(fileName);
+                            if (droppedDirInfo.Exists)
                             {
                                 AppCommon.mAppLevelMessenger.NotifyColleagues("URDRIVE_DRAGFOLDER_MYFILESMODULES", fileName);
                             }

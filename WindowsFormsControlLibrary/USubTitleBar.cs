@@ -175,8 +175,7 @@ namespace urDrive.WindowsFormsControlLibrary
         /// </summary>
         public void OnMessageNotification(string message, object args)
         {
-            string messageName =message;
-            switch (messageName)
+            switch (message)
             {
                case "ClearSearchBox":
                     try

@@ -202,9 +202,9 @@ namespace urDrive.WindowsFormsControlLibrary
                     if (mp3Files.Count > 0)
                     {
 
-                        urDrive.Utility.FileManagerBase fw = new urDrive.Utility.FileManager();
-                        fw.AfterCompleteDragDropEvent += new urDrive.Utility.FileManagerBase.AfterCompleteDragDropDelegate(fileManagerBase_AfterCompleteDragDropEvent);
-                        fw.DoDragDrop(urDrive.Utility.Constants.strurDriveMyMusicFullPath, mp3Files.ToArray(), this.Handle);
+                        urDrive.Utility.FileManagerBase fileManager = new urDrive.Utility.FileManager();
+                        fileManager.AfterCompleteDragDropEvent += new urDrive.Utility.FileManagerBase.AfterCompleteDragDropDelegate(fileManagerBase_AfterCompleteDragDropEvent);
+                        fileManager.DoDragDrop(urDrive.Utility.Constants.strurDriveMyMusicFullPath, mp3Files.ToArray(), this.Handle);
                     }
                     else
                     {
@@ -236,8 +236,8 @@ namespace urDrive.WindowsFormsControlLibrary
                     if (destinationPath != null && Directory.Exists(destinationPath))
                     {
                         this.Focus();
-                        urDrive.Utility.FileManagerBase fw = new urDrive.Utility.FileManager();
-                        fw.DoDragDrop(destinationPath, sourceFiles, this.Handle);
+                        urDrive.Utility.FileManagerBase fileManager = new urDrive.Utility.FileManager();
+                        fileManager.DoDragDrop(destinationPath, sourceFiles, this.Handle);
                     }
                 }
                 this.udTreeView.Focus();
@@ -340,7 +340,7 @@ namespace urDrive.WindowsFormsControlLibrary
                 {
                     // The object carries both a shell ID list and a plain file-drop list, so
                     // targets that read either format can take the drop.
-                    _asyncDataObject = new AsyncDataObject("Shell IDList Array", shellItemCollection.BuildShellIDList() as System.Object);
+                    _asyncDataObject = new AsyncDataObject("Shell IDList Array", shellItemCollection.BuildShellIDList());
 
                     StringCollection paths = new System.Collections.Specialized.StringCollection();
 

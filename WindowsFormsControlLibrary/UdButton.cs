@@ -41,7 +41,7 @@ namespace urDrive.WindowsFormsControlLibrary
 
         private BackgroundColorStyle _BackgroundColorStyle;
         private int _Radius = 5;
-        private EventHandler bh;//OnSizeReChanged事件
+        private EventHandler sizeReChanged;//OnSizeReChanged事件
         //宽度是否自动扩展
         private Boolean _blnNeedExtendAutoMatic;
         /// <summary>
@@ -56,25 +56,25 @@ namespace urDrive.WindowsFormsControlLibrary
             // Lock-free add: retries the swap until no other thread has changed the handler list
             // in between.
             add{   
-                EventHandler eventHandler = this.bh;   
+                EventHandler eventHandler = this.sizeReChanged;   
                 EventHandler eventHandler2;   
                 do
                 {   
                     eventHandler2 = eventHandler;   
                     EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);   
-                    eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.bh, value2, eventHandler2);   
+                    eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.sizeReChanged, value2, eventHandler2);   
                 }   
                 while (eventHandler != eventHandler2);   
             }   
             // Same compare-and-retry loop as add, with the handler taken out of the list.
             remove{   
-                EventHandler eventHandler = this.bh;   
+                EventHandler eventHandler = this.sizeReChanged;   
                 EventHandler eventHandler2;   
                 do
                 {  
                     eventHandler2 = eventHandler;   
                     EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);   
-                    eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.bh, value2, eventHandler2);   
+                    eventHandler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref this.sizeReChanged, value2, eventHandler2);   
                 }   
                 while (eventHandler != eventHandler2);   
         }   
@@ -137,8 +137,8 @@ namespace urDrive.WindowsFormsControlLibrary
                     this.Width = width < 70 ? 70 : width;
                
                 // Raised only after a width change, so listeners can relayout.
-                if (bh != null)
-                    this.bh(sender, e);
+                if (sizeReChanged != null)
+                    this.sizeReChanged(sender, e);
             }
         }
         #endregion   

@@ -124,12 +124,12 @@ namespace urDrive.WindowsFormsControlLibrary
         /// Only acts when NeedExtendAutoMatic is set and the text is non-empty. Otherwise the width
         /// is left as it is.
         /// </summary>
-        private void UdButton_TextChanged(string OnchangeText)
+        private void FitToText(string text)
         {
-            if (this._blnNeedExtendAutoMatic && !string.IsNullOrEmpty(OnchangeText))
+            if (this._blnNeedExtendAutoMatic && !string.IsNullOrEmpty(text))
             {
                 Size mySize = this.pictureBox_mid.Size;
-                mySize = TextRenderer.MeasureText(OnchangeText, this.TextFont, mySize, TextFormatFlags.Default);
+                mySize = TextRenderer.MeasureText(text, this.TextFont, mySize, TextFormatFlags.Default);
 
                 // Grows by exactly the shortfall. Text measured at 90 px in a 74 px middle makes
                 // the button 106 + 16 = 122 wide, and the middle becomes 90.
@@ -201,7 +201,7 @@ namespace urDrive.WindowsFormsControlLibrary
                 // set.
                 this.pictureBox_mid.Text = value;
                 
-                this.UdButton_TextChanged(value);
+                this.FitToText(value);
                 
                 this.Refresh();
             }

@@ -61,7 +61,7 @@ namespace urDrive.WindowsFormsControlLibrary
             this.Font = new Font("Arial", 8.25F);
             this.Name = "UdEULATitleBar";
             this.Size = new Size(792, 48);
-            this.Load += new System.EventHandler(this.UdMainTitleBar_Load);
+            this.Load += new System.EventHandler(this.UdEULATitleBar_Load);
             ((System.ComponentModel.ISupportInitialize)(this.picLogo)).EndInit();
             this.ResumeLayout(false);
 
@@ -134,7 +134,7 @@ namespace urDrive.WindowsFormsControlLibrary
         /// <summary>
         /// isNeedIcon is read only here, so it must be set before Load fires.
         /// </summary>
-        private void UdMainTitleBar_Load(object sender, System.EventArgs e)
+        private void UdEULATitleBar_Load(object sender, System.EventArgs e)
         {
             if (isNeedIcon)
             {

@@ -63,8 +63,7 @@ namespace urDrive.WindowsFormsControlLibrary
 
         public bool TakeFocus()
         {
-            bool boolResult = this.Focus();
-            return boolResult;
+            return this.Focus();
         }
     }
 }

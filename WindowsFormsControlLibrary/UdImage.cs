@@ -124,7 +124,7 @@ namespace urDrive.WindowsFormsControlLibrary
 					var fileSize = file.Length;
 					Image img = Image.FromStream(fs);
 					// Decoded photos are downscaled right away with ScaleByPercent at 20%.
-					this._Img = ScaleByPercent((Image)img, 20);
+					this._Img = ScaleByPercent(img, 20);
 					img.Dispose();
 					fs.Close();
 					fs.Dispose();
@@ -238,11 +238,11 @@ namespace urDrive.WindowsFormsControlLibrary
 
 			// This ratio is an integer percentage and is truncated. For a 400x300 preview on an
 			// 800x600 form it is 50, so a 1000x800 image becomes 500x400.
-			int previewImgHeight = previewSize.Height * 100 / mainFormSize.Height;
-			int previewImgWidth = previewSize.Width * 100 / mainFormSize.Width;
+			int heightPercent = previewSize.Height * 100 / mainFormSize.Height;
+			int widthPercent = previewSize.Width * 100 / mainFormSize.Width;
 
-			int width = _Img.Width * previewImgWidth / 100;
-			int height = _Img.Height * previewImgHeight / 100;
+			int width = _Img.Width * widthPercent / 100;
+			int height = _Img.Height * heightPercent / 100;
 
 			try
 			{
@@ -378,9 +378,9 @@ namespace urDrive.WindowsFormsControlLibrary
 		{
 			if (this._Selected)
 			{
-				int interval = 3;
+				int borderWidth = 3;
 
-				Pen p = new Pen(Color.FromArgb(255, 222, 0), interval);
+				Pen p = new Pen(Color.FromArgb(255, 222, 0), borderWidth);
 				// Subtracting 1 keeps the right and bottom edges of the stroke inside the client
 				// area.
 				int width = this.ClientRectangle.Width - 1, height = this.ClientRectangle.Height - 1;
@@ -393,12 +393,12 @@ namespace urDrive.WindowsFormsControlLibrary
 				{
 					// The rounded style draws the image inset by the pen width before stroking the
 					// radius-4 path.
-					g.DrawImage(img, interval, interval, this.Width - interval, this.Height - interval);
+					g.DrawImage(img, borderWidth, borderWidth, this.Width - borderWidth, this.Height - borderWidth);
 					GraphicsPath path = urDrive.Utility.GDIHelper.CreateGraphicsPath(this.ClientRectangle.X, this.ClientRectangle.Y, width, height, 4);
 					g.DrawPath(p, path);
 				}
 				// The image is drawn inside the border so the selection stroke frames it.
-				g.DrawImage(img, interval - 1, interval - 1, width - interval, height - interval);
+				g.DrawImage(img, borderWidth - 1, borderWidth - 1, width - borderWidth, height - borderWidth);
 			}
 			else
 			{

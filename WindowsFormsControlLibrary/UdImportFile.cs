@@ -75,8 +75,7 @@ namespace urDrive.WindowsFormsControlLibrary
 
         public bool TakeFocus()
         {
-            bool bret = Focus();
-            return bret;
+            return Focus();
         }
 
         /// <summary>

@@ -311,8 +311,7 @@ namespace urDrive.WindowsFormsControlLibrary
         {
             get
             {
-                Point myPoint = new Point(this.uHead1.Left, this.Bottom);
-                return myPoint;
+                return new Point(this.uHead1.Left, this.Bottom);
             }
         }
         #endregion

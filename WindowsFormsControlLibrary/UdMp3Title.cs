@@ -13,10 +13,10 @@ namespace urDrive.WindowsFormsControlLibrary
         private string _songTitle = string.Empty;
         private bool _blnLoadedTitle;
         private float paintX;
-        private PointF p;
-        private string temp;
+        private PointF textPosition;
+        private string lastTitle;
         private Graphics g;
-        private SizeF s;
+        private SizeF titleSize;
         private Color c = Color.Transparent;
         private Font font = new Font("Arial", 7.9f);
 
@@ -28,7 +28,7 @@ namespace urDrive.WindowsFormsControlLibrary
             this._timer.Interval = 50;
             this._timer.Tick += new EventHandler(this._timer_Tick);
             // The control's default width at this point; the scroll position actually starts from
-            // p, which the first tick sets to the width.
+            // textPosition, which the first tick sets to the width.
             this.paintX = base.Width;
             this._songTitle = "Song Title: unknown - Artist: unknown - Album: unknown";
             this._timer.Start();
@@ -66,23 +66,23 @@ namespace urDrive.WindowsFormsControlLibrary
             try
             {
                 this.g = base.CreateGraphics();
-                this.s = this.g.MeasureString(this._songTitle, this.font);
+                this.titleSize = this.g.MeasureString(this._songTitle, this.font);
                 // A changed title restarts the scroll at the right edge instead of continuing from
                 // the old position.
-                if (this.temp != this._songTitle)
+                if (this.lastTitle != this._songTitle)
                 {
-                    this.p = new PointF((float)base.Size.Width, 1f);
-                    this.temp = this._songTitle;
+                    this.textPosition = new PointF((float)base.Size.Width, 1f);
+                    this.lastTitle = this._songTitle;
                 }
                 else
                 {
-                    this.p = new PointF(this.p.X - 1f, 1f);
+                    this.textPosition = new PointF(this.textPosition.X - 1f, 1f);
                 }
                 // Once the text's right end has passed the left edge, it starts again from the
                 // right; for a 200-pixel-wide title that happens at X = -200.
-                if (this.p.X <= -this.s.Width)
+                if (this.textPosition.X <= -this.titleSize.Width)
                 {
-                    this.p = new PointF((float)base.Size.Width, 1f);
+                    this.textPosition = new PointF((float)base.Size.Width, 1f);
                 }
                 this.g.Dispose();
                 this.Invalidate();
@@ -95,7 +95,7 @@ namespace urDrive.WindowsFormsControlLibrary
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            e.Graphics.DrawString(this._songTitle, this.font, new SolidBrush(base.ForeColor), this.p);
+            e.Graphics.DrawString(this._songTitle, this.font, new SolidBrush(base.ForeColor), this.textPosition);
         }
         protected override void Dispose(bool disposing)
         {

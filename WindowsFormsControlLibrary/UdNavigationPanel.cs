@@ -229,12 +229,12 @@ namespace urDrive.WindowsFormsControlLibrary
         {
             base.OnPaint(e);
 
-            DrawIcon();
+            ComputeIconPosition();
 
             DrawCaption(e.Graphics);
         }
 
-        private void DrawIcon()
+        private void ComputeIconPosition()
         {
             iconPostionX = 0;
             iconPostionY = 0;
@@ -415,14 +415,14 @@ namespace urDrive.WindowsFormsControlLibrary
         /// </summary>
         public int CompareTo(object obj)
         {
-            UdNavigationPanel test = obj as UdNavigationPanel;
+            UdNavigationPanel other = obj as UdNavigationPanel;
 
-            if (test == null)
+            if (other == null)
             {
                 throw new ArgumentException();
             }
 
-            return this.Index.CompareTo(test.Index);
+            return this.Index.CompareTo(other.Index);
         }
     }
 }

@@ -106,9 +106,7 @@ namespace urDrive.WindowsFormsControlLibrary
         }
         public bool TakeFocus()
         {
-            bool takeFocus;
-            takeFocus = this.Focus();
-            return takeFocus;
+            return this.Focus();
         }
         #endregion override events
 

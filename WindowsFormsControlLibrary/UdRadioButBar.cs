@@ -115,13 +115,13 @@ namespace urDrive.WindowsFormsControlLibrary
         private GraphicsPath CreateGraphicsPath(int x, int y, int width, int height, int radius)
         {
             GraphicsPath path = new GraphicsPath();
-            path.AddLine((int)(x + radius), y, (int)((x + width) - (radius * 2)), y);
-            path.AddArc((int)(x + width) - (radius * 2), y, radius * 2, radius * 2, 270f, 90f);
-            path.AddLine(x + width, y + radius, x + width, (int)((y + height) - (radius * 2)));
-            path.AddArc((int)(x + width) - (radius * 2), (int)(y + height) - (radius * 2), radius * 2, radius * 2, 0f, 90f);
-            path.AddLine((int)((x + width) - (radius * 2)), y + height, (int)(x + radius), y + height);
-            path.AddArc(x, (int)(y + height) - (radius * 2), radius * 2, radius * 2, 90f, 90f);
-            path.AddLine(x, (int)(y + height) - (radius * 2), x, (int)(y + radius));
+            path.AddLine(x + radius, y, (x + width) - (radius * 2), y);
+            path.AddArc((x + width) - (radius * 2), y, radius * 2, radius * 2, 270f, 90f);
+            path.AddLine(x + width, y + radius, x + width, (y + height) - (radius * 2));
+            path.AddArc((x + width) - (radius * 2), (y + height) - (radius * 2), radius * 2, radius * 2, 0f, 90f);
+            path.AddLine((x + width) - (radius * 2), y + height, x + radius, y + height);
+            path.AddArc(x, (y + height) - (radius * 2), radius * 2, radius * 2, 90f, 90f);
+            path.AddLine(x, (y + height) - (radius * 2), x, y + radius);
             path.AddArc(x, y, radius * 2, radius * 2, 180f, 90f);
             path.CloseFigure();
             return path;

@@ -203,16 +203,16 @@ namespace urDrive.WindowsFormsControlLibrary
                 g.DrawLine(roundPen, iHorizontalTop, iBottom, iHorizontalBottom + radius, iBottom);
 
                 // Left border
-                g.DrawArc(roundPen, iLeft, iTop, (float)(radius * 2), (float)(radius * 2), 180, 90);
+                g.DrawArc(roundPen, iLeft, iTop, radius * 2, radius * 2, 180, 90);
 
                 // Right border
-                g.DrawArc(roundPen, iHorizontalBottom, iTop, (float)(radius * 2), (float)(radius * 2), 270, 90);
+                g.DrawArc(roundPen, iHorizontalBottom, iTop, radius * 2, radius * 2, 270, 90);
 
                 // Left border
-                g.DrawArc(roundPen, iLeft, iVerticalBottom, (float)(radius * 2), (float)(radius * 2), 90, 90);
+                g.DrawArc(roundPen, iLeft, iVerticalBottom, radius * 2, radius * 2, 90, 90);
 
                 // Right border
-                g.DrawArc(roundPen, iHorizontalBottom, iVerticalBottom, (float)(radius * 2), (float)(radius * 2), 0, 90);
+                g.DrawArc(roundPen, iHorizontalBottom, iVerticalBottom, radius * 2, radius * 2, 0, 90);
 
                 // Left border
                 g.DrawLine(roundPen, iLeft, iVerticalTop, iLeft, iVerticalBottom + radius);

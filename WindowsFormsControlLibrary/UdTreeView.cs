@@ -733,7 +733,7 @@ namespace urDrive.WindowsFormsControlLibrary
                                     }
                                 }
                                 
-                                Win32API.LockWindowUpdate(new IntPtr(0));
+                                Win32API.LockWindowUpdate(IntPtr.Zero);
 
                                 this.UpdateTreeView(); 
                             }
@@ -1149,8 +1149,8 @@ namespace urDrive.WindowsFormsControlLibrary
         protected override void WndProc(ref System.Windows.Forms.Message m)
         {
             base.WndProc(ref m);
-            Win32API.ShowScrollBar(this.Handle, 0, false);
-            Win32API.ShowScrollBar(this.Handle, 1, false);
+            Win32API.ShowScrollBar(this.Handle, SB_HORZ, false);
+            Win32API.ShowScrollBar(this.Handle, SB_VERT, false);
             // On WM_PAINT the tree is captured into myBitmap only when something marked the cache
             // stale, and an alpha-blended copy is then handed to the overlay picture box. Handlers
             // that change the look must clear myUpToDate or the overlay keeps showing the old
@@ -1225,8 +1225,7 @@ namespace urDrive.WindowsFormsControlLibrary
                 MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0);
 
                 OnMouseDoubleClick(e);
-                EventArgs e1 = new EventArgs();
-                OnDoubleClick(e1); 
+                OnDoubleClick(new EventArgs()); 
                 OnMouseClick(e); 
             }
             else if (m.Msg == WM_MOUSEMOVE)
@@ -1250,8 +1249,8 @@ namespace urDrive.WindowsFormsControlLibrary
                     ptMouseClicked.Y = ptMouseClicked.Y + 20;
                     this.ptToolTips = ptMouseClicked;
                     this.strToolTips = nod.Text; 
-                    // Hovering starts a one-second timer whose Tick counts Interval up. Leaving
-                    // every node resets Interval to 0, so the tooltip appears only after several
+                    // Hovering starts a one-second timer whose Tick counts hoverTicks up. Leaving
+                    // every node resets hoverTicks to 0, so the tooltip appears only after several
                     // ticks on a node.
                     myTimer1.Start();
                 }
@@ -1260,32 +1259,32 @@ namespace urDrive.WindowsFormsControlLibrary
                     myTimer1.Stop();
                     this.strToolTips = string.Empty; 
                     this.ptToolTips = Point.Empty; 
-                    Interval = 0; 
+                    hoverTicks = 0; 
                     toolTip1.Hide(this); 
                 }
             }
-            int nPosMin = 0, nPosMax = 0, hPosMin = 0, hPosMax = 0;
-            Win32API.GetScrollRange(this.Handle, SB_HORZ, out nPosMin, out nPosMax);
+            int horzPosMin = 0, horzPosMax = 0, vertPosMin = 0, vertPosMax = 0;
+            Win32API.GetScrollRange(this.Handle, SB_HORZ, out horzPosMin, out horzPosMax);
 
-            Win32API.GetScrollRange(this.Handle, SB_VERT, out hPosMin, out hPosMax);//设置滚动条的值
+            Win32API.GetScrollRange(this.Handle, SB_VERT, out vertPosMin, out vertPosMax);//设置滚动条的值
 
 
             // The external scroll bars are updated only when either native scroll maximum changes.
-            // This keeps them from being rebuilt on every message. SB_HORZ fills nPos* and SB_VERT
-            // fills hPos*, so the names are crossed.
-            if (hPosMax != this._verticalScrollMaxValue || nPosMax != this._horizontalScrollMaxValue)
+            // This keeps them from being rebuilt on every message. SB_HORZ fills horzPos* and
+            // SB_VERT fills vertPos*.
+            if (vertPosMax != this._verticalScrollMaxValue || horzPosMax != this._horizontalScrollMaxValue)
             {
                 if (_verticalScrollBar != null)
                 {
                     _verticalScrollBar.UpdateScrollBar(this.Handle);
                     _verticalScrollBar.Height = Height;
                 }
-                _verticalScrollMaxValue = hPosMax;
+                _verticalScrollMaxValue = vertPosMax;
                 if (_horizontalScrollBar != null)
                 {
                     _horizontalScrollBar.UpdateScrollBar(this.Handle);
                 }
-                _horizontalScrollMaxValue = nPosMax;
+                _horizontalScrollMaxValue = horzPosMax;
             }
         }
         protected override void OnBeforeLabelEdit(NodeLabelEditEventArgs e)
@@ -1543,8 +1542,8 @@ namespace urDrive.WindowsFormsControlLibrary
         #region "Miscellaneous Events"
         private void myTimer1_Tick(object sender, System.EventArgs e)
         {
-            Interval++; 
-            if (Interval > 2 && !string.IsNullOrEmpty(this.strToolTips) && !this.ptToolTips.IsEmpty)
+            hoverTicks++; 
+            if (hoverTicks > 2 && !string.IsNullOrEmpty(this.strToolTips) && !this.ptToolTips.IsEmpty)
             {
                 myTimer1.Stop(); 
                 this.toolTip1.Show(this.strToolTips, this, ptToolTips, 2000);
@@ -1575,7 +1574,7 @@ namespace urDrive.WindowsFormsControlLibrary
         #endregion "Miscellaneous Events"
         private String strToolTips = string.Empty;
         private Point ptToolTips = Point.Empty;
-        int Interval = 0; 
+        int hoverTicks = 0; 
         #region Enum
         enum FileWatcherType
         {
@@ -1706,8 +1705,8 @@ namespace urDrive.WindowsFormsControlLibrary
             {
                 this.lbTreeNodeEditor.ValidText = false;
                 e.KeyChar = (char)Keys.Escape;
-                string strSpecialCharacters = LocalizationWrapper.GetLocalizationText("PRM_URDRIVE_ILLEGALCHARACTER");
-                DialogResultHelper.SysInformation(strSpecialCharacters); 
+                string strIllegalCharMessage = LocalizationWrapper.GetLocalizationText("PRM_URDRIVE_ILLEGALCHARACTER");
+                DialogResultHelper.SysInformation(strIllegalCharMessage); 
                 // Once the message is answered the editor takes the focus back. It is also made
                 // the form's active control, the one the window's activation focuses (else the
                 // screen that holds the tree, and the edit would end).
@@ -1780,8 +1779,8 @@ namespace urDrive.WindowsFormsControlLibrary
             {
                 if (AppCommon.DataPool.lstSpecialCharacters.Contains(charTemp.ToString()))
                 {
-                     String strSpecialCharacters = LocalizationWrapper.GetLocalizationText("PRM_URDRIVE_ILLEGALCHARACTER");
-                     DialogResultHelper.SysInformation(strSpecialCharacters);
+                     String strIllegalCharMessage = LocalizationWrapper.GetLocalizationText("PRM_URDRIVE_ILLEGALCHARACTER");
+                     DialogResultHelper.SysInformation(strIllegalCharMessage);
                      isValidationSuccess = false;
                     this.lbTreeNodeEditor.Text = string.Empty; 
                     break; 
@@ -1966,7 +1965,7 @@ namespace urDrive.WindowsFormsControlLibrary
             if (list != null && list.Count > 0)
             {
                 string nameTemp = string.Empty; 
-                string strSpecialNodeNamePrifex = string.Empty; 
+                string strNodeName = string.Empty; 
                 object obj = null;
                 int number = -1;
                 string prefixStringOriginal="";
@@ -1974,21 +1973,21 @@ namespace urDrive.WindowsFormsControlLibrary
                 for (int i = 0; i < list.Count; i++)
                 {
                     number = -1;
-                    strSpecialNodeNamePrifex = ((TreeNode)list[i]).Name; 
+                    strNodeName = ((TreeNode)list[i]).Name; 
 					int xPosStart=-1;
 					int xPosEnd=-1;
-						xPosStart = strSpecialNodeNamePrifex.IndexOf('(');
-						xPosEnd = strSpecialNodeNamePrifex.LastIndexOf(')');
+						xPosStart = strNodeName.IndexOf('(');
+						xPosEnd = strNodeName.LastIndexOf(')');
 						if(xPosStart > -1 && xPosEnd > -1)
 						{
-	                        int.TryParse(strSpecialNodeNamePrifex.Substring(xPosStart + 1, xPosEnd - xPosStart -1), out number); 
+	                        int.TryParse(strNodeName.Substring(xPosStart + 1, xPosEnd - xPosStart -1), out number); 
 							// This assumes a space before '(', as in "Name (2)"; a name starting
 							// with '(' has an empty prefix.
-							prefixStringOriginal =strSpecialNodeNamePrifex.Substring(0, Math.Max(0, xPosStart-1));
+							prefixStringOriginal =strNodeName.Substring(0, Math.Max(0, xPosStart-1));
 						}
 						else
 						{
-							prefixStringOriginal = strSpecialNodeNamePrifex;
+							prefixStringOriginal = strNodeName;
 						}
                     for (int j = i + 1; j < list.Count; j++)
                     {
@@ -2207,7 +2206,7 @@ namespace urDrive.WindowsFormsControlLibrary
         {
             try
             {
-                Brush Bk = mySolidFontBrush;
+                Brush textBrush = mySolidFontBrush;
                 // Selected nodes are drawn white on a near-black fill. TreeNodeData nodes with
                 // Highlight "True" also use the white text brush.
                 if (e.Node.IsSelected && !string.IsNullOrEmpty(e.Node.Text))
@@ -2216,7 +2215,7 @@ namespace urDrive.WindowsFormsControlLibrary
                     path0.AddRectangle(e.Bounds);
                     e.Graphics.FillPath(mySelectedTreeNodeBackgroundBrush, path0);
 
-                    Bk = mySolidWhiteBrush;
+                    textBrush = mySolidWhiteBrush;
                 }
                 else
                 {
@@ -2229,7 +2228,7 @@ namespace urDrive.WindowsFormsControlLibrary
                     TreeNodeData ndInfo = e.Node.Tag as TreeNodeData;
                     if (ndInfo != null && "True".Equals(ndInfo.Highlight))
                     {
-                        Bk = mySolidWhiteBrush;
+                        textBrush = mySolidWhiteBrush;
                     }
                 }
                 // The expand glyph is drawn 10 pixels left of the label as a 7×7 box. It appears
@@ -2245,7 +2244,7 @@ namespace urDrive.WindowsFormsControlLibrary
                 }
                 Font f = e.Node.NodeFont == null ? this.Font : e.Node.NodeFont;
 
-                e.Graphics.DrawString(e.Node.Text, f, Bk, e.Node.Bounds.Location.X, e.Node.Bounds.Location.Y + 1);
+                e.Graphics.DrawString(e.Node.Text, f, textBrush, e.Node.Bounds.Location.X, e.Node.Bounds.Location.Y + 1);
                 if (e.Node.Name == "Downloads")
                 {
                     if (AppCommon.DownloadingCounter > 0)

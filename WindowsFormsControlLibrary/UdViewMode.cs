@@ -106,8 +106,7 @@ namespace urDrive.WindowsFormsControlLibrary
 
         public bool TakeFocus()
         {
-            bool ret = this.Focus();
-            return ret;
+            return this.Focus();
         }
     }
 }

@@ -667,7 +667,7 @@ namespace urDrive.WindowsFormsControlLibrary
                                         // A hit on the current item falls back to the item just
                                         // before it, e.g. index 2 matching the current item gives
                                         // index 1.
-                                        returnViewItem = (ViewItemBase)lstUpperItems[lstUpperItems.Count - 1];
+                                        returnViewItem = lstUpperItems[lstUpperItems.Count - 1];
                                         break;
                                     }
                                     // This is reached only when the hit is at index 0 and is the

@@ -94,11 +94,11 @@ namespace urDrive.WindowsFormsControlLibrary
             var mygraphic=Graphics.FromHwnd(this.radLabel1.Handle);
             // Pixel height is line count times font height, e.g. 3 lines at 14 give 42, raised to
             // 51.
-            var line = AppCommon.GetStringLines(this.MSGContent, mygraphic, this.radLabel1.Font, this.radLabel1.Width) * this.radLabel1.Font.Height;
-            if (line < 51) line = 51;
+            var textHeight = AppCommon.GetStringLines(this.MSGContent, mygraphic, this.radLabel1.Font, this.radLabel1.Width) * this.radLabel1.Font.Height;
+            if (textHeight < 51) textHeight = 51;
             // Setting Height raises Resize and setting Text raises TextChanged, so the form ends
             // at label height plus 74, e.g. 69 + 74 = 143.
-            this.radLabel1.Height = line + 18;
+            this.radLabel1.Height = textHeight + 18;
             radLabel1.Text = this.MSGContent;
             this.btnOk.Text = "Ok";
             if (this._blnNeedClose) { this.timer1.Enabled = true; }

@@ -469,8 +469,8 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
             {
                 _myClickLock.WaitOne();
 
-                int currentIndex = this.GetIndex(isNext, _currentImgOnShowIndex);
-                String nextFilePath = _myImageFileList[currentIndex];
+                int nextIndex = this.GetIndex(isNext, _currentImgOnShowIndex);
+                String nextFilePath = _myImageFileList[nextIndex];
 
                 ImageElement tempImage = new ImageElement(nextFilePath);
 
@@ -493,7 +493,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                             // The end-check result is passed on as its integer value.
                             if (_myImageFactory.PrePareImageElement(isNext, CurrentImgOnShow, ref tempImage, (int)cheStatus))
                             {
-                                _currentImgOnShowIndex = currentIndex;
+                                _currentImgOnShowIndex = nextIndex;
                                 CurrentImgOnShow = tempImage;
 
                                 _myImageFactory.AssignTask(tempImage);
@@ -1005,10 +1005,10 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                     // The event carries a thumbnail of the preload bitmap with the rotated flag
                     // set.
                     Image img = Thumbnail(_currentImageInstance.Backimage);
-                    OnShowImgStatusChangeEventArgs myImageCompletedEventArgs = new OnShowImgStatusChangeEventArgs(img, false, true);
+                    OnShowImgStatusChangeEventArgs rotatedArgs = new OnShowImgStatusChangeEventArgs(img, false, true);
                     if (OnCurrentOnShowImgStatusChange != null)
                     {
-                        OnCurrentOnShowImgStatusChange(this, myImageCompletedEventArgs);
+                        OnCurrentOnShowImgStatusChange(this, rotatedArgs);
                     }
                     if (_IsFullScreen)
                     {
@@ -1137,15 +1137,15 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 }
 
                 Size newImgSize = new Size(Convert.ToInt32(newWidth), Convert.ToInt32(newHeight));
-                Image imgSource = new Bitmap(newImgSize.Width, newImgSize.Height);
-                Graphics g = Graphics.FromImage(imgSource);
+                Image scaled = new Bitmap(newImgSize.Width, newImgSize.Height);
+                Graphics g = Graphics.FromImage(scaled);
                 g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
                 g.Clear(Color.Black);
-                g.DrawImage(image, new Rectangle(0, 0, imgSource.Width, imgSource.Height), new Rectangle(0, 0, image.Width, image.Height), GraphicsUnit.Pixel);
+                g.DrawImage(image, new Rectangle(0, 0, scaled.Width, scaled.Height), new Rectangle(0, 0, image.Width, image.Height), GraphicsUnit.Pixel);
                 g.Dispose();
 
-                return imgSource;
+                return scaled;
             }
             catch
             {

@@ -152,9 +152,9 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                     Bitmap bmp = new Bitmap(ImageDriver.GetInstance().CurrentImageInstance.Backimage);
                     bmp.RotateFlip(RotateFlipType.Rotate90FlipNone);
 
-                    Image ii = (Image)bmp.Clone();
+                    Image rotatedCopy = (Image)bmp.Clone();
 
-                    ImageDriver.GetInstance().CurrentImageInstance.Backimage = ii;
+                    ImageDriver.GetInstance().CurrentImageInstance.Backimage = rotatedCopy;
                     if (bmp != null)
                     {
                         bmp.Dispose();
@@ -420,7 +420,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 else
                 {
                     Image Img;
-                    String ImgExt;
+                    String tempFilePath;
                     System.Drawing.Imaging.ImageCodecInfo info = GetEncoderInfo("image/jpeg");
                     System.Drawing.Imaging.Encoder encoder = System.Drawing.Imaging.Encoder.Transformation;
                     System.Drawing.Imaging.EncoderParameter encoderparameter;
@@ -431,11 +431,11 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                     {
                         // The rotated JPEG goes to a sibling file first, because GDI+ cannot save
                         // over a file it is still reading from.
-                        ImgExt = FileName + ".temp";
+                        tempFilePath = FileName + ".temp";
                         // Encoder.Transformation asks the JPEG encoder to rotate without
                         // re-encoding pixel data. Each quarter-turn step maps to its own
                         // transformation value in the switch below.
-                        encoderparameter = new System.Drawing.Imaging.EncoderParameter(encoder, 13L);
+                        encoderparameter = new System.Drawing.Imaging.EncoderParameter(encoder, (long)EncoderValue.TransformRotate90);
                         encoderparameters.Param[0] = encoderparameter;
                         filestream = new FileStream(FileName, FileMode.Open, FileAccess.Read);
                         // Validation is on here, unlike in GetThumbnail, because the whole image
@@ -445,17 +445,17 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                         switch (RotateS)
                         {
                             case RotateStatus.ClockWiseTwo:
-                                encoderparameter = new System.Drawing.Imaging.EncoderParameter(encoder, 14L);
+                                encoderparameter = new System.Drawing.Imaging.EncoderParameter(encoder, (long)EncoderValue.TransformRotate180);
                                 break;
                             case RotateStatus.ClockWiseThree:
-                                encoderparameter = new System.Drawing.Imaging.EncoderParameter(encoder, 15L);
+                                encoderparameter = new System.Drawing.Imaging.EncoderParameter(encoder, (long)EncoderValue.TransformRotate270);
                                 break;
                             case RotateStatus.ClockWiseOne:
-                                encoderparameter = new System.Drawing.Imaging.EncoderParameter(encoder, 13L);
+                                encoderparameter = new System.Drawing.Imaging.EncoderParameter(encoder, (long)EncoderValue.TransformRotate90);
                                 break;
                         }
                         encoderparameters.Param[0] = encoderparameter;
-                        Img.Save(ImgExt, info, encoderparameters);
+                        Img.Save(tempFilePath, info, encoderparameters);
                         Img.Dispose();
                         Img = null;
                         // The stream stays open while the image built from it is alive, so the
@@ -466,7 +466,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                         File.Delete(FileName);
                         // The original is replaced only after the temporary copy has been fully
                         // written. A failure before this point leaves the source file untouched.
-                        File.Move(ImgExt, FileName);
+                        File.Move(tempFilePath, FileName);
                         RotateS = RotateStatus.Normal;
                     }
                     catch (Exception )

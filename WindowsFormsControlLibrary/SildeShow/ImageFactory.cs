@@ -76,7 +76,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
         public bool PrePareImageElement(bool IsFromNextClick, ImageElement currentImg, ref ImageElement nextShowImg,int IsReachEnd)
         {
             bool isSucessfull = false;
-            bool IsReachImageListEnd = IsReachEnd==1;
+            bool IsReachImageListEnd = IsReachEnd == (int)ListEndCheckStatus.REACH_END_REPEAT;
             try
             {
 

@@ -428,13 +428,13 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
         /// <summary>
         /// 加载控件
         /// </summary>
-        /// <param name="isviable"></param>
-        private void setPictureboxVisbel(bool isviable)
+        /// <param name="visible"></param>
+        private void SetLoadingTextVisible(bool visible)
         {
                 try
                 {
                     _text = LocalizationWrapper.GetLocalizationText("URDRIVE_SLIDESHOW_LOADING") + "...";
-                    needDraw = isviable;
+                    needDraw = visible;
                     // Refresh paints synchronously, so the overlay appears or disappears
                     // immediately.
                     this.Refresh();
@@ -457,7 +457,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 LoadingImageEventArgs evenArg = e as LoadingImageEventArgs;
                 // If the args are not LoadingImageEventArgs, evenArg is null and the resulting
                 // exception is swallowed.
-                this.Invoke(new HiddenControlBarEventHandler(setPictureboxVisbel), evenArg.onShow);
+                this.Invoke(new HiddenControlBarEventHandler(SetLoadingTextVisible), evenArg.onShow);
 
             }
             catch (System.Exception)
@@ -651,7 +651,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 ;
             }
         }
-        private void p_EvDispose(object sender, EventArgs e)
+        private void ClearBackgroundImage(object sender, EventArgs e)
         {
             try
             {
@@ -671,7 +671,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 // A null image clears and releases the current background.
                 if (img == null)
                 {
-                    p_EvDispose(null, null);
+                    ClearBackgroundImage(null, null);
                     return;
                 }
                 // A null thumbnail makes Clone throw. The exception is swallowed and the previous

@@ -14,7 +14,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
     public class USildeShowButton : Control
     {
         private SildeShowButtonStyle _ButtonStyle = new SildeShowButtonStyle();
-        private bool _Focused = false;
+        private bool _pressed = false;
         private IContainer components = null;
 
         public SildeShowButtonStyle ButtonStyle
@@ -33,10 +33,10 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
         /// </summary>
         public bool BFocused
         {
-            get { return this._Focused; }
+            get { return this._pressed; }
             set
             {
-                this._Focused = value;
+                this._pressed = value;
                 Invalidate();
             }
         }
@@ -99,7 +99,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
             }
         }
 
-        private void DrawButtonStyle(Image img, Graphics e)
+        private void DrawButtonStyle(Image img, Graphics g)
         {
             try
             {
@@ -107,14 +107,14 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 // settles once the control matches the image size.
                 this.Width = img.Width;
                 this.Height = img.Height;
-                e.DrawImage(img, 0, 0, img.Width, img.Height);
+                g.DrawImage(img, 0, 0, img.Width, img.Height);
             }
             catch
             {
             }
         }
 
-        protected void DrawButton(Graphics e)
+        protected void DrawButton(Graphics g)
         {
             try
             {
@@ -123,113 +123,113 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 switch (_ButtonStyle)
                 {
                     case SildeShowButtonStyle.Left:
-                        if (_Focused)
+                        if (_pressed)
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_back_click1, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_back_click1, g);
                         }
                         else
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_back, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_back, g);
                         }
                         break;
                     case SildeShowButtonStyle.Right:
-                        if (_Focused)
+                        if (_pressed)
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_Forward_click1, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_Forward_click1, g);
                         }
                         else
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_Forward, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_Forward, g);
                         }
                         break;
                     case SildeShowButtonStyle.Play:
-                        if (_Focused)
+                        if (_pressed)
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_play_click1, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_play_click1, g);
                         }
                         else
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_play, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_play, g);
                         }
                         break;
                     case SildeShowButtonStyle.Pause:
-                        if (_Focused)
+                        if (_pressed)
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_pause_click1, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_pause_click1, g);
                         }
                         else
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_pause, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_pause, g);
                         }
                         break;
                     case SildeShowButtonStyle.MiniScreen:
-                        if (_Focused)
+                        if (_pressed)
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_shrink_click, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_shrink_click, g);
                         }
                         else
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_shrink, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_shrink, g);
                         }
                         break;
                     case SildeShowButtonStyle.FullScreen:
-                        if (_Focused)
+                        if (_pressed)
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_fullscreen_click, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_fullscreen_click, g);
                         }
                         else
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_fullscreen, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_fullscreen, g);
                         }
                         break;
                     case SildeShowButtonStyle.PlayTime:
-                        if (_Focused)
+                        if (_pressed)
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_time_click, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_time_click, g);
                         }
                         else
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_time, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_time, g);
                         }
                         break;
                     case SildeShowButtonStyle.Rotation:
-                        if (_Focused)
+                        if (_pressed)
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_loop_click, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_loop_click, g);
                         }
                         else
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_loop, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_loop, g);
                         }
                         break;
                     case SildeShowButtonStyle.CloseBlack:
-                        if (_Focused)
+                        if (_pressed)
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_close_click, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_close_click, g);
                         }
                         else
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_close, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_close, g);
                         }
                         break;
                     case SildeShowButtonStyle.ClosePopup:
-                        if (_Focused)
+                        if (_pressed)
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_popup_close_click, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_popup_close_click, g);
                         }
                         else
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_popup_close, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_popup_close, g);
                         }
                         break;
                     case SildeShowButtonStyle.Delete:
-                        if (_Focused)
+                        if (_pressed)
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_delete_click, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_delete_click, g);
                         }
                         else
                         {
-                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_delete, e);
+                            DrawButtonStyle(urDrive.WindowsFormsControlLibrary.Properties.Resources.BTN_delete, g);
                         }
                         break;
                 }

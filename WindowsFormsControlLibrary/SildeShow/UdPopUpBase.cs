@@ -17,7 +17,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
         private int _TriangleWidth = 30;
         private int _TriangleHeight = 23;
         private int _TriangleX = 50;
-        private Color _BreakColor = Color.Black;
+        private Color _backColor = Color.Black;
         private Color _BorderColor = Color.White;
         private int _Alpha = 255;
 
@@ -71,12 +71,12 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
         {
             get
             {
-                return this._BreakColor;
+                return this._backColor;
             }
             set
             {
                 base.BackColor = Color.Transparent;
-                this._BreakColor = value;
+                this._backColor = value;
             }
         }
 
@@ -169,7 +169,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 // just outside the client area; TriangleHeight is taken off the height to leave
                 // room for the pointer below the box.
                 GraphicsPath path = GDIHelper.CreateGraphicsPathPopup(-1, -1, (this.Width + 1), ((this.Height - this._TriangleHeight) + 1), this._Radius, this._TriangleWidth, this._TriangleHeight, this._TriangleX);
-                graphics.FillPath(new SolidBrush(Color.FromArgb(this._Alpha, this._BreakColor)), path);
+                graphics.FillPath(new SolidBrush(Color.FromArgb(this._Alpha, this._backColor)), path);
                 graphics.DrawPath(new Pen(this._BorderColor, (float)this._BorderSize), path);
                 // Clipping the control to the path makes the corners and the area around the
                 // triangle show what lies behind the panel.

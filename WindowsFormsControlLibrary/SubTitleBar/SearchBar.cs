@@ -175,63 +175,62 @@ namespace urDrive.WindowsFormsControlLibrary.SubTitleBar
 
        public  void OnMessageNotification(string message, object args)
         {
-            string str = message;
-            if ((str != null) && (str == "URDRIVE_CHANGEDLANGUAGECODE"))
+            if ((message != null) && (message == "URDRIVE_CHANGEDLANGUAGECODE"))
             {
                 ChangeItemLanguage();
             }
         }
         private void ChangeItemLanguage()
         {
-            ImageItem item = null;
+            ImageItem selectedItem = null;
             // Every item's Tag must be a SearchType, or the cast throws. Types with no case, such
             // as UnKnown, keep their current text.
-            foreach (ImageItem item2 in SearchButton.items.DataSource)
+            foreach (ImageItem item in SearchButton.items.DataSource)
             {
-                SearchType Tag = (SearchType)item2.Tag;
-                if (Tag == SearchButton.SearchType)
+                SearchType itemType = (SearchType)item.Tag;
+                if (itemType == SearchButton.SearchType)
                 {
-                    item = item2;
+                    selectedItem = item;
                 }
-                switch (Tag)
+                switch (itemType)
                 {
                     case SearchType.Yahoo:
-                        item2.Text = LocalizationWrapper.GetLocalizationText("SEARCHBAR_SEARCHTYPE_Yahoo");
+                        item.Text = LocalizationWrapper.GetLocalizationText("SEARCHBAR_SEARCHTYPE_Yahoo");
                         break;
 
                     case SearchType.AppStore:
-                        item2.Text = LocalizationWrapper.GetLocalizationText("SEARCHBAR_SEARCHTYPE_AppStore");
+                        item.Text = LocalizationWrapper.GetLocalizationText("SEARCHBAR_SEARCHTYPE_AppStore");
                         break;
 
                     case SearchType.MusicStore:
-                        item2.Text = LocalizationWrapper.GetLocalizationText("SEARCHBAR_SEARCHTYPE_MusicStore");
+                        item.Text = LocalizationWrapper.GetLocalizationText("SEARCHBAR_SEARCHTYPE_MusicStore");
                         break;
 
                     case SearchType.MyFiles:
-                        item2.Text = LocalizationWrapper.GetLocalizationText("SEARCHBAR_SEARCHTYPE_MyFiles");
+                        item.Text = LocalizationWrapper.GetLocalizationText("SEARCHBAR_SEARCHTYPE_MyFiles");
                         break;
 
                     case SearchType.MyMusic:
-                        item2.Text = LocalizationWrapper.GetLocalizationText("SEARCHBAR_SEARCHTYPE_MyMusic");
+                        item.Text = LocalizationWrapper.GetLocalizationText("SEARCHBAR_SEARCHTYPE_MyMusic");
                         break;
 
                     case SearchType.MyPhotos:
-                        item2.Text = LocalizationWrapper.GetLocalizationText("SEARCHBAR_SEARCHTYPE_MyPhotos");
+                        item.Text = LocalizationWrapper.GetLocalizationText("SEARCHBAR_SEARCHTYPE_MyPhotos");
                         break;
 
                     case SearchType.MyVideos:
-                        item2.Text = LocalizationWrapper.GetLocalizationText("SEARCHBAR_SEARCHTYPE_MyVideos");
+                        item.Text = LocalizationWrapper.GetLocalizationText("SEARCHBAR_SEARCHTYPE_MyVideos");
                         break;
 
                     case SearchType.Help:
-                        item2.Text = LocalizationWrapper.GetLocalizationText("SEARCHBAR_SEARCHTYPE_Help");
+                        item.Text = LocalizationWrapper.GetLocalizationText("SEARCHBAR_SEARCHTYPE_Help");
                         break;
                 }
                 // Once the selected item has been seen, each later pass rewrites the box with that
                 // item's localized label. The last write holds the same value.
-                if (item != null)
+                if (selectedItem != null)
                 {
-                    this.searchTextBox.Text = item.Text;
+                    this.searchTextBox.Text = selectedItem.Text;
                 }
             }
         }
