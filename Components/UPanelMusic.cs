@@ -347,23 +347,7 @@ namespace urDrive.Components
             try
             {
                 ThumbnailCreator tc = new ThumbnailCreator();
-                // Each call adds its creator to the static holder, so the creator stays referenced
-                // while the thumbnail is created. The entry is removed when the call ends.
-                lock (ThumbnailCreatorHolder)
-                {
-                    ThumbnailCreatorHolder.Add(tc, "a");
-                }
-                try
-                {
-                    return tc.GetThumbnail(_filePath);
-                }
-                finally
-                {
-                    lock (ThumbnailCreatorHolder)
-                    {
-                        ThumbnailCreatorHolder.Remove(tc);
-                    }
-                }
+                return tc.GetThumbnail(_filePath);
             }
             catch
             {
@@ -371,7 +355,6 @@ namespace urDrive.Components
             }
 
         }
-        private static Dictionary<ThumbnailCreator, string> ThumbnailCreatorHolder = new Dictionary<ThumbnailCreator, string>();
 
         /// <summary>
         /// The length of the history entry tells which view to restore. One element is a tree node
