@@ -1170,16 +1170,13 @@ namespace urDrive.Business
                     return null;
 
                 ImageWrapper4MyFile outputWrapper = null;
-                if (WatchingMedia4FileThumbnail.ContainsKey(_mediaPathLow))
+                lock (ScreenMediaThumb4MyFileProviderLocker)
                 {
-                    lock (ScreenMediaThumb4MyFileProviderLocker)
-                    {
-                        WatchingMedia4FileThumbnail.TryGetValue(_mediaPathLow, out outputWrapper);
-                    }
-                    if (outputWrapper != null)
-                    {
-                        return outputWrapper;
-                    }
+                    WatchingMedia4FileThumbnail.TryGetValue(_mediaPathLow, out outputWrapper);
+                }
+                if (outputWrapper != null)
+                {
+                    return outputWrapper;
                 }
 
                 outputWrapper = getImage4FilefromMediaCache(_mediaPathLow, _mediaType);
