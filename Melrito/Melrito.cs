@@ -508,12 +508,21 @@ namespace Melrito
                 do
                 {
                     #region Step 1 : Interactive with Controller ...
-                    // WaitOne with a zero timeout polls without blocking. An AutoResetEvent resets
-                    // when it is observed, so each Set is consumed by exactly one poll.
-                    signalled = threadParams.hndEventResumeNotify.WaitOne(0, false);
+                    // WaitOne with a zero timeout polls without blocking; a suspended job waits up
+                    // to 100 ms for its resume instead of spinning. An AutoResetEvent resets when
+                    // it is observed, so each Set is consumed by exactly one poll.
+                    signalled = threadParams.hndEventResumeNotify.WaitOne(threadParams.status == downloadStatus.suspended ? 100 : 0, false);
                     if (signalled)
                     {
                         threadParams.status = downloadStatus.downloading;
+                        threadParams.hndEventResponse.Set();
+                    }
+                    // A suspend is answered here too, so one made while the job retries, waits or
+                    // is suspended already does not wait for a read that never comes.
+                    signalled = threadParams.hndEventSuspendNotify.WaitOne(0, false);
+                    if (signalled)
+                    {
+                        threadParams.status = downloadStatus.suspended;
                         threadParams.hndEventResponse.Set();
                     }
                     // Quit is checked after resume, so when both are pending the quit status
@@ -552,11 +561,14 @@ namespace Melrito
 
                             // ContentLength is -1 when the server sends no length, and the "< 10"
                             // test treats that the same as a missing file. The break leaves the
-                            // outer job loop, so this status is never retried.
+                            // outer job loop, so this status is never retried, and the closes
+                            // below are skipped: the file and the response are closed here.
                             threadParams.objectLength = webResponse.ContentLength;
                             if (threadParams.objectLength < 10)
                             {
                                 threadParams.status = downloadStatus.webFileNotExist;
+                                bWriter.Close();
+                                webResponse.Close();
                                 break;
                             }
 
@@ -1155,6 +1167,9 @@ namespace Melrito
                 if (item.hndEventQuitNotify != null)
                 {
                     item.hndEventQuitNotify.Set();
+                    // A job paused through its app id waits on the controller: it is let go to
+                    // see the quit.
+                    item.hndEventController.Set();
                     // Blocks until the job thread sees the quit request, which it polls in step 1
                     // and after each buffer, and signals hndEventResponse.
                     item.hndEventResponse.WaitOne();
@@ -1175,6 +1190,7 @@ namespace Melrito
                 if (item.hndEventQuitNotify != null)
                 {
                     item.hndEventQuitNotify.Set();
+                    item.hndEventController.Set();
                     item.hndEventResponse.WaitOne();
                 }
                 threadManager.Remove((object)item);
@@ -1207,9 +1223,9 @@ namespace Melrito
             item = findjob(jobID);
             if (item != null)
             {
-                // The thread leaves its read loop with status suspended and signals back. It then
-                // keeps polling step 1 until a resume arrives, and a resumed transfer starts again
-                // from byte 0.
+                // The thread leaves its read loop, or answers in step 1, with status suspended
+                // and signals back. It then waits in step 1 until a resume arrives, and a resumed
+                // transfer starts again from byte 0.
                 item.hndEventSuspendNotify.Set();
                 item.hndEventResponse.WaitOne();
                 return true;
@@ -1225,9 +1241,10 @@ namespace Melrito
             if (item != null)
             {
                 item.processStatus = ProcessStatus.Downloading;
-                // Releases a thread blocked by ProcessStatus.Pause. It does not signal
-                // hndEventResumeNotify.
+                // Releases a thread blocked by ProcessStatus.Pause, and one that JobSuspend(int)
+                // left waiting in step 1.
                 item.hndEventController.Set();
+                item.hndEventResumeNotify.Set();
 
                 return true;
             }

@@ -37,6 +37,49 @@ namespace urDrive.Tests
                 manager.Stop();
             }
         }
+
+        [Fact]
+        public void ASuspendedJobResumesAndAPausedJobIsRemovedWithoutAHang()
+        {
+            byte[] body = new byte[16000000];
+            new Random(7).NextBytes(body);
+            string temp = TestDrive.NewTempFolder(), dest = TestDrive.NewTempFolder(), served = TestDrive.NewTempFolder();
+            File.WriteAllBytes(Path.Combine(served, "app.zip"), body);
+            using (StandInServer.Server server = TestDrive.StartServer(served))
+            {
+                DownloadManager manager = new DownloadManager();
+                manager.Initialize(temp, dest);
+                manager.Start();
+                ManualResetEvent done = new ManualResetEvent(false);
+                long jobID = 0, pausedID = 0;
+                Assert.True(manager.JobAdd(TestDrive.ServerUrl + "app.zip", new DownLoadItem { AppID = "42" }, ref jobID, "", "", "", (s, e) => done.Set()));
+
+                // Suspended by its number, a second time while suspended, then resumed: the file
+                // comes whole.
+                Assert.True(Returns(() => manager.JobSuspend((int)jobID)));
+                Assert.True(Returns(() => manager.JobSuspend((int)jobID)));
+                manager.JobResume((int)jobID);
+                Assert.True(done.WaitOne(20000));
+                Assert.Equal(body, File.ReadAllBytes(Path.Combine(dest, "app.zip")));
+
+                // Paused through its app id while it downloads, as the downloads list does, then
+                // removed.
+                Assert.True(manager.JobAdd(TestDrive.ServerUrl + "app.zip", new DownLoadItem { AppID = "43" }, ref pausedID, "", "", "paused.zip", null));
+                downloadStatus status = downloadStatus.none;
+                Assert.True(SpinWait.SpinUntil(() => manager.JobStatusGetEx((int)pausedID, ref status) && status == downloadStatus.downloading, 10000));
+                manager.JobSuspend("43");
+                Assert.True(TestDrive.WaitFor(() => manager.JobStatusGetEx((int)pausedID, ref status) && status == downloadStatus.suspended));
+                Assert.True(Returns(() => manager.JobRemove("43")));
+                manager.Stop();
+            }
+        }
+
+        static bool Returns(Action call)
+        {
+            Thread thread = new Thread(() => call()) { IsBackground = true };
+            thread.Start();
+            return thread.Join(10000);
+        }
     }
 
     public class DriveWatchdogTests
