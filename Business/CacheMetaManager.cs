@@ -2367,6 +2367,7 @@ namespace urDrive.Business
                 }
                 readStream = new FileStream(folderPathDrvLtLow + "\\" + videoMetadataLogName, FileMode.Open);
                 BinaryFormatter deserializer = new BinaryFormatter();
+                deserializer.Binder = new MediaMetaBinder();
                 _fileMetaInThisFolder = (SerializableDictionary<string, videoMetaData>)deserializer.Deserialize(readStream);
                 if (readStream != null)
                     readStream.Close();
@@ -2474,6 +2475,7 @@ namespace urDrive.Business
                 }
                 readStream = new FileStream(folderPathDrvLtLow + "\\" + imageMetadataLogName, FileMode.Open);
                 BinaryFormatter deserializer = new BinaryFormatter();
+                deserializer.Binder = new MediaMetaBinder();
 
                 _fileMetaInThisFolder = (SerializableDictionary<string, imageMetaData>)deserializer.Deserialize(readStream);
                 if (readStream != null)
@@ -4120,6 +4122,7 @@ namespace urDrive.Business
                 readStream = new FileStream(folderPathDrvLt + "\\" + musicMetadataLogName, FileMode.Open);
 
                 BinaryFormatter deserializer = new BinaryFormatter();
+                deserializer.Binder = new MediaMetaBinder();
 
                 _fileMetaInThisFolder = (SerializableDictionary<string, musicMetaData>)deserializer.Deserialize(readStream);
                 if (readStream != null)
