@@ -204,6 +204,14 @@ namespace urDrive.Tests
                 show.Delete(true);
                 Assert.False(File.Exists(c));
                 Assert.Equal(PlayButtonStatus.Play, show.Status);
+
+                // The show's timer steps it on the window's thread.
+                int thread = -1;
+                EventHandler stepped = (s, e) => thread = System.Threading.Thread.CurrentThread.ManagedThreadId;
+                SildeShowControl.Instance.BackgroundImageChanged += stepped;
+                Assert.True(TestDrive.WaitFor(() => thread != -1, 8000));
+                SildeShowControl.Instance.BackgroundImageChanged -= stepped;
+                Assert.Equal(System.Threading.Thread.CurrentThread.ManagedThreadId, thread);
             }
             finally
             {

@@ -49,8 +49,9 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                 Interval = 3000;
                 DataPool.AppConfigData.SildeShowTimerInterval = Interval;
             }
-            // AutoReset is left at true, so the timer keeps ticking until Pause or Stop. Elapsed
-            // runs on a thread-pool thread, as no SynchronizingObject is set.
+            // AutoReset is left at true, so the timer keeps ticking until Pause or Stop. Play sets
+            // the slide show control as SynchronizingObject, so Elapsed runs on its window's
+            // thread, as Next and Backward do.
             Timer = new System.Timers.Timer(Interval);
             Timer.Elapsed += new ElapsedEventHandler(Timer_Elapsed);
             _myImageFactory = new ImageFactory();
@@ -972,6 +973,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
         public void Play()
         {
             Status = PlayButtonStatus.Play;
+            Timer.SynchronizingObject = SildeShowControl.Instance;
             Timer.Start();
         }
 
