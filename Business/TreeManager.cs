@@ -8,8 +8,8 @@ namespace urDrive.Business
 {
     /// <summary>
     /// Fills a tree view from the shared "Module" and "Function" tables in
-    /// UrDriveCommon.dsTreeDataSource. The selected node and both tables are kept in fields, so
-    /// they carry over from one call to the next.
+    /// UrDriveCommon.dsTreeDataSource. Both tables are kept in fields, so they carry over from one
+    /// call to the next; the selected node is found anew by each call.
     /// </summary>
     public class TreeManager
     {
@@ -64,6 +64,7 @@ namespace urDrive.Business
                     // EndUpdate is skipped if an exception is thrown in between.
                     _treeView.BeginUpdate();
                     _treeView.Nodes.Clear();
+                    SelectedNode = null;
 
                     TreeNode node = null;
                     if (dtModule != null)
