@@ -312,9 +312,9 @@ namespace urDrive.Business
 
 					if (ms.Length != 0)
 					{
-						// The stream is disposed right after decoding, even though the returned
-						// Image came from it.
-						Image img = Image.FromStream(ms);
+						// Image.FromStream needs its stream for the image's lifetime, so a copy
+						// is returned and the stream disposed.
+						Image img = new Bitmap(Image.FromStream(ms));
 
 						ms.Dispose();
 						ms.Close();
