@@ -1460,7 +1460,8 @@ namespace urDrive.Utility
 
         /// <summary>
         /// Reads one value from any XML file. An attribute is used when the node has attributes,
-        /// and the node's text otherwise. The value is then cached, unless it is empty.
+        /// and the node's text otherwise; a path that matches no node gives an empty value. The
+        /// value is then cached, unless it is empty.
         /// </summary>
         public static string ReadAppConfigByNodeName(string strFullPath, string strNodePath, string strNodeAttributes)
         {
@@ -1480,7 +1481,7 @@ namespace urDrive.Utility
             {
                 nodeValue = selectedNode.Attributes[strNodeAttributes].Value;
             }
-            else
+            else if (selectedNode != null)
             {
                 nodeValue = selectedNode.InnerText;
             }
