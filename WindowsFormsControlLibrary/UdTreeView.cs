@@ -253,6 +253,7 @@ namespace urDrive.WindowsFormsControlLibrary
 
         protected override void OnAfterExpand(TreeViewEventArgs e)
         {
+            base.OnAfterExpand(e);
             try
             {
                 // A folder just created by the app, noted in AppCommon.NewFolderFullPath, is
@@ -1064,9 +1065,9 @@ namespace urDrive.WindowsFormsControlLibrary
                 if (this.SelectedNode != null)
                 {
                     DirectoryInfo dirInfoMyFiles = this.SelectedNode.Tag as DirectoryInfo;
-                    // This assumes the selected node holds a DirectoryInfo. A TreeNodeData tag
-                    // makes dirInfoMyFiles null, the call throws, and there is no catch here.
-                    if (dirInfoMyFiles.FullName != Constants.strurDriveMyFilesFullPath)
+                    // Only a tree whose selected node holds a folder takes the dropped folder; a
+                    // TreeNodeData tag, as a library node has, leaves this tree as it is.
+                    if (dirInfoMyFiles != null && dirInfoMyFiles.FullName != Constants.strurDriveMyFilesFullPath)
                     {
                         this._type = FileWatcherType.Created;
                         this.strRenamedFullPath = string.Empty;
