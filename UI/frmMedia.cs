@@ -242,6 +242,11 @@ namespace urDrive.UI
 
         public void PlayVideo()
         {
+            // A double click disposes the player for good, after which there is nothing to play.
+            if (WMediaPlayer.IsDisposed)
+            {
+                return;
+            }
             if (playerState)
             {
 
