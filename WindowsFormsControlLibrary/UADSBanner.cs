@@ -296,7 +296,9 @@ namespace urDrive.WindowsFormsControlLibrary
                         if (this.bannerWrapper == null) { this.bannerWrapper = new BannersWrapper(); }
 
                         htBanners = this.bannerWrapper.LoadADSBannerContent();
-                        if (htBanners != null && htBanners.Count > 1)
+                        // A banner closed by its user is disposed but still registered: it starts
+                        // no timer.
+                        if (htBanners != null && htBanners.Count > 1 && !this.IsDisposed)
                         {
                             this.Invoke(new DelegateEnableTimer(EnableTimer));
                         }
