@@ -34,6 +34,19 @@ namespace urDrive.Tests
                 statusPair status = (statusPair)all[0];
                 Assert.Equal(downloadStatus.finished, status.status);
                 Assert.Equal(100, status.nPercent);
+
+                // A response of under ten bytes is a missing file, and its connection is let go
+                // for the jobs after it.
+                File.WriteAllBytes(Path.Combine(served, "short.zip"), new byte[5]);
+                for (int i = 0; i < 3; i++)
+                {
+                    Assert.True(manager.JobAdd(TestDrive.ServerUrl + "short.zip", item, ref jobID, "", "", "", null));
+                    downloadStatus shortStatus = downloadStatus.none;
+                    Assert.True(TestDrive.WaitFor(() => manager.JobStatusGetEx((int)jobID, ref shortStatus) && shortStatus == downloadStatus.webFileNotExist));
+                }
+                done.Reset();
+                Assert.True(manager.JobAdd(TestDrive.ServerUrl + "app.zip", item, ref jobID, "", "", "again.zip", (s, e) => done.Set()));
+                Assert.True(done.WaitOne(20000));
                 manager.Stop();
             }
         }
