@@ -10,12 +10,14 @@ namespace urDrive.Tests
     public class DownloadManagerTests
     {
         [Fact]
-        public void AJobDownloadsTheFileIntoItsFolderAndReportsTheEnd()
+        public void AJobDownloadsTheFileIntoItsFolderAndIsSuspendedResumedAndRemoved()
         {
-            byte[] body = new byte[100000];
+            byte[] body = new byte[100000], big = new byte[16000000];
             new Random(7).NextBytes(body);
+            new Random(8).NextBytes(big);
             string temp = TestDrive.NewTempFolder(), dest = TestDrive.NewTempFolder(), served = TestDrive.NewTempFolder();
             File.WriteAllBytes(Path.Combine(served, "app.zip"), body);
+            File.WriteAllBytes(Path.Combine(served, "big.zip"), big);
             using (StandInServer.Server server = TestDrive.StartServer(served))
             {
                 DownloadManager manager = new DownloadManager();
@@ -38,50 +40,29 @@ namespace urDrive.Tests
                 // A response of under ten bytes is a missing file, and its connection is let go
                 // for the jobs after it.
                 File.WriteAllBytes(Path.Combine(served, "short.zip"), new byte[5]);
+                downloadStatus jobStatus = downloadStatus.none;
                 for (int i = 0; i < 3; i++)
                 {
                     Assert.True(manager.JobAdd(TestDrive.ServerUrl + "short.zip", item, ref jobID, "", "", "", null));
-                    downloadStatus shortStatus = downloadStatus.none;
-                    Assert.True(TestDrive.WaitFor(() => manager.JobStatusGetEx((int)jobID, ref shortStatus) && shortStatus == downloadStatus.webFileNotExist));
+                    Assert.True(TestDrive.WaitFor(() => manager.JobStatusGetEx((int)jobID, ref jobStatus) && jobStatus == downloadStatus.webFileNotExist));
                 }
-                done.Reset();
-                Assert.True(manager.JobAdd(TestDrive.ServerUrl + "app.zip", item, ref jobID, "", "", "again.zip", (s, e) => done.Set()));
-                Assert.True(done.WaitOne(20000));
-                manager.Stop();
-            }
-        }
-
-        [Fact]
-        public void ASuspendedJobResumesAndAPausedJobIsRemovedWithoutAHang()
-        {
-            byte[] body = new byte[16000000];
-            new Random(7).NextBytes(body);
-            string temp = TestDrive.NewTempFolder(), dest = TestDrive.NewTempFolder(), served = TestDrive.NewTempFolder();
-            File.WriteAllBytes(Path.Combine(served, "app.zip"), body);
-            using (StandInServer.Server server = TestDrive.StartServer(served))
-            {
-                DownloadManager manager = new DownloadManager();
-                manager.Initialize(temp, dest);
-                manager.Start();
-                ManualResetEvent done = new ManualResetEvent(false);
-                long jobID = 0, pausedID = 0;
-                Assert.True(manager.JobAdd(TestDrive.ServerUrl + "app.zip", new DownLoadItem { AppID = "42" }, ref jobID, "", "", "", (s, e) => done.Set()));
 
                 // Suspended by its number, a second time while suspended, then resumed: the file
                 // comes whole.
+                done.Reset();
+                Assert.True(manager.JobAdd(TestDrive.ServerUrl + "big.zip", item, ref jobID, "", "", "", (s, e) => done.Set()));
                 Assert.True(Returns(() => manager.JobSuspend((int)jobID)));
                 Assert.True(Returns(() => manager.JobSuspend((int)jobID)));
                 manager.JobResume((int)jobID);
                 Assert.True(done.WaitOne(20000));
-                Assert.Equal(body, File.ReadAllBytes(Path.Combine(dest, "app.zip")));
+                Assert.Equal(big, File.ReadAllBytes(Path.Combine(dest, "big.zip")));
 
                 // Paused through its app id while it downloads, as the downloads list does, then
                 // removed.
-                Assert.True(manager.JobAdd(TestDrive.ServerUrl + "app.zip", new DownLoadItem { AppID = "43" }, ref pausedID, "", "", "paused.zip", null));
-                downloadStatus status = downloadStatus.none;
-                Assert.True(SpinWait.SpinUntil(() => manager.JobStatusGetEx((int)pausedID, ref status) && status == downloadStatus.downloading, 10000));
+                Assert.True(manager.JobAdd(TestDrive.ServerUrl + "big.zip", new DownLoadItem { AppID = "43" }, ref jobID, "", "", "paused.zip", null));
+                Assert.True(SpinWait.SpinUntil(() => manager.JobStatusGetEx((int)jobID, ref jobStatus) && jobStatus == downloadStatus.downloading, 10000));
                 manager.JobSuspend("43");
-                Assert.True(TestDrive.WaitFor(() => manager.JobStatusGetEx((int)pausedID, ref status) && status == downloadStatus.suspended));
+                Assert.True(TestDrive.WaitFor(() => manager.JobStatusGetEx((int)jobID, ref jobStatus) && jobStatus == downloadStatus.suspended));
                 Assert.True(Returns(() => manager.JobRemove("43")));
                 manager.Stop();
             }
