@@ -660,7 +660,7 @@ namespace Melrito
                                 }
                             }
                         }
-                        catch (System.FieldAccessException e)
+                        catch (System.UnauthorizedAccessException e)
                         {
                             threadParams.status = downloadStatus.errFileOpAccess;
                             threadParams.errMsg = String.Format("Error occured during file process. Msg = {0} !", e.Message);
@@ -683,7 +683,7 @@ namespace Melrito
                                 threadParams.status = downloadStatus.errWebOpRequest;
                             threadParams.errMsg = String.Format("Error occured during web process. Msg = {0} !", e.Message);
                         }
-                        catch (System.IO.EndOfStreamException e)
+                        catch (System.IO.IOException e)
                         {
                             threadParams.status = downloadStatus.errWebOpDownload;
                             threadParams.errMsg = String.Format("Error occured during web process. Msg = {0} !", e.Message);
@@ -872,8 +872,9 @@ namespace Melrito
 
             /** Loads the job information from the memory record ... */
             mKey = new MemoryRecordCollect();
-            // mKey is created fresh just above, so this always yields the default here.
-            string str = mKey.GetValue("UNI_ID", "0");
+            // mKey is created fresh just above, so this yields the default here: the counter so
+            // far, which keeps the ids of jobs still in the list from being given again.
+            string str = mKey.GetValue("UNI_ID", JobIDIndex.ToString());
             JobIDIndex = Convert.ToInt64(str);
            
             /* Opens up Download Service Key ...*/
@@ -1225,9 +1226,12 @@ namespace Melrito
             {
                 // The thread leaves its read loop, or answers in step 1, with status suspended
                 // and signals back. It then waits in step 1 until a resume arrives, and a resumed
-                // transfer starts again from byte 0.
-                item.hndEventSuspendNotify.Set();
-                item.hndEventResponse.WaitOne();
+                // transfer starts again from byte 0. A job whose thread is over has no events left.
+                if (item.hndEventSuspendNotify != null)
+                {
+                    item.hndEventSuspendNotify.Set();
+                    item.hndEventResponse.WaitOne();
+                }
                 return true;
             }
             else
@@ -1244,7 +1248,8 @@ namespace Melrito
                 // Releases a thread blocked by ProcessStatus.Pause, and one that JobSuspend(int)
                 // left waiting in step 1.
                 item.hndEventController.Set();
-                item.hndEventResumeNotify.Set();
+                if (item.hndEventResumeNotify != null)
+                    item.hndEventResumeNotify.Set();
 
                 return true;
             }

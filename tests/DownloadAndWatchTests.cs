@@ -37,6 +37,14 @@ namespace urDrive.Tests
                 Assert.Equal(downloadStatus.finished, status.status);
                 Assert.Equal(100, status.nPercent);
 
+                // A finished job, whose thread is over, is suspended and resumed by its number
+                // with nothing to do; closed and started again, the manager numbers on.
+                long first = jobID;
+                Assert.True(manager.JobSuspend((int)first));
+                Assert.True(manager.JobResume((int)first));
+                manager.Close();
+                manager.Start();
+
                 // A response of under ten bytes is a missing file, and its connection is let go
                 // for the jobs after it.
                 File.WriteAllBytes(Path.Combine(served, "short.zip"), new byte[5]);
@@ -44,6 +52,7 @@ namespace urDrive.Tests
                 for (int i = 0; i < 3; i++)
                 {
                     Assert.True(manager.JobAdd(TestDrive.ServerUrl + "short.zip", item, ref jobID, "", "", "", null));
+                    Assert.NotEqual(first, jobID);
                     Assert.True(TestDrive.WaitFor(() => manager.JobStatusGetEx((int)jobID, ref jobStatus) && jobStatus == downloadStatus.webFileNotExist));
                 }
 
@@ -64,6 +73,11 @@ namespace urDrive.Tests
                 manager.JobSuspend("43");
                 Assert.True(TestDrive.WaitFor(() => manager.JobStatusGetEx((int)jobID, ref jobStatus) && jobStatus == downloadStatus.suspended));
                 Assert.True(Returns(() => manager.JobRemove("43")));
+
+                // A temp folder that refuses the file is tried again until the job is removed.
+                Assert.True(manager.JobAdd(TestDrive.ServerUrl + "app.zip", item, ref jobID, "/sys/kernel", "", "", null));
+                Assert.True(TestDrive.WaitFor(() => manager.JobStatusGetEx((int)jobID, ref jobStatus) && jobStatus == downloadStatus.waitRetry));
+                Assert.True(Returns(() => manager.JobRemove((int)jobID)));
                 manager.Stop();
             }
         }
