@@ -4671,7 +4671,10 @@ namespace urDrive.Business
                     {
                         var eachFilePath = eachFile.FullName.ToLower();
                         FileMetaData fileMeta = new FileMetaData(eachFilePath);
-                        FileSearchResult.Add(eachFilePath, fileMeta);
+                        lock (FileSearchLocker)
+                        {
+                            FileSearchResult.Add(eachFilePath, fileMeta);
+                        }
                         ScreenSearchResult.send(eachFilePath);
                         sendCounter++;
                     }
