@@ -220,6 +220,33 @@ namespace urDrive.Tests
         }
 
         [Fact]
+        public void StepsBackThroughTwoPhotosShowThemInTurn()
+        {
+            string folder = NewFolder();
+            string a = Photo(folder, "a.png", 20, 20, Color.Red);
+            string b = Photo(folder, "b.png", 20, 20, Color.Green);
+            bool repeat = AppCommon.DataPool.AppConfigData.SlideShowRepeat;
+            AppCommon.DataPool.AppConfigData.SlideShowRepeat = true;
+            ImageDriver show = ImageDriver.GetInstance();
+            Form form = Start(new List<string> { a, b }, b);
+            try
+            {
+                foreach (string expected in new[] { a, b, a, b })
+                {
+                    Assert.True(Loaded());
+                    show.Backward();
+                    Assert.True(Loaded());
+                    Assert.Equal(expected, show.CurrentImgOnShow.SourceFilePath);
+                }
+            }
+            finally
+            {
+                AppCommon.DataPool.AppConfigData.SlideShowRepeat = repeat;
+                Close(form);
+            }
+        }
+
+        [Fact]
         public void DeletingTheLastPhotoWithRepeatOffShowsTheFirst()
         {
             string folder = NewFolder();

@@ -884,7 +884,7 @@ namespace urDrive.WindowsFormsControlLibrary.SildeShow
                         else if (lstCurrentImageFullPathList.Count == 2)
                         {
                             //index onlywrite two
-                            tmpPreviousInstance.Reload(lstCurrentImageFullPathList[PrepareNextIndex(Direction.Previous, localIndex - 1)]);
+                            tmpPreviousInstance.Reload(lstCurrentImageFullPathList[PrepareNextIndex(Direction.Previous, localIndex - 2)]);
                         }
                         else
                         {
