@@ -1171,6 +1171,7 @@ namespace urDrive.WindowsFormsControlLibrary
                 // If there is an old Image, clean it up.
                 if (this.myPictureBox.Image != null)
                 {
+                    this.myPictureBox.Image.Dispose();
                     this.myPictureBox.Image = null;
                 }
 

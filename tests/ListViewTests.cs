@@ -366,6 +366,15 @@ namespace urDrive.Tests
                     Assert.True(Directory.Exists(Path.Combine(Photos, "Winter")));
                     Assert.False(Directory.Exists(Path.Combine(Photos, "Summer")));
                     Assert.Equal(new[] { "Autumn", "Winter" }, Texts(albums.Nodes));
+
+                    // Each paint hands the tree's overlay a new picture and frees the old one.
+                    UdTreeView view = tree.GetTreeView();
+                    PictureBox overlay = view.Controls.OfType<PictureBox>().Single(p => p.Dock == DockStyle.Fill);
+                    view.Refresh();
+                    Image painted = overlay.Image;
+                    view.Refresh();
+                    Assert.NotSame(painted, overlay.Image);
+                    Assert.Throws<ArgumentException>(() => painted.Width);
                 }
             }, "Summer", "Autumn", "Winter");
         }
